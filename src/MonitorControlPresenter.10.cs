@@ -1,0 +1,183 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using MonCtrlLib.Interface;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LeadingFileConvertingThread()
+        {
+            using (var r = new BinaryReader(M5kwR2JPqD.LeadInputFileInfo.Open(FileMode.Open, FileAccess.Read)))
+            {
+                using (var w = new BinaryWriter(M5kwR2JPqD.LeadOutputFileInfo.Open(FileMode.Create)))
+                {
+                    #region Header
+
+                    var dataType = r.ReadString();
+
+                    if (dataType != SWmwgar0k3DMIT9jQYS(13194)
+                        && dataType != SWmwgar0k3DMIT9jQYS(13290)
+                        && dataType != SWmwgar0k3DMIT9jQYS(13382)
+                        && dataType != SWmwgar0k3DMIT9jQYS(13466)
+                        && dataType != SWmwgar0k3DMIT9jQYS(13562)
+                        && dataType != SWmwgar0k3DMIT9jQYS(13654)
+                        && dataType != SWmwgar0k3DMIT9jQYS(13750))
+                    {
+                        return;
+                    }
+
+                    w.Write(dataType);
+
+                    var numOfSamples = r.ReadInt32();
+                    var startTime = r.ReadInt64();
+                    var numOfChannels = r.ReadInt32();
+                    var numOfTriggers = r.ReadInt32();
+                    var multiplier = r.ReadInt32();
+
+                    w.Write(numOfSamples * multiplier / M5kwR2JPqD.EmulationPM8M024B02Info.Length);
+                    w.Write(startTime);
+                    w.Write(numOfChannels);
+                    w.Write(numOfTriggers);
+                    w.Write(M5kwR2JPqD.EmulationPM8M024B02Info.Length);
+
+                    #endregion
+
+                    #region Channels
+
+                    for (var channel = 0; channel < numOfChannels; channel++)
+                    {
+                        w.Write(r.ReadString());
+                        w.Write(r.ReadInt32());
+                        w.Write(r.ReadInt32());
+                        w.Write(r.ReadString());
+                        w.Write(r.ReadInt32());
+                        w.Write(r.ReadString());
+                        w.Write(r.ReadInt32());
+                        w.Write(r.ReadDouble());
+                        w.Write(r.ReadDouble());
+                        w.Write(r.ReadDouble());
+                        w.Write(r.ReadDouble());
+                        w.Write(r.ReadDouble());
+                        w.Write(r.ReadString());
+
+                        if (dataType == SWmwgar0k3DMIT9jQYS(13654) || dataType == SWmwgar0k3DMIT9jQYS(13750))
+                        {
+                            var numOfItems = r.ReadInt32();
+                            w.Write(numOfItems);
+
+                            for (var item = 0; item < numOfItems; item++)
+                            {
+                                w.Write(r.ReadString());
+                            }
+                        }
+                    }
+
+                    #endregion
+
+                    #region Triggers
+
+                    for (var trigger = 0; trigger < numOfTriggers; trigger++)
+                    {
+                        w.Write(r.ReadString());
+                        w.Write(r.ReadInt32());
+                        w.Write(r.ReadInt32());
+                        w.Write(r.ReadString());
+                        w.Write(r.ReadString());
+                        w.Write(r.ReadInt32());
+                        w.Write(r.ReadDouble());
+                        w.Write(r.ReadDouble());
+                        w.Write(r.ReadDouble());
+                        w.Write(r.ReadDouble());
+                        w.Write(r.ReadDouble());
+                    }
+
+                    #endregion
+
+                    #region Payload
+
+                    var numOfBlocks = numOfSamples / DataBufferLength;
+
+                    w.Write(M5kwR2JPqD.OutputOffset);
+                    w.Write(M5kwR2JPqD.OutputLength);
+
+                    for (var channel = 0; channel < numOfChannels; channel++)
+                    {
+                        var written = 0;
+
+                        for (var block = 0; block < numOfBlocks; block++)
+                        {
+                            for (var i = 0; i < DataBufferLength; i++)
+                            {
+                                w.Write(r.ReadDouble());
+                                written++;
+
+                                for (var k = 1; k < multiplier / M5kwR2JPqD.EmulationPM8M024B02Info.Length; k++)
+                                {
+                                    w.Write(1.122334455667789e+17);
+                                    written++;
+                                }
+
+                                TpZwM7BROv().ReportProgress((int)(100d * (WiVVWpvy2G() * channel + written) / (WiVVWpvy2G() * numOfChannels)));
+                            }
+                        }
+
+                        var rest = numOfSamples - numOfBlocks * DataBufferLength;
+
+                        for (var i = 0; i < rest; i++)
+                        {
+                            w.Write(r.ReadDouble());
+                            written++;
+
+                            for (var k = 1; k < multiplier / M5kwR2JPqD.EmulationPM8M024B02Info.Length; k++)
+                            {
+                                w.Write(1.122334455667789e+17);
+                                written++;
+
+                                TpZwM7BROv().ReportProgress((int)(100d * (WiVVWpvy2G() * channel + written) / (WiVVWpvy2G() * numOfChannels)));
+                            }
+                        }
+
+                        while (written < WiVVWpvy2G())
+                        {
+                            w.Write(1.122334455667789e+17);
+                            written++;
+
+                            TpZwM7BROv().ReportProgress((int)(100d * (WiVVWpvy2G() * channel + written) / (WiVVWpvy2G() * numOfChannels)));
+                        }
+                    }
+
+                    #endregion
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected void FileConvertingThread()
+        {
+            M5kwR2JPqD.NotifyConvertError(null);
+
+            try
+            {
+                LeadingFileConvertingThread();
+            }
+            catch (ThreadAbortException)
+            {
+                GdSwGeEhmU.Error(SWmwgar0k3DMIT9jQYS(15438));
+
+                return;
+            }
+            catch (Exception e)
+            {
+                GdSwGeEhmU.Error(SWmwgar0k3DMIT9jQYS(15544) + M5kwR2JPqD.LeadInputFileInfo + SWmwgar0k3DMIT9jQYS(10138) + e);
+
+                M5kwR2JPqD.NotifyConvertError(e);
+            }
+
+            Thread.Sleep(3000);
+        }
+    }
+}

@@ -1,0 +1,294 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using Core.Lib;
+using Core.Lib.BaseClass;
+using Core.Lib.Interface;
+using System.Runtime.CompilerServices;
+
+namespace MonCtrlLib
+{
+    /// <summary>
+    /// Monitor控件的View应用类
+    /// </summary>
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        #region  //------ 事件响应
+
+        /// <summary>
+        ///  控件的载入事件响应函数
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MonitorControl_Load(object sender, EventArgs e)
+        {
+            int i;
+
+            if (VnowwtT27x == null)
+            {
+                return;
+            }
+
+            if (hG8wK8s3FD)
+            {
+                return;
+            }
+
+            if (M5kwR2JPqD.IsLoaded)
+            {
+                return;
+            }
+
+            if (M5kwR2JPqD.IsLayoutLoaded)
+            {
+                VnowwtT27x.panelMain.Enabled = true;
+                return;
+            }
+
+            if (M5kwR2JPqD.ComposerVersion == ComposerVersion.Entry)
+            {
+                M5kwR2JPqD.SampleBuffer.Capacity = 100000;
+                RefreshDisplay();
+            }
+
+            M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+            InitializeModel();
+
+            M5kwR2JPqD.SampleList = new MonitorSampleList();
+
+            // 基本参数设置
+            M5kwR2JPqD.StatusText = "";
+            M5kwR2JPqD.ChangeMonCtrlSizePoint = new Point(-1, -1);
+            M5kwR2JPqD.LastUpdateTime = M5kwR2JPqD.StartTime;
+            M5kwR2JPqD.LastSampleTime = M5kwR2JPqD.StartTime;
+            M5kwR2JPqD.DisplayStartTime = M5kwR2JPqD.StartTime;
+            M5kwR2JPqD.MouseDownPoint = new Point(-1, -1);
+            M5kwR2JPqD.ZoomX = M5kwR2JPqD.DefaultZoom;
+            M5kwR2JPqD.ZoomY = M5kwR2JPqD.DefaultZoom;
+
+            VnowwtT27x.SetStyle(ControlStyles.UserPaint, true);
+            VnowwtT27x.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            VnowwtT27x.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            VnowwtT27x.SetStyle(ControlStyles.ResizeRedraw, true);
+
+            VnowwtT27x.panelTitle.BorderStyle = BorderStyle.None;
+            VnowwtT27x.panelChart.BorderStyle = BorderStyle.Fixed3D;
+            VnowwtT27x.panelHeader.BorderStyle = BorderStyle.None;
+            VnowwtT27x.panelStatistic.BorderStyle = BorderStyle.None;
+            VnowwtT27x.scrollBarHorizontal.Value = 0;
+            VnowwtT27x.scrollBarVertical.Value = 0;
+
+            // 布置数据显示空间
+            M5kwR2JPqD.PC_list_checkBox = new CheckBox[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_selectBox = new CheckBox[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_channelNumber = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_signalName = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_value = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_unit = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_format = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_maxValue = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_minValue = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_height = new double[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_change = new double[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_rate = new double[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_average = new double[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_checkBox = new CheckBox[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            M5kwR2JPqD.PC_list_selectBox = new CheckBox[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+
+            // 数据列表的行内容
+            for (i = 0; i < M5kwR2JPqD.CURRENT_CHANNEL_NUMBER; i++)
+            {
+                M5kwR2JPqD.PC_list_checkBox[i] = new CheckBox
+                {
+                    Text = (i + 1).ToString()
+                };
+                M5kwR2JPqD.PC_list_checkBox[i].Top = -30;
+                M5kwR2JPqD.PC_list_checkBox[i].Left = 14;
+                M5kwR2JPqD.PC_list_checkBox[i].Height = 14;
+                M5kwR2JPqD.PC_list_checkBox[i].Checked = true;
+                M5kwR2JPqD.PC_list_checkBox[i].Parent = VnowwtT27x.panelChannels;
+                M5kwR2JPqD.PC_list_checkBox[i].CheckedChanged += ChannelCheckBox_CheckedChanged;
+
+                M5kwR2JPqD.PC_list_selectBox[i] = new CheckBox
+                {
+                    Text = (i + 1).ToString()
+                };
+                M5kwR2JPqD.PC_list_selectBox[i].Top = -30;
+                M5kwR2JPqD.PC_list_selectBox[i].Left = 14;
+                M5kwR2JPqD.PC_list_selectBox[i].Height = 14;
+                M5kwR2JPqD.PC_list_selectBox[i].Checked = true;
+                M5kwR2JPqD.PC_list_selectBox[i].Parent = VnowwtT27x.panelChannels;
+                M5kwR2JPqD.PC_list_selectBox[i].CheckedChanged += SelectCheckBox_CheckedChanged;
+                M5kwR2JPqD.PC_list_selectBox[i].AutoSize = true;
+
+                M5kwR2JPqD.PC_list_channelNumber[i] = new Label
+                {
+                    Parent = VnowwtT27x.panelChannels,
+                    TextAlign = ContentAlignment.MiddleCenter
+                };
+                M5kwR2JPqD.PC_list_channelNumber[i].MouseDown += ChannelLabel_MouseDown;
+
+                M5kwR2JPqD.PC_list_signalName[i] = new Label
+                {
+                    Parent = VnowwtT27x.panelChannels,
+                    TextAlign = ContentAlignment.MiddleCenter
+                };
+                M5kwR2JPqD.PC_list_signalName[i].MouseDown += ChannelLabel_MouseDown;
+
+                M5kwR2JPqD.PC_list_value[i] = new Label
+                {
+                    Parent = VnowwtT27x.panelChannels,
+                    TextAlign = ContentAlignment.MiddleCenter
+                };
+                M5kwR2JPqD.PC_list_value[i].MouseDown += ChannelLabel_MouseDown;
+
+                M5kwR2JPqD.PC_list_unit[i] = new Label
+                {
+                    Parent = VnowwtT27x.panelChannels,
+                    TextAlign = ContentAlignment.MiddleCenter
+                };
+                M5kwR2JPqD.PC_list_unit[i].MouseDown += ChannelLabel_MouseDown;
+
+                M5kwR2JPqD.PC_list_format[i] = new Label
+                {
+                    Parent = VnowwtT27x.panelStatistic,
+                    TextAlign = ContentAlignment.MiddleLeft
+                };
+
+                M5kwR2JPqD.PC_list_maxValue[i] = new Label
+                {
+                    Parent = VnowwtT27x.panelStatistic,
+                    TextAlign = ContentAlignment.MiddleLeft
+                };
+
+                M5kwR2JPqD.PC_list_minValue[i] = new Label
+                {
+                    Parent = VnowwtT27x.panelStatistic,
+                    TextAlign = ContentAlignment.MiddleLeft
+                };
+
+                M5kwR2JPqD.PC_list_height[i] = 0d;
+                M5kwR2JPqD.PC_list_change[i] = 0d;
+                M5kwR2JPqD.PC_list_height[i] = 0d;
+                M5kwR2JPqD.PC_list_change[i] = 0d;
+                M5kwR2JPqD.PC_list_rate[i] = 0d;
+                M5kwR2JPqD.PC_list_average[i] = 0d;
+                M5kwR2JPqD.PC_list_rate[i] = 0d;
+                M5kwR2JPqD.PC_list_average[i] = 0d;
+            }
+
+            VnowwtT27x.checkBoxAll.Checked = true;
+
+            M5kwR2JPqD.TitleLabel.Parent = VnowwtT27x.panelTitle;
+            M5kwR2JPqD.TitleLabel.BackColor = Color.Transparent;
+            M5kwR2JPqD.TitleLabel.Font = new Font("", 10f, FontStyle.Bold);
+            M5kwR2JPqD.TitleLabel.TextAlign = ContentAlignment.MiddleLeft;
+            M5kwR2JPqD.TitleLabel.BringToFront();
+
+            InitializeColumns();
+            InitializeLabels();
+            InitializeChart();
+            InitializeScrollBars();
+            InitializeToolTips();
+            InitializeContextMenu();
+            LoadStyle();
+            ApplyStyle();
+            RefreshDisplay();
+
+            VnowwtT27x.labelStyle.Text = MonCtrlStyle.StyleType.ToString();
+
+            // ------------ 设置自定义监控和数据统计的监听事件
+            var thread = new Thread(OnUpdateSampling);
+            thread.Priority = ThreadPriority.Normal;
+            M5kwR2JPqD.UpdateThread = thread;
+
+            VnowwtT27x.labelVersion.Text = GetLocalizedText("");
+
+            if (M5kwR2JPqD.ComposerVersion == ComposerVersion.Pro)
+            {
+                M5kwR2JPqD.IsDataLoggerReady = OnLoadDataLoggerProperties();
+            }
+            else
+            {
+                M5kwR2JPqD.IsDataLoggerReady = false;
+                VnowwtT27x.labelProOnly.BringToFront();
+            }
+
+            M5kwR2JPqD.UpdateThread.Start();
+            M5kwR2JPqD.IsMonitoring = true;
+
+            GetChartPresenter().Attach(VnowwtT27x);
+            GetChartPresenter().Initialize();
+            GetChartPresenter().Refresh();
+
+            VnowwtT27x.panelMain.Enabled = true;
+        }
+
+        #endregion
+
+        #region 初始化界面显示信息
+        /// <summary>
+        /// 载入当前驱动器的数据采集器属性，并设置需要更新的信号数量
+        /// </summary>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool OnLoadDataLoggerProperties()
+        {
+            // 如果驱动器列表为空
+            if (OPCServer == null)
+            {
+                return false;
+            }
+
+            IList<IDeviceDrive> DeviceDrives = OPCServer.GetDrives();
+            if (DeviceDrives == null)
+            {
+                return false;
+            }
+
+            if (DeviceDrives.Count < 1)
+            {
+                return false;
+            }
+
+            IDeviceDrive cur_drive = DeviceDrives[0];
+            if (cur_drive == null)
+            {
+                return false;
+            }
+
+            foreach (IDeviceDrive driver in DeviceDrives)
+            {
+                cur_drive = driver;
+                if (driver.DriverProperty.SendOrReceiveItemCount > 0)
+                {
+                    break;
+                }
+            }
+
+            M5kwR2JPqD.DataLogger = cur_drive.DataLogger;
+
+            // 如果没有采集器
+            if (M5kwR2JPqD.DataLogger == null)
+            {
+                return OPCServer.NumberOfSignalsToUpdate(26u);
+            }
+
+            if (cur_drive.DriverProperty.SendOrReceiveItemCount <= 0)
+            {
+                return OPCServer.NumberOfSignalsToUpdate(26u);
+            }
+
+            // ***** 响应周波平均值的配置改变
+            var dataloggerProperties = new DataloggerProperties { TimeLevels = new List<uint>() };
+            ((DataLogger)M5kwR2JPqD.DataLogger).ReadDataLoggerProperties(M5kwR2JPqD.PacketizeMethod, ref dataloggerProperties);
+
+            return OPCServer.NumberOfSignalsToUpdate(dataloggerProperties.NumberOfSignals);
+        }
+
+        #endregion
+    }
+}

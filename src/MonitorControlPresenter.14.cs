@@ -1,0 +1,23 @@
+using System;
+
+using System.IO.Abstractions;
+using System.IO.Ports;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Forms;
+
+
+using Core.Lib.UserControls;
+using Core.Lib.ExtensionMethods;
+using Core.Lib.UserControls.MessageWindowServices;
+using MonCtrlLib.MonitorControlServices;
+
+
+
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+    }
+}

@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+using Core.Lib.BaseClass;
+using Core.Lib.Interface;
+
+namespace MonCtrlLib 
+{
+    /// <summary>
+    /// Class to implement the MonitorControl w.r.t.
+    /// - Get access to the OPCServer (reading by OPCItemName)
+    /// - Start event polling thread
+    /// </summary>
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+
+        #region Public Methods
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void MonitorDataLoop()
+        {
+            const double InvalidSignalValue = 9.87654321E+09;
+
+            uint uTimerRes;
+            IntPtr hEvent;
+            ushort[] cmdLineup; // Addresses of the variables to be read from the PLC
+
+            Thread.Sleep(1000);
+
+            // Raise the system timer resolution to its finest period
+            NativeMethods.TimeCaps tc = new NativeMethods.TimeCaps();
+            uTimerRes = 0;
+            uTimerRes = (uint)Marshal.SizeOf(tc);
+            NativeMethods.timeGetDevCaps(ref tc, uTimerRes);
+            NativeMethods.timeBeginPeriod(tc.wPeriodMin);
+
+            hEvent = NativeMethods.CreateEvent(new IntPtr(0), true, false, null);
+
+            #region Variable initialization
+
+            PerformanceMeasure performanceMeasure = new PerformanceMeasure();
+            int msInterval = M5kwR2JPqD.Settings.MonitorInterval;
+            long Querycounter = 0;
+            cmdLineup = new ushort[M5kwR2JPqD.MaxSignals];
+            uint[] rawData = new uint[M5kwR2JPqD.MaxSignals];
+            double[] rSignalData = new double[M5kwR2JPqD.MaxSignals];
+
+            #endregion
+
+            if ((int)ComposerVersion == 0)
+            {
+                Thread.Sleep(100);
+            }
+            else if (ComposerVersion != ComposerVersion.Entry)
+            {
+                // Samples are delivered by the Composer Data Server
+                long lastSlot = 0;
+                while (!XQMOQZCb7L())
+                {
+                    if (PauseDataReading)
+                    {
+                        Thread.Sleep(100);
+                        continue;
+                    }
+                    if (!M5kwR2JPqD.IsConnected)
+                    {
+                        Thread.Sleep(100);
+                        M5kwR2JPqD.IsConnected = Gy5VPjrOm6();
+                        continue;
+                    }
+                    if (XQMOQZCb7L())
+                    {
+                        break;
+                    }
+
+                    bool collecting = M5kwR2JPqD.Signals.Count > 0
+                        && (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused);
+
+                    MonitorSampleList monitorSampleList = new MonitorSampleList(); // Samples from Composer Data Server
+                    OPCServer.GetMonitoringSamples(ref monitorSampleList);
+                    M5kwR2JPqD.SetMonitorSamples(monitorSampleList);
+
+                    if (collecting)
+                    {
+                        foreach (MonitoringSamplesContainer container in monitorSampleList.Items)
+                        {
+                            if (!container.IsValid)
+                            {
+                                continue;
+                            }
+
+                            // Latest timestamp of all signals holding data
+                            long sampleSetTimestamp = 0;
+                            for (int s = 0; s < container.SampleSet.Length && s < M5kwR2JPqD.Signals.Count; s++)
+                            {
+                                if (!container.SampleSet[s].NoData && container.SampleSet[s].TimeStamps > sampleSetTimestamp)
+                                {
+                                    sampleSetTimestamp = container.SampleSet[s].TimeStamps;
+                                }
+                            }
+                            if (sampleSetTimestamp <= 0)
+                            {
+                                continue;
+                            }
+
+                            if (Querycounter == 0)
+                            {
+                                lastSlot = sampleSetTimestamp / (10 * M5kwR2JPqD.Settings.MonitorInterval);
+                            }
+                            long currentSlot = sampleSetTimestamp / (10 * M5kwR2JPqD.Settings.MonitorInterval);
+
+                            for (int i = 0; i < container.SampleSet.Length && i < M5kwR2JPqD.Signals.Count; i++)
+                            {
+                                rSignalData[i] = InvalidSignalValue;
+                            }
+
+                            // Intervals without samples are passed on as invalid values
+                            while (lastSlot < currentSlot - 1)
+                            {
+                                lastSlot++;
+                                if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+                                {
+                                    MTNV41YJ0w(rSignalData, M5kwR2JPqD.Signals.Count, false);
+                                    JmCVLl37LF(rSignalData, M5kwR2JPqD.Signals.Count);
+                                    Querycounter++;
+                                }
+                            }
+                            lastSlot++;
+
+                            bool hasNewData = false;
+                            for (int i = 0; i < container.SampleSet.Length && i < M5kwR2JPqD.Signals.Count; i++)
+                            {
+                                if (container.SampleSet[i].NoData)
+                                {
+                                    rSignalData[i] = InvalidSignalValue;
+                                }
+                                else
+                                {
+                                    rSignalData[i] = container.SampleSet[i].Sample;
+                                    container.SampleSet[i].NoData = true;
+                                    hasNewData = true;
+                                }
+                            }
+
+                            if ((M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+                                && (hasNewData || Querycounter > 0))
+                            {
+                                MTNV41YJ0w(rSignalData, M5kwR2JPqD.Signals.Count, false);
+                                JmCVLl37LF(rSignalData, M5kwR2JPqD.Signals.Count);
+                                Querycounter++;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        Thread.Sleep(10);
+                        Querycounter = 0;
+                    }
+                    NativeMethods.SwitchToThread();
+                }
+            }
+            else
+            {
+                // Main loop: Read the Program variables with a predefined interval until signalled to end
+                while (!XQMOQZCb7L())
+                {
+                    // Wait for the next interval
+                    while (performanceMeasure.Val() < (Querycounter + 1) * M5kwR2JPqD.Settings.MonitorInterval / 1000 && !XQMOQZCb7L())
+                    {
+                        if (msInterval != M5kwR2JPqD.Settings.MonitorInterval)
+                        {
+                            msInterval = M5kwR2JPqD.Settings.MonitorInterval;
+                            performanceMeasure.Start();
+                            Querycounter = 0;
+                        }
+                        NativeMethods.WaitForSingleObject(hEvent, (uint)1);
+                    }
+                    Querycounter++;
+
+                    // Missed intervals are passed on as invalid values
+                    while (performanceMeasure.Val() > (Querycounter + 1) * M5kwR2JPqD.Settings.MonitorInterval / 1000 && !XQMOQZCb7L())
+                    {
+                        Querycounter++;
+                        for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                        {
+                            rSignalData[i] = InvalidSignalValue;
+                        }
+                        if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+                        {
+                            MTNV41YJ0w(rSignalData, M5kwR2JPqD.Signals.Count, false);
+                            JmCVLl37LF(rSignalData, M5kwR2JPqD.Signals.Count);
+                        }
+                    }
+
+                    if (XQMOQZCb7L())
+                    {
+                        break;
+                    }
+                    if (M5kwR2JPqD.Signals.Count <= 0)
+                    {
+                        continue;
+                    }
+
+                    #region  Read data in cmdLineup and parse it signalwise to fulfill Signals-Interface
+                    if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+                    {
+                        for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                        {
+                            rSignalData[i] = InvalidSignalValue;
+                        }
+
+                        List<bool> cmdItemIndexReadCompleted = new List<bool>();
+                        bool allItemsRead = true;
+                        for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                        {
+                            cmdItemIndexReadCompleted.Add(false);
+                            allItemsRead = false;
+                        }
+
+                        // Signals of the same group are read with one request
+                        while (!allItemsRead)
+                        {
+                            for (int i = 0; i < M5kwR2JPqD.MaxSignals; i++)
+                            {
+                                cmdLineup[i] = 0;
+                            }
+
+                            int cmdLineupLen = 0;
+                            int groupIndex = -1;
+                            for (int i = 0; i < cmdItemIndexReadCompleted.Count; i++)
+                            {
+                                if (cmdItemIndexReadCompleted[i])
+                                {
+                                    continue;
+                                }
+                                if (groupIndex == -1)
+                                {
+                                    groupIndex = i;
+                                }
+                                if (M5kwR2JPqD.Signals[groupIndex].Address.Group == M5kwR2JPqD.Signals[i].Address.Group)
+                                {
+                                    cmdItemIndexReadCompleted[i] = true;
+                                    cmdLineup[cmdLineupLen] = (ushort)(M5kwR2JPqD.Signals[i].AddressHigh * 256 + M5kwR2JPqD.Signals[i].AddressLow);
+                                    cmdLineupLen++;
+                                }
+                            }
+
+                            if (OPCServer.ReadVariables(M5kwR2JPqD.Signals[groupIndex].Address.Area, M5kwR2JPqD.Signals[groupIndex].Address.Number, cmdLineupLen, cmdLineup, rawData) == 0)
+                            {
+                                int rawIndex = 0;
+                                for (int i = 0; i < M5kwR2JPqD.Signals.Count && rawIndex < cmdLineupLen; i++)
+                                {
+                                    if (M5kwR2JPqD.Signals[i].Address.Group == M5kwR2JPqD.Signals[groupIndex].Address.Group)
+                                    {
+                                        rSignalData[i] = M5kwR2JPqD.Signals[i].ConvertRawValue(rawData[rawIndex]);
+                                        rawIndex++;
+                                    }
+                                }
+                            }
+
+                            allItemsRead = true;
+                            for (int i = 0; i < cmdItemIndexReadCompleted.Count; i++)
+                            {
+                                if (!cmdItemIndexReadCompleted[i])
+                                {
+                                    allItemsRead = false;
+                                }
+                            }
+                        }
+                    }
+                    #endregion
+
+                    NativeMethods.SwitchToThread();
+
+                    if ((int)M5kwR2JPqD.DisplayMode == 0
+                        && (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused))
+                    {
+                        MTNV41YJ0w(rSignalData, M5kwR2JPqD.Signals.Count, false);
+                        JmCVLl37LF(rSignalData, M5kwR2JPqD.Signals.Count);
+                    }
+                }
+            }
+
+            NativeMethods.timeEndPeriod(tc.wPeriodMin);
+            PLCOE8m2ig(false);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,317 @@
+using Core.Lib;
+using Core.Lib.BaseClass;
+using Core.Lib.Interface;
+using Core.Lib.UserControls.MessageWindowServices;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.IO.Abstractions;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
+using System.Windows;
+
+namespace MonCtrlLib
+{
+    /// <summary>
+    /// Основной класс для управления поведением клиента - системы мониторинга, сбора и хранения данных
+    /// </summary>
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ConfigureDataLoggers()
+        {
+            // Массив имён сигналов для добавления на OPC сервер
+            string[] APStrings;
+
+            // Массив имён станций и PLC для добавления на OPC сервер
+            string[] PLCStrings;
+
+            // Список номеров станций
+            List<int> IdList;
+
+            // Список номеров PLC
+            List<int> SubIdList;
+
+            // Словарь конфигураций DataLogger
+            Dictionary<string, DataloggerConfiguration> DataloggerConfigurations;
+
+            // Словарь номеров каналов DataLogger
+            Dictionary<string, uint> DataloggerChannels;
+
+            string Pname;
+            DataLogger dl = null;
+            DataLoggerSignal[] RecordArray;
+            uint Channel;
+            uint LowFrequency;
+
+            if (!M5kwR2JPqD.UseDatalogger)
+                return;
+
+            if (M5kwR2JPqD.Signals.Count == 0)
+                return;
+
+            APStrings = new string[M5kwR2JPqD.Signals.Count];
+            IdList = new List<int>();
+            SubIdList = new List<int>();
+            DataloggerConfigurations = new Dictionary<string, DataloggerConfiguration>();
+            DataloggerChannels = new Dictionary<string, uint>();
+            Pname = "";
+            dl = null;
+
+            // Формирование конфигураций DataLogger для каждого PLC
+            foreach (var Sig in M5kwR2JPqD.Signals)
+            {
+                if (Sig.Parameter != null)
+                {
+                    if (!IdList.Contains(Sig.Parameter.NumberStation))
+                        IdList.Add(Sig.Parameter.NumberStation);
+                    if (!SubIdList.Contains(Sig.Parameter.NumberPLC))
+                        SubIdList.Add(Sig.Parameter.NumberPLC);
+                    Pname = string.Format("{0}_{1}", Sig.Parameter.NumberStation, Sig.Parameter.NumberPLC);
+                }
+                else if (Sig.Variable != null)
+                {
+                    if (!IdList.Contains(Sig.Variable.NumberStation))
+                        IdList.Add(Sig.Variable.NumberStation);
+                    if (!SubIdList.Contains(Sig.Variable.NumberPLC))
+                        SubIdList.Add(Sig.Variable.NumberPLC);
+                    Pname = string.Format("{0}_{1}", Sig.Variable.NumberStation, Sig.Variable.NumberPLC);
+                }
+                else
+                {
+                    continue;
+                }
+
+                if (!DataloggerConfigurations.ContainsKey(Pname))
+                {
+                    DataloggerConfigurations.Add(Pname, new DataloggerConfiguration());
+                    DataloggerChannels.Add(Pname, 0);
+                }
+            }
+
+            RecordArray = new DataLoggerSignal[M5kwR2JPqD.DataloggerSignalsCount];
+
+            for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+            {
+                RecordArray[i] = new DataLoggerSignal();
+                if (M5kwR2JPqD.Signals[i].Parameter != null)
+                {
+                    RecordArray[i].Type = 1;
+                    RecordArray[i].Id = (uint)(256 * M5kwR2JPqD.Signals[i].ParameterGroup + M5kwR2JPqD.Signals[i].ParameterNumber);
+                }
+                else if (M5kwR2JPqD.Signals[i].Variable != null)
+                {
+                    RecordArray[i].Type = 2;
+                    RecordArray[i].Id = (M5kwR2JPqD.Signals[i].Variable.Area << 24) + M5kwR2JPqD.Signals[i].Variable.Offset;
+                }
+                else
+                {
+                    continue;
+                }
+                RecordArray[i].DataFormat = 8;
+
+                Pname = string.Format("{0}_{1}", M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC);
+
+                if (DataloggerConfigurations.ContainsKey(Pname))
+                    DataloggerConfigurations[Pname].SignalTable.Add(RecordArray[i]);
+
+                if (!DataloggerChannels.ContainsKey(Pname))
+                    continue;
+
+                Channel = DataloggerChannels[Pname];
+                APStrings[i] = string.Format("{0}/{1}", M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC);
+
+                dl = (DataLogger)OPCServer.GetPLC(M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC).Datalogger;
+
+                if (dl != null && OPCServer.GetPLC(M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC).DataloggerInfo.ChannelsCount > 0u)
+                {
+                    APStrings[i] = APStrings[i].Replace("{Channel}", Channel.ToString("00"));
+                }
+                else if (M5kwR2JPqD.Signals[i].Parameter != null)
+                {
+                    APStrings[i] += string.Format("_MAXQ_{0}_{1}", M5kwR2JPqD.Signals[i].ParameterGroup, M5kwR2JPqD.Signals[i].ParameterNumber);
+                }
+                else if (M5kwR2JPqD.Signals[i].Variable != null)
+                {
+                    APStrings[i] += M5kwR2JPqD.Signals[i].Variable.Name;
+                }
+
+                Channel++;
+                DataloggerChannels[Pname] = Channel;
+            }
+
+            PLCStrings = new string[M5kwR2JPqD.Signals.Count];
+
+            for (int j = 0; j < M5kwR2JPqD.Signals.Count; j++)
+            {
+                PLCStrings[j] = string.Format("{0}/{1}", M5kwR2JPqD.Signals[j].NumberStation, M5kwR2JPqD.Signals[j].NumberPLC);
+            }
+
+            OPCServer.AddItems(PLCStrings);
+            Thread.Sleep(10);
+            OPCServer.ReadItemsSync();
+
+            LowFrequency = 10000;
+
+            // Настройка DataLogger каждого PLC
+            foreach (var item in DataloggerConfigurations)
+            {
+                DataloggerProperties properties = new DataloggerProperties() { TimeLevels = new List<uint>() };
+                Pname = item.Key;
+
+                int NumberStation = 0;
+                int NumberPLC = 0;
+                try
+                {
+                    NumberStation = int.Parse(Pname.Substring(0, Pname.IndexOf('_')));
+                    NumberPLC = int.Parse(Pname.Substring(Pname.IndexOf('_') + 1));
+                }
+                catch
+                {
+                    continue;
+                }
+
+                dl = (DataLogger)OPCServer.GetPLC(NumberStation, NumberPLC).Datalogger;
+
+                if (dl == null || dl.ReadDataLoggerProperties(M5kwR2JPqD.DataloggerName, ref properties) == -1)
+                    continue;
+
+                DataloggerConfiguration config = DataloggerConfigurations[Pname];
+
+                for (int i = config.SignalTable.Count; i < properties.NumberOfSignals && i < M5kwR2JPqD.DataloggerSignalsCount; i++)
+                {
+                    // Формирование конфигурации
+                    RecordArray[i] = new DataLoggerSignal();
+                    RecordArray[i].Type = 0;
+                    RecordArray[i].Id = 0;
+                    RecordArray[i].DataFormat = 0;
+                    config.SignalTable.Add(RecordArray[i]);
+                }
+
+                uint CurrentValue = 0;
+                if (!M5kwR2JPqD.Ldr.IsAutoFrequency)
+                {
+                    CurrentValue = (uint)M5kwR2JPqD.Ldr.LowFrequency;
+                }
+                else
+                {
+                    CurrentValue = (uint)(M5kwR2JPqD.Signals.Count * 1000);
+                }
+
+                uint NumberOfLevel = 0;
+                uint NumberPeriod = 0;
+                uint LowerTimeLevel = 0;
+                uint LevelConfigIndex = 0;
+                uint CurrentTLValue = 0;
+                uint CurrentNPValue = 0;
+
+                for (int i = properties.TimeLevels.Count - 1; i >= 0; i--)
+                {
+                    if (CurrentValue <= properties.TimeLevels[i])
+                    {
+                        CurrentNPValue = properties.TimeLevels[i];
+                        NumberOfLevel = (uint)i;
+                    }
+
+                    if (CurrentValue > properties.TimeLevels[i])
+                    {
+                        CurrentTLValue = properties.TimeLevels[i];
+                        NumberPeriod = (uint)i;
+                        break;
+                    }
+                }
+
+                // Определение уровня опроса
+                if (CurrentNPValue == CurrentValue && CurrentTLValue < CurrentValue)
+                {
+                    LevelConfigIndex = NumberOfLevel;
+                    LowerTimeLevel = CurrentValue / CurrentNPValue;
+                    if (CurrentValue % CurrentNPValue != 0)
+                        LowerTimeLevel++;
+                }
+                else if (CurrentNPValue > CurrentValue && CurrentTLValue < CurrentValue)
+                {
+                    LevelConfigIndex = NumberPeriod;
+                    LowerTimeLevel = CurrentValue / CurrentTLValue;
+                    if (CurrentValue % CurrentTLValue != 0)
+                        LowerTimeLevel++;
+                }
+                else if (CurrentNPValue == 0 && CurrentTLValue != 0)
+                {
+                    LevelConfigIndex = (uint)(properties.TimeLevels.Count - 1);
+                    LowerTimeLevel = CurrentValue / properties.TimeLevels[(int)LevelConfigIndex];
+                    if (CurrentValue % properties.TimeLevels[(int)LevelConfigIndex] != 0)
+                        LowerTimeLevel++;
+                }
+
+                config.TimeLevelIndex = LevelConfigIndex;
+
+                // Время, установленное в конфигурации
+                config.EventTimeLevel = (ushort)LowerTimeLevel;
+                config.EventType = (ushort)1;
+
+                if (properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel < LowFrequency)
+                {
+                    LowFrequency = (uint)(properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel);
+                }
+                else if ((properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel) >= LowFrequency)
+                {
+                    LowFrequency = (uint)((properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel));
+                }
+
+                dl.WriteDataLoggerCommand(M5kwR2JPqD.DataloggerName, DataloggerCommand.End);
+                dl.WriteDataLoggerCommand(M5kwR2JPqD.DataloggerName, DataloggerCommand.ReadyToStart);
+
+                // Запись конфигурации на сервер
+                dl.WriteDataLoggerConfiguration(M5kwR2JPqD.DataloggerName, ref config);
+            }
+
+            if (M5kwR2JPqD.Ldr.IsAutoFrequency)
+            {
+                M5kwR2JPqD.Ldr.LowFrequency = (int)LowFrequency;
+            }
+
+            OPCServer.SubscribeItems(APStrings);
+        }
+
+        /// <summary>
+        /// Переход в режим онлайн-данных после подтверждения пользователя
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private MessageBoxResult EndOfServerOffline()
+        {
+            if (M5kwR2JPqD.MonitorMode == default(MonitorMode))
+                return MessageBoxResult.Yes;
+
+            wj1wIKuZ2c.ShowDialog(
+                DialogType.Question,
+                new DialogConfiguration(
+                    LocalizationManager.GetString("SwitchToOnlineTitle"),
+                    LocalizationManager.GetString("SwitchToOnlineMessage"),
+                    new Guid("00000000-0000-0000-0000-000000000000"),
+                    MessageBoxButton.YesNo,
+                    null,
+                    null,
+                    default(ContentDisplayMethod),
+                    null,
+                    null),
+                null,
+                null);
+
+            if (wj1wIKuZ2c.LastResult != MessageBoxResult.Yes)
+                return wj1wIKuZ2c.LastResult;
+
+            ClearOfflineData();
+            InitializationOPCItemsSystem();
+            CreateTagsControlCheckboxes();
+            M5kwR2JPqD.ChangeMode(MonitorMode.OnLineData);
+            SelectSignalToConfigure();
+            M5kwR2JPqD.ChangeState(MonitorState.idle);
+            RefreshView();
+
+            return wj1wIKuZ2c.LastResult;
+        }
+    }
+}

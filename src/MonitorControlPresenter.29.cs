@@ -1,0 +1,296 @@
+using Core.Lib.Interface;
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Core.Lib.UserControls.MessageWindowServices;
+using System.Runtime.CompilerServices;
+using Core.Lib;
+using Color = System.Drawing.Color;
+using MessageBox = System.Windows.Forms.MessageBox;
+using System.Windows;
+using System.IO.Abstractions;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter: IMonitorControlPresenter, IDisposable
+    {
+        #region Supporting controls and UI handling
+
+        [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
+        public void miniToolboxButtonStopMonitor_Click(object sender, EventArgs e)
+        {
+            if (this.hG8wK8s3FD) return;
+            if (!this.M5kwR2JPqD.TransferringFrames) StopMonitor();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
+        public void miniToolboxButtonResetZoom_Click(object sender, EventArgs e)
+        {
+            if (this.hG8wK8s3FD) return;
+            if (!this.M5kwR2JPqD.TransferringFrames) ResetZoom();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
+        public void toolboxButtonSave_Click(object sender, EventArgs e)
+        {
+            // Check that we have something to save
+            if (this.VnowwtT27x == null) return;
+            if (this.hG8wK8s3FD) return;
+            if (this.M5kwR2JPqD.TransferringFrames) return;
+
+            if (this.VnowwtT27x.ToolboxButtonSave.Enabled) SaveDataToFile();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
+        private bool SaveDataToFile()
+        {
+            bool result;
+
+            SaveFileDialog SaveFileDialog = new SaveFileDialog();
+            try
+            {
+                if (ComposerVersion == ComposerVersion.Entry)
+                {
+                    SaveFileDialog.Filter = CHART_STRINGS.PatientMonFileNameConfig;
+                }
+                else
+                {
+                    SaveFileDialog.Filter = CHART_STRINGS.PatientMonFileNameConfig;
+                }
+
+                SaveFileDialog.Title = CHART_STRINGS.Monitor_FileDialog_Save_Title;
+                if (!string.IsNullOrEmpty(this.M5kwR2JPqD.FileName))
+                {
+                    SaveFileDialog.FileName = this.M5kwR2JPqD.FileName;
+                }
+
+                if (SaveFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    if (string.IsNullOrEmpty(SaveFileDialog.FileName))
+                    {
+                        return false;
+                    }
+
+                    result = SaveMonitorFile(SaveFileDialog.FileName, 0, 0, 0);
+                    if (result)
+                    {
+                        this.GdSwGeEhmU.Add($"{CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess}");
+                        MessageBox.Show(CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess, CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                        this.M5kwR2JPqD.FilesOnMonitor.Clear();
+                        this.M5kwR2JPqD.FilesOnMonitor.Add(SaveFileDialog.FileName);
+                        this.M5kwR2JPqD.MonitorState = MonitorState.idle;
+                        this.M5kwR2JPqD.IsDataSaved = true;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            finally
+            {
+                if (SaveFileDialog != null) SaveFileDialog.Dispose();
+            }
+
+            return result;
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
+        public void toolboxButtonOpen_Click(object sender, EventArgs e)
+        {
+            if (this.hG8wK8s3FD) return;
+
+            if (!this.M5kwR2JPqD.TransferringFrames)
+            {
+                _Open_File_now();
+            }
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
+        private void _Open_File_now()
+        {
+            if (this.VnowwtT27x == null) return;
+            if (!this.VnowwtT27x.ToolboxButtonOpen.Enabled) return;
+            if (CheckAndSaveOnEntry(true) == MessageBoxResult.Cancel) return;
+
+            var OpenFileDialog = new OpenFileDialog();
+            try
+            {
+                if (this.ComposerVersion == ComposerVersion.Entry)
+                {
+                    OpenFileDialog.Filter = CHART_STRINGS.PatientMonFileNameConfig;
+                }
+                else
+                {
+                    OpenFileDialog.Filter = "Mon files (old)|*_Chart_00*|All Files|*.*";
+                }
+
+                OpenFileDialog.Title = CHART_STRINGS.Monitor_FileDialog_Open_Title;
+                if (!string.IsNullOrEmpty(this.M5kwR2JPqD.FileName))
+                {
+                    OpenFileDialog.FileName = this.M5kwR2JPqD.FileName;
+                }
+
+                if (OpenFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    if (this.ComposerVersion == ComposerVersion.Entry)
+                    {
+                        this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                    }
+
+                    var selectedFile = OpenFileDialog.FileName;
+                    if (selectedFile.Substring(selectedFile.Length - 6, 6) == CONSTANTS.FILE_ONLINE_SUFFIX)
+                    {
+                        this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                    }
+
+                    if (this.M5kwR2JPqD.FilesOnMonitor.Count > 0)
+                    {
+                        var firstFile = this.M5kwR2JPqD.FilesOnMonitor[0];
+                        if (firstFile.Substring(firstFile.Length - 6, 6) == CONSTANTS.FILE_ONLINE_SUFFIX)
+                        {
+                            this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                        }
+                    }
+
+                    var MonitorStateMode = this.M5kwR2JPqD.MonitorMode;
+                    switch (MonitorStateMode)
+                    {
+                        case MonitorMode.OnLineData:
+                        case MonitorMode.LoggerData:
+                            this.M5kwR2JPqD.TransferringFrames = true;
+                            if (!IsLoggerFile(OpenFileDialog.FileName))
+                            {
+                                StopTimerOnlineData();
+                                ClearDisplayBuffer();
+                                ClearCharts();
+                            }
+                            InitLegend();
+                            break;
+                        case MonitorMode.FileData:
+                            this.wj1wIKuZ2c.ShowDialog(DialogType.Question,
+                                new DialogConfiguration("Open Monitor File",
+                                    "Do you want to add this file to the data already on the monitor?",
+                                    new Guid("00000000-0000-0000-0000-000000000001"),
+                                    MessageBoxButton.YesNoCancel));
+                            var answer = this.wj1wIKuZ2c.DialogResult;
+                            if (answer == MessageBoxResult.Cancel)
+                            {
+                                return;
+                            }
+
+                            if (answer == MessageBoxResult.Yes)
+                            {
+                                this.M5kwR2JPqD.TransferringFrames = true;
+                                if (!IsFileOnMonitor(OpenFileDialog.FileName))
+                                {
+                                    StopTimerOnlineData();
+                                    ClearCharts();
+                                    this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                                    PrepareFileData();
+                                }
+
+                                this.VnowwtT27x.ChartScrollBar.Value = 0;
+                                GetChartView().ScaleX = 1d;
+                                GetChartView().ScaleY = 1d;
+                                ClearDisplayBuffer();
+                                FetchDataIntoDisplayBuffer(-1);
+                                this.M5kwR2JPqD.MonitorMode = MonitorMode.FileData;
+                            }
+                            else if (answer == MessageBoxResult.No)
+                            {
+                                this.M5kwR2JPqD.FilesOnMonitor.Clear();
+                                this.M5kwR2JPqD.TransferringFrames = true;
+                                if (!IsLoggerFile(OpenFileDialog.FileName))
+                                {
+                                    StopTimerOnlineData();
+                                    ClearDisplayBuffer();
+                                    ClearCharts();
+                                }
+                                InitLegend();
+                            }
+                            break;
+                    }
+
+                    this.M5kwR2JPqD.FileName = this.c43wBlxPJP.Path.GetFileName(OpenFileDialog.FileName);
+                    if (this.M5kwR2JPqD.MonitorMode == MonitorMode.FileData)
+                    {
+                        UpdateFileDataControls();
+                    }
+                }
+            }
+            finally
+            {
+                if (OpenFileDialog != null) OpenFileDialog.Dispose();
+            }
+
+            UpdateToolbox();
+            UpdateChartTitles();
+            RefreshCharts();
+            OpenLegend(true);
+            this.M5kwR2JPqD.TransferringFrames = false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
+        private static int GreatestCommonDivisor(int first, int second)
+        {
+            if (first < 1 || second < 1) return 1;
+
+            int divisor = first <= second ? first : second;
+            while (first % divisor != 0 || second % divisor != 0)
+            {
+                divisor--;
+            }
+
+            return divisor;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
+        private int GetMonitorInfoFromFile(string filePath,out int nFramesMonitorFile)
+        {
+            int resultValue;
+            nFramesMonitorFile = 0;
+
+            var bReader = new BinaryReader(File.Open(filePath, FileMode.Open, FileAccess.Read));
+            
+            try
+            {
+                var currLine = bReader.ReadString();
+                
+                switch (currLine)
+                   {
+                       case "composer_i":
+                       case "composer_ii":
+                       case "nEcgChannels":
+                       case "nCO2Channels":
+                       case "nSpO2Channels":
+                       case "nInvasiveChannels":
+                       case "nFramesPerChart":
+                       {
+                           nFramesMonitorFile = bReader.ReadInt32();
+                           bReader.ReadDouble();
+                           bReader.ReadInt32();
+                           bReader.ReadInt32();
+                           resultValue = bReader.ReadInt32();
+                           break;
+                       }
+                       default:
+                           GdSwGeEhmU.Add("Error Check");
+                           wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration("Error Check", "File is corrupted. Possible Versioning Issue", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK));
+                           return 0;
+                   }
+                 
+                return resultValue;
+            }
+            finally
+            {
+                if (bReader != null) bReader.Dispose();
+            }
+        }
+        
+        #endregion
+    }
+}

@@ -1,0 +1,270 @@
+using System;
+using System.Drawing;
+using System.Windows;
+using System.Windows.Forms;
+using SWF = System.Windows.Forms;
+using Point = System.Drawing.Point;
+using VscpRxTools;
+using MonCtrlLib;
+using Core.Lib.UserControls.MessageWindowServices;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        public void listViewLegend_MouseDown(object sender, MouseEventArgs e)
+        {
+            int sIndex;
+            int sColumn;
+            int sMenuItemIndex;
+
+            ContextMenu contextMenu;
+
+            if (VnowwtT27x == null)
+            {
+                return;
+            }
+
+            if (hG8wK8s3FD)
+            {
+                return;
+            }
+
+            if (M5kwR2JPqD.JustDoIt)
+            {
+                return;
+            }
+
+            if (e == null)
+            {
+                return;
+            }
+
+            sIndex = 0;
+            sColumn = 0;
+
+            lkeOnMwlvg(new Point(e.X, e.Y), ref sIndex, ref sColumn);
+
+            M5kwR2JPqD.CurrentSignalIndex = sIndex;
+
+            if (e.Button == MouseButtons.Left)
+            {
+                if (sColumn == 5)
+                {
+                    VnowwtT27x.TextBoxColumn5.Show();
+                    VnowwtT27x.TextBoxColumn6.Hide();
+                    VnowwtT27x.TextBoxColumn11.Hide();
+                    VnowwtT27x.TextBoxColumn12.Hide();
+                    VnowwtT27x.TextBoxColumn5.Text = VnowwtT27x.ListLegend.Items[sIndex].SubItems[sColumn].Text;
+                    VnowwtT27x.LegendPanel.Refresh();
+                    return;
+                }
+                else if (sColumn == 6)
+                {
+                    VnowwtT27x.TextBoxColumn5.Hide();
+                    VnowwtT27x.TextBoxColumn6.Show();
+                    VnowwtT27x.TextBoxColumn11.Hide();
+                    VnowwtT27x.TextBoxColumn12.Hide();
+                    VnowwtT27x.TextBoxColumn6.Text = VnowwtT27x.ListLegend.Items[sIndex].SubItems[sColumn].Text;
+                    VnowwtT27x.LegendPanel.Refresh();
+                    return;
+                }
+                else if (sColumn == 11)
+                {
+                    if (sIndex >= M5kwR2JPqD.Signals.Count)
+                    {
+                        return;
+                    }
+
+                    VnowwtT27x.TextBoxColumn5.Hide();
+                    VnowwtT27x.TextBoxColumn6.Hide();
+                    VnowwtT27x.TextBoxColumn11.Show();
+                    VnowwtT27x.TextBoxColumn12.Hide();
+                    VnowwtT27x.TextBoxColumn11.Text = VnowwtT27x.ListLegend.Items[sIndex].SubItems[sColumn].Text;
+                    VnowwtT27x.LegendPanel.Refresh();
+                    return;
+                }
+                else if (sColumn == 12)
+                {
+                    if (sIndex >= M5kwR2JPqD.Signals.Count)
+                    {
+                        return;
+                    }
+
+                    VnowwtT27x.TextBoxColumn5.Hide();
+                    VnowwtT27x.TextBoxColumn6.Hide();
+                    VnowwtT27x.TextBoxColumn11.Hide();
+                    VnowwtT27x.TextBoxColumn12.Show();
+                    VnowwtT27x.TextBoxColumn12.Text = VnowwtT27x.ListLegend.Items[sIndex].SubItems[sColumn].Text;
+                    VnowwtT27x.LegendPanel.Refresh();
+                    return;
+                }
+                else
+                {
+                    VnowwtT27x.TextBoxColumn5.Hide();
+                    VnowwtT27x.TextBoxColumn6.Hide();
+                    VnowwtT27x.TextBoxColumn11.Hide();
+                    VnowwtT27x.TextBoxColumn12.Hide();
+                    return;
+                }
+            }
+            else if (e.Button == MouseButtons.Right)
+            {
+                if (sColumn != 0)
+                {
+                    return;
+                }
+
+                if (sIndex < M5kwR2JPqD.Signals.Count)
+                {
+                    M5kwR2JPqD.ActiveSignalIndex = sIndex;
+
+                    contextMenu = new ContextMenu();
+
+                    sMenuItemIndex = 0;
+
+                    contextMenu.MenuItems.Add("Default", new EventHandler(DefaultFormat));
+                    contextMenu.MenuItems.Add("Hexadecimal", new EventHandler(HexaFormat));
+                    contextMenu.MenuItems.Add("Binary", new EventHandler(BinaryFormat));
+                    contextMenu.MenuItems.Add("Float", new EventHandler(FloatFormat));
+
+                    UserDisplayFormat dispFormat = M5kwR2JPqD.Signals[sIndex].DisplayFormat;
+
+                    switch (dispFormat)
+                    {
+                        case UserDisplayFormat.hexa_format:
+                            contextMenu.MenuItems[sMenuItemIndex + 1].Checked = true;
+                            break;
+                        case UserDisplayFormat.binary_format:
+                            contextMenu.MenuItems[sMenuItemIndex + 2].Checked = true;
+                            break;
+                        case UserDisplayFormat.float_format:
+                            contextMenu.MenuItems[sMenuItemIndex + 3].Checked = true;
+                            break;
+                        default:
+                            contextMenu.MenuItems[sMenuItemIndex].Checked = true;
+                            break;
+                    }
+
+                    contextMenu.Show(VnowwtT27x.ListLegend, new Point(e.X, e.Y));
+                }
+            }
+        }
+
+        void BinaryFormat(object sender, EventArgs e)
+        {
+            if (hG8wK8s3FD) return;
+
+            if (M5kwR2JPqD.JustDoIt) return;
+
+            M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignalIndex].DisplayFormat = UserDisplayFormat.binary_format;
+
+            eAwOrwFvVY();
+        }
+
+        void FloatFormat(object sender, EventArgs e)
+        {
+            if (hG8wK8s3FD) return;
+
+            if (M5kwR2JPqD.JustDoIt) return;
+
+            M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignalIndex].DisplayFormat = UserDisplayFormat.float_format;
+
+            eAwOrwFvVY();
+        }
+
+        void DefaultFormat(object sender, EventArgs e)
+        {
+            if (hG8wK8s3FD) return;
+
+            if (M5kwR2JPqD.JustDoIt) return;
+
+            M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignalIndex].DisplayFormat = UserDisplayFormat.default_format;
+
+            eAwOrwFvVY();
+        }
+
+        void HexaFormat(object sender, EventArgs e)
+        {
+            if (hG8wK8s3FD) return;
+
+            if (M5kwR2JPqD.JustDoIt) return;
+
+            M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignalIndex].DisplayFormat = UserDisplayFormat.hexa_format;
+
+            eAwOrwFvVY();
+        }
+
+
+        // ------------------------------------------------------------------------
+        //  DeleteSignal
+        //
+
+        void DeleteSignal(object sender, EventArgs e)
+        {
+            int i;
+
+            if (VnowwtT27x == null)
+                return;
+
+            if (hG8wK8s3FD)
+                return;
+
+            if (M5kwR2JPqD.JustDoIt)
+                return;
+
+            if (yRmOMaSXZM(true) == MessageBoxResult.Cancel)
+                return;
+
+            M5kwR2JPqD.MonitorState = MonitorState.idle;
+
+            if (M5kwR2JPqD.CurrentSignalIndex >= M5kwR2JPqD.Signals.Count)
+                return;
+
+            wj1wIKuZ2c.ShowDialog(
+                                DialogType.YesNo,
+                                new DialogConfiguration(M5kwR2JPqD.Signals[M5kwR2JPqD.CurrentSignalIndex].Name +
+                                    "" +
+                            "Are you sure you want to delete the current signal?",
+                    "Delete current signal",
+                    new Guid("6B72E1CD-E076-4ADF-AB00-0A195C593CB2"),
+                    MessageBoxButton.YesNo,
+                    null,
+                    null,
+                    ContentDisplayMethod.Default,
+                    null,
+                    null),
+                    null,
+                    null);
+
+            if (wj1wIKuZ2c.Result != MessageBoxResult.Yes)
+                return;
+
+
+            M5kwR2JPqD.Signals.RemoveAt(M5kwR2JPqD.CurrentSignalIndex);
+
+            jFKVoXc0vW();
+
+            M5kwR2JPqD.ArithmeticSignals.Clear();
+
+            VnowwtT27x.GraphPanel.Refresh();
+
+            rVEVJSnvAE();
+
+            dF5Os0bAk2();
+
+            InitLegend();
+
+            OpenLegend(true);
+
+            eAwOrwFvVY();
+
+            SaveDefaultConfiguration(true);
+
+            for (i = M5kwR2JPqD.CurrentSignalIndex; i < M5kwR2JPqD.Signals.Count; i++) {
+                M5kwR2JPqD.SignalLogs[i].Value = M5kwR2JPqD.SignalLogs[i + 1].Value;
+                M5kwR2JPqD.SignalTriggers[i].Value = M5kwR2JPqD.SignalTriggers[i + 1].Value;
+            }
+        }
+    }
+}

@@ -1,0 +1,299 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using System.Drawing.Text;
+
+namespace MonCtrlLib
+{
+    /// <summary>
+    /// Presenter טגאכ MonitorControl
+    /// </summary>
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        /// <summary>
+        /// ע  ·  ¢
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void listViewLegend_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)
+        {
+            if (this.hG8wK8s3FD)
+            {
+                return;
+            }
+
+            if (this.VnowwtT27x == null)
+            {
+                return;
+            }
+
+            if (this.M5kwR2JPqD.IsDisposed)
+            {
+                return;
+            }
+
+            if (e == null)
+            {
+                return;
+            }
+
+            if (this.M5kwR2JPqD.IsUpdating)
+            {
+                return;
+            }
+
+            this.VnowwtT27x.ListViewLegend.BackColor = this.MonCtrlStyle.EvenColor;
+
+            // Bitmap ·  ×à
+            Rectangle rect = e.Bounds;
+            using (Bitmap bmp = new Bitmap(rect.Width, rect.Height))
+            {
+                TextFormatFlags flags = TextFormatFlags.Default;
+
+                // ¯«  ¢
+                using (StringFormat sf = new StringFormat())
+                {
+                    if (e.Header.TextAlign != HorizontalAlignment.Left)
+                    {
+                        sf.Alignment = StringAlignment.Center;
+                        flags = TextFormatFlags.HorizontalCenter;
+                    }
+                    else
+                    {
+                        sf.Alignment = StringAlignment.Near;
+                        flags = TextFormatFlags.Default;
+                    }
+
+                    if (e.ColumnIndex == 1)
+                    {
+                        // cg چ{¹ç¦ ¦«·sob
+                        using (SolidBrush sb = new SolidBrush(this.MonCtrlStyle.NameColor))
+                        {
+                            // ¤§·| ¢
+                            e.Graphics.FillRectangle(sb, rect);
+                        }
+
+                        // ¶o·  ×l 
+                        Pen blackBarPen = null;
+
+                        if (e.ItemIndex == this.M5kwR2JPqD.CurrentLine)
+                        {
+                            blackBarPen = new Pen(this.MonCtrlStyle.CursorLine.LineStyle.Color, this.MonCtrlStyle.CursorLine.LineStyle.Width);
+                            blackBarPen.DashStyle = this.MonCtrlStyle.CursorLine.LineStyle.DashStyle;
+                        }
+                        else if (e.ItemIndex < this.M5kwR2JPqD.Signals.Count)
+                        {
+                            blackBarPen = new Pen(this.M5kwR2JPqD.Signals[e.ItemIndex].Line.LineStyle.Color, this.M5kwR2JPqD.Signals[e.ItemIndex].Line.LineStyle.Width);
+                            blackBarPen.DashStyle = this.M5kwR2JPqD.Signals[e.ItemIndex].Line.LineStyle.DashStyle;
+                        }
+                        else if (e.ItemIndex < this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+                        {
+                            blackBarPen = new Pen(this.M5kwR2JPqD.ArithmeticSignals[e.ItemIndex - this.M5kwR2JPqD.Signals.Count].Line.LineStyle.Color);
+                            blackBarPen.DashStyle = this.M5kwR2JPqD.ArithmeticSignals[e.ItemIndex - this.M5kwR2JPqD.Signals.Count].Line.LineStyle.DashStyle;
+                        }
+
+                        if (blackBarPen != null)
+                        {
+                            // ¼»×L  ¢
+                            e.Graphics.DrawLine(blackBarPen, rect.X, rect.Top + rect.Height / 2, rect.X + rect.Width, rect.Top + rect.Height / 2);
+                        }
+
+                        if (blackBarPen != null)
+                        {
+                            blackBarPen.Dispose();
+                        }
+                    }
+                    else
+                    {
+                        using (SolidBrush sb = new SolidBrush(this.MonCtrlStyle.DefaultBackColor))
+                        {
+                            e.SubItem.ForeColor = this.MonCtrlStyle.DefaultForeColor;
+                            this.VnowwtT27x.ListViewLegend.GridLines = false;
+
+                            using (Pen bp = new Pen(this.MonCtrlStyle.DefaultFrameColor))
+                            {
+                                // ¤§·| ¢
+                                e.Graphics.FillRectangle(sb, rect);
+                                e.Graphics.DrawRectangle(bp, rect);
+                            }
+                        }
+                        e.DrawText(flags);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// ¦¹  ¢
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void listViewLegend_DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
+        {
+            if (this.hG8wK8s3FD)
+            {
+                return;
+            }
+
+            if (this.M5kwR2JPqD.IsDisposed)
+            {
+                return;
+            }
+
+            if (e == null)
+            {
+                return;
+            }
+
+            this.b3VOuX0avm(false);
+
+            using (StringFormat sf = new StringFormat())
+            {
+                if (e.Header.TextAlign == HorizontalAlignment.Left)
+                {
+                    sf.Alignment = StringAlignment.Near;
+                }
+                else
+                {
+                    sf.Alignment = StringAlignment.Center;
+                }
+
+                e.DrawBackground();
+
+                Rectangle rect = e.Bounds;
+                if (rect.Width > 0)
+                {
+                    e.Graphics.DrawString(e.Header.Text, this.MonCtrlStyle.HeaderFont, Brushes.Black, e.Bounds, sf);
+                }
+            }
+        }
+
+        /// <summary>
+        /// ¦¹×ˇ¦|¦P¨B¨ì Model
+        /// </summary>
+        /// <param name="e"> ¯«  ¢ ¦|</param>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        void checkBoxSignal_CheckedChanged(object c, EventArgs e)
+        {
+            if (this.VnowwtT27x == null)
+            {
+                return;
+            }
+
+            if (this.hG8wK8s3FD)
+            {
+                return;
+            }
+
+            if (this.M5kwR2JPqD.IsDisposed)
+            {
+                return;
+            }
+
+            CheckBox c2 = (CheckBox)c;
+
+            int i = 0;
+            while (i < this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+            {
+                if (c2 == this.M5kwR2JPqD.CheckBoxes[i])
+                {
+                    if (c2.Checked)
+                    {
+                        this.M5kwR2JPqD.Graphs[i].Visible = true;
+                    }
+                    else
+                    {
+                        if (this.M5kwR2JPqD.SelectedIndex == i)
+                        {
+                            int j = 0;
+                            while (j < this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+                            {
+                                this.M5kwR2JPqD.SelectedIndex = this.M5kwR2JPqD.SelectedIndex + 1;
+                                if (this.M5kwR2JPqD.SelectedIndex >= this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+                                {
+                                    this.M5kwR2JPqD.SelectedIndex = 0;
+                                }
+
+                                this.M5kwR2JPqD.CurrentLine = this.M5kwR2JPqD.SelectedIndex;
+
+                                if (this.M5kwR2JPqD.CheckBoxes[this.M5kwR2JPqD.SelectedIndex].Checked)
+                                {
+                                    break;
+                                }
+
+                                j++;
+                            }
+                        }
+
+                        this.M5kwR2JPqD.Graphs[i].Selected = false;
+                        this.M5kwR2JPqD.Graphs[i].Visible = false;
+                    }
+                }
+
+                i++;
+            }
+
+            this.rVEVJSnvAE();
+            this.VnowwtT27x.DrawingArea.Refresh();
+            this.VnowwtT27x.ListViewLegend.Refresh();
+            this.VnowwtT27x.AxisArea.Refresh();
+        }
+
+        /// <summary>
+        /// ¦¹ק³s¦P¨B ¨ì Model
+        /// </summary>
+        /// <param name="e"> ¯«  ¢ ¦|</param>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        void control_Changed(object c, EventArgs e)
+        {
+            if (this.VnowwtT27x == null)
+            {
+                return;
+            }
+
+            if (this.hG8wK8s3FD)
+            {
+                return;
+            }
+
+            if (this.M5kwR2JPqD.IsDisposed)
+            {
+                return;
+            }
+
+            this.eAwOrwFvVY();
+            this.VnowwtT27x.ChartArea.Refresh();
+        }
+
+        /// <summary>
+        /// ׳∫  שˇ¨ C No  ¢
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void listViewLegend_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
+        {
+            if (this.hG8wK8s3FD)
+            {
+                return;
+            }
+
+            if (this.VnowwtT27x == null)
+            {
+                return;
+            }
+
+            if (this.M5kwR2JPqD.IsDisposed)
+            {
+                return;
+            }
+
+            // ·s׳∫ר
+            if (e == null)
+            {
+                return;
+            }
+
+            this.M5kwR2JPqD.CurrentLine = e.Item.Index;
+
+            this.VnowwtT27x.DrawingArea.Refresh();
+        }
+    }
+}

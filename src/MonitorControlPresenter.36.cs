@@ -1,0 +1,364 @@
+namespace MonCtrlLib
+{
+    using System;
+    using System.Windows;
+    using Core.Lib.Interface;
+    using Core.Lib.UserControls;
+    using Core.Lib.UserControls.MessageWindowServices;
+
+    /// <summary>
+    /// Defines the <see cref="MonitorControlPresenter" />
+    /// </summary>
+    public partial class MonitorControlPresenter : IMonitorControlPresenter
+    {
+        /// <summary>
+        /// Identifies the dialog shown for invalid alarm limits
+        /// </summary>
+        private const string AlarmLimitsDialogGuid = "00000000-0000-0000-0000-000000000001";
+
+        /// <summary>
+        /// Identifies the dialog shown for an invalid maximum value
+        /// </summary>
+        private const string MaxValueDialogGuid = "00000000-0000-0000-0000-000000000002";
+
+        /// <summary>
+        /// The textBoxAlarmLow_KeyPress
+        /// </summary>
+        /// <param name="sender">The sender<see cref="object"/></param>
+        /// <param name="e">The e<see cref="KeyPressEventArgs"/></param>
+        public void textBoxAlarmLow_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+            if (this.monitorControl != null)
+            {
+                if (!this.isChangingChart && !this.model.IsRunning && e != null)
+                {
+                    if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
+                    {
+                        this.monitorControl.TextBoxLowAlarmValue.Hide();
+                    }
+
+                    if (e.KeyChar == (char)System.Windows.Forms.Keys.Escape)
+                    {
+                        this.monitorControl.TextBoxLowAlarmValue.Visible = false;
+                        this.FillParametersBoxes();
+                        this.monitorControl.Chart.Invalidate();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The textBoxAlarmLow_Leave
+        /// </summary>
+        /// <param name="sender">The sender<see cref="object"/></param>
+        /// <param name="e">The e<see cref="EventArgs"/></param>
+        public void textBoxAlarmLow_Leave(object sender, EventArgs e)
+        {
+            if (!this.isChangingChart)
+            {
+                if (this.monitorControl != null && !this.model.IsRunning)
+                {
+                    double minLimit = 0;
+                    this.monitorControl.TextBoxLowAlarmValue.Visible = false;
+
+                    if (this.model.ChartIndex < this.model.Signals.Count)
+                    {
+                        if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0)
+                        {
+                            this.model.Signals[this.model.ChartIndex].MinAlarmLimit = minLimit;
+                        }
+                        else
+                        {
+                            this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                            this.messageWindowService.ShowDialog(
+                                DialogType.Message,
+                                new DialogConfiguration(
+                                    Localization.GetString("MSG_ERR_ALARM_LIMITS"),
+                                    Localization.GetString("MSG_TITLE_ERROR"),
+                                    new Guid(AlarmLimitsDialogGuid),
+                                    MessageBoxButton.OK,
+                                    null,
+                                    null,
+                                    default(ContentDisplayMethod),
+                                    null,
+                                    null),
+                                null,
+                                null);
+                            return;
+                        }
+                    }
+                    else if (this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0)
+                    {
+                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MinAlarmLimit = minLimit;
+                    }
+                    else
+                    {
+                        this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this.messageWindowService.ShowDialog(
+                            DialogType.Message,
+                            new DialogConfiguration(
+                                Localization.GetString("MSG_ERR_ALARM_LIMITS"),
+                                Localization.GetString("MSG_TITLE_ERROR"),
+                                new Guid(AlarmLimitsDialogGuid),
+                                MessageBoxButton.OK,
+                                null,
+                                null,
+                                default(ContentDisplayMethod),
+                                null,
+                                null),
+                            null,
+                            null);
+                        return;
+                    }
+
+                    this.FillParametersBoxes();
+                    this.monitorControl.Chart.Invalidate();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The textBoxAlarmHigh_KeyPress
+        /// </summary>
+        /// <param name="sender">The sender<see cref="object"/></param>
+        /// <param name="e">The e<see cref="KeyPressEventArgs"/></param>
+        public void textBoxAlarmHigh_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+            if (this.monitorControl != null)
+            {
+                if (!this.isChangingChart && !this.model.IsRunning && e != null)
+                {
+                    if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
+                    {
+                        this.monitorControl.TextBoxHighAlarmValue.Hide();
+                    }
+
+                    if (e.KeyChar == (char)System.Windows.Forms.Keys.Escape)
+                    {
+                        this.monitorControl.TextBoxHighAlarmValue.Visible = false;
+                        this.FillParametersBoxes();
+                        this.monitorControl.Chart.Invalidate();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The textBoxAlarmHigh_Leave
+        /// </summary>
+        /// <param name="sender">The sender<see cref="object"/></param>
+        /// <param name="e">The e<see cref="EventArgs"/></param>
+        public void textBoxAlarmHigh_Leave(object sender, EventArgs e)
+        {
+            if (!this.isChangingChart)
+            {
+                if (this.monitorControl != null && !this.model.IsRunning)
+                {
+                    double maxLimit = 0;
+
+                    if (this.model.ChartIndex < this.model.Signals.Count)
+                    {
+                        if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0)
+                        {
+                            this.model.Signals[this.model.ChartIndex].MaxAlarmLimit = maxLimit;
+                        }
+                        else
+                        {
+                            this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                            this.messageWindowService.ShowDialog(
+                                DialogType.Message,
+                                new DialogConfiguration(
+                                    Localization.GetString("MSG_ERR_ALARM_LIMITS"),
+                                    Localization.GetString("MSG_TITLE_ERROR"),
+                                    new Guid(AlarmLimitsDialogGuid),
+                                    MessageBoxButton.OK,
+                                    null,
+                                    null,
+                                    default(ContentDisplayMethod),
+                                    null,
+                                    null),
+                                null,
+                                null);
+                            return;
+                        }
+                    }
+                    else if (this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0)
+                    {
+                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MaxAlarmLimit = maxLimit;
+                    }
+                    else
+                    {
+                        this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this.messageWindowService.ShowDialog(
+                            DialogType.Message,
+                            new DialogConfiguration(
+                                Localization.GetString("MSG_ERR_ALARM_LIMITS"),
+                                Localization.GetString("MSG_TITLE_ERROR"),
+                                new Guid(AlarmLimitsDialogGuid),
+                                MessageBoxButton.OK,
+                                null,
+                                null,
+                                default(ContentDisplayMethod),
+                                null,
+                                null),
+                            null,
+                            null);
+                        return;
+                    }
+
+                    this.monitorControl.TextBoxHighAlarmValue.Visible = false;
+                    this.FillParametersBoxes();
+                    this.monitorControl.Chart.Invalidate();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The textBoxMaxValue_KeyPress
+        /// </summary>
+        /// <param name="sender">The sender<see cref="object"/></param>
+        /// <param name="e">The e<see cref="KeyPressEventArgs"/></param>
+        public void textBoxMaxValue_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+            if (this.monitorControl != null)
+            {
+                if (!this.isChangingChart && !this.model.IsRunning && e != null)
+                {
+                    if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
+                    {
+                        this.monitorControl.TextBoxMaxValue.Hide();
+                    }
+
+                    if (e.KeyChar == (char)System.Windows.Forms.Keys.Escape)
+                    {
+                        this.monitorControl.TextBoxMaxValue.Visible = false;
+                        this.FillParametersBoxes();
+                        this.monitorControl.Chart.Invalidate();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The textBoxMaxValue_Leave
+        /// </summary>
+        /// <param name="sender">The sender<see cref="object"/></param>
+        /// <param name="e">The e<see cref="EventArgs"/></param>
+        public void textBoxMaxValue_Leave(object sender, EventArgs e)
+        {
+            if (this.monitorControl != null && !this.isChangingChart && !this.model.IsRunning)
+            {
+                double maxValue = default;
+
+                if (this.model.ChartIndex < this.model.Signals.Count)
+                {
+                    if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
+                    {
+                        if (maxValue <= this.model.Signals[this.model.ChartIndex].AlarmLowLimit)
+                        {
+                            this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
+                            this.messageWindowService.ShowDialog(
+                                DialogType.Message,
+                                new DialogConfiguration(
+                                    Localization.GetString("MSG_ERR_MAX_VALUE"),
+                                    Localization.GetString("MSG_TITLE_ERROR"),
+                                    new Guid(MaxValueDialogGuid),
+                                    MessageBoxButton.OK,
+                                    null,
+                                    null,
+                                    default(ContentDisplayMethod),
+                                    null,
+                                    null),
+                                null,
+                                null);
+                        }
+                        else
+                        {
+                            this.model.Signals[this.model.ChartIndex].MaxLimit = maxValue;
+                        }
+                    }
+                    else
+                    {
+                        this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this.messageWindowService.ShowDialog(
+                            DialogType.Message,
+                            new DialogConfiguration(
+                                Localization.GetString("MSG_ERR_ALARM_LIMITS"),
+                                Localization.GetString("MSG_TITLE_ERROR"),
+                                new Guid(AlarmLimitsDialogGuid),
+                                MessageBoxButton.OK,
+                                null,
+                                null,
+                                default(ContentDisplayMethod),
+                                null,
+                                null),
+                            null,
+                            null);
+                        return;
+                    }
+                }
+                else
+                {
+                    if (this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
+                    {
+                        if (maxValue <= this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].AlarmLowLimit)
+                        {
+                            this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
+                            this.messageWindowService.ShowDialog(
+                                DialogType.Message,
+                                new DialogConfiguration(
+                                    Localization.GetString("MSG_ERR_MAX_VALUE"),
+                                    Localization.GetString("MSG_TITLE_ERROR"),
+                                    new Guid(MaxValueDialogGuid),
+                                    MessageBoxButton.OK,
+                                    null,
+                                    null,
+                                    default(ContentDisplayMethod),
+                                    null,
+                                    null),
+                                null,
+                                null);
+                            this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].SetMaxLimit(maxValue - 2);
+
+                            if (!this.model.IsAutoScale)
+                            {
+                                this.model.OffsetMaxValues[this.model.ChartIndex] = maxValue - 2;
+                            }
+                        }
+
+                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MaxLimit = maxValue;
+                    }
+                    else
+                    {
+                        this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this.messageWindowService.ShowDialog(
+                            DialogType.Message,
+                            new DialogConfiguration(
+                                Localization.GetString("MSG_ERR_ALARM_LIMITS"),
+                                Localization.GetString("MSG_TITLE_ERROR"),
+                                new Guid(AlarmLimitsDialogGuid),
+                                MessageBoxButton.OK,
+                                null,
+                                null,
+                                default(ContentDisplayMethod),
+                                null,
+                                null),
+                            null,
+                            null);
+                        return;
+                    }
+                }
+
+                if (!this.model.IsAutoScale)
+                {
+                    this.model.MaxValues[this.model.ChartIndex] = maxValue;
+                }
+
+                this.monitorControl.TextBoxMaxValue.Visible = false;
+                this.FillParametersBoxes();
+                this.monitorControl.Chart.Invalidate();
+                this.monitorControl.ChartScale.Invalidate();
+            }
+        }
+    }
+}

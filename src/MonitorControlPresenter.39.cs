@@ -1,0 +1,297 @@
+using System;
+using System.Drawing;
+using System.Windows;
+using Core.Lib.Interface;
+using Core.Lib.UserControls.MessageWindowServices;
+using MyMath;
+using MonCtrlLib.Serialization;
+
+namespace MonCtrlLib
+{
+    /// <summary>
+    /// Presenter for the monitor control. Handles the plumbing between the user interface
+    /// and the data model for the monitor control.
+    /// </summary>
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        /// <summary>
+        /// Gets or sets the monitor state.
+        /// </summary>
+        public MonitorState MonitorState
+        {
+            get
+            {
+                return M5kwR2JPqD.MonitorState;
+            }
+
+            set
+            {
+                M5kwR2JPqD.MonitorState = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the mode.
+        /// </summary>
+        /// <value>
+        /// The mode.
+        /// </value>
+        public MonitorMode MonitorMode
+        {
+            get
+            {
+                return M5kwR2JPqD.MonitorMode;
+            }
+            set
+            {
+                M5kwR2JPqD.MonitorMode = value;
+            }
+        }
+
+        /// <summary>
+        /// Searches the next peak/dip from the entered search level.
+        /// </summary>
+        /// <param name="direction">The direction.</param>
+        private void SearchFromLevel(bool direction)
+        {
+            if (VnowwtT27x == null)
+            {
+                return;
+            }
+
+            VnowwtT27x.ButtonSearchNext.Enabled = false;
+            VnowwtT27x.ButtonSearchPrevious.Enabled = false;
+
+            double searchMin = 0;
+            try
+            {
+                searchMin = double.Parse(VnowwtT27x.TextBoxSearchLevel.Text);
+            }
+            catch (Exception ex)
+            {
+                GdSwGeEhmU.Error(string.Format(Resources.Resources.Error_Search, "Timeline Index", ex.Message));
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Resources.Resources.Error_Search, Resources.Resources.Error_Title, new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
+                VnowwtT27x.ButtonSearchNext.Enabled = true;
+                VnowwtT27x.ButtonSearchPrevious.Enabled = true;
+                return;
+            }
+
+            if (VnowwtT27x.ComboSearchMode.Visible && VnowwtT27x.ComboSearchMode.SelectedIndex == 0)
+            {
+                if (direction)
+                {
+                    SetSearchStart(VnowwtT27x.TimeCursor.Position - 1);
+                }
+
+                VnowwtT27x.ComboSearchMode.SelectedIndex = 1;
+                if (M5kwR2JPqD.MonitorState == MonitorState.running)
+                {
+                    M5kwR2JPqD.MonitorState = MonitorState.paused;
+                }
+
+                System.Windows.Forms.Application.DoEvents();
+                if (hG8wK8s3FD)
+                {
+                    return;
+                }
+
+                if (M5kwR2JPqD.Deserializing)
+                {
+                    return;
+                }
+            }
+
+            SetSearchPosition(VnowwtT27x.TimeCursor.Position);
+            SearchData(direction, VnowwtT27x.ListSignals.SelectedIndex, searchMin, VnowwtT27x.ListArithmeticSignals.SelectedIndex);
+
+            VnowwtT27x.ButtonSearchNext.Enabled = true;
+            VnowwtT27x.ButtonSearchPrevious.Enabled = true;
+        }
+
+        /// <summary>
+        /// Handles the Click event of the toolboxButtonCopyToClipboard control.
+        /// Copies the sketch to the clipboard.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
+        public void toolboxButtonCopyToClipboard_Click(object sender, EventArgs e)
+        {
+            if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.Deserializing)
+            {
+                return;
+            }
+
+            if (!VnowwtT27x.PlotArea.Visible)
+            {
+                return;
+            }
+
+            Bitmap bitmap = new Bitmap(VnowwtT27x.Width, VnowwtT27x.Height);
+            Graphics.FromImage(bitmap).CopyFromScreen(VnowwtT27x.PointToScreen(new System.Drawing.Point(0, 0)), new System.Drawing.Point(0, 0), new System.Drawing.Size(VnowwtT27x.Width, VnowwtT27x.Height));
+            CopyBitmapToClipboard(bitmap);
+
+            GdSwGeEhmU.Info(Resources.Resources.Error_Copy ?? "");
+            wj1wIKuZ2c.ShowDialog(DialogType.Information, new DialogConfiguration(Resources.Resources.Error_Copy, Common.Resources.Resources.Error_Title, new Guid(ErrorCodes.CopyToClipboardFailure), MessageBoxButton.OK));
+        }
+
+        /// <summary>
+        /// Moves the trigger level one step down and, unless a configuration is being loaded, back up again.
+        /// </summary>
+        private void OnNextTriggerLevel()
+        {
+            if (VnowwtT27x == null)
+            {
+                return;
+            }
+
+            var level = VnowwtT27x.TriggerLevelBar;
+            level.Value = level.Value - 1;
+            System.Windows.Forms.Application.DoEvents();
+
+            if (hG8wK8s3FD)
+            {
+                return;
+            }
+
+            if (!M5kwR2JPqD.Deserializing)
+            {
+                var levelAgain = VnowwtT27x.TriggerLevelBar;
+                levelAgain.Value = levelAgain.Value + 1;
+            }
+        }
+
+        /// <summary>
+        /// Saves the configuration.
+        /// </summary>
+        /// <param name="saveWhenNoSignals">Do not present a configuration form to the user if there are no signals)</param>
+        public bool SaveConfiguration(string fileName, bool saveWhenNoSignals)
+        {
+            return y2CwUeJoYw.SaveConfiguration(fileName, M5kwR2JPqD, saveWhenNoSignals);
+        }
+
+        /// <summary>
+        /// Processes the configuration.
+        /// </summary>
+        /// <param name="serializedConfiguration">The serialized configuration.</param>
+        public void ProcessConfiguration(string serializedConfiguration)
+        {
+            if (VnowwtT27x == null)
+            {
+                return;
+            }
+
+            if (MonitorState == MonitorState.running || MonitorState == MonitorState.paused)
+            {
+                GdSwGeEhmU.Error(string.Format(Resources.Resources.Error_Configuration_Title, "Configuration", Resources.Resources.Error_Configuration_MonitorActive));
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Resources.Resources.Error_Configuration_MonitorActive, Resources.Resources.Error_Configuration_Title, new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
+                return;
+            }
+
+            IDialogWait AWit = CreateWaitDialog(wj1wIKuZ2c);
+            AWit.Topmost = false;
+            AWit.Message = Resources.Resources.Wait_LoadingConfiguration;
+            AWit.Show();
+
+            try
+            {
+                M5kwR2JPqD.Deserializing = true;
+                IMonitorConfiguration monitorConfiguration = y2CwUeJoYw.DecodeConfiguration(serializedConfiguration, M5kwR2JPqD);
+                if (monitorConfiguration == null)
+                {
+                    return;
+                }
+
+                int retValue = UpdateMonitorControl(monitorConfiguration);
+                if (retValue != 0)
+                {
+                    return;
+                }
+            }
+            catch (Exception)
+            {
+                M5kwR2JPqD.ArithmeticSignals.Clear();
+                M5kwR2JPqD.Signals.Clear();
+            }
+            finally
+            {
+                M5kwR2JPqD.ConfiguredMonitorSignals = null;
+                M5kwR2JPqD.Deserializing = false;
+                AWit.Close();
+            }
+
+            UpdateSignalLists();
+            UpdateAxes();
+            VnowwtT27x.Legend.Focus();
+            RedrawSignals();
+            ShowCurrentControl();
+            InitLegend();
+            OpenLegend(true);
+            MarkerSetup();
+        }
+
+        /// <summary>
+        /// Reads the configuration.
+        /// </summary>
+        /// <param name="sFileName">Name of the s file.</param>
+        /// <param name="reportErrorToUser">true to report error to user. (The calling function may have a better place to report)</param>
+        /// <returns>0 on success, otherwise an error code.</returns>
+        public int ReadConfiguration(string sFileName, bool reportErrorToUser)
+        {
+            if (VnowwtT27x == null)
+            {
+                return -1;
+            }
+
+            if (MonitorState == MonitorState.running || MonitorState == MonitorState.paused)
+            {
+                GdSwGeEhmU.Error(string.Format(Resources.Resources.Error_Configuration_Title, "Configuration", Resources.Resources.Error_Configuration_MonitorActive));
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Resources.Resources.Error_Configuration_MonitorActive, Resources.Resources.Error_Configuration_Title, new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
+                return -1;
+            }
+
+            IDialogWait AWit = CreateWaitDialog(wj1wIKuZ2c);
+            AWit.Topmost = false;
+            AWit.Message = Resources.Resources.Wait_LoadingConfiguration;
+            AWit.Show();
+
+            try
+            {
+                M5kwR2JPqD.Deserializing = true;
+                IMonitorConfiguration monitorConfiguration = y2CwUeJoYw.ReadConfiguration(sFileName, reportErrorToUser, M5kwR2JPqD);
+                if (monitorConfiguration == null)
+                {
+                    return -1;
+                }
+
+                int retValue = UpdateMonitorControl(monitorConfiguration);
+                if (retValue != 0)
+                {
+                    return retValue;
+                }
+            }
+            catch (Exception)
+            {
+                M5kwR2JPqD.ArithmeticSignals.Clear();
+                M5kwR2JPqD.Signals.Clear();
+                return -1;
+            }
+            finally
+            {
+                M5kwR2JPqD.ConfiguredMonitorSignals = null;
+                M5kwR2JPqD.Deserializing = false;
+                AWit.Close();
+                UpdateSignalLists();
+                UpdateAxes();
+                VnowwtT27x.Legend.Focus();
+                RedrawSignals();
+                ShowCurrentControl();
+                InitLegend();
+                OpenLegend(true);
+                MarkerSetup();
+            }
+
+            return 0;
+
+        }
+    }
+}

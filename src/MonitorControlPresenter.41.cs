@@ -1,0 +1,207 @@
+using System;
+using System.Windows.Forms;
+using Core.Lib;
+
+namespace MonCtrlLib {
+	public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable {
+		public void splitCtrl_MouseUp(object sender, MouseEventArgs e) {
+			if (monitorControl == null) {
+				return;
+			}
+
+			if (isDisposed) {
+				return;
+			}
+
+			if (model.IsMouseOverChild) {
+				return;
+			}
+
+			model.IsMouseOverSplit = false;
+			monitorControl.LegendPanel.Refresh();
+			AdjustSplitResult();
+			monitorControl.LegendSplitter.Refresh();
+		}
+
+		public void splitCtrl_MouseLeave(object sender, EventArgs e) {
+			if (monitorControl == null) {
+				return;
+			}
+
+			if (isDisposed) {
+				return;
+			}
+
+			if (model.IsMouseOverChild) {
+				return;
+			}
+
+			model.IsMouseOverSplit = false;
+			monitorControl.LegendPanel.Refresh();
+			AdjustSplitResult();
+			monitorControl.LegendSplitter.Refresh();
+		}
+
+		public void MonitorControl_Resize(object sender, EventArgs e) {
+			if (isDisposed) {
+				return;
+			}
+
+			if (!model.IsMouseOverChild) {
+				AdjustSplitResult();
+			}
+		}
+
+		public void toolboxButtonOpenLegend_Click(object sender, EventArgs e) {
+			if (isDisposed) {
+				return;
+			}
+
+			if (model.IsMouseOverChild) {
+				return;
+			}
+
+			OpenLegend(open: true);
+		}
+
+		public void OpenLegend(bool open) {
+			if (monitorControl == null) {
+				return;
+			}
+
+			monitorControl.ToolboxButtonOpenLegend.Visible = !open;
+			monitorControl.ToolboxButtonCloseLegend.Visible = open;
+			monitorControl.LegendPanel.Visible = open;
+			monitorControl.CollapsedLegendPanel.Visible = !open;
+			monitorControl.LegendSplitter.Visible = true;
+
+			if (open && monitorControl.LegendPanel.Width < 20) {
+				monitorControl.LegendPanel.Width = 42;
+			}
+
+			AdjustSplitResult();
+		}
+
+		public void toolboxButtonCloseLegend_Click(object sender, EventArgs e) {
+			if (monitorControl == null) {
+				return;
+			}
+
+			if (isDisposed) {
+				return;
+			}
+
+			if (model.IsMouseOverChild) {
+				return;
+			}
+
+			monitorControl.LegendPanel.Visible = false;
+			monitorControl.LegendSplitter.Visible = false;
+			monitorControl.ToolboxButtonOpenLegend.Visible = true;
+			monitorControl.ToolboxButtonCloseLegend.Visible = false;
+			monitorControl.CollapsedLegendPanel.Visible = true;
+			monitorControl.LegendSplitter.Visible = false;
+
+			AdjustSplitResult();
+		}
+
+		private void AdjustSplitResult() {
+			if (monitorControl == null) {
+				return;
+			}
+
+			// header label takes the place of the header panel when that is hidden
+			monitorControl.HeaderLabel.Top = 0;
+			monitorControl.HeaderLabel.Visible = !monitorControl.HeaderPanel.Visible;
+
+			// shift the vertical scrollbar and the right axis to the side of the monitorControl
+			monitorControl.VerticalScrollBar.Left = monitorControl.Width - monitorControl.VerticalScrollBar.Width - 3;
+			monitorControl.RightAxisPanel.Left = monitorControl.VerticalScrollBar.Left - monitorControl.RightAxisPanel.Width;
+			monitorControl.VerticalScrollBar.Top = monitorControl.LegendPanel.Bottom;
+
+			if (monitorControl.HeaderPanel.Visible) {
+				monitorControl.TopAxisPanel.Top = monitorControl.HeaderPanel.Bottom;
+				monitorControl.ToolbarPanel.Height = monitorControl.HeaderPanel.Height + 3;
+			} else {
+				monitorControl.ToolbarPanel.Height = monitorControl.ToolbarStrip.Height + 6;
+				monitorControl.TopAxisPanel.Top = monitorControl.HeaderLabel.Bottom;
+			}
+
+			monitorControl.ChartPanel.Top = monitorControl.TopAxisPanel.Bottom;
+			monitorControl.RightAxisPanel.Top = monitorControl.ChartPanel.Top;
+			monitorControl.VerticalScrollBar.Top = monitorControl.ChartPanel.Top;
+			monitorControl.CollapsedLegendPanel.Left = monitorControl.LegendPanel.Left;
+
+			// the cursor panel is only shown when a signal asks for it
+			bool showCursorPanel = false;
+			for (int i = 0; i < model.Signals.Count + model.ArithmeticSignals.Count; i++) {
+				if (model.AllSignals[i].ShowCursor) {
+					showCursorPanel = true;
+					break;
+				}
+			}
+
+			monitorControl.CursorPanel.Visible = showCursorPanel;
+
+			if (monitorControl.CursorPanel.Visible) {
+				monitorControl.ChartPanel.Height = monitorControl.Height - 1 - monitorControl.CursorPanel.Height - monitorControl.HorizontalScrollBar.Height - monitorControl.ChartPanel.Top;
+			} else {
+				monitorControl.ChartPanel.Height = monitorControl.Height - 1 - monitorControl.HorizontalScrollBar.Height - monitorControl.ChartPanel.Top;
+			}
+
+			monitorControl.LegendPanel.Height = monitorControl.ChartPanel.Top - monitorControl.LegendPanel.Top + monitorControl.ChartPanel.Height + monitorControl.LegendAreaBottom - monitorControl.ChartPanel.Bottom - 1;
+			monitorControl.VerticalScrollBar.Height = monitorControl.ChartPanel.Height;
+			monitorControl.RightAxisPanel.Height = monitorControl.ChartPanel.Height;
+
+			// place the axis next to the legend, or next to the collapsed legend
+			monitorControl.LegendSplitter.Left = monitorControl.LegendPanel.Right;
+
+			if (monitorControl.LegendPanel.Visible) {
+				monitorControl.AxisPanel.Left = monitorControl.LegendSplitter.Right + 5;
+			} else {
+				monitorControl.AxisPanel.Left = monitorControl.CollapsedLegendPanel.Right;
+			}
+
+			monitorControl.ChartPanel.Left = monitorControl.AxisPanel.Right;
+			monitorControl.ChartPanel.Width = monitorControl.RightAxisPanel.Left - monitorControl.ChartPanel.Left;
+
+			monitorControl.TopAxisPanel.Left = monitorControl.ChartPanel.Left;
+			monitorControl.TopAxisPanel.Width = monitorControl.ChartPanel.Width;
+
+			monitorControl.CursorPanel.Top = monitorControl.ChartPanel.Bottom;
+			monitorControl.CursorPanel.Left = monitorControl.ChartPanel.Left;
+			monitorControl.CursorPanel.Width = monitorControl.ChartPanel.Width;
+
+			monitorControl.HorizontalScrollBar.Left = monitorControl.ChartPanel.Left;
+			monitorControl.HorizontalScrollBar.Width = monitorControl.ChartPanel.Width;
+
+			// the close legend button sits where the open legend button is
+			monitorControl.ToolboxButtonCloseLegend.Left = monitorControl.ToolboxButtonOpenLegend.Left;
+			monitorControl.ToolboxButtonCloseLegend.Top = monitorControl.ToolboxButtonOpenLegend.Top;
+
+			monitorControl.HeaderPanel.Left = monitorControl.ChartPanel.Left;
+			monitorControl.HeaderLabel.Left = monitorControl.ChartPanel.Left;
+
+			model.ChartTop = monitorControl.ChartPanel.Top;
+			model.ChartBottomMargin = monitorControl.Height - monitorControl.ChartPanel.Bottom;
+
+			monitorControl.ToolbarPanel.Left = monitorControl.RightAxisPanel.Left + 3;
+
+			// show / hide header buttons share one place
+			monitorControl.ButtonShowHeader.Visible = !monitorControl.HeaderPanel.Visible;
+			monitorControl.ButtonHideHeader.Visible = monitorControl.HeaderPanel.Visible;
+			monitorControl.ButtonHideHeader.Left = monitorControl.ButtonShowHeader.Left;
+			monitorControl.ButtonHideHeader.Top = monitorControl.ButtonShowHeader.Top;
+
+			monitorControl.HeaderPanel.Width = monitorControl.ToolbarPanel.Left - monitorControl.HeaderPanel.Left - 10;
+			monitorControl.HeaderLabel.Width = monitorControl.HeaderPanel.Width;
+
+			// center the axis title vertically
+			monitorControl.AxisTitleLabel.Top = monitorControl.AxisTitleOffset + (monitorControl.Height - monitorControl.AxisTitleLabel.Height) / 2;
+			monitorControl.AxisTitleLabel.Left = monitorControl.AxisPanel.Left + 5;
+
+			monitorControl.AxisPanel.Refresh();
+			monitorControl.ChartPanel.Refresh();
+		}
+	}
+}

@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows;
+using Core.Lib.BaseClass;
+using Core.Lib.DataType;
+using Core.Lib.UserControls.MessageWindowServices;
+using Core.Lib.Interface;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        #region Event handlers
+
+        /// <summary>
+        /// It handles the TextChanged event from the ComboLineStyle 
+        /// </summary>
+        /// <param name="sender">The sender that generates this event</param>
+        /// <param name="e">An object that contains the event data.</param>
+        public void comboLineStyle_TextChanged(object sender, EventArgs e)
+        {
+            if (_view != null)
+            {
+                if (!isSignalGoingToAddedToTopPlace)
+                {
+                    if (_model.MonitorState != MonitorState.running && _model.MonitorState != MonitorState.paused)
+                    {
+                        var graphics = _view.ComboLineStyle.CreateGraphics();
+                        var oldWidthOfControl = graphics.MeasureString(_view.ComboLineStyle.Text, _view.ComboLineStyle.Font).ToSize();
+                        _view.ComboLineStyle.Size = new System.Drawing.Size(oldWidthOfControl.Width + 20, _view.ComboLineStyle.Size.Height);
+                        graphics.Dispose();
+
+                        UpdateSignalsPenColor();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// It handles the TextChanged event from the ComboLinewidth 
+        /// </summary>
+        /// <param name="sender">The sender that generates this event</param>
+        /// <param name="e">An object that contains the event data.</param>
+        public void comboLineWidth_TextChanged(object sender, EventArgs e)
+        {
+            if (_view != null)
+            {
+                if (!isSignalGoingToAddedToTopPlace)
+                {
+                    if (_model.MonitorState != MonitorState.running && _model.MonitorState != MonitorState.paused)
+                    {
+                        var graphics = _view.ComboLineWidth.CreateGraphics();
+                        var oldWidthOfControl = graphics.MeasureString(_view.ComboLineWidth.Text, _view.ComboLineWidth.Font).ToSize();
+                        _view.ComboLineWidth.Size = new System.Drawing.Size(oldWidthOfControl.Width + 20, _view.ComboLineWidth.Size.Height);
+                        graphics.Dispose();
+
+                        UpdateSignalsPenColor();
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Method <c>AddParameters</c> is responsible for adding a list of parameters to the UI and actual signal list,
+        /// </summary>
+        /// <param name="parameterDtoList">List of parameters which should be Added</param>
+        
+        public void AddParameters(List<ParameterBaseDTO> parameterDtoList)
+        {
+            if (_view is null)
+            { return; }
+
+            if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
+            {
+                _logger.Warn(GetLangString("MINICO_E_PARAMETER_CANNOT_BE_ADDED")??"");
+                _infoMessageBoxService.ShowDialog(DialogType.Warning, new DialogConfiguration(MonitorControl.GetLangString("MINICO_E_PARAMETER_CANNOT_BE_ADDED"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("1545802c-8046-4ff0-8225-89196441120a")));
+                return;
+            }
+            foreach (ParameterBaseDTO parameterDTO in parameterDtoList)
+            {
+                bool exceededByNum = CheckAndDisplayExcessSignalsAddition();
+                if (exceededByNum) break;
+                var addParameter = AddParameter(parameterDTO, true);
+                if (addParameter != null) addParameter.SignalPen.Color = GetNewColor(_model.Signals.Count);
+            }
+            UpdateTimer();
+            UpdateStatusBar();
+            _view.PanelActiveSignal.Invalidate();
+            UpdateReset();
+            UpdatePlayButton();
+            InitLegend();
+            OpenLegend(true);
+            ChangeXAxisLabelAndStartStopTime();
+            SaveDefaultConfiguration(true);            
+        }
+
+        /// <summary>
+        /// Method <c>AddParameter</c> is responsible for handling monitor tasks while Adding Parameters
+        /// </summary>
+        
+        public ISignal AddParameter(ParameterBaseDTO parameterBaseDTO, bool saveConfiguration, IDriveParameterSource parSource = null)
+        {
+            ParameterDTO parameterDTO;
+            ParameterViewModel parameterViewModel = null;
+            List<string> bitNames = null;
+            AppParameterDTO appParameterDTO = null;
+            Signal signal;
+
+            if (_view is null) return null;
+            if (ComposerVersion == default(ComposerVersion)) return null;
+            if (parameterBaseDTO == null) return null;
+
+            parameterDTO = (parameterBaseDTO as ParameterDTO);
+            if (parameterDTO != null)
+            {
+                if (parSource != null)
+                {
+                    parameterViewModel = parSource.GetParameterViewModel(parameterDTO.DeviceName, parameterDTO.ParameterUId);
+                    bitNames = parSource.GetParameterBitNames(parameterDTO.DeviceName, parameterDTO.ParameterUId);
+                }
+                else
+                {
+                    var deviceDrive = OPCServer.GetDrive(parameterDTO.DeviceName, parameterDTO.DriveName) as IDeviceDrive;
+                    if (null == deviceDrive) return null;
+                    parameterViewModel = deviceDrive?.GetParameterViewModel(parameterDTO.ParameterUId, parameterDTO.ParameterVariant);
+                    if (parameterViewModel is null) return null;
+                    bitNames = deviceDrive?.GetParameterBitNames(parameterDTO.ParameterUId, parameterDTO.ParameterVariant);
+                }
+                if (parameterViewModel is null) return null;
+
+                if (parameterViewModel.Type == DriveParameterType.Float32Vector ||
+                    parameterViewModel.Type == DriveParameterType.Float64Vector)
+                {
+                    _logger.Warn(CreateErrorMessage("Monitor", "SignalAddedFormArray", "TextBox", " ") ?? "");
+                    _infoMessageBoxService.ShowDialog(DialogType.Warning, new DialogConfiguration(CreateErrorMessage("Monitor", "SignalAddedFormArray", "TextBox", " "), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("b917e09f-bfcb-481c-a945-d83ea3bb2f42")));
+                    return null;
+                }
+            }
+            else
+            {
+                appParameterDTO = (parameterBaseDTO as AppParameterDTO);
+                if (appParameterDTO == null) return null;
+            }
+
+            if (AskForSavingData(true) == MessageBoxResult.Cancel) return null;
+
+            if (_model.MonitorMode == MonitorMode.FileData)
+            {
+                _model.Signals.Clear();
+                _model.ArithmeticSignals.Clear();
+            }
+            if (_model.MonitorMode == MonitorMode.FileData)
+            {
+                var result = _infoMessageBoxService.ShowDialog(DialogType.YesNo, new DialogConfiguration(MonitorControl.GetLangString("SIGNAL_INCOMPATIBILITY_CONFLICT") + Environment.NewLine + GetLangString("CONTINURE_MESSAGE"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("71db9c07-c08a-442d-aaad-c86d1b505eca"), MessageBoxButton.YesNo)); 
+                if (result == MessageBoxResult.No)
+                {
+                    return null;
+                }
+                _model.MonitorMode = MonitorMode.OnLineData;
+                UpdateMonitorMode();
+            }
+
+            _model.TriggerSettings.StartCondition = StartStopCondition.byHand;
+            _model.MonitorState = MonitorState.idle;
+            var previousMonitorMode = _model.MonitorMode;
+            _model.MonitorMode = MonitorMode.OnLineData;
+            if (previousMonitorMode != _model.MonitorMode) UpdateMonitorMode();
+
+            if (CheckAndDisplayExcessSignalsAddition())
+            {
+                return null;
+            }
+
+            if (appParameterDTO != null)
+            {
+                signal = new Signal(appParameterDTO, GetNewColor(_model.Signals.Count), _infoMessageBoxService);
+            }
+            else
+            {
+                signal = new Signal(parameterDTO, parameterViewModel as IDriveParameter, GetNewColor(_model.Signals.Count), bitNames, _infoMessageBoxService);
+            }
+            if (signal.SignalParameter == null) return null;
+
+            _model.Signals.Add(signal);
+            _model.DataArray[_model.Signals.Count - 1] = signal.LastSigVal;
+            _model.PreviousDataArray[_model.Signals.Count - 1] = signal.PreviousSigVal;
+            _view.SignalDataView.ColumnNames.Add(new KeyValuePair<string, string>(string.Format("Data_{0}", _model.Signals.Count - 1), string.Format("Data_{0}_{1}", _model.Signals.Count - 1, signal.SignalParameter.ParameterUId)));
+            if (_model.Signals.Count == 1)
+            {
+                _view.SignalDataView.FirstDisplayedIndex = 0;
+                _model.ResetStartingPoints(0);
+            }
+            _model.TriggerSettings.StartCondition = StartStopCondition.byHand;
+            _model.TriggerSettings.StopCondition = StartStopCondition.byHand;
+            _model.MonitorState = MonitorState.idle;
+
+            if (saveConfiguration) SaveDefaultConfiguration(true);
+            if (appParameterDTO != null) UpdateAppSignals();
+            return signal;
+        }
+    }
+}

@@ -1,0 +1,382 @@
+namespace MonCtrlLib
+{
+    using System;
+    using System.ComponentModel;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.IO;
+    using System.Runtime.CompilerServices;
+    using System.Threading;
+    using Core.Lib.Interface;
+    using Core.Lib.UserControls.MessageWindowServices;
+    using System.Diagnostics.CodeAnalysis;
+    using System.IO.Abstractions;
+    using System.Windows;
+
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        /// <summary>
+        /// Adds the dat file to the monitor. A file that needs more memory mapped files
+        /// than available is converted into a temporary file first.
+        /// </summary>
+        /// <param name="f">The full dat file path</param>
+        /// <returns>true if the file was loaded</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool AddNextFile(string f)
+        {
+            int sampleCount;
+            int fileCount = GetFileCount(f, out sampleCount);
+            if (fileCount == 0)
+                return false;
+
+            int maxFiles = Math.Min(fileCount, (int)M5kwR2JPqD.Files);
+            if (maxFiles != (int)M5kwR2JPqD.Files && !IsValidFileCount(maxFiles))
+                return false;
+
+            if (fileCount > maxFiles)
+                sampleCount = sampleCount * fileCount / maxFiles;
+
+            if (!IsValidSampleCount(sampleCount))
+                return false;
+
+            string fileToLoad = f;
+            string tempFile = "";
+            bool result = true;
+            if (fileCount > (int)M5kwR2JPqD.Files)
+            {
+                try
+                {
+                    tempFile = c43wBlxPJP.Path.GetTempFileName();
+                }
+                catch (Exception ex)
+                {
+                    GdSwGeEhmU.LogMessage($"Add_next_file {f} & {tempFile} failed : {ex}");
+
+                    // Notify failure
+                    wj1wIKuZ2c.ShowDialog(DialogType.OkOnly,
+                        new DialogConfiguration(Strings.ErrorString, Strings.FileNotFoundError, Guid.NewGuid(), MessageBoxButton.OK), null);
+                    return false;
+                }
+
+                result = ConvertFile(f, tempFile, fileCount);
+                fileToLoad = tempFile;
+            }
+
+            if (result)
+            {
+                result = LoadFile(fileToLoad);
+                M5kwR2JPqD.FilesOnMonitor.Add(f);
+            }
+
+            try
+            {
+                c43wBlxPJP.File.Delete(tempFile);
+            }
+            catch (Exception ex)
+            {
+                GdSwGeEhmU.LogMessage($"Add_next_file {tempFile} failed : {ex}");
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Reads the signale configurtions from dat file and initalize all signal objects.
+        /// If signal exceeds the memory limitation, then it will be ignored here.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LoadSignals()
+        {
+            bool is_extended = false;
+            int signal_num = 0;
+            M5kwR2JPqD.LoadStatus = 0;
+
+            try
+            {
+                GetWorker().ReportProgress(0);
+
+                // Create a new instance of the binary reader.
+                BinaryReader binaryReader = new(File.Open(M5kwR2JPqD.SignalConfigFile, FileMode.Open, FileAccess.Read));
+                try
+                {
+                    // Read the Dat file header.
+                    string identifier = ReadString(binaryReader);
+                    string str = identifier.ToLower();
+                    switch (str)
+                    {
+                        case "moncontrol version i":
+                        case "moncontrol version j":
+                        case "moncontrol version k":
+                        case "moncontrol version l":
+                        case "moncontrol version m":
+                        case "moncontrol version n":
+                        case "moncontrol version o":
+                            break;
+                        default:
+                            M5kwR2JPqD.LoadStatus = 1;
+                            return;
+                    }
+
+                    int num1 = binaryReader.ReadInt32();
+                    binaryReader.ReadBoolean();
+                    int num2 = binaryReader.ReadInt32();
+                    int num3 = binaryReader.ReadInt32();
+                    binaryReader.ReadInt32();
+                    signal_num = num2;
+                    if (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count + num2 + num3 > M5kwR2JPqD.MaxSignalCount)
+                    {
+                        is_extended = true;
+                        int num4 = M5kwR2JPqD.MaxSignalCount - M5kwR2JPqD.Signals.Count - M5kwR2JPqD.ArithmeticSignals.Count;
+                        if (num4 < 1)
+                        {
+                            signal_num = 0;
+                        }
+                        else
+                        {
+                            signal_num = num4;
+                        }
+                    }
+
+                    if (!is_extended || signal_num > 0)
+                    {
+                        int count = M5kwR2JPqD.Signals.Count;
+                        for (int index = 0; index < num2; ++index)
+                        {
+                            string bit_name = ReadString(binaryReader);
+                            int num4 = binaryReader.ReadInt32();
+                            int num5 = binaryReader.ReadInt32();
+                            string unit = ReadString(binaryReader);
+                            DisplayFormat display_format = (DisplayFormat)binaryReader.ReadInt32();
+                            Color color = Color.FromArgb(Convert.ToInt32(ReadString(binaryReader)));
+                            DashStyle dash_style = (DashStyle)binaryReader.ReadInt32();
+                            float line_width = (float)ReadDouble(binaryReader);
+                            double min = ReadDouble(binaryReader);
+                            double max = ReadDouble(binaryReader);
+                            double bias = ReadDouble(binaryReader);
+                            double amplification = ReadDouble(binaryReader);
+                            string description = ReadString(binaryReader);
+
+                            // Multi-bit signal
+                            List<string> bitNames = null;
+                            int bitCount = 0;
+                            if (identifier == "moncontrol version o" || identifier == "moncontrol version n")
+                            {
+                                bitNames = [];
+                                bitCount = binaryReader.ReadInt32();
+                                if (bitCount > 0)
+                                {
+                                    for (int i = 0; i < bitCount; ++i)
+                                    {
+                                        string bn = ReadString(binaryReader);
+                                        bitNames.Add(bn);
+                                    }
+                                }
+                            }
+
+                            if (index < signal_num)
+                            {
+                                var signal = new Signal(bit_name, 0.0, 0.0, null, this.wj1wIKuZ2c);
+                                signal.SignalNum = num4;
+                                signal.LsbNum = num5;
+                                signal.Unit = unit;
+                                signal.DisplayFormat = display_format;
+                                Signal signal1 = signal;
+                                signal1.Pen.Color = color;
+                                signal1.Pen.DashStyle = dash_style;
+                                signal1.Pen.Width = line_width;
+                                signal1.Min = min;
+                                signal1.Max = max;
+                                signal1.Bias = bias;
+                                signal1.Amplification = amplification;
+                                signal1.Description = description;
+                                // Multi-bit signal
+                                if (identifier == "moncontrol version o" || identifier == "moncontrol version n")
+                                    signal1.BitNames = bitNames;
+
+                                M5kwR2JPqD.Signals.Add(signal1);
+                            }
+                        }
+
+                        for (int index = 0; index < num3; ++index)
+                        {
+                            ArithmeticSignal arithmeticSignal = new ArithmeticSignal(wj1wIKuZ2c);
+                            arithmeticSignal.Name = ReadString(binaryReader);
+                            ArithmeticSignal signal1 = arithmeticSignal;
+                            int index1 = binaryReader.ReadInt32();
+                            signal1.A = M5kwR2JPqD.Signals[index1 + count];
+                            int index2 = binaryReader.ReadInt32();
+                            signal1.B = M5kwR2JPqD.Signals[index2 + count];
+                            var op = ReadString(binaryReader);
+                            if (op == ArithmeticOprator.ADD.ToString())
+                                signal1.Operator = ArithmeticOprator.ADD;
+                            else if (op == ArithmeticOprator.SUB.ToString())
+                            {
+                                signal1.Operator = ArithmeticOprator.SUB;
+                            }
+                            else if (op == ArithmeticOprator.DIV.ToString())
+                            {
+                                signal1.Operator = ArithmeticOprator.DIV;
+                            }
+                            else
+                                signal1.Operator = ArithmeticOprator.MUL;
+                            signal1.Pen.Color = Color.FromArgb(Convert.ToInt32(ReadString(binaryReader)));
+                            signal1.Pen.DashStyle = (DashStyle)binaryReader.ReadInt32();
+                            signal1.Pen.Width = (float)ReadDouble(binaryReader);
+                            signal1.Min = ReadDouble(binaryReader);
+                            signal1.Max = ReadDouble(binaryReader);
+                            signal1.Bias = ReadDouble(binaryReader);
+                            signal1.Amplification = ReadDouble(binaryReader);
+                            M5kwR2JPqD.ArithmeticSignals.Add(signal1);
+                        }
+
+                        int fullFiles = num1 / DataBufferLength;
+                        for (int index = 0; index < signal_num; ++index)
+                        {
+                            GetWorker().ReportProgress((int)(100.0 * index / signal_num));
+                            for (int mfNum = 0; mfNum < fullFiles; ++mfNum)
+                            {
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(MmfSymbolName(M5kwR2JPqD.m_symbleName, mfNum, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                try
+                                {
+                                    for (int i = 0; i < DataBufferLength; ++i)
+                                    {
+                                        WriteDouble(binaryWriter, ReadDouble(binaryReader));
+                                    }
+                                }
+                                finally
+                                {
+                                  binaryWriter?.Dispose();
+                                }
+                            }
+
+                            if (fullFiles < M5kwR2JPqD.FilesToBeRead)
+                            {
+                                int numDataToLastFile = num1 - fullFiles * DataBufferLength;
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(MmfSymbolName(M5kwR2JPqD.m_symbleName, fullFiles, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                try
+                                {
+                                    for (int i = 0; i < DataBufferLength; ++i)
+                                    {
+                                        if (i < numDataToLastFile)
+                                        {
+                                            WriteDouble(binaryWriter, ReadDouble(binaryReader));
+                                        }
+                                        else
+                                        {
+                                            WriteDouble(binaryWriter, 1.122334455667789e+17);
+                                        }
+                                    }
+                                }
+                                finally
+                                {
+                                  binaryWriter?.Dispose();
+                                }
+
+                                for (int mfNum = fullFiles + 1; mfNum < M5kwR2JPqD.FilesToBeRead; ++mfNum)
+                                {
+                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(MmfSymbolName(M5kwR2JPqD.m_symbleName, mfNum, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                    try
+                                    {
+                                        for (int i = 0; i < DataBufferLength; ++i)
+                                        {
+                                            WriteDouble(binaryWriter1, 1.122334455667789e+17);
+                                        }
+                                    }
+                                    finally
+                                    {
+                                      binaryWriter1?.Dispose();
+                                    }
+                                }
+
+                                if (M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index] == null)
+                                    M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index] = new double[DataBufferLength];
+
+                                for (int i = 0; i < DataBufferLength; ++i)
+                                {
+                                    ((double[])M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                }
+                            }
+                            else
+                            {
+                                if (M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index] == null)
+                                    M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index] = new double[DataBufferLength];
+
+                                int numDataToLastFile = num1 - fullFiles * DataBufferLength;
+                                for (int i = 0; i < DataBufferLength; ++i)
+                                {
+                                    if (i < numDataToLastFile)
+                                        ((double[])M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index])[i] = ReadDouble(binaryReader);
+                                    else
+                                        ((double[])M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                }
+                            }
+                        }
+
+                        // make sure it´s 100% at the end
+                        GetWorker().ReportProgress(100);
+                    }
+                }
+                finally
+                {
+                    binaryReader?.Dispose();
+                }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception ex)
+            {
+                GdSwGeEhmU.LogMessage($"Load {M5kwR2JPqD.SignalConfigFile} error : {ex}");
+                var ex1 = new Exception("Load " + M5kwR2JPqD.SignalConfigFile + " error : " + ex.ToString());
+                ex1.Data.Add(0, "LoadSignalsError");
+                ex1.Data.Add(1, M5kwR2JPqD.SignalConfigFile);
+                throw ex1;
+            }
+
+            if (!is_extended) return;
+
+            if (signal_num <= 0)
+            {
+                var ex1 = new Exception("No Memory-Mapped Files allocated...");
+                ex1.Data.Add(0, "LoadSignalsError");
+                ex1.Data.Add(1, M5kwR2JPqD.SignalConfigFile);
+                throw ex1;
+            }
+            else
+            {
+                // just to throw some exception to go to the sample file by the caller
+                var ex1 = new Exception("Insufficient data buffer: " + signal_num.ToString() + " for sample");
+                ex1.Data.Add(0, "LoadSignalsError");
+                ex1.Data.Add(1, M5kwR2JPqD.SignalConfigFile);
+                throw ex1;
+            }
+        }
+
+        /// <summary>
+        /// Loads the signals and keeps a failure in the model.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected void FileAddingThread()
+        {
+            M5kwR2JPqD.LoadException = null;
+            try
+            {
+                LoadSignals();
+            }
+            catch (ThreadAbortException)
+            {
+                this.GdSwGeEhmU.LogMessage("File_adding_thread aborted");
+                return;
+            }
+            catch (Exception ex)
+            {
+                this.GdSwGeEhmU.LogMessage($"File_adding_thread failed : {ex}");
+                M5kwR2JPqD.LoadException = ex;
+            }
+
+            Thread.Sleep(3000);
+        }
+    }
+}

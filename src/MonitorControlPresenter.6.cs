@@ -1,0 +1,210 @@
+using Core.Lib.Interface;
+using Core.Lib.UserControls.MessageWindowServices;
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        private bool LoadFile(string fileName)
+        {
+            M5kwR2JPqD.FileName = fileName;
+            GetProgressWindow().IsIndeterminate = true;
+            GetProgressWindow().Message = TryGetText("Loading file...");
+            GetProgressWindow().Run(new ThreadStart(FileAddingThread));
+
+            Exception error = M5kwR2JPqD.LoadError;
+            if (error != null)
+            {
+                string source = (string)error.Data[0];
+                if ((string)error.Data[1] == "InvalidSignals")
+                {
+                    GdSwGeEhmU.Log(source + "\tDetails: " + error.Message);
+                    wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(error.Message, source, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+                    M5kwR2JPqD.Signals.Clear();
+                    M5kwR2JPqD.ArithmeticSignals.Clear();
+                    UpdateSignalTree();
+                    RefreshDisplay();
+                    return false;
+                }
+                GdSwGeEhmU.Log(source + "\tDetails: " + error.Message);
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(error.Message, source, new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+            }
+            else if (M5kwR2JPqD.ReadStatus == 1)
+            {
+                GdSwGeEhmU.Log(TryGetText("Input file is empty.") ?? "");
+                wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(GetText("Input file is empty."), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000003"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+            }
+
+            if (GetProgressWindow().IsCancelled)
+                return false;
+
+            InitLegend();
+            OpenLegend(true);
+            return true;
+        }
+
+        public void FetchDataIntoDisplayBuffer(int signal)
+        {
+            const double InvalidValue = 9.87654321e+09;
+            const double MissingValue = 1.122334455667789e+17;
+
+            if (VnowwtT27x == null)
+                return;
+
+            double[,] buffer = M5kwR2JPqD.DataBuffer;
+            M5kwR2JPqD.IndexBeginWithZero = 0;
+            for (int i = 0; i <= buffer.GetUpperBound(0); i++)
+            {
+                for (int m = 0; m <= buffer.GetUpperBound(1); m++)
+                    buffer[i, m] = InvalidValue;
+            }
+
+            int endIndex;
+            if (VnowwtT27x.ScrollBar.Value > 0)
+                endIndex = M5kwR2JPqD.LineCount - 1 - VnowwtT27x.ScrollBar.Value;
+            else
+                endIndex = CountLines() - 1;
+            if (endIndex <= 0)
+                return;
+
+            int beginIndex = endIndex - M5kwR2JPqD.DataBufferLength + 1;
+            if (beginIndex < 0)
+                beginIndex = 0;
+
+            ReadSignalData(beginIndex, endIndex, signal);
+
+            M5kwR2JPqD.IndexBeginWithZero = endIndex - beginIndex;
+            if (M5kwR2JPqD.IndexBeginWithZero >= M5kwR2JPqD.DataBufferLength)
+                M5kwR2JPqD.IndexBeginWithZero = 0;
+            M5kwR2JPqD.DisplayedCount = endIndex - beginIndex + 1;
+
+            if (signal != -1)
+                return;
+
+            int signalCount = M5kwR2JPqD.Signals.Count;
+            for (int j = 0; j < M5kwR2JPqD.ArithmeticSignals.Count; j++)
+            {
+                int source1 = 0;
+                int source2 = 0;
+                for (int i = 0; i < signalCount; i++)
+                {
+                    if ((object)M5kwR2JPqD.Signals[i] == M5kwR2JPqD.ArithmeticSignals[j].Signal1)
+                        source1 = i;
+                    if ((object)M5kwR2JPqD.Signals[i] == M5kwR2JPqD.ArithmeticSignals[j].Signal2)
+                        source2 = i;
+                }
+
+                int target = signalCount + j;
+                for (int m = 0; m < M5kwR2JPqD.DataBufferLength; m++)
+                {
+                    // if any source signal is invalid, the result is invalid too
+                    if (buffer[source1, m] == InvalidValue || buffer[source2, m] == InvalidValue)
+                    {
+                        buffer[target, m] = InvalidValue;
+                        continue;
+                    }
+                    if (buffer[source1, m] == MissingValue || buffer[source2, m] == MissingValue)
+                    {
+                        buffer[target, m] = MissingValue;
+                        continue;
+                    }
+
+                    ArithmeticOprator iArithmeticOprator = M5kwR2JPqD.ArithmeticSignals[j].Opration;
+                    switch (iArithmeticOprator)
+                    {
+                        case ArithmeticOprator.ADD:
+                            buffer[target, m] = buffer[source1, m] + buffer[source2, m];
+                            break;
+                        case ArithmeticOprator.SUB:
+                            buffer[target, m] = buffer[source1, m] - buffer[source2, m];
+                            break;
+                        case ArithmeticOprator.MUL:
+                            buffer[target, m] = buffer[source1, m] * buffer[source2, m];
+                            break;
+                        case ArithmeticOprator.DIV:
+                            if (buffer[source2, m] != 0d)
+                                buffer[target, m] = buffer[source1, m] / buffer[source2, m];
+                            else
+                                buffer[target, m] = InvalidValue;
+                            break;
+                    }
+                }
+            }
+        }
+
+        private void ReadSignalData(int beginIndex, int endIndex, int signal)
+        {
+            const double InvalidValue = 9.87654321e+09;
+            const double MissingValue = 1.122334455667789e+17;
+
+            BinaryReader reader = null;
+            double value = 0d;
+            try
+            {
+                // Load data from the per-signal files, or from the history when no file is available
+                for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                {
+                    if (signal != -1 && i != signal)
+                        continue;
+
+                    if (reader != null)
+                    {
+                        reader.Close();
+                        reader = null;
+                    }
+
+                    int position = 0;
+                    for (int line = DataBufferLength * (beginIndex / DataBufferLength); line <= endIndex; line++)
+                    {
+                        if (line % DataBufferLength == 0)
+                        {
+                            if (reader != null)
+                            {
+                                reader.Close();
+                                reader = null;
+                            }
+                            int fileIndex = line / DataBufferLength;
+                            if (fileIndex < M5kwR2JPqD.FileCount)
+                                reader = new BinaryReader(File.Open(GetDataFilePath(M5kwR2JPqD.DataFolder, fileIndex, i), FileMode.Open, FileAccess.Read));
+                        }
+
+                        if (reader != null)
+                        {
+                            if (line < beginIndex)
+                            {
+                                reader.ReadDouble();
+                                continue;
+                            }
+                            value = reader.ReadDouble();
+                        }
+                        else
+                        {
+                            if (line < beginIndex)
+                                line = beginIndex;
+                            value = M5kwR2JPqD.DataHistory[i][line % DataBufferLength];
+                        }
+
+                        uint mask = M5kwR2JPqD.Signals[i].Mask;
+                        if (mask == uint.MaxValue || value == InvalidValue || value == MissingValue)
+                            M5kwR2JPqD.DataBuffer[i, position] = value;
+                        else
+                            M5kwR2JPqD.DataBuffer[i, position] = (uint)value & mask;
+                        position++;
+                    }
+                }
+
+                if (reader != null)
+                    reader.Close();
+            }
+            catch (Exception ex)
+            {
+                GdSwGeEhmU.Log(TryGetText("Reading monitor data failed.") + "\nDetails: " + ex.Message);
+                wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(string.Concat(new string[] { GetText("Reading monitor data failed."), "\n", TryGetText("This error will now close application."), "\nDetails: ", ex.Message }), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000004"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+            }
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows;
+using Core.Lib.Extension;
+using Core.Lib.Interface;
+using Core.Lib.Logger;
+using Core.Lib.UserControls.MessageWindowServices;
+using Core.Lib.UserControls.MonitorServices;
+using MonCtrlLib;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool ProcessAndPreloadData(String fn)
+        {
+            if (VnowwtT27x == null)
+                return false;
+
+            FileInfo fi = new FileInfo(fn);
+            if (!fi.Exists)
+            {
+                GdSwGeEhmU.ErrorMessage = string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15112), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn);
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15112), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15152)), MessageBoxButton.OK));
+                return false;
+            }
+
+            var fileSizeMB = fi.Length / 1048576.0;
+            if (M5kwR2JPqD.MemoryInfo.AvailableMegabytes - fileSizeMB < M5kwR2JPqD.MemoryInfo.ReservedMegabytes)
+            {
+                GdSwGeEhmU.ErrorMessage = string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12458), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(11142), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12522));
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12458), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12522), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12552)), MessageBoxButton.OK));
+                return false;
+            }
+
+            M5kwR2JPqD.ReadPosition = 0;
+            M5kwR2JPqD.ComposerVersion = ComposerVersion;
+            M5kwR2JPqD.FileName = fn;
+
+            GetLoadingProgress().IsIndeterminate = true;
+            GetLoadingProgress().Message = Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15228);
+            GetLoadingProgress().Run(new ThreadStart(FileReadingThread));
+            if (GetLoadingProgress().IsCancelled)
+                M5kwR2JPqD.MonitorMode = MonitorMode.FileData;
+
+            if (M5kwR2JPqD.State == MonitorControlStates.Error)
+            {
+                GdSwGeEhmU.ErrorMessage = Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15280) ?? "";
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15280), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15362)), MessageBoxButton.OK));
+            }
+
+            if (M5kwR2JPqD.State == MonitorControlStates.Cancelled)
+            {
+                GdSwGeEhmU.ErrorMessage = Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14380) ?? "";
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14380), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14432)), MessageBoxButton.OK));
+            }
+
+            if (M5kwR2JPqD.ReadException != null)
+            {
+                GdSwGeEhmU.ErrorMessage = string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10088), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn);
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(string.Concat(new[]
+                {
+                    Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10088),
+                    Instrument.Configs.Configuration.CurrentConfiguration?.ResString(92),
+                    fn,
+                    Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12028),
+                    Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10222),
+                    Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138),
+                    M5kwR2JPqD.ReadException.Message
+                }), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10146)), MessageBoxButton.OK));
+
+                M5kwR2JPqD.Signals.Clear();
+                M5kwR2JPqD.ArithmeticSignals.Clear();
+                ClearDisplay();
+                RefreshDisplay();
+            }
+
+            var measurementSeconds = GetMeasurementTimeInSeconds();
+            if (measurementSeconds < 100d)
+            {
+                M5kwR2JPqD.DisplayTimeSpan = (int) measurementSeconds + 1;
+                if (M5kwR2JPqD.DisplayTimeSpan > 100)
+                    M5kwR2JPqD.DisplayTimeSpan = 100;
+
+                MonCtrlStyle.DisplayTimeSpan = M5kwR2JPqD.DisplayTimeSpan;
+                VnowwtT27x.TimeSpanTextBox.Text = M5kwR2JPqD.DisplayTimeSpan.ToString();
+            }
+
+            VnowwtT27x.TimeScrollBar.Value = 0;
+            GetZoom().HorizontalFactor = 1d;
+            GetZoom().VerticalFactor = 1d;
+            M5kwR2JPqD.ViewStart = GetInitialViewStart();
+            RefreshDisplay();
+            FetchDataIntoDisplayBuffer(-1);
+
+            if (GetLoadingProgress().IsCancelled || M5kwR2JPqD.ReadException != null)
+            {
+                M5kwR2JPqD.Signals.Clear();
+                return false;
+            }
+
+            M5kwR2JPqD.FilesOnMonitor.Clear();
+            M5kwR2JPqD.FilesOnMonitor.Add(fn);
+            M5kwR2JPqD.MonitorMode = MonitorMode.FileData;
+            return true;
+        }
+    }
+}

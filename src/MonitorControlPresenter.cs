@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using AutomationModuleConfiguration;
+using Core.Lib.Interface;
+using Core.Lib.Md5Checker.Services;
+using Core.Lib.UserControls.DlgMessageBox;
+using Core.Lib.UserControls.MessageWindowServices;
+using Core.Lib.Utils;
+using Core.Lib.VariableArchive;
+using Core.ConfigFile.Data;
+using System.IO.Abstractions;
+using Core.Lib.Computations;
+using Core.Lib.UserControls.Dialog.GraphArihmetic;
+using Core.Lib.UserControls.Dialog.MonitorSettings;
+using Core.Lib.UserControls.Dialog.SelectDrive;
+using Core.Lib.UserControls.Dialog.ShowWait;
+using Core.Lib.UsageAnalytics;
+using DMC_Exchange.Transfer;
+using MonitorDialogs;
+
+namespace MonCtrlLib
+{
+	public interface IMonitorControlPresenter
+	{
+		ComposerVersion ComposerVersion { get; set; }
+		event EventHandler<MonitorUpdatedEventArgs> MonitorUpdated;
+		MonitorState MonitorState { get; set; }
+		bool IsDemoOrOffline { get; set; }
+		IServer OPCServer { get; set; }
+		LaunchSelectionDialog LaunchDialog { get; set; }
+		void Attach(IMonitorControl view);
+		void Detach();
+		void ChangeTranslations(Dictionary<string, string> translations);
+		bool CanClose();
+		bool PauseDataReading { get; set; }
+		void ShutDown();
+		void HostSizeChanged();
+		bool InitialiseMonitor();
+		void OpenMonitorFile();
+		bool LockMonitor(bool lockState);
+    }
+
+	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
+	{
+        private static Dictionary<string, string> _languageTranslations;
+
+		private IMonitorControl _view;
+
+        private readonly IMonitorControlModel _model;
+
+		private readonly IMonitorControlConfigurationProvider _configurationProvider;
+		private readonly IMessageWindowService _messageWindowService;
+		private readonly IFileSystem _fileSystem;
+		private readonly IUsageAnalyticsCollector _usageAnalyticsCollector;
+		private readonly ICustomLogger _logger;
+
+		private static readonly Mutex _m = new Mutex();
+
+		public event EventHandler<MonitorUpdatedEventArgs> MonitorUpdated;
+
+
+		#region IOC Delegates
+
+        private Func<bool, IDialogExportGraph> CreateDialogExportGraph = b => new DialogExportGraph(b);
+
+        private Func<IMonitorControl, int, IDialogSignalMask> CreateDialogSignalMask =
+                        (p, m) => new DgSignalMask(p, m);
+
+        private Func<IDialogSelecetDrive> CreateDialogChooseDrive = () => new DlgSelectDrive();
+
+        private Func<IDlgWait> CreateDialgWait = () => new DlgWait();
+
+        private Func<IMonitorControl, IDialogAlignSignals> CreateDialogAlignSignals =
+                        (p) => new DialogAlignSignals(p);
+
+        private Func<IMonitorControl, IDialogSearchData> CreateDialogSearchData = 
+                        (p) => new DialogSearchData(p);
+
+        private Func<IMonitorControl, IMessageWindowService,
+                    IDialogArithmeticSignals> CreateDialogArithmeticSignals =
+                        (p, m) => new DialogArithmeticSignals(p);
+
+        private Func<IMessageWindowService, IDialogMonitorSettings> CreateDialogMonitorSetting = 
+                         (m) => new DialogMonitorSettings(m);
+
+        private Func<IDialogChartSetting> CreateDialogChartSetting = () => new DialogChartSetting();
+
+        private Func<IMessageWindowService, IDialogWait> CreateDialogWait = (m) => new DialogWait(m);
+
+        private Func<IMessageWindowService, IDialogZoom> CreateDialogZoom = (m) => new DialogZoom(m);
+
+
+        #endregion
+
+        public ComposerVersion ComposerVersion
+        {
+            get { return _model.ComposerVersion; }
+            set { _model.ComposerVersion = value; }
+        }
+
+        private bool _demoDisabled;
+		/// <summary>
+		/// Default c'tor that injects a mocked/actual collaborator into the class
+		/// </summary>
+		/// <param name="logger"></param>
+		/// <param name="messageWindowService"></param>
+		/// <param name="model"></param>
+		/// <param name="configurationProvider"></param>
+		/// <param name="fileSystem"></param>
+		/// <param name="usageAnalyticsCollector"></param>
+		public MonitorControlPresenter(ICustomLogger logger,
+			IMessageWindowService messageWindowService, IMonitorControlModel model, 
+			IMonitorControlConfigurationProvider configurationProvider, 
+			IFileSystem fileSystem, IUsageAnalyticsCollector usageAnalyticsCollector)
+		{
+			_logger = logger;
+
+			_messageWindowService = messageWindowService;
+            _model = model;
+
+			_configurationProvider = configurationProvider;
+
+			_fileSystem = fileSystem;
+
+			_usageAnalyticsCollector = usageAnalyticsCollector;
+
+			if (_model != null)
+			{
+                _model.RecordingRequestSignal = new AutoResetEvent(false);
+				_model.ViewUpdateThread = new Thread(UpdateViewThread);
+				_model.ViewUpdateThread.Start();
+			}
+        }
+
+		public void Attach(IMonitorControl view)
+		{
+			_view = view;
+		}
+
+		public void Detach()
+		{
+			_view = null;
+		}
+
+
+        public void ChangeTranslations(Dictionary<string, string> translations)
+        {
+            _languageTranslations = translations;
+            _model.LanguageChanged = true;            
+        }
+
+        /// <summary>
+        /// Look string up in dictionary and send back translated value
+        /// </summary>
+        /// <param name="sKey"> String to be translated </param>
+        /// <returns> Translated string </returns>
+        internal static string GetLangString(string sKey)
+        {
+            if (_languageTranslations != null)
+            {
+                return _languageTranslations.ContainsKey(sKey) ? _languageTranslations[sKey] : sKey;
+            }
+
+            return sKey;
+        }
+
+		public IServer OPCServer
+		{
+			get { return _model.OpcServer; }
+			set { _model.OpcServer = value; }
+		}
+
+		public LaunchSelectionDialog LaunchDialog
+		{
+			get { return _model.LaunchDialog; }
+			set { _model.LaunchDialog = value; }
+		}
+
+		public bool CanClose()
+		{
+			if (_model.CurrentState == MonitorState.running || _model.CurrentState == MonitorState.paused)
+			{
+				_messageWindowService.ShowDialog(DialogType.Question,
+					new DialogConfiguration(GetLangString(LoggerText.MsgCaptionConfirmClose),
+											GetLangString(LoggerText.MsgBoxContentConfirmMonitorClose),
+											new Guid("00000000-0000-0000-0000-000000000001"),
+											MessageBoxButton.YesNo));
+
+				if (_messageWindowService.Result == MessageBoxResult.No)
+				{
+					return false;
+				}
+
+				_model.CurrentState = MonitorState.stopped;
+				StopDataReading();
+			}
+
+			SetInputEnabled(false);
+			return true;
+		}
+
+		public bool PauseDataReading
+		{
+			get { return _model.IsInPause; }
+			set { _model.IsInPause = value; }
+		}
+
+		public bool IsDemoOrOffline
+		{
+			get { return _model.IsDemoOrOffline; }
+			set
+			{
+				if (_model.IsDemoOrOffline && !value)
+				{
+					LeaveOfflineMode();
+				}
+				_model.IsDemoOrOffline = value;
+			}
+		}
+
+		public void ShutDown()
+		{
+			_model.CanceledCalibration = true;
+			_model.RecordingRequestSignal.Set();
+			SetStopRequested(true);
+
+			int i = 0;
+			while (IsUpdateThreadRunning() && i < 30)
+			{
+				i++;
+				Thread.Sleep(100);
+			}
+
+            if (_model.ViewUpdateThread != null) 
+			{
+                _model.ViewUpdateThread.Abort();
+			}
+
+			CloseMonitor(false, true);
+			SaveDefaultConfiguration(false);
+		}
+
+		/// <summary>
+		///  Configures the monitor size to meet the host windows reported size.
+		/// </summary>
+		public void HostSizeChanged() 
+		{
+			if (_view != null)
+			{
+                _view.MinMaxPanelsVisible(false);
+				if (_model.GraphWidth < 10)
+				{
+					_model.GraphWidth = 10;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Initialise monitor and return true on success.
+		/// </summary>
+		/// <returns></returns>	
+		public bool InitialiseMonitor()
+		{
+			_model.Registered = true;
+
+			return true;
+		}
+
+        public void OpenMonitorFile()
+		{
+			if (_model.CurrentState == MonitorState.paused || _model.CurrentState == MonitorState.running)
+			{
+				_logger.Log(string.Concat(GetLangString(LoggerText.MsgMonitorFileOpenWhileRunning), ": ",
+					GetLangString(LoggerText.MsgBoxContentConfirmMonitorClose)));
+
+				_messageWindowService.ShowDialog(DialogType.Information, 
+					new DialogConfiguration(
+						GetLangString(LoggerText.MsgBoxContentConfirmMonitorClose), 
+						GetLangString(LoggerText.MsgMonitorFileOpenWhileRunning),
+						new Guid("00000000-0000-0000-0000-000000000002"),
+						MessageBoxButton.OK));
+				return;
+			}
+
+			LaunchMonitorFile();
+		}
+
+        public bool LockMonitor(Boolean lockState)
+		{
+            _model.AccessLocked = lockState;
+			return _model.AccessLocked;
+		}
+	}
+}

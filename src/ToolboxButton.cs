@@ -1,0 +1,157 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace MonCtrlLib
+{
+     public class ToolboxButton : Button
+     {
+          private Bitmap tbimage;
+          private bool ButMouseOver;
+          private bool MouseClk;
+          private System.ComponentModel.IContainer components;
+
+          public ToolboxButton()
+          {
+               this.InitializeComponent();
+               this.MouseClk = false;
+          }
+
+          private void m_MouseDown(object c, MouseEventArgs e)
+          {
+               this.MouseClk = true;
+          }
+
+          private void m_MouseEnter(object c, System.EventArgs e)
+          {
+               this.ButMouseOver = true;
+          }
+
+          private void m_MouseLeave(object c, System.EventArgs e)
+          {
+               this.ButMouseOver = false;
+          }
+
+          private void m_MouseUp(object c, MouseEventArgs e)
+          {
+               this.MouseClk = false;
+               this.Invalidate();
+          }
+
+          private void m_paint(object c, PaintEventArgs e)
+          {
+               SolidBrush B = default;
+               Point s = default, x = default, y = default;
+               Point[] st = default;
+               Pen p = default;
+               int i = default, j = default;
+               Color p1 = default;
+               int g = default;
+               B = new SolidBrush(this.BackColor);
+               e.Graphics.FillRectangle(B, 0, 0, this.Width, this.Height);
+               B.Dispose();
+               s = new Point(2, 2);
+               x = new Point(this.Width - 2, 2);
+               y = new Point(2, this.Height - 2);
+
+               if (this.MouseClk)
+               {
+                    s = new Point(3, 2);
+                    x = new Point(this.Width - 1, 2);
+                    y = new Point(3, this.Height - 1);
+               }
+
+               st = new Point[]
+               {
+                   s,
+                   x,
+                   y
+               };
+
+               if (this.BackgroundImage != null)
+               {
+                    if (this.tbimage == null)
+                    {
+                         this.tbimage = new Bitmap(this.BackgroundImage);
+                         for (j = 0; j < this.tbimage.Width; j = j + 1)
+                         {
+                              for (i = 0; i < this.tbimage.Height; i = i + 1)
+                              {
+                                   p1 = this.tbimage.GetPixel(j, i);
+                                   g = (int)(p1.R * 0.3 + p1.G * 0.59 + p1.B * 0.11);
+                                   this.tbimage.SetPixel(j, i, Color.FromArgb(g, g, g));
+                              }
+                         }
+                    }
+
+                    if (this.Enabled)
+                    {
+                         e.Graphics.DrawImage(this.BackgroundImage, st);
+                    }
+                    else
+                    {
+                         e.Graphics.DrawImage(this.tbimage, st);
+                    }
+               }
+
+               p = null;
+               if (this.ButMouseOver)
+               {
+                    p = new Pen(Color.SteelBlue);
+               }
+               else
+               {
+                    p = new Pen(Color.DarkGray);
+               }
+
+               e.Graphics.DrawLine(p, 1, 0, this.Width - 2, 0);
+               e.Graphics.DrawLine(p, this.Width - 1, 1, this.Width - 1, this.Height - 2);
+               e.Graphics.DrawLine(p, this.Width - 2, this.Height - 1, 1, this.Height - 1);
+               e.Graphics.DrawLine(p, 0, this.Height - 2, 0, 1);
+
+               if (this.ButMouseOver || this.MouseClk)
+               {
+                    e.Graphics.DrawLine(p, 1, 1, this.Width - 2, 1);
+                    e.Graphics.DrawLine(p, this.Width - 2, 1, this.Width - 2, this.Height - 2);
+                    e.Graphics.DrawLine(p, this.Width - 2, this.Height - 2, 1, this.Height - 2);
+                    e.Graphics.DrawLine(p, 1, this.Height - 2, 1, 1);
+               }
+
+               p.Dispose();
+          }
+
+          protected override void Dispose(bool disposing)
+          {
+               try
+               {
+                    if (disposing)
+                    {
+                         if (this.components != null)
+                         {
+                              this.components.Dispose();
+                         }
+
+                         if (this.tbimage != null)
+                         {
+                              this.tbimage.Dispose();
+                         }
+                    }
+               }
+               finally
+               {
+                    base.Dispose(disposing);
+               }
+          }
+
+          private void InitializeComponent()
+          {
+               this.SuspendLayout();
+               this.MouseEnter += new System.EventHandler(this.m_MouseEnter);
+               this.Paint += new System.Windows.Forms.PaintEventHandler(this.m_paint);
+               this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_MouseDown);
+               this.MouseLeave += new System.EventHandler(this.m_MouseLeave);
+               this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_MouseUp);
+               this.ResumeLayout(false);
+          }
+     }
+}
