@@ -8,7 +8,7 @@ using System.Diagnostics.CodeAnalysis;
 namespace MonCtrlLib
 {
     [SuppressMessage("Simplification", "IDE0060:Nicht verwendete Parameter entfernen", Justification = "<Ausstehend>")]
-    internal class ArithmeticSignal : IArithmeticSignal
+    internal partial class ArithmeticSignal : IArithmeticSignal
     {
         /// <summary>
         /// Messwert fÃ¼r PlausibilitÃ¤tsalarm, Obergrenze

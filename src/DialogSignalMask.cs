@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using Core.Lib.BaseClass;
 
 namespace MonCtrlLib {
     class DialogSignalMask : Form, IDialogSignalMask {

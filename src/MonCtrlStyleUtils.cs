@@ -1,14 +1,8 @@
 using System;
-using System.Windows.Markup;
 using System.Runtime.InteropServices;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using System.Windows.Media;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Runtime.CompilerServices;
-using System.Windows.Media.Media3D;
-using System.Windows.Media.TextFormatting;
 using System.IO.Abstractions;
 using Core.Lib.UserControls.MessageWindowServices;
 using System.Drawing;

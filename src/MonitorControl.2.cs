@@ -6,7 +6,6 @@
  * comboActiveSignal, and last hands off to the base class.
  */
 using System.Windows.Forms;
-using Core.Lib.Wpf.Behaviors;
 
 namespace MonCtrlLib
 {
@@ -211,27 +210,27 @@ namespace MonCtrlLib
             {
                 // Setting the field to null after Dispose leaves no reference to an object that is
                 // already released.
-                if (this.KEuIXx30qf != null)
+                if (this.components != null)
                 {
-                    this.KEuIXx30qf.Dispose();
-                    this.KEuIXx30qf = null;
+                    this.components.Dispose();
+                    this.components = null;
                 }
 
                 // The event is unhooked before zGyIgjgKCG is disposed, so
                 // MonitorControl_OnMonitorUpdated cannot run on a control that is being torn down,
                 // and zGyIgjgKCG keeps no reference back to this control.
-                if (this.zGyIgjgKCG != null)
+                if (this.presenter != null)
                 {
-                    this.zGyIgjgKCG.MonitorUpdated -= MonitorControl_OnMonitorUpdated;
-                    this.zGyIgjgKCG.Dispose();
-                    this.zGyIgjgKCG = null;
+                    this.presenter.MonitorUpdated -= OnPresenterMonitorUpdated;
+                    this.presenter.Dispose();
+                    this.presenter = null;
                 }
 
                 // Only the KeyPress handler is removed here; the combo box itself is not disposed
                 // by this method.
                 if (this.comboActiveSignal != null)
                 {
-                    this.comboActiveSignal.KeyPress -= this.ComboActiveSignalKeyPress;
+                    this.comboActiveSignal.KeyPress -= this.comboActiveSignal_KeyPress;
                 }
             }
 

@@ -13,6 +13,24 @@ namespace MonCtrlLib
         [SuppressMessage("Microsoft.Usage", "CA1805:DoNotInitializeUnnecessarily")]
         IContainer components = null;
 
+        private System.Windows.Forms.ColumnHeader columnHeaderSignalName;
+        private System.Windows.Forms.ColumnHeader columnHeaderSignalColor;
+        private System.Windows.Forms.ColumnHeader columnHeaderSignalLineStyle;
+        private System.Windows.Forms.ColumnHeader columnHeaderSignalLineWidth;
+        private System.Windows.Forms.ColumnHeader columnHeaderSignalMinimum;
+        private System.Windows.Forms.ColumnHeader columnHeaderSignalMaximum;
+        private System.Windows.Forms.ColumnHeader columnHeaderShowAlarm;
+        private System.Windows.Forms.ColumnHeader columnHeaderAlarmLow;
+        private System.Windows.Forms.ColumnHeader columnHeaderAlarmHigh;
+        private System.Windows.Forms.ImageList imageListLineSample;
+        private System.Windows.Forms.ImageList imageListButtons;
+        private System.Windows.Forms.Timer hScrollBarTimer;
+
+        // The designer's names of three widgets that the class declares under other names.
+        private ToolboxButton toolboxButtonOpen { get => toolboxButtonOpenFile; set => toolboxButtonOpenFile = value; }
+        private ToolboxButton toolboxButtonSave { get => toolboxButtonSaveFile; set => toolboxButtonSaveFile = value; }
+        private CheckBox checkBoxVisible { get => checkBoxSignalVisible; set => checkBoxSignalVisible = value; }
+
         #region Component Designer generated code
 
         /// <summary> 
@@ -24,7 +42,7 @@ namespace MonCtrlLib
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MonitorControl));
-            this.PaintTimer = new System.Windows.Forms.Timer(this.components);
+            this.paintTimer = new System.Windows.Forms.Timer(this.components);
             this.panelActiveSignal = new System.Windows.Forms.Panel();
             this.panelToolbox = new System.Windows.Forms.Panel();
             this.listViewLegend = new System.Windows.Forms.ListView();
@@ -51,37 +69,37 @@ namespace MonCtrlLib
             this.comboLineStyle = new System.Windows.Forms.ComboBox();
             this.comboActiveSignal = new System.Windows.Forms.ComboBox();
             this.textBoxScaleX = new System.Windows.Forms.TextBox();
-            this.toolboxButtonOpen = new System.Windows.Forms.Button();
+            this.toolboxButtonOpen = new ToolboxButton();
             this.imageListButtons = new System.Windows.Forms.ImageList(this.components);
-            this.toolboxButtonSave = new System.Windows.Forms.Button();
-            this.toolboxButtonZoom = new System.Windows.Forms.Button();
-            this.toolboxButtonChartConfiguration = new System.Windows.Forms.Button();
-            this.toolboxButtonMonitorConfiguration = new System.Windows.Forms.Button();
-            this.toolboxButtonArithmeticSignals = new System.Windows.Forms.Button();
-            this.toolboxButtonCopyToClipboard = new System.Windows.Forms.Button();
-            this.toolboxButtonAutoScale = new System.Windows.Forms.Button();
-            this.toolboxButtonStopMonitor = new System.Windows.Forms.Button();
-            this.toolboxButtonStartMonitor = new System.Windows.Forms.Button();
-            this.toolboxButtonPauseMonitor = new System.Windows.Forms.Button();
-            this.toolboxButtonShowValues = new System.Windows.Forms.Button();
-            this.toolboxButtonShowMeasuringPoints = new System.Windows.Forms.Button();
-            this.toolboxButtonSearchBackwards = new System.Windows.Forms.Button();
-            this.toolboxButtonSearchForwards = new System.Windows.Forms.Button();
-            this.toolboxButtonExport = new System.Windows.Forms.Button();
-            this.toolboxButtonResetZoom = new System.Windows.Forms.Button();
-            this.toolboxButtonAddSignal = new System.Windows.Forms.Button();
-            this.toolboxButtonSignalList = new System.Windows.Forms.Button();
+            this.toolboxButtonSave = new ToolboxButton();
+            this.toolboxButtonZoom = new ToolboxButton();
+            this.toolboxButtonChartConfiguration = new ToolboxButton();
+            this.toolboxButtonMonitorConfiguration = new ToolboxButton();
+            this.toolboxButtonArithmeticSignals = new ToolboxButton();
+            this.toolboxButtonCopyToClipboard = new ToolboxButton();
+            this.toolboxButtonAutoScale = new ToolboxButton();
+            this.toolboxButtonStopMonitor = new ToolboxButton();
+            this.toolboxButtonStartMonitor = new ToolboxButton();
+            this.toolboxButtonPauseMonitor = new ToolboxButton();
+            this.toolboxButtonShowValues = new ToolboxButton();
+            this.toolboxButtonShowMeasuringPoints = new ToolboxButton();
+            this.toolboxButtonSearchBackwards = new ToolboxButton();
+            this.toolboxButtonSearchForwards = new ToolboxButton();
+            this.toolboxButtonExport = new ToolboxButton();
+            this.toolboxButtonResetZoom = new ToolboxButton();
+            this.toolboxButtonAddSignal = new ToolboxButton();
+            this.toolboxButtonSignalList = new ToolboxButton();
             this.hScrollBar = new System.Windows.Forms.HScrollBar();
             this.hScrollBarTimer = new System.Windows.Forms.Timer(this.components);
-            this.toolboxButtonChangeDrive = new System.Windows.Forms.Button();
-            this.toolboxAlignSignals = new System.Windows.Forms.Button();
+            this.toolboxButtonChangeDrive = new ToolboxButton();
+            this.toolboxAlignSignals = new ToolboxButton();
             this.panelMonitorControls.SuspendLayout();
             this.SuspendLayout();
             // 
             // PaintTimer
             // 
-            this.PaintTimer.Interval = 20;
-            this.PaintTimer.Tick += new System.EventHandler(this.PaintTimer_Tick);
+            this.paintTimer.Interval = 20;
+            this.paintTimer.Tick += new System.EventHandler(this.PaintTimer_Tick);
             // 
             // panelActiveSignal
             // 

@@ -8,11 +8,6 @@ using System.Windows.Forms;
 using System.IO.Abstractions;
 using System.Xml.Xsl;
 using Core.Lib.Interface;
-using Core.Lib.LibObjects;
-using Core.Lib.LibObjects.IO;
-using Core.Lib.LibObjects.IO.DB;
-using Core.Lib.LibObjects.IO.DB.Drives;
-using Core.Lib.LibObjects.Monitor;
 using Core.Lib.Properties;
 using Core.Lib.Utils;
 

@@ -11,10 +11,7 @@
 
 using Core.Lib.BaseClass;
 using Core.Lib.Interface;
-using Core.Lib.Tracing;
 using Core.Lib.Utils;
-using IECH1;
-using IXLAT;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,8 +23,6 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using static ClassLibService;
-using static MonCtrlLib.ClassMonCtrlLibService;
-using static MonCtrlLib.MonCtrlLibService;
 
 #endregion
 
@@ -42,7 +37,7 @@ namespace MonCtrlLib
         /// Assigned only in the constructor, and only when the argument is not null; every
         /// forwarding member goes through this reference.
         /// </summary>
-        private IMonitorControlPresenter presenter;
+        private MonitorControlPresenter presenter;
         /// <summary>
         /// Backing delegate for the public MonitorUpdated event; OnPresenterMonitorUpdated is the
         /// only place that raises it.
@@ -57,7 +52,6 @@ namespace MonCtrlLib
 
         #region Default Windows Form Stuff
 
-        private IContainer components = null;
         /// <summary>
         /// The widgets are internal rather than private, so other types in this assembly can read
         /// and drive them directly, while outside code sees only the scroll bars through HScrollBar
@@ -268,8 +262,8 @@ namespace MonCtrlLib
         {
             if (presenter != null)
             {
-                this.presenter = presenter;
-                presenter.SetView(this);
+                this.presenter = (MonitorControlPresenter)presenter;
+                presenter.Attach(this);
                 // Removing the handler before adding it means the same handler is not attached
                 // twice, provided the presenter's event combines delegates in the standard way.
                 presenter.MonitorUpdated -= OnPresenterMonitorUpdated;
@@ -374,12 +368,12 @@ namespace MonCtrlLib
         /// </summary>
         private void HandleDragDrop(object c, DragEventArgs e)
         {
-            presenter.HandleDragDrop(c, e);
+            presenter.MonitorControl_DragDrop(c, e);
         }
 
         private void HandleDragEnter(object c, DragEventArgs e)
         {
-            presenter.HandleDragEnter(c, e);
+            presenter.MonitorControl_DragEnter(c, e);
         }
 
         /// <summary>
@@ -388,7 +382,7 @@ namespace MonCtrlLib
         /// </summary>
         private void HandleTimerTick(object c, EventArgs e)
         {
-            presenter.HandleTimerTick(c, e);
+            presenter.PaintTimer_Tick(c, e);
         }
 
         /// <summary>
@@ -396,12 +390,12 @@ namespace MonCtrlLib
         /// </summary>
         private void HandleChartPaint(object c, PaintEventArgs e)
         {
-            presenter.HandleChartPaint(c, e);
+            presenter.chartCtrl_Paint(c, e);
         }
 
         private void HandleChartMouseMove(object c, MouseEventArgs e)
         {
-            presenter.HandleChartMouseMove(c, e);
+            presenter.chartCtrl_MouseMove(c, e);
         }
 
         /// <summary>
@@ -411,7 +405,7 @@ namespace MonCtrlLib
         /// </summary>
         private void HandleControlResize(object c, EventArgs e)
         {
-            presenter.HandleControlResize(c, e);
+            presenter.MonitorControl_Resize(c, e);
         }
 
         /// <summary>
@@ -420,27 +414,27 @@ namespace MonCtrlLib
         /// </summary>
         private void HandleHorizontalScrollValueChanged(object c, EventArgs e)
         {
-            presenter.HandleHorizontalScrollValueChanged(c, e);
+            presenter.hScrollBar_ValueChanged(c, e);
         }
 
         private void HandleVerticalScrollValueChanged(object c, EventArgs e)
         {
-            presenter.HandleVerticalScrollValueChanged(c, e);
+            presenter.vScrollBar_ValueChanged(c, e);
         }
 
         private void HandleChartMouseDown(object c, MouseEventArgs e)
         {
-            presenter.HandleChartMouseDown(c, e);
+            presenter.chartCtrl_MouseDown(c, e);
         }
 
         private void HandleHorizontalScalePaint(object c, PaintEventArgs e)
         {
-            presenter.HandleHorizontalScalePaint(c, e);
+            presenter.horzScale_Paint(c, e);
         }
 
         private void HandleChartMouseUp(object c, MouseEventArgs e)
         {
-            presenter.HandleChartMouseUp(c, e);
+            presenter.chartCtrl_MouseUp(c, e);
         }
 
         /// <summary>
@@ -449,17 +443,17 @@ namespace MonCtrlLib
         /// </summary>
         private void HandleCursorMouseDown(object c, MouseEventArgs e)
         {
-            presenter.HandleCursorMouseDown(c, e);
+            presenter.cursorCtrl_MouseDown(c, e);
         }
 
         private void HandleCursorMouseMove(object c, MouseEventArgs e)
         {
-            presenter.HandleCursorMouseMove(c, e);
+            presenter.cursorCtrl_MouseMove(c, e);
         }
 
         private void HandleVerticalScalePaint(object c, PaintEventArgs e)
         {
-            presenter.HandleVerticalScalePaint(c, e);
+            presenter.vertScaleLeft_Paint(c, e);
         }
 
         /// <summary>
@@ -468,7 +462,7 @@ namespace MonCtrlLib
         /// </summary>
         private void HandleControlLoad(object c, EventArgs e)
         {
-            presenter.HandleControlLoad(c, e);
+            presenter.MonitorControl_Load(c, e);
         }
     }
 }

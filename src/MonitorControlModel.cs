@@ -10,7 +10,7 @@ using Core.Lib.Utils;
 
 namespace MonCtrlLib
 {
-	public class MonitorControlModel : IMonitorControlModel, IDisposable
+	public partial class MonitorControlModel : IMonitorControlModel, IDisposable
 	{
 		#region constructors and destructors
 

@@ -3,14 +3,11 @@ using System;
 using System.IO.Abstractions;
 using System.IO.Ports;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Forms;
 
 
 using Core.Lib.UserControls;
-using Core.Lib.ExtensionMethods;
 using Core.Lib.UserControls.MessageWindowServices;
-using MonCtrlLib.MonitorControlServices;
 
 
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Core.Lib.UserControls.MessageWindowServices;
 using Debug = System.Diagnostics.Debug;
-using MessageBox = System.Windows.MessageBox;
 
 namespace MonCtrlLib
 {

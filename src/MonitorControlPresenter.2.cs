@@ -4,13 +4,6 @@ using System.IO;
 using System.Windows;
 using Core.Lib.UserControls.MessageWindowServices;
 using Core.Lib.Interface;
-using MonCtrlLib.Contracts;
-using MonCtrlLib.WPF.Main;
-using MonCtrlLib.Devices.InCounter;
-using MonCtrlLib.Devices.AngleSensor;
-using MonCtrlLib.Devices.CustomSensor;
-using MonCtrlLib.Devices.NMR;
-using MonCtrlLib.Style;
 using System.Runtime.CompilerServices;
 
 namespace MonCtrlLib

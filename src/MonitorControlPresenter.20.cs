@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Core.Lib.Interface;
-using MonCtrlLib.Events;
 
 namespace MonCtrlLib
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
 using Core.Lib;
 using Core.Lib.Interface;
-using Core.Lib.DataType;
 using System.IO.Abstractions;
 
 namespace MonCtrlLib

@@ -3,13 +3,8 @@ using System.IO.Abstractions;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Core.Lib.Common;
-using Core.Lib.HelperFunctions;
 using Core.Lib.Interface;
-using Core.Lib.OPC;
-using Core.Lib.UpdateCheck;
 using Core.Lib.UserControls.MessageWindowServices;
-using Core.Lib.Wrappers;
 
 namespace MonCtrlLib
 {

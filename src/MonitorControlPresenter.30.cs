@@ -1,4 +1,3 @@
-using MonCtrlLib.Models;
 using System;
 using System.Collections.Generic;
 using System.IO.Abstractions;

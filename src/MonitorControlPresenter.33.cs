@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Forms;
 using SWF = System.Windows.Forms;
 using Point = System.Drawing.Point;
-using VscpRxTools;
 using MonCtrlLib;
 using Core.Lib.UserControls.MessageWindowServices;
 

@@ -3,9 +3,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Forms;
-using Core.Lib.LogServices;
 using Core.Lib.UserControls.MessageWindowServices;
-using Properties;
 
 public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
 {

@@ -1,4 +1,3 @@
-using Lib;
 using MonCtrlLib;
 using System;
 using System.Diagnostics.CodeAnalysis;
@@ -11,11 +10,9 @@ namespace MonCtrlLib
     /// <summary>
     /// https://en.wikipedia.org/wiki/Model%E2%80%93view%E2%80%93presenter
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
     {
         private const double NoDataValue = 9.87654321e+09;
-        private const double OverflowValue = 1.122334455667789e+17;
 
         #region Methods
 

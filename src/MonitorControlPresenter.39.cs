@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows;
 using Core.Lib.Interface;
 using Core.Lib.UserControls.MessageWindowServices;
-using MyMath;
-using MonCtrlLib.Serialization;
 
 namespace MonCtrlLib
 {

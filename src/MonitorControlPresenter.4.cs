@@ -1,9 +1,5 @@
-using Core.Lib.DataConverter;
 using Core.Lib.Interface;
-using Core.Lib.NetworkServices.NCCommandListener.EventArgs;
-using Core.Lib.UserControls.Interface;
 using Core.Lib.UserControls.MessageWindowServices;
-using MonCtrlLib.DataStructure;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Core.Lib.Serialization;
 using Core.Lib.UserControls.MessageWindowServices;
 // ReSharper disable CommentTypo
 
@@ -12,7 +11,6 @@ namespace MonCtrlLib
     /// <summary>
     /// Presenter of the monitor control.
     /// </summary>
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     // ReSharper disable once ClassTooBig
     public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
     {

@@ -1,5 +1,4 @@
 using Core.Lib.Interface;
-using Core.Lib.Logger;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

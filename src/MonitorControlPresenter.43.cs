@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Core.Lib.Model.Signal;
 
 namespace MonCtrlLib
 {

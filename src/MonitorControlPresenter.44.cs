@@ -4,7 +4,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows;
 using Core.Lib.BaseClass;
-using Core.Lib.DataType;
 using Core.Lib.UserControls.MessageWindowServices;
 using Core.Lib.Interface;
 

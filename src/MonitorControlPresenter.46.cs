@@ -17,7 +17,6 @@ using System.IO;
 using System.IO.Abstractions;
 using System.Windows;
 using System.Windows.Forms;
-using static Core.Lib.UIFilters;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 namespace MonCtrlLib

@@ -6,12 +6,8 @@ using System.IO.Abstractions;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Core.Lib.BaseClass;
-using Core.Lib.Extension;
 using Core.Lib.Interface;
 using Core.Lib.UserControls.MessageWindowServices;
-using DataOperations;
-using DataOperations.Interfaces;
-using Helper_Functions;
 
 namespace MonCtrlLib
 {

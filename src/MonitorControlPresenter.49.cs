@@ -1,11 +1,7 @@
 using System;
 using System.Windows;
 using Core.Lib.BaseClass;
-using Core.Lib.CommunicationInterfaces;
-using Core.Lib.CommunicationInterfaces.FrameHandler;
 using Core.Lib.Interface;
-using Core.Lib.MicrotouchDriver;
-using Core.Lib.MicrotouchDriver.MicrotouchDriverInterfaces;
 
 namespace MonCtrlLib
 {

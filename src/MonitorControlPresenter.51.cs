@@ -26,7 +26,6 @@ using Core.Lib.Utils;
 
 namespace MonCtrlLib
 {
-    [ExcludeFromCodeCoverage]
     public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
     {
         /// <summary>

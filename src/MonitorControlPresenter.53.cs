@@ -9,12 +9,7 @@
  * that the JIT will not fold into its caller.
  */
 using Core.Lib.BaseClass;
-using Core.Lib.Device;
-using Core.Lib.Enums;
 using Core.Lib.Interface;
-using MonCtrlLib.Controller.Interface;
-using MonCtrlLib.Helper;
-using MonCtrlLib.Model.Interface;
 using MonCtrlLib.Properties;
 using System;
 using System.Collections;
@@ -32,7 +27,6 @@ namespace MonCtrlLib
 	/// <summary>
 	/// Class IMonitorControlPresenter
 	/// </summary>
-	[ExcludeFromCodeCoverage]
 	#pragma warning disable CS0618 // Typ oder Element ist veraltet
 	public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
 	{

@@ -11,7 +11,6 @@
  */
 using System;
 using System.Drawing;
-using DataModelClass;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Core.Lib.BaseClass;
@@ -21,8 +20,6 @@ using System.Linq;
 using System.Resources;
 using System.Xml.Linq;
 using Core.Lib;
-using DataModelClass.BaseClass;
-using DataModelClass.SubClass.Bus;
 using Core.Lib.Extensions;
 using Action = System.Action;
 

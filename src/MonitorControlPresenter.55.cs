@@ -18,11 +18,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO.Abstractions;
 using System.Windows.Forms;
-using MonCtrlLib.Model;
 using Core.Lib.Interface;
 using System.Diagnostics.CodeAnalysis;
 using Core.Lib;
-using MonCtrlLib.View;
 
 namespace MonCtrlLib
 {
@@ -31,7 +29,6 @@ namespace MonCtrlLib
     /// <summary>
     /// Presenters
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
     {
         #region Constructor

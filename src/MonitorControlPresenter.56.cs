@@ -15,19 +15,12 @@ using System.Windows.Forms;
 using System.IO.Abstractions;
 using Core.Lib;
 using Core.Lib.BaseClass;
-using Core.Lib.Generics;
 using Core.Lib.Interface;
-using Core.Lib.Service;
 using Core.Lib.Utils;
-using Core.Lib.Utils.Dto;
-using MonCtrlLib.Dto;
-using MonCtrlLib.Interface;
-using MonCtrlLib.View;
 
 
 namespace MonCtrlLib
 {
-	[ExcludeFromCodeCoverage]
 	public partial class MonitorControlPresenter : IMonitorControlPresenter, System.IDisposable
 	{
 			/// <summary>

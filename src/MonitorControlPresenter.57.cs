@@ -10,7 +10,6 @@
 namespace MonCtrlLib;
 
 using Core.Lib.Extensions;
-using Core.Lib.IoC;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
@@ -213,9 +212,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
     internal static void SetAlarmHigh(object c, double value) => ((IArithmeticSignal)c).AlarmHigh = value;
 
-    internal static void SetMinValue(object c, double value) => ((IArithmeticSignal)c).MinValue = value;
 
-    internal static void SetMaxValue(object c, double value) => ((IArithmeticSignal)c).MaxValue = value;
 
     /// <summary>
     /// AbortSearching and SearchingInProgress are separate flags on the model, so setting one
@@ -247,7 +244,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
     /// <summary>
     /// Returns a new Graphics drawing onto the image, which the caller owns and should dispose.
     /// </summary>
-    internal static object GraphicsFromImage(object c) => Graphics.FromImage((Image)c);
+    internal static object GraphicsFromImage(object c) => System.Drawing.Graphics.FromImage((Image)c);
 
     /// <summary>
     /// Copies a block of the given size from the screen point e into the image at point o.

@@ -3,11 +3,8 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows;
-using Core.Lib.Extension;
 using Core.Lib.Interface;
-using Core.Lib.Logger;
 using Core.Lib.UserControls.MessageWindowServices;
-using Core.Lib.UserControls.MonitorServices;
 using MonCtrlLib;
 
 namespace MonCtrlLib

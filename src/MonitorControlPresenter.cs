@@ -3,23 +3,12 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using AutomationModuleConfiguration;
 using Core.Lib.Interface;
-using Core.Lib.Md5Checker.Services;
-using Core.Lib.UserControls.DlgMessageBox;
 using Core.Lib.UserControls.MessageWindowServices;
 using Core.Lib.Utils;
-using Core.Lib.VariableArchive;
-using Core.ConfigFile.Data;
 using System.IO.Abstractions;
-using Core.Lib.Computations;
-using Core.Lib.UserControls.Dialog.GraphArihmetic;
-using Core.Lib.UserControls.Dialog.MonitorSettings;
 using Core.Lib.UserControls.Dialog.SelectDrive;
-using Core.Lib.UserControls.Dialog.ShowWait;
 using Core.Lib.UsageAnalytics;
-using DMC_Exchange.Transfer;
-using MonitorDialogs;
 
 namespace MonCtrlLib
 {
@@ -65,33 +54,33 @@ namespace MonCtrlLib
 
 		#region IOC Delegates
 
-        private Func<bool, IDialogExportGraph> CreateDialogExportGraph = b => new DialogExportGraph(b);
+        private Func<bool, IDialogExportGraph> vhiwNyEpP7 = b => new DialogExportGraph(b);
 
-        private Func<IMonitorControl, int, IDialogSignalMask> CreateDialogSignalMask =
-                        (p, m) => new DgSignalMask(p, m);
+        private Func<IMonitorControl, int, IDialogSignalMask> OXiwnVWXw3 =
+                        (p, m) => new DialogSignalMask(p, m);
 
-        private Func<IDialogSelecetDrive> CreateDialogChooseDrive = () => new DlgSelectDrive();
+        private Func<IDialogSelecetDrive> EUmwxXAuVN = () => new DialogSelecetDrive();
 
-        private Func<IDlgWait> CreateDialgWait = () => new DlgWait();
+        private Func<IDlgWait> TtcwhkELZx = () => new DlgWait();
 
-        private Func<IMonitorControl, IDialogAlignSignals> CreateDialogAlignSignals =
+        private Func<IMonitorControl, IDialogAlignSignals> eKXw47Shvc =
                         (p) => new DialogAlignSignals(p);
 
-        private Func<IMonitorControl, IDialogSearchData> CreateDialogSearchData = 
+        private Func<IMonitorControl, IDialogSearchData> kIywjcvyIM = 
                         (p) => new DialogSearchData(p);
 
         private Func<IMonitorControl, IMessageWindowService,
-                    IDialogArithmeticSignals> CreateDialogArithmeticSignals =
-                        (p, m) => new DialogArithmeticSignals(p);
+                    IDialogArithmeticSignals> UiOwbdr38v =
+                        (p, m) => new DialogArithmeticSignals(p, m);
 
-        private Func<IMessageWindowService, IDialogMonitorSettings> CreateDialogMonitorSetting = 
+        private Func<IMessageWindowService, IDialogMonitorSettings> sgew5BalV6 = 
                          (m) => new DialogMonitorSettings(m);
 
-        private Func<IDialogChartSetting> CreateDialogChartSetting = () => new DialogChartSetting();
+        private Func<IDialogChartSetting> crmwZo6NO4 = () => new DialogChartSetting();
 
-        private Func<IMessageWindowService, IDialogWait> CreateDialogWait = (m) => new DialogWait(m);
+        private Func<IMessageWindowService, IDialogWait> kxxwuVJ4lT = (m) => new DialogWait(m);
 
-        private Func<IMessageWindowService, IDialogZoom> CreateDialogZoom = (m) => new DialogZoom(m);
+        private Func<IMessageWindowService, IDialogZoom> l2Yw0iw102 = (m) => new DialogZoom(m);
 
 
         #endregion

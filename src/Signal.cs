@@ -18,7 +18,7 @@ namespace MonCtrlLib
 	/// <summary>
 	/// Holds all parameter data needed for the display
 	/// </summary>
-	internal class Signal : ISignal
+	internal partial class Signal : ISignal
 	{
 		#region ----- Fields -----
 
