@@ -701,6 +701,218 @@ namespace MonCtrlLib
             this.Font = new System.Drawing.Font("Tahoma", 8.25F);
             this.Name = "MonitorControl";
             this.Size = new System.Drawing.Size(245, 707);
+            // 
+            // The chart and the widgets around it
+            // 
+            this.chartCtrl = new System.Windows.Forms.PictureBox();
+            this.cursorCtrl = new System.Windows.Forms.PictureBox();
+            this.horzScale = new System.Windows.Forms.PictureBox();
+            this.vertScaleLeft = new System.Windows.Forms.PictureBox();
+            this.vertScaleRight = new System.Windows.Forms.PictureBox();
+            this.splitCtrl = new System.Windows.Forms.PictureBox();
+            this.signalPanel = new System.Windows.Forms.Panel();
+            this.panelScaleX = new System.Windows.Forms.Panel();
+            this.panelMiniToolbox = new System.Windows.Forms.Panel();
+            this.miniToolboxButtonStartMonitor = new ToolboxButton();
+            this.miniToolboxButtonPauseMonitor = new ToolboxButton();
+            this.miniToolboxButtonStopMonitor = new ToolboxButton();
+            this.miniToolboxButtonResetZoom = new ToolboxButton();
+            this.toolboxButtonOpenLegend = new ToolboxButton();
+            this.toolboxButtonCloseLegend = new ToolboxButton();
+            this.toolboxButtonHideControls = new ToolboxButton();
+            this.toolboxButtonShowControls = new ToolboxButton();
+            this.checkBoxDisablePolling = new System.Windows.Forms.CheckBox();
+            this.comboBoxSearch = new System.Windows.Forms.ComboBox();
+            this.textBoxLevel = new System.Windows.Forms.TextBox();
+            this.labelTitle = new System.Windows.Forms.Label();
+            this.labelActiveSignal = new System.Windows.Forms.Label();
+            this.labelSearch = new System.Windows.Forms.Label();
+            this.labelScaleX = new System.Windows.Forms.Label();
+            this.labelScaleXUnit = new System.Windows.Forms.Label();
+            this.labelLeftCursor = new System.Windows.Forms.Label();
+            this.labelLeftCursor2 = new System.Windows.Forms.Label();
+            this.labelRightCursor = new System.Windows.Forms.Label();
+            this.labelRightCursor2 = new System.Windows.Forms.Label();
+            this.labelSignalY1 = new System.Windows.Forms.Label();
+            this.labelSignalY2 = new System.Windows.Forms.Label();
+            this.labelSignalY2Y1 = new System.Windows.Forms.Label();
+            this.labelSignalX2X1 = new System.Windows.Forms.Label();
+            this.labelSignalMin = new System.Windows.Forms.Label();
+            this.labelSignalMax = new System.Windows.Forms.Label();
+            this.labelSignalAlarmLow = new System.Windows.Forms.Label();
+            this.labelSignalAlarmHigh = new System.Windows.Forms.Label();
+            System.Windows.Forms.Panel panelChart = new System.Windows.Forms.Panel();
+            System.Windows.Forms.FlowLayoutPanel panelCursorLabels = new System.Windows.Forms.FlowLayoutPanel();
+            System.Windows.Forms.FlowLayoutPanel panelSignal = new System.Windows.Forms.FlowLayoutPanel();
+
+            this.chartCtrl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.chartCtrl.BackColor = System.Drawing.Color.White;
+            this.chartCtrl.Name = "chartCtrl";
+            this.chartCtrl.Paint += new System.Windows.Forms.PaintEventHandler(this.HandleChartPaint);
+            this.chartCtrl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.HandleChartMouseDown);
+            this.chartCtrl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.HandleChartMouseMove);
+            this.chartCtrl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.HandleChartMouseUp);
+            this.chartCtrl.SizeChanged += new System.EventHandler(this.chartCtrl_SizeChanged);
+            this.cursorCtrl.Dock = System.Windows.Forms.DockStyle.Top;
+            this.cursorCtrl.Height = 14;
+            this.cursorCtrl.Name = "cursorCtrl";
+            this.cursorCtrl.Paint += new System.Windows.Forms.PaintEventHandler(this.cursorCtrl_Paint);
+            this.cursorCtrl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.HandleCursorMouseDown);
+            this.cursorCtrl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.HandleCursorMouseMove);
+            this.cursorCtrl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.cursorCtrl_MouseUp);
+            this.cursorCtrl.MouseLeave += new System.EventHandler(this.cursorCtrl_MouseLeave);
+            this.horzScale.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.horzScale.Name = "horzScale";
+            this.horzScale.Paint += new System.Windows.Forms.PaintEventHandler(this.HandleHorizontalScalePaint);
+            this.horzScale.MouseDown += new System.Windows.Forms.MouseEventHandler(this.horzScale_MouseDown);
+            this.panelScaleX.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panelScaleX.Height = 24;
+            this.panelScaleX.Name = "panelScaleX";
+            this.panelScaleX.Controls.Add(this.horzScale);
+            this.vertScaleLeft.Dock = System.Windows.Forms.DockStyle.Left;
+            this.vertScaleLeft.Width = 56;
+            this.vertScaleLeft.Name = "vertScaleLeft";
+            this.vertScaleLeft.Paint += new System.Windows.Forms.PaintEventHandler(this.HandleVerticalScalePaint);
+            this.vertScaleLeft.MouseDown += new System.Windows.Forms.MouseEventHandler(this.vertScaleLeft_MouseDown);
+            this.vertScaleRight.Dock = System.Windows.Forms.DockStyle.Right;
+            this.vertScaleRight.Width = 56;
+            this.vertScaleRight.Name = "vertScaleRight";
+            this.vertScaleRight.Paint += new System.Windows.Forms.PaintEventHandler(this.vertScaleRight_Paint);
+            this.vertScaleRight.MouseDown += new System.Windows.Forms.MouseEventHandler(this.vertScaleRight_MouseDown);
+            this.vScrollBar.Dock = System.Windows.Forms.DockStyle.Right;
+            this.hScrollBar.Dock = System.Windows.Forms.DockStyle.Bottom;
+            panelChart.Dock = System.Windows.Forms.DockStyle.Fill;
+            panelChart.Controls.Add(this.chartCtrl);
+            panelChart.Controls.Add(this.cursorCtrl);
+            panelChart.Controls.Add(this.vertScaleLeft);
+            panelChart.Controls.Add(this.vertScaleRight);
+            panelChart.Controls.Add(this.vScrollBar);
+            panelChart.Controls.Add(this.panelScaleX);
+            panelChart.Controls.Add(this.hScrollBar);
+            this.splitCtrl.Dock = System.Windows.Forms.DockStyle.Right;
+            this.splitCtrl.Width = 5;
+            this.splitCtrl.Cursor = System.Windows.Forms.Cursors.VSplit;
+            this.splitCtrl.Name = "splitCtrl";
+            this.splitCtrl.Paint += new System.Windows.Forms.PaintEventHandler(this.splitCtrl_Paint);
+            this.splitCtrl.MouseEnter += new System.EventHandler(this.splitCtrl_MouseEnter);
+            this.splitCtrl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.splitCtrl_MouseMove);
+            this.splitCtrl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.splitCtrl_MouseUp);
+            this.splitCtrl.MouseLeave += new System.EventHandler(this.splitCtrl_MouseLeave);
+            this.listViewLegend.Dock = System.Windows.Forms.DockStyle.Right;
+            this.listViewLegend.Width = 330;
+            // 
+            // toolbox: the buttons in one row, the active signal and the search row after them
+            // 
+            this.toolboxButtonOpenLegend.Click += new System.EventHandler(this.toolboxButtonOpenLegend_Click);
+            this.toolboxButtonCloseLegend.Click += new System.EventHandler(this.toolboxButtonCloseLegend_Click);
+            this.toolboxButtonHideControls.Click += new System.EventHandler(this.toolboxButtonHideControls_Click);
+            this.toolboxButtonShowControls.Click += new System.EventHandler(this.toolboxButtonShowControls_Click);
+            this.miniToolboxButtonStartMonitor.Click += new System.EventHandler(this.miniToolboxButtonStartMonitor_Click);
+            this.miniToolboxButtonPauseMonitor.Click += new System.EventHandler(this.miniToolboxButtonPauseMonitor_Click);
+            this.miniToolboxButtonStopMonitor.Click += new System.EventHandler(this.miniToolboxButtonStopMonitor_Click);
+            this.miniToolboxButtonResetZoom.Click += new System.EventHandler(this.miniToolboxButtonResetZoom_Click);
+            this.panelToolbox.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelToolbox.Height = 30;
+            System.Windows.Forms.Control[] toolbox = {
+                this.toolboxButtonOpen, this.toolboxButtonSave, this.toolboxButtonStartMonitor, this.toolboxButtonPauseMonitor,
+                this.toolboxButtonStopMonitor, this.toolboxButtonMonitorConfiguration, this.toolboxButtonChartConfiguration,
+                this.toolboxButtonAddSignal, this.toolboxButtonArithmeticSignals, this.toolboxButtonZoom, this.toolboxButtonResetZoom,
+                this.toolboxButtonAutoScale, this.toolboxButtonShowMeasuringPoints, this.toolboxButtonShowValues,
+                this.toolboxButtonSignalList, this.toolboxButtonCopyToClipboard, this.toolboxButtonExport, this.toolboxAlignSignals,
+                this.toolboxButtonChangeDrive, this.toolboxButtonOpenLegend, this.toolboxButtonCloseLegend,
+                this.toolboxButtonHideControls, this.labelActiveSignal, this.comboActiveSignal, this.labelSearch,
+                this.comboBoxSearch, this.textBoxLevel, this.toolboxButtonSearchBackwards, this.toolboxButtonSearchForwards,
+                this.checkBoxDisablePolling, this.labelTitle };
+            int toolboxX = 0;
+            foreach (System.Windows.Forms.Control control in toolbox)
+            {
+                control.Location = new System.Drawing.Point(toolboxX, control is System.Windows.Forms.Button ? 0 : 4);
+                if (control is System.Windows.Forms.Button)
+                {
+                    control.Size = new System.Drawing.Size(28, 28);
+                }
+                toolboxX += control.Width + 1;
+                this.panelToolbox.Controls.Add(control);
+            }
+            this.labelActiveSignal.AutoSize = true;
+            this.labelSearch.AutoSize = true;
+            this.labelTitle.AutoSize = true;
+            this.comboBoxSearch.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxSearch.Width = 60;
+            this.textBoxLevel.Width = 60;
+            this.checkBoxDisablePolling.AutoSize = true;
+            this.panelMiniToolbox.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelMiniToolbox.Height = 30;
+            this.panelMiniToolbox.Visible = false;
+            System.Windows.Forms.Control[] miniToolbox = {
+                this.miniToolboxButtonStartMonitor, this.miniToolboxButtonPauseMonitor, this.miniToolboxButtonStopMonitor,
+                this.miniToolboxButtonResetZoom, this.toolboxButtonShowControls };
+            for (int i = 0; i < miniToolbox.Length; i++)
+            {
+                miniToolbox[i].Location = new System.Drawing.Point(i * 29, 0);
+                miniToolbox[i].Size = new System.Drawing.Size(28, 28);
+                this.panelMiniToolbox.Controls.Add(miniToolbox[i]);
+            }
+            // 
+            // the read-outs of the cursors above the chart
+            // 
+            panelCursorLabels.Dock = System.Windows.Forms.DockStyle.Top;
+            panelCursorLabels.Height = 20;
+            foreach (System.Windows.Forms.Label label in new[] { this.labelLeftCursor, this.labelLeftCursor2, this.labelRightCursor,
+                this.labelRightCursor2, this.labelSignalX2X1, this.labelSignalY1, this.labelSignalY2, this.labelSignalY2Y1 })
+            {
+                label.AutoSize = true;
+                panelCursorLabels.Controls.Add(label);
+            }
+            // 
+            // the panel of the selected signal and the X scale below the chart
+            // 
+            this.panelMonitorControls.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panelMonitorControls.Height = 30;
+            panelSignal.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.signalPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.signalPanel.Controls.Add(panelSignal);
+            this.panelMonitorControls.Controls.Add(this.signalPanel);
+            this.labelSignalMin.Text = "Min";
+            this.labelSignalMax.Text = "Max";
+            this.labelSignalAlarmLow.Text = "Alarm low";
+            this.labelSignalAlarmHigh.Text = "Alarm high";
+            this.labelScaleX.Text = "X";
+            this.textBoxScaleX.Width = 50;
+            this.comboSignal.Width = 120;
+            this.comboColor.Width = 70;
+            this.comboLineStyle.Width = 70;
+            this.comboLineWidth.Width = 50;
+            foreach (System.Windows.Forms.Control control in new System.Windows.Forms.Control[] { this.comboSignal,
+                this.checkBoxSignalVisible, this.comboColor, this.comboLineStyle, this.comboLineWidth, this.labelSignalMin,
+                this.textBoxMinValue, this.labelSignalMax, this.textBoxMaxValue, this.labelSignalAlarmLow, this.textBoxAlarmLow,
+                this.labelSignalAlarmHigh, this.textBoxAlarmHigh, this.labelScaleX, this.textBoxScaleX, this.labelScaleXUnit })
+            {
+                if (control is System.Windows.Forms.Label)
+                {
+                    ((System.Windows.Forms.Label)control).AutoSize = true;
+                    control.Margin = new System.Windows.Forms.Padding(3, 6, 0, 0);
+                }
+                else if (control is System.Windows.Forms.TextBox)
+                {
+                    control.Width = 60;
+                }
+                panelSignal.Controls.Add(control);
+            }
+            this.panelActiveSignal.Visible = false;
+            this.Controls.Add(panelChart);
+            this.Controls.Add(this.splitCtrl);
+            this.Controls.Add(this.listViewLegend);
+            this.Controls.Add(panelCursorLabels);
+            this.Controls.Add(this.panelMonitorControls);
+            this.Controls.Add(this.panelMiniToolbox);
+            this.Controls.Add(this.panelToolbox);
+            panelChart.BringToFront();
+            this.AllowDrop = true;
+            this.Load += new System.EventHandler(this.HandleControlLoad);
+            this.Resize += new System.EventHandler(this.HandleControlResize);
+            this.DragDrop += new System.Windows.Forms.DragEventHandler(this.HandleDragDrop);
+            this.DragEnter += new System.Windows.Forms.DragEventHandler(this.HandleDragEnter);
             this.panelMonitorControls.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
