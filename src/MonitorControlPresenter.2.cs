@@ -31,13 +31,13 @@ namespace MonCtrlLib
                 if (M5kwR2JPqD.TraceState == MonitorState.running || M5kwR2JPqD.TraceState == MonitorState.paused)
                 {
                     /// Write data onto log file
-                    GdSwGeEhmU.Error(Resources.Strings.ErrorInvalidParameters + Resources.Strings.LogMonitorParameters + Resources.Strings.ErrorInformationHeaderText);
+                    GdSwGeEhmU.Error(Strings.ErrorInvalidParameters + Strings.LogMonitorParameters + Strings.ErrorInformationHeaderText);
 
                     /// Pop up message for invalid data
-                    wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Resources.Strings.ErrorInformationHeaderText, Resources.Strings.ErrorInvalidParameters, new Guid(Resources.Application_EntryViewTest.WhatisThisDialogGUIDValue), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null));
+                    wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Strings.ErrorInformationHeaderText, Strings.ErrorInvalidParameters, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null));
 
                     /// Clearing the the query
-                    ClearReadQueue();
+                    StopDataReading();
                 }
             }
 
@@ -48,7 +48,7 @@ namespace MonCtrlLib
                 for (i = 0; i < M5kwR2JPqD.Signals.Count; i++)
                 {
                     /// Signal still available on the server
-                    if (OPCServer.FindSignal(M5kwR2JPqD.Signals[i].RackName, M5kwR2JPqD.Signals[i].NodeName) != null)
+                    if (OPCServer.GetDrive(M5kwR2JPqD.Signals[i].Channel, M5kwR2JPqD.Signals[i].Node) != null)
                     {
                         continue;
                     }
@@ -58,19 +58,18 @@ namespace MonCtrlLib
                         if (M5kwR2JPqD.TraceState == MonitorState.running || M5kwR2JPqD.TraceState == MonitorState.paused)
                         {
                             /// Write data onto log file
-                            GdSwGeEhmU.Error(Resources.Strings.ErrorInvalidParameters + Resources.Strings.LogMonitorParameters + Resources.Strings.ErrorInformationHeaderText);
+                            GdSwGeEhmU.Error(Strings.ErrorInvalidParameters + Strings.LogMonitorParameters + Strings.ErrorInformationHeaderText);
 
                             /// Pop up message for invalid data
-                            wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Resources.Strings.ErrorInformationHeaderText, Resources.Strings.ErrorInvalidParameters, new Guid(Resources.Application_EntryViewTest.WhatisThisDialogGUIDValue), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null));
+                            wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Strings.ErrorInformationHeaderText, Strings.ErrorInvalidParameters, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null));
 
                             /// Clearing the the query
-                            ClearReadQueue();
+                            StopDataReading();
                         }
                     }
 
                     if (M5kwR2JPqD.TraceState == MonitorState.stopped)
                     {
-                        ResetTraceState(false);
                         M5kwR2JPqD.TraceState = MonitorState.idle;
                     }
 
@@ -81,10 +80,10 @@ namespace MonCtrlLib
                     signalRemoved = true;
 
                     /// Shift the node indexes of the remaining signals and arithmetic signals
-                    for (j = M5kwR2JPqD.FirstNodeIndex; j < M5kwR2JPqD.SignalNodes.Length - 1; j++)
+                    for (j = i; j < M5kwR2JPqD.CheckBoxShowSignal.Length - 1; j++)
                     {
-                        M5kwR2JPqD.SignalNodes[j].NodeIndex = M5kwR2JPqD.SignalNodes[j + 1].NodeIndex;
-                        M5kwR2JPqD.ArithmeticNodes[j].NodeIndex = M5kwR2JPqD.ArithmeticNodes[j + 1].NodeIndex;
+                        M5kwR2JPqD.CheckBoxShowSignal[j].Checked = M5kwR2JPqD.CheckBoxShowSignal[j + 1].Checked;
+                        M5kwR2JPqD.CheckBoxScaleValue[j].Checked = M5kwR2JPqD.CheckBoxScaleValue[j + 1].Checked;
                     }
 
                     searchAgain = true;
@@ -101,18 +100,11 @@ namespace MonCtrlLib
             ResetTraceBuffers();
             M5kwR2JPqD.ArithmeticSignals.Clear();
 
-            VnowwtT27x.GetMCtrl().ClearTraceLines();
-            ConfigureTraceLines();
-
-            /// Once all the lines are configured, they directed to resume mode
-            ResumeTraceLines();
+            VnowwtT27x.PanelActiveSignal.Invalidate();
 
             /// Configure the signals and arithmetic signals again
             InitLegend();
             OpenLegend(true);
-
-            /// Set the caption on control to default
-            SetMainTracerDefaultCaption();
 
             /// Save the configuration
             SaveDefaultConfiguration(true);
@@ -176,7 +168,7 @@ namespace MonCtrlLib
             catch (Exception ex)
             {
                 /// Write data onto log file
-                GdSwGeEhmU.Error(Resources.Strings.LogMonitorParameters + Resources.Strings.LogFileSize + sFile + Resources.Strings.LogExceptionOccurred + ex.ToString());
+                GdSwGeEhmU.Error(Strings.LogMonitorParameters + Strings.LogFileSize + sFile + Strings.LogExceptionOccurred + ex.ToString());
                 fileSize = 0.0;
             }
             return fileSize;
@@ -190,7 +182,7 @@ namespace MonCtrlLib
         public double GetTotalSizeOfTemporaryFilesMB()
         {
             /// Calculating and finding the total size of temporary files
-            return M5kwR2JPqD.Signals.Count * (M5kwR2JPqD.NSavedFiles + 1) * GetTemporaryFileSizeMB();
+            return M5kwR2JPqD.Signals.Count * (M5kwR2JPqD.NumberOfFiles + 1) * GetTemporaryFileSizeMB();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -199,14 +191,14 @@ namespace MonCtrlLib
             int t = 0, i;
 
             /// Setting seconds and milliseconds to 0
-            M5kwR2JPqD.ElapsedSeconds = 0;
-            M5kwR2JPqD.ElapsedMilliseconds = 0;
+            M5kwR2JPqD.DisplayBufferFillIndex = 0;
+            M5kwR2JPqD.DisplayBufferDataCounter = 0;
 
             /// Frame time depends on the style frame time and the time range of the control
-            M5kwR2JPqD.FrameTime = 30 + 1000000 * this.MonCtrlStyle.FrameTime / M5kwR2JPqD.Settings.MonCtrlCtlTimeRange;
+            M5kwR2JPqD.DisplayBufferLen = 30 + 1000000 * this.MonCtrlStyle.TimeScaleLength / M5kwR2JPqD.MonitorSettings.SampleInterval;
 
             /// Creates XY array for storing signal parameters
-            M5kwR2JPqD.TraceValues = new double[M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count, M5kwR2JPqD.WindowLength];
+            M5kwR2JPqD.TraceValues = new double[M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count, M5kwR2JPqD.DisplayBufferLen];
 
             for (t = 0; t <= M5kwR2JPqD.TraceValues.GetUpperBound(0); t++)
             {
@@ -237,11 +229,11 @@ namespace MonCtrlLib
                 M5kwR2JPqD.SaveItemList.Add(new List<double>());
             }
 
-            M5kwR2JPqD.SavedSampleCount = 0;
-            M5kwR2JPqD.SaveBuffers = new double[M5kwR2JPqD.NChannels][];
-            M5kwR2JPqD.BufferWriteIndex = 0;
+            M5kwR2JPqD.DataBufferFillIndex = 0;
+            M5kwR2JPqD.SaveBuffers = new double[M5kwR2JPqD.MaxNumberOfSignals][];
+            M5kwR2JPqD.NumberOfFiles = 0;
 
-            for (i = 0; i < M5kwR2JPqD.NChannels; i++)
+            for (i = 0; i < M5kwR2JPqD.MaxNumberOfSignals; i++)
             {
                 if (i < M5kwR2JPqD.Signals.Count)
                 {
@@ -265,7 +257,7 @@ namespace MonCtrlLib
         private void PrepareTemporaryFolder()
         {
             /// Deleting all monitor temporary file if exist 
-            CheckandDeleteTemporaryFiles(false, true);
+            tryLogging(false, true);
             DeleteTemporaryFolder();
             try
             {
@@ -275,8 +267,8 @@ namespace MonCtrlLib
             catch (Exception ex)
             {
                 /// Write data onto log file
-                GdSwGeEhmU.Error(Resources.Strings.LogMonitorParameters + Resources.Strings.LogFilePathCreate + DumpDirectoryPath + Resources.Strings.LogExceptionOccurred + ex.ToString());
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Core.Lib.CommonUtils.Strings.LogCaption, ':', DumpDirectoryPath), Core.Lib.CommonUtils.Strings.InfoFileNotCreated, new Guid(Core.Lib.CommonUtils.Application_Core.ErrorDialogGuidValue), MessageBoxButton.OK));
+                GdSwGeEhmU.Error(Strings.LogMonitorParameters + Strings.LogFilePathCreate + DumpDirectoryPath + Strings.LogExceptionOccurred + ex.ToString());
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Strings.LogCaption, ':', DumpDirectoryPath), Strings.InfoFileNotCreated, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK));
             }
             M5kwR2JPqD.TemporaryFilePath = CreateTemporaryFilePath();
         }
@@ -290,15 +282,15 @@ namespace MonCtrlLib
             d = DateTime.Now;
             
             //Save file as dump directory + year + / + month + / + day + / + hour + / + minute + / + second 
-            SS = string.Concat(new string[] { DumpDirectoryPath, d.Year.ToString(),Core.Lib.CommonUtils.Strings.BackSlash, 
-                                                                          d.Month.ToString(Core.Lib.CommonUtils.Strings.ValueFormatter), Core.Lib.CommonUtils.Strings.BackSlash, 
-                                                                          d.Day.ToString(Core.Lib.CommonUtils.Strings.ValueFormatter), Core.Lib.CommonUtils.Strings.BackSlash, 
-                                                                          d.Hour.ToString(Core.Lib.CommonUtils.Strings.ValueFormatter), Core.Lib.CommonUtils.Strings.BackSlash,
-                                                                          d.Minute.ToString(Core.Lib.CommonUtils.Strings.ValueFormatter),Core.Lib.CommonUtils.Strings.BackSlash, 
-                                                                          d.Second.ToString(Core.Lib.CommonUtils.Strings.ValueFormatter)});
+            SS = string.Concat(new string[] { DumpDirectoryPath, d.Year.ToString(),Strings.BackSlash, 
+                                                                          d.Month.ToString(Strings.ValueFormatter), Strings.BackSlash, 
+                                                                          d.Day.ToString(Strings.ValueFormatter), Strings.BackSlash, 
+                                                                          d.Hour.ToString(Strings.ValueFormatter), Strings.BackSlash,
+                                                                          d.Minute.ToString(Strings.ValueFormatter),Strings.BackSlash, 
+                                                                          d.Second.ToString(Strings.ValueFormatter)});
             while (c43wBlxPJP.Directory.Exists(SS))
             {
-                SS = string.Concat(SS, Core.Lib.CommonUtils.Strings.BackSlash);
+                SS = string.Concat(SS, Strings.BackSlash);
             }
             try
             {
@@ -307,10 +299,10 @@ namespace MonCtrlLib
             catch (Exception ex)
             {
                 /// Write data onto log file
-                GdSwGeEhmU.Error(Resources.Strings.LogMonitorParameters + Resources.Strings.LogFilePathCreate + DumpDirectoryPath + Resources.Strings.LogExceptionOccurred + ex.ToString());
+                GdSwGeEhmU.Error(Strings.LogMonitorParameters + Strings.LogFilePathCreate + DumpDirectoryPath + Strings.LogExceptionOccurred + ex.ToString());
 
                 /// Cannot create the file folder pop up message 
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Core.Lib.CommonUtils.Strings.LogCaption, ':', DumpDirectoryPath), Core.Lib.CommonUtils.Strings.InfoFileNotCreated, new Guid(Core.Lib.CommonUtils.Application_Core.ErrorDialogGuidValue), MessageBoxButton.OK));
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Strings.LogCaption, ':', DumpDirectoryPath), Strings.InfoFileNotCreated, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK));
             }
             return SS;
         }
@@ -335,7 +327,7 @@ namespace MonCtrlLib
             catch (Exception ex)
             {
                 /// Write data onto log file
-                GdSwGeEhmU.Error(Resources.Strings.LogMonitorParameters + Resources.Strings.LogTemporaryFilesDelete + M5kwR2JPqD.TemporaryFilePath + Resources.Strings.LogExceptionOccurred + ex.ToString());
+                GdSwGeEhmU.Error(Strings.LogMonitorParameters + Strings.LogTemporaryFilesDelete + M5kwR2JPqD.TemporaryFilePath + Strings.LogExceptionOccurred + ex.ToString());
             }
         }
 
@@ -347,7 +339,7 @@ namespace MonCtrlLib
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return M5kwR2JPqD.Settings.DumpFilesDirectory;
+                return M5kwR2JPqD.MonitorSettings.PathOfTemporaryFiles;
             }
         }
     }

@@ -31,7 +31,7 @@ namespace MonCtrlLib {
                 if (!IsTemporaryDirectory(directoryPath)) {
                     continue;
                 }
-                if (M5kwR2JPqD.DeleteAllTemporaryFiles || directoryPath == M5kwR2JPqD.TemporaryDirectory) {
+                if (M5kwR2JPqD.RemoveDirectoryInUse || directoryPath == M5kwR2JPqD.TemporaryDirectory) {
                     c43wBlxPJP.Directory.Delete(directoryPath, true);
                 }
             }
@@ -43,9 +43,9 @@ namespace MonCtrlLib {
             try {
                 DeleteTemporaryFiles();
             } catch (ThreadAbortException) {
-                GdSwGeEhmU.WriteLogMessage(nameof(TemporaryFileDeletingThread) + " executed: The thread was terminated by a stop ordered from another thread.");
+                GdSwGeEhmU.Info(nameof(TemporaryFileDeletingThread) + " executed: The thread was terminated by a stop ordered from another thread.");
             } catch (Exception exception) {
-                GdSwGeEhmU.WriteLogMessage(nameof(TemporaryFileDeletingThread) + " Fatal exception executed: " + GetTemporaryRootDirectory()
+                GdSwGeEhmU.Error(nameof(TemporaryFileDeletingThread) + " Fatal exception executed: " + GetTemporaryRootDirectory()
                     + Environment.NewLine + "Description: " + exception.Message);
             }
         }
@@ -57,7 +57,7 @@ namespace MonCtrlLib {
 
             while (!M5kwR2JPqD.LoggingStopRequested) {
                 // 保存要求を待つ
-                M5kwR2JPqD.SavingEvent.WaitOne();
+                M5kwR2JPqD.DataSavingEvent.WaitOne();
                 if (hG8wK8s3FD || M5kwR2JPqD.LoggingStopRequested) {
                     return;
                 }
@@ -73,7 +73,7 @@ namespace MonCtrlLib {
                             c43wBlxPJP.File.Delete(filePath);
                         }
                     } catch (Exception exception) {
-                        GdSwGeEhmU.WriteLogMessage("Write data error. File: "
+                        GdSwGeEhmU.Error("Write data error. File: "
                                 + filePath
                                 + Environment.NewLine
                                 + "Description: "
@@ -100,16 +100,16 @@ namespace MonCtrlLib {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void tryLogging(bool showWaitDialog, bool isOperationFromUI) {
             IDialogWait dialogWait;
-            M5kwR2JPqD.LogPermission = isOperationFromUI;
+            M5kwR2JPqD.RemoveDirectoryInUse = isOperationFromUI;
             switch (showWaitDialog) {
                 case true:
                     dialogWait = CreateWaitDialog(wj1wIKuZ2c);
 
                     // TemporaryFileDeletingThreadを立ち上げて、すでに作成してあるテンポラリファイルを削除する。
                     try {
-                        dialogWait.Cancel = false;
-                        dialogWait.UpdateMessage("Logging Start.");
-                        dialogWait.RunWork(TemporaryFileDeletingThread);
+                        dialogWait.AbortPossible = false;
+                        dialogWait.InfoMessage = "Logging Start.";
+                        dialogWait.ShowModeless(TemporaryFileDeletingThread);
                     } finally {
                         dialogWait?.Dispose();
                     }
@@ -118,7 +118,7 @@ namespace MonCtrlLib {
                     try {
                         DeleteTemporaryFiles();
                     } catch (Exception exception) {
-                        GdSwGeEhmU.WriteLogMessage(nameof(TemporaryFileDeletingThread) + " Fatal exception executed: " + GetTemporaryRootDirectory()
+                        GdSwGeEhmU.Error(nameof(TemporaryFileDeletingThread) + " Fatal exception executed: " + GetTemporaryRootDirectory()
                             + Environment.NewLine + "Description: " + exception.Message);
                     }
                     break;
@@ -131,7 +131,7 @@ namespace MonCtrlLib {
         /// <param name="saveDirectly">true = その場でファイルに書き出す / false = 保存スレッドに書き出しを要求する</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void savePeriodicalyMonitoredData(double[] inputSignals, int signalNumber, bool saveDirectly) {
-            lock (M5kwR2JPqD.objLock) {
+            lock (M5kwR2JPqD.DatabufferLock) {
                 try {
                     bool abnormalDetected = false; // true = 基準信号のフリーズ、もしくは上下限超えを検出した
 
@@ -139,19 +139,19 @@ namespace MonCtrlLib {
                     for (var signalKind = 0; signalKind < signalNumber && signalKind < M5kwR2JPqD.Signals.Count; signalKind++) {
                         M5kwR2JPqD.DataBuffer[signalKind][M5kwR2JPqD.BufferPointer] = inputSignals[signalKind];
 
-                        if (inputSignals[signalKind] == FreezingValue && signalKind == M5kwR2JPqD.ReferenceSignalIndex) {
+                        if (inputSignals[signalKind] == FreezingValue && signalKind == M5kwR2JPqD.AlarmedSignal) {
                             abnormalDetected = true;
                         }
                         if (inputSignals[signalKind] == FreezingValue || abnormalDetected) continue;
 
-                        if (inputSignals[signalKind] < M5kwR2JPqD.Signals[signalKind].LowerLimit || inputSignals[signalKind] > M5kwR2JPqD.Signals[signalKind].UpperLimit) {
+                        if (inputSignals[signalKind] < M5kwR2JPqD.Signals[signalKind].AlarmLimitLow || inputSignals[signalKind] > M5kwR2JPqD.Signals[signalKind].AlarmLimitHigh) {
                             // 上下限を超えているなら
-                            M5kwR2JPqD.OutOfRangeSignalIndex = signalKind;
+                            M5kwR2JPqD.AlarmedSignal = signalKind;
                             abnormalDetected = true;
                         }
                     }
                     if (!abnormalDetected) {
-                        M5kwR2JPqD.OutOfRangeSignalIndex = -1;
+                        M5kwR2JPqD.AlarmedSignal = -1;
                     }
 
                     // データベースポインタに1を加算する
@@ -162,8 +162,8 @@ namespace MonCtrlLib {
                     M5kwR2JPqD.BufferPointer = 0;
 
                     // 空き容量が足りなければ停止する
-                    if (!(M5kwR2JPqD.StorageInfo.FreeSpaceMB > M5kwR2JPqD.StorageInfo.ReservedSpaceMB + M5kwR2JPqD.Signals.Count * GetTemporaryFileSizeMB())) {
-                        M5kwR2JPqD.StorageShortage = true;
+                    if (!(M5kwR2JPqD.MonitorSettings.GetFreeDiskSpaceForTemporaryFilesMB() > M5kwR2JPqD.MonitorSettings.MinimumFreeDiskSpace + M5kwR2JPqD.Signals.Count * GetTemporaryFileSizeMB())) {
+                        M5kwR2JPqD.FreeDiskSpaceAlarm = true;
                         M5kwR2JPqD.MonitorState = MonitorState.stopped;
                         return;
                     }
@@ -181,11 +181,11 @@ namespace MonCtrlLib {
                     if (saveDirectly) {
                         createTemporaryFile();
                     } else {
-                        M5kwR2JPqD.SavingEvent.Set();
+                        M5kwR2JPqD.DataSavingEvent.Set();
                     }
                 } catch (Exception exception) {
                     // 何らかの例外が発生したら、ログファイルに出力する
-                    GdSwGeEhmU.WriteLogMessage(GetProcessingModeCaption(ProcessingMode.Logging)
+                    GdSwGeEhmU.Error(nameof(savePeriodicalyMonitoredData)
                         + Environment.NewLine
                         + "Description: " + exception.Message);
 
@@ -193,7 +193,7 @@ namespace MonCtrlLib {
                     wj1wIKuZ2c.ShowDialog(
                         DialogType.Message,
                         new DialogConfiguration(
-                            GetProcessingModeCaption(ProcessingMode.Logging) + " - Unforeseen Data processing"
+                            nameof(savePeriodicalyMonitoredData) + " - Unforeseen Data processing"
                                 + Environment.NewLine + "Description: " + exception.Message,
                             "Error",
                             new Guid("00000000-0000-0000-0000-000000000001"),

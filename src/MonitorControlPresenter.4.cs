@@ -17,11 +17,11 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ConvertDataToLowerTimeLevel()
         {
-            string newDirectory = CreateTemporaryDataDirectory();
-            int factor = M5kwR2JPqD.Settings.SelectedTimeLevel / M5kwR2JPqD.TargetTimeLevel;
+            string newDirectory = CreateTemporaryFilePath();
+            int factor = M5kwR2JPqD.MonitorSettings.SampleInterval / M5kwR2JPqD.LevelToConvertInto;
             BinaryWriter writer = null;
             double value = 0d;
-            TaskBarViewModel.Instance.Progress = 0;
+            WaitDialog.Progress = 0;
             for (int fileIndex = 0; fileIndex < M5kwR2JPqD.TemporaryFileCount; fileIndex++)
             {
                 for (int signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count; signalIndex++)
@@ -53,7 +53,7 @@ namespace MonCtrlLib
                                 writer.Write(1.122334455667789e+17);
                             }
                         }
-                        TaskBarViewModel.Instance.Progress = (int)(100d * (fileIndex * M5kwR2JPqD.Signals.Count * DataBufferLength + signalIndex * DataBufferLength + sample / factor) / (M5kwR2JPqD.TemporaryFileCount * M5kwR2JPqD.Signals.Count * DataBufferLength));
+                        WaitDialog.Progress = (int)(100d * (fileIndex * M5kwR2JPqD.Signals.Count * DataBufferLength + signalIndex * DataBufferLength + sample / factor) / (M5kwR2JPqD.TemporaryFileCount * M5kwR2JPqD.Signals.Count * DataBufferLength));
                     }
                     reader.Close();
                 }
@@ -142,8 +142,7 @@ namespace MonCtrlLib
                     M5kwR2JPqD.DataBuffers[signalIndex][sample] = remainingBuffers[signalIndex][sample];
                 }
             }
-            M5kwR2JPqD.Settings.SelectedTimeLevel = M5kwR2JPqD.TargetTimeLevel;
-            UpdateTimeLevelDisplay();
+            M5kwR2JPqD.MonitorSettings.SampleInterval = M5kwR2JPqD.LevelToConvertInto;
             FetchDataIntoDisplayBuffer(-1);
         }
 
@@ -162,7 +161,7 @@ namespace MonCtrlLib
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.Log("The thread for converting the time level of all data into 1 has been stopped by an exception: " + ex.ToDetailedString());
+                GdSwGeEhmU.Log("The thread for converting the time level of all data into 1 has been stopped by an exception: " + ex.ToString());
                 M5kwR2JPqD.TimeLevelConvertingException = ex;
             }
             Thread.Sleep(3000);
@@ -172,40 +171,40 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ChangeToLowerTimeLevel(int timeLevel)
         {
-            if (timeLevel > M5kwR2JPqD.Settings.SelectedTimeLevel)
+            if (timeLevel > M5kwR2JPqD.MonitorSettings.SampleInterval)
             {
                 return false;
             }
-            if (timeLevel == M5kwR2JPqD.Settings.SelectedTimeLevel)
+            if (timeLevel == M5kwR2JPqD.MonitorSettings.SampleInterval)
             {
                 return true;
             }
-            if (M5kwR2JPqD.Settings.SelectedTimeLevel % timeLevel != 0)
+            if (M5kwR2JPqD.MonitorSettings.SampleInterval % timeLevel != 0)
             {
                 return false;
             }
-            double estimatedSizeMB = GetTotalSizeOfTemporaryFilesMB() * M5kwR2JPqD.Settings.SelectedTimeLevel / timeLevel; // estimated total files size after time level converting
-            if (M5kwR2JPqD.Settings.FreeDiskSpaceMB - estimatedSizeMB < M5kwR2JPqD.Settings.MinimumFreeDiskSpaceMB)
+            double estimatedSizeMB = GetTotalSizeOfTemporaryFilesMB() * M5kwR2JPqD.MonitorSettings.SampleInterval / timeLevel; // estimated total files size after time level converting
+            if (M5kwR2JPqD.MonitorSettings.GetFreeDiskSpaceForTemporaryFilesMB() - estimatedSizeMB < M5kwR2JPqD.MonitorSettings.MinimumFreeDiskSpace)
             {
                 GdSwGeEhmU.Log("The new time level is too small to store the temporary files, there is not enough disk space available." + ": " + "Not enough space!");
                 wj1wIKuZ2c.ShowDialog(DialogType.ERROR, new DialogConfiguration("The new time level is too small to store the temporary files, there is not enough disk space available.", "Not enough space!", new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
                 return false;
             }
-            M5kwR2JPqD.ChangeTimeLevel(timeLevel);
-            TaskBarViewModel.Instance.IsBusy = true;
-            TaskBarViewModel.Instance.StatusText = "Converting the time level" + "...";
-            TaskBarViewModel.Instance.RunThread(new ThreadStart(MonitorDataTimeLevelConvertingThread));
-            if (TaskBarViewModel.Instance.IsCancelled)
+            M5kwR2JPqD.LevelToConvertInto = timeLevel;
+            WaitDialog.AbortPossible = true;
+            WaitDialog.InfoMessage = "Converting the time level" + "...";
+            WaitDialog.ShowModeless(new ThreadStart(MonitorDataTimeLevelConvertingThread));
+            if (WaitDialog.Aborted)
             {
                 return false;
             }
             if (M5kwR2JPqD.TimeLevelConvertingException != null)
             {
-                GdSwGeEhmU.Log("Error occurred while attempting to convert the time level" + ": " + M5kwR2JPqD.TimeLevelConvertingException?.ToDetailedString());
-                wj1wIKuZ2c.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", M5kwR2JPqD.TimeLevelConvertingException.ToDetailedString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
+                GdSwGeEhmU.Log("Error occurred while attempting to convert the time level" + ": " + M5kwR2JPqD.TimeLevelConvertingException?.ToString());
+                wj1wIKuZ2c.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", M5kwR2JPqD.TimeLevelConvertingException.ToString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
                 return false;
             }
-            RefreshPlots(true, false);
+            PrivateRepaint(true);
             return true;
         }
 
@@ -215,21 +214,21 @@ namespace MonCtrlLib
         {
             double[] dataBuffer; // the buffer written into every new temporary file
             int nfiles; // the number of files that need to be created
-            dataBuffer = new double[M5kwR2JPqD.DataBufferLength]; // only one circle
-            for (int s = 0; s < M5kwR2JPqD.DataBufferLength; s++)
+            dataBuffer = new double[DataBufferLength]; // only one circle
+            for (int s = 0; s < DataBufferLength; s++)
             {
                 dataBuffer[s] = 9.87654321e+09;
             }
-            TaskBarViewModel.Instance.Progress = 0;
-            nfiles = M5kwR2JPqD.RequestedTemporaryFileCount - GetNumberOfTemporaryFiles();
+            WaitDialog.Progress = 0;
+            nfiles = M5kwR2JPqD.CounterOfEnlargedData - M5kwR2JPqD.NumberOfFiles;
             int created = 0;
-            while (GetNumberOfTemporaryFiles() < M5kwR2JPqD.RequestedTemporaryFileCount)
+            while (M5kwR2JPqD.NumberOfFiles < M5kwR2JPqD.CounterOfEnlargedData)
             {
                 CreateTemporaryFile(dataBuffer, M5kwR2JPqD.Signals.Count, true);
                 created++;
-                TaskBarViewModel.Instance.Progress = (int)(100d * created / nfiles);
+                WaitDialog.Progress = (int)(100d * created / nfiles);
             }
-            TaskBarViewModel.Instance.Progress = 100;
+            WaitDialog.Progress = 100;
         }
 
         // the main process of the enlarging thread
@@ -247,7 +246,7 @@ namespace MonCtrlLib
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.Log("The enlarging thread for converting the time level of all data into 1 has been stopped by an exception: " + ex.ToDetailedString());
+                GdSwGeEhmU.Log("The enlarging thread for converting the time level of all data into 1 has been stopped by an exception: " + ex.ToString());
                 M5kwR2JPqD.EnlargingException = ex;
             }
         }
@@ -255,11 +254,11 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool EnlargeData(int fileCount)
         {
-            M5kwR2JPqD.RequestedTemporaryFileCount = fileCount;
-            TaskBarViewModel.Instance.IsBusy = true;
-            TaskBarViewModel.Instance.StatusText = "There is a data readout operation in progress. Please wait for this operation to finish first.";
-            TaskBarViewModel.Instance.RunThread(new ThreadStart(MonitorDataEnlargingThread));
-            if (TaskBarViewModel.Instance.IsCancelled)
+            M5kwR2JPqD.CounterOfEnlargedData = fileCount;
+            WaitDialog.AbortPossible = true;
+            WaitDialog.InfoMessage = "There is a data readout operation in progress. Please wait for this operation to finish first.";
+            WaitDialog.ShowModeless(new ThreadStart(MonitorDataEnlargingThread));
+            if (WaitDialog.Aborted)
             {
                 return false;
             }
@@ -267,8 +266,8 @@ namespace MonCtrlLib
             {
                 return true;
             }
-            GdSwGeEhmU.Log("Error occurred while attempting to convert the time level" + ": " + M5kwR2JPqD.EnlargingException?.ToDetailedString());
-            wj1wIKuZ2c.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", M5kwR2JPqD.EnlargingException.ToDetailedString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
+            GdSwGeEhmU.Log("Error occurred while attempting to convert the time level" + ": " + M5kwR2JPqD.EnlargingException?.ToString());
+            wj1wIKuZ2c.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", M5kwR2JPqD.EnlargingException.ToString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
             return false;
         }
     }

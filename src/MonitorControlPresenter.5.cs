@@ -51,7 +51,7 @@ namespace MonCtrlLib
                 }
                 catch (Exception ex)
                 {
-                    GdSwGeEhmU.LogMessage($"Add_next_file {f} & {tempFile} failed : {ex}");
+                    GdSwGeEhmU.Error($"Add_next_file {f} & {tempFile} failed : {ex}");
 
                     // Notify failure
                     wj1wIKuZ2c.ShowDialog(DialogType.OkOnly,
@@ -71,11 +71,11 @@ namespace MonCtrlLib
 
             try
             {
-                c43wBlxPJP.File.Delete(tempFile);
+                if (tempFile.Length > 0) c43wBlxPJP.File.Delete(tempFile);
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.LogMessage($"Add_next_file {tempFile} failed : {ex}");
+                GdSwGeEhmU.Error($"Add_next_file {tempFile} failed : {ex}");
             }
 
             return result;
@@ -90,18 +90,18 @@ namespace MonCtrlLib
         {
             bool is_extended = false;
             int signal_num = 0;
-            M5kwR2JPqD.LoadStatus = 0;
+            M5kwR2JPqD.FileAddingError = 0;
 
             try
             {
-                GetWorker().ReportProgress(0);
+                WaitDialog.Progress = 0;
 
                 // Create a new instance of the binary reader.
                 BinaryReader binaryReader = new(File.Open(M5kwR2JPqD.SignalConfigFile, FileMode.Open, FileAccess.Read));
                 try
                 {
                     // Read the Dat file header.
-                    string identifier = ReadString(binaryReader);
+                    string identifier = (string)ReadString(binaryReader);
                     string str = identifier.ToLower();
                     switch (str)
                     {
@@ -114,7 +114,7 @@ namespace MonCtrlLib
                         case "moncontrol version o":
                             break;
                         default:
-                            M5kwR2JPqD.LoadStatus = 1;
+                            M5kwR2JPqD.FileAddingError = 1;
                             return;
                     }
 
@@ -124,10 +124,10 @@ namespace MonCtrlLib
                     int num3 = binaryReader.ReadInt32();
                     binaryReader.ReadInt32();
                     signal_num = num2;
-                    if (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count + num2 + num3 > M5kwR2JPqD.MaxSignalCount)
+                    if (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count + num2 + num3 > M5kwR2JPqD.MaxNumberOfSignals)
                     {
                         is_extended = true;
-                        int num4 = M5kwR2JPqD.MaxSignalCount - M5kwR2JPqD.Signals.Count - M5kwR2JPqD.ArithmeticSignals.Count;
+                        int num4 = M5kwR2JPqD.MaxNumberOfSignals - M5kwR2JPqD.Signals.Count - M5kwR2JPqD.ArithmeticSignals.Count;
                         if (num4 < 1)
                         {
                             signal_num = 0;
@@ -143,10 +143,10 @@ namespace MonCtrlLib
                         int count = M5kwR2JPqD.Signals.Count;
                         for (int index = 0; index < num2; ++index)
                         {
-                            string bit_name = ReadString(binaryReader);
+                            string bit_name = (string)ReadString(binaryReader);
                             int num4 = binaryReader.ReadInt32();
                             int num5 = binaryReader.ReadInt32();
-                            string unit = ReadString(binaryReader);
+                            string unit = (string)ReadString(binaryReader);
                             DisplayFormat display_format = (DisplayFormat)binaryReader.ReadInt32();
                             Color color = Color.FromArgb(Convert.ToInt32(ReadString(binaryReader)));
                             DashStyle dash_style = (DashStyle)binaryReader.ReadInt32();
@@ -155,12 +155,12 @@ namespace MonCtrlLib
                             double max = ReadDouble(binaryReader);
                             double bias = ReadDouble(binaryReader);
                             double amplification = ReadDouble(binaryReader);
-                            string description = ReadString(binaryReader);
+                            string description = (string)ReadString(binaryReader);
 
                             // Multi-bit signal
                             List<string> bitNames = null;
                             int bitCount = 0;
-                            if (identifier == "moncontrol version o" || identifier == "moncontrol version n")
+                            if (str == "moncontrol version o" || str == "moncontrol version n")
                             {
                                 bitNames = [];
                                 bitCount = binaryReader.ReadInt32();
@@ -168,7 +168,7 @@ namespace MonCtrlLib
                                 {
                                     for (int i = 0; i < bitCount; ++i)
                                     {
-                                        string bn = ReadString(binaryReader);
+                                        string bn = (string)ReadString(binaryReader);
                                         bitNames.Add(bn);
                                     }
                                 }
@@ -177,21 +177,21 @@ namespace MonCtrlLib
                             if (index < signal_num)
                             {
                                 var signal = new Signal(bit_name, 0.0, 0.0, null, this.wj1wIKuZ2c);
-                                signal.SignalNum = num4;
-                                signal.LsbNum = num5;
+                                signal.Group = num4;
+                                signal.Index = num5;
                                 signal.Unit = unit;
                                 signal.DisplayFormat = display_format;
                                 Signal signal1 = signal;
                                 signal1.Pen.Color = color;
                                 signal1.Pen.DashStyle = dash_style;
                                 signal1.Pen.Width = line_width;
-                                signal1.Min = min;
-                                signal1.Max = max;
-                                signal1.Bias = bias;
-                                signal1.Amplification = amplification;
-                                signal1.Description = description;
+                                signal1.MinValue = min;
+                                signal1.MaxValue = max;
+                                signal1.AlarmLimitLow = bias;
+                                signal1.AlarmLimitHigh = amplification;
+                                signal1.FaceName = description;
                                 // Multi-bit signal
-                                if (identifier == "moncontrol version o" || identifier == "moncontrol version n")
+                                if (str == "moncontrol version o" || str == "moncontrol version n")
                                     signal1.BitNames = bitNames;
 
                                 M5kwR2JPqD.Signals.Add(signal1);
@@ -201,13 +201,13 @@ namespace MonCtrlLib
                         for (int index = 0; index < num3; ++index)
                         {
                             ArithmeticSignal arithmeticSignal = new ArithmeticSignal(wj1wIKuZ2c);
-                            arithmeticSignal.Name = ReadString(binaryReader);
+                            arithmeticSignal.Name = (string)ReadString(binaryReader);
                             ArithmeticSignal signal1 = arithmeticSignal;
                             int index1 = binaryReader.ReadInt32();
-                            signal1.A = M5kwR2JPqD.Signals[index1 + count];
+                            signal1.SignalA = M5kwR2JPqD.Signals[index1 + count];
                             int index2 = binaryReader.ReadInt32();
-                            signal1.B = M5kwR2JPqD.Signals[index2 + count];
-                            var op = ReadString(binaryReader);
+                            signal1.SignalB = M5kwR2JPqD.Signals[index2 + count];
+                            var op = (string)ReadString(binaryReader);
                             if (op == ArithmeticOprator.ADD.ToString())
                                 signal1.Operator = ArithmeticOprator.ADD;
                             else if (op == ArithmeticOprator.SUB.ToString())
@@ -223,20 +223,20 @@ namespace MonCtrlLib
                             signal1.Pen.Color = Color.FromArgb(Convert.ToInt32(ReadString(binaryReader)));
                             signal1.Pen.DashStyle = (DashStyle)binaryReader.ReadInt32();
                             signal1.Pen.Width = (float)ReadDouble(binaryReader);
-                            signal1.Min = ReadDouble(binaryReader);
-                            signal1.Max = ReadDouble(binaryReader);
-                            signal1.Bias = ReadDouble(binaryReader);
-                            signal1.Amplification = ReadDouble(binaryReader);
+                            signal1.MinValue = ReadDouble(binaryReader);
+                            signal1.MaxValue = ReadDouble(binaryReader);
+                            signal1.AlarmLow = ReadDouble(binaryReader);
+                            signal1.AlarmHigh = ReadDouble(binaryReader);
                             M5kwR2JPqD.ArithmeticSignals.Add(signal1);
                         }
 
                         int fullFiles = num1 / DataBufferLength;
                         for (int index = 0; index < signal_num; ++index)
                         {
-                            GetWorker().ReportProgress((int)(100.0 * index / signal_num));
+                            WaitDialog.Progress = (int)(100.0 * index / signal_num);
                             for (int mfNum = 0; mfNum < fullFiles; ++mfNum)
                             {
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(MmfSymbolName(M5kwR2JPqD.m_symbleName, mfNum, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, mfNum, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -250,10 +250,10 @@ namespace MonCtrlLib
                                 }
                             }
 
-                            if (fullFiles < M5kwR2JPqD.FilesToBeRead)
+                            if (fullFiles < M5kwR2JPqD.NumberOfFiles)
                             {
                                 int numDataToLastFile = num1 - fullFiles * DataBufferLength;
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(MmfSymbolName(M5kwR2JPqD.m_symbleName, fullFiles, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, fullFiles, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -273,9 +273,9 @@ namespace MonCtrlLib
                                   binaryWriter?.Dispose();
                                 }
 
-                                for (int mfNum = fullFiles + 1; mfNum < M5kwR2JPqD.FilesToBeRead; ++mfNum)
+                                for (int mfNum = fullFiles + 1; mfNum < M5kwR2JPqD.NumberOfFiles; ++mfNum)
                                 {
-                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(MmfSymbolName(M5kwR2JPqD.m_symbleName, mfNum, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, mfNum, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                     try
                                     {
                                         for (int i = 0; i < DataBufferLength; ++i)
@@ -314,7 +314,7 @@ namespace MonCtrlLib
                         }
 
                         // make sure it´s 100% at the end
-                        GetWorker().ReportProgress(100);
+                        WaitDialog.Progress = 100;
                     }
                 }
                 finally
@@ -328,7 +328,7 @@ namespace MonCtrlLib
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.LogMessage($"Load {M5kwR2JPqD.SignalConfigFile} error : {ex}");
+                GdSwGeEhmU.Error($"Load {M5kwR2JPqD.SignalConfigFile} error : {ex}");
                 var ex1 = new Exception("Load " + M5kwR2JPqD.SignalConfigFile + " error : " + ex.ToString());
                 ex1.Data.Add(0, "LoadSignalsError");
                 ex1.Data.Add(1, M5kwR2JPqD.SignalConfigFile);
@@ -360,20 +360,20 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void FileAddingThread()
         {
-            M5kwR2JPqD.LoadException = null;
+            M5kwR2JPqD.AddException = null;
             try
             {
                 LoadSignals();
             }
             catch (ThreadAbortException)
             {
-                this.GdSwGeEhmU.LogMessage("File_adding_thread aborted");
+                this.GdSwGeEhmU.Info("File_adding_thread aborted");
                 return;
             }
             catch (Exception ex)
             {
-                this.GdSwGeEhmU.LogMessage($"File_adding_thread failed : {ex}");
-                M5kwR2JPqD.LoadException = ex;
+                this.GdSwGeEhmU.Error($"File_adding_thread failed : {ex}");
+                M5kwR2JPqD.AddException = ex;
             }
 
             Thread.Sleep(3000);

@@ -11,12 +11,12 @@ namespace MonCtrlLib
     {
         private bool LoadFile(string fileName)
         {
-            M5kwR2JPqD.FileName = fileName;
-            GetProgressWindow().IsIndeterminate = true;
-            GetProgressWindow().Message = TryGetText("Loading file...");
-            GetProgressWindow().Run(new ThreadStart(FileAddingThread));
+            M5kwR2JPqD.NameOfFileToAdd = fileName;
+            WaitDialog.AbortPossible = true;
+            WaitDialog.InfoMessage = TryGetText("Loading file...");
+            WaitDialog.ShowModeless(new ThreadStart(FileAddingThread));
 
-            Exception error = M5kwR2JPqD.LoadError;
+            Exception error = M5kwR2JPqD.AddException;
             if (error != null)
             {
                 string source = (string)error.Data[0];
@@ -26,20 +26,20 @@ namespace MonCtrlLib
                     wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(error.Message, source, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
                     M5kwR2JPqD.Signals.Clear();
                     M5kwR2JPqD.ArithmeticSignals.Clear();
-                    UpdateSignalTree();
-                    RefreshDisplay();
+                    InitLegend();
+                    PrivateRepaint(true);
                     return false;
                 }
                 GdSwGeEhmU.Log(source + "\tDetails: " + error.Message);
                 wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(error.Message, source, new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
             }
-            else if (M5kwR2JPqD.ReadStatus == 1)
+            else if (M5kwR2JPqD.FileAddingError == 1)
             {
                 GdSwGeEhmU.Log(TryGetText("Input file is empty.") ?? "");
                 wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(GetText("Input file is empty."), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000003"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
             }
 
-            if (GetProgressWindow().IsCancelled)
+            if (WaitDialog.Aborted)
                 return false;
 
             InitLegend();
@@ -55,7 +55,7 @@ namespace MonCtrlLib
             if (VnowwtT27x == null)
                 return;
 
-            double[,] buffer = M5kwR2JPqD.DataBuffer;
+            double[,] buffer = M5kwR2JPqD.DisplayBuffer;
             M5kwR2JPqD.IndexBeginWithZero = 0;
             for (int i = 0; i <= buffer.GetUpperBound(0); i++)
             {
@@ -64,23 +64,23 @@ namespace MonCtrlLib
             }
 
             int endIndex;
-            if (VnowwtT27x.ScrollBar.Value > 0)
-                endIndex = M5kwR2JPqD.LineCount - 1 - VnowwtT27x.ScrollBar.Value;
+            if (VnowwtT27x.HScrollBar.Value > 0)
+                endIndex = M5kwR2JPqD.NumberOfMeasurements - 1 - VnowwtT27x.HScrollBar.Value;
             else
-                endIndex = CountLines() - 1;
+                endIndex = M5kwR2JPqD.NumberOfMeasurements - 1;
             if (endIndex <= 0)
                 return;
 
-            int beginIndex = endIndex - M5kwR2JPqD.DataBufferLength + 1;
+            int beginIndex = endIndex - M5kwR2JPqD.DisplayBufferLen + 1;
             if (beginIndex < 0)
                 beginIndex = 0;
 
             ReadSignalData(beginIndex, endIndex, signal);
 
             M5kwR2JPqD.IndexBeginWithZero = endIndex - beginIndex;
-            if (M5kwR2JPqD.IndexBeginWithZero >= M5kwR2JPqD.DataBufferLength)
+            if (M5kwR2JPqD.IndexBeginWithZero >= M5kwR2JPqD.DisplayBufferLen)
                 M5kwR2JPqD.IndexBeginWithZero = 0;
-            M5kwR2JPqD.DisplayedCount = endIndex - beginIndex + 1;
+            M5kwR2JPqD.DisplayBufferDataCounter = endIndex - beginIndex + 1;
 
             if (signal != -1)
                 return;
@@ -92,14 +92,14 @@ namespace MonCtrlLib
                 int source2 = 0;
                 for (int i = 0; i < signalCount; i++)
                 {
-                    if ((object)M5kwR2JPqD.Signals[i] == M5kwR2JPqD.ArithmeticSignals[j].Signal1)
+                    if ((object)M5kwR2JPqD.Signals[i] == M5kwR2JPqD.ArithmeticSignals[j].SignalA)
                         source1 = i;
-                    if ((object)M5kwR2JPqD.Signals[i] == M5kwR2JPqD.ArithmeticSignals[j].Signal2)
+                    if ((object)M5kwR2JPqD.Signals[i] == M5kwR2JPqD.ArithmeticSignals[j].SignalB)
                         source2 = i;
                 }
 
                 int target = signalCount + j;
-                for (int m = 0; m < M5kwR2JPqD.DataBufferLength; m++)
+                for (int m = 0; m < M5kwR2JPqD.DisplayBufferLen; m++)
                 {
                     // if any source signal is invalid, the result is invalid too
                     if (buffer[source1, m] == InvalidValue || buffer[source2, m] == InvalidValue)
@@ -113,7 +113,7 @@ namespace MonCtrlLib
                         continue;
                     }
 
-                    ArithmeticOprator iArithmeticOprator = M5kwR2JPqD.ArithmeticSignals[j].Opration;
+                    ArithmeticOprator iArithmeticOprator = M5kwR2JPqD.ArithmeticSignals[j].ArithmeticOper;
                     switch (iArithmeticOprator)
                     {
                         case ArithmeticOprator.ADD:
@@ -168,8 +168,8 @@ namespace MonCtrlLib
                                 reader = null;
                             }
                             int fileIndex = line / DataBufferLength;
-                            if (fileIndex < M5kwR2JPqD.FileCount)
-                                reader = new BinaryReader(File.Open(GetDataFilePath(M5kwR2JPqD.DataFolder, fileIndex, i), FileMode.Open, FileAccess.Read));
+                            if (fileIndex < M5kwR2JPqD.NumberOfFiles)
+                                reader = new BinaryReader(File.Open(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, fileIndex, i), FileMode.Open, FileAccess.Read));
                         }
 
                         if (reader != null)
@@ -185,14 +185,14 @@ namespace MonCtrlLib
                         {
                             if (line < beginIndex)
                                 line = beginIndex;
-                            value = M5kwR2JPqD.DataHistory[i][line % DataBufferLength];
+                            value = M5kwR2JPqD.DataBuffer[i][line % DataBufferLength];
                         }
 
                         uint mask = M5kwR2JPqD.Signals[i].Mask;
                         if (mask == uint.MaxValue || value == InvalidValue || value == MissingValue)
-                            M5kwR2JPqD.DataBuffer[i, position] = value;
+                            M5kwR2JPqD.DisplayBuffer[i, position] = value;
                         else
-                            M5kwR2JPqD.DataBuffer[i, position] = (uint)value & mask;
+                            M5kwR2JPqD.DisplayBuffer[i, position] = (uint)value & mask;
                         position++;
                     }
                 }

@@ -37,12 +37,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (M5kwR2JPqD.DisplayMode != DisplayMode.Online)
-            {
-                return;
-            }
-
-            if (VnowwtT27x.Trigger.State != 0)
+            if (M5kwR2JPqD.MonitorMode != MonitorMode.OnLineData)
             {
                 return;
             }
@@ -54,14 +49,14 @@ namespace MonCtrlLib
 
             M5kwR2JPqD.DataAccessIndex = M5kwR2JPqD.DataAccessIndex + 1;
 
-            if (M5kwR2JPqD.DataAccessIndex >= M5kwR2JPqD.DataBufferLength)
+            if (M5kwR2JPqD.DataAccessIndex >= M5kwR2JPqD.DisplayBufferLen)
             {
                 M5kwR2JPqD.DataAccessIndex = 0;
             }
 
-            if (M5kwR2JPqD.DataBufferFillLevel < M5kwR2JPqD.DataBufferLength)
+            if (M5kwR2JPqD.DisplayBufferDataCounter < M5kwR2JPqD.DisplayBufferLen)
             {
-                M5kwR2JPqD.DataBufferFillLevel = M5kwR2JPqD.DataBufferFillLevel + 1;
+                M5kwR2JPqD.DisplayBufferDataCounter = M5kwR2JPqD.DisplayBufferDataCounter + 1;
             }
 
             for (int t = 0; t < belrorexXlabDataLength && t < M5kwR2JPqD.Signals.Count && t <= M5kwR2JPqD.MeasurementBuffer.GetUpperBound(0); t++)
@@ -146,7 +141,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private int GetTotalNumberOfSamples()
         {
-            return M5kwR2JPqD.BufferFiles * DataBufferLength + M5kwR2JPqD.LastBufferEnd;
+            return M5kwR2JPqD.NumberOfFiles * DataBufferLength + M5kwR2JPqD.DataBufferFillIndex;
         }
 
         /// <summary>
@@ -155,7 +150,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double GetMeasurementTimeInSeconds()
         {
-            return M5kwR2JPqD.SampleTime.Value * GetTotalNumberOfSamples() / 1000000.0;
+            return (double)M5kwR2JPqD.MonitorSettings.SampleInterval * GetTotalNumberOfSamples() / 1000000.0;
         }
 
         /// <summary>
@@ -226,10 +221,10 @@ namespace MonCtrlLib
         private void SaveFile()
         {
             OnConvertFileChanged(0);
-            BinaryWriter bwZip = new BinaryWriter(new FileStream(M5kwR2JPqD.FilePath, FileMode.Create));
+            BinaryWriter bwZip = new BinaryWriter(new FileStream(M5kwR2JPqD.NameOfFileToSave, FileMode.Create));
             try
             {
-                if (M5kwR2JPqD.FileFormat == ComposerVersion.Entry)
+                if (M5kwR2JPqD.MonVersion == ComposerVersion.Entry)
                 {
                     bwZip.Write("XYZ0");
                 }
@@ -254,25 +249,25 @@ namespace MonCtrlLib
                 }
 
                 bwZip.Write(measurementLength);
-                bwZip.Write(M5kwR2JPqD.TimeCreate.ToBinary());
+                bwZip.Write(M5kwR2JPqD.StartTime.ToBinary());
                 bwZip.Write(M5kwR2JPqD.Signals.Count);
                 bwZip.Write(M5kwR2JPqD.ArithmeticSignals.Count);
-                bwZip.Write(M5kwR2JPqD.SampleTime.Value);
+                bwZip.Write((double)M5kwR2JPqD.MonitorSettings.SampleInterval);
 
                 for (int j = 0; j < M5kwR2JPqD.Signals.Count; j++)
                 {
                     bwZip.Write(M5kwR2JPqD.Signals[j].Name);
                     bwZip.Write(M5kwR2JPqD.Signals[j].Bits);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].Frequency);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].Color.ToArgb().ToString());
-                    bwZip.Write((int)M5kwR2JPqD.Signals[j].LineType);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].LineWidth);
+                    bwZip.Write(M5kwR2JPqD.Signals[j].Group);
+                    bwZip.Write(M5kwR2JPqD.Signals[j].SignalPen.Color.ToArgb().ToString());
+                    bwZip.Write((int)M5kwR2JPqD.Signals[j].SignalPen.DashStyle);
+                    bwZip.Write(M5kwR2JPqD.Signals[j].SignalPen.Width);
 
-                    bwZip.Write(M5kwR2JPqD.Signals[j].Visible);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].ChartAssigned);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].MaxScale);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].MinScale);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].AutoScale);
+                    bwZip.Write(M5kwR2JPqD.CheckBoxShowSignal[j].Checked);
+                    bwZip.Write(M5kwR2JPqD.CheckBoxScaleValue[j].Checked);
+                    bwZip.Write(M5kwR2JPqD.Signals[j].MaxValue);
+                    bwZip.Write(M5kwR2JPqD.Signals[j].MinValue);
+                    bwZip.Write(M5kwR2JPqD.AutoScale);
                     bwZip.Write(M5kwR2JPqD.Signals[j].Unit);
                     if (M5kwR2JPqD.Signals[j].BitNames == null)
                     {
@@ -280,8 +275,8 @@ namespace MonCtrlLib
                     }
                     else
                     {
-                        bwZip.Write((int)M5kwR2JPqD.Signals[j].BitNames.Length);
-                        for (int k = 0; k < M5kwR2JPqD.Signals[j].BitNames.Length; k++)
+                        bwZip.Write((int)M5kwR2JPqD.Signals[j].BitNames.Count);
+                        for (int k = 0; k < M5kwR2JPqD.Signals[j].BitNames.Count; k++)
                         {
                             bwZip.Write(M5kwR2JPqD.Signals[j].BitNames[k]);
                         }
@@ -311,17 +306,17 @@ namespace MonCtrlLib
                     }
 
                     bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].Operator.ToString());
-                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].Color.ToArgb().ToString());
-                    bwZip.Write((int)M5kwR2JPqD.ArithmeticSignals[i].LineType);
-                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].LineWidth);
-                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].Visible);
-                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].ChartAssigned);
+                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].SignalPen.Color.ToArgb().ToString());
+                    bwZip.Write((int)M5kwR2JPqD.ArithmeticSignals[i].SignalPen.DashStyle);
+                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].SignalPen.Width);
+                    bwZip.Write(M5kwR2JPqD.CheckBoxShowSignal[M5kwR2JPqD.Signals.Count + i].Checked);
+                    bwZip.Write(M5kwR2JPqD.CheckBoxScaleValue[M5kwR2JPqD.Signals.Count + i].Checked);
                 }
 
                 for (int j = 0; j < M5kwR2JPqD.Signals.Count; j++)
                 {
                     int measurementIndex = 0;
-                    if (j >= M5kwR2JPqD.StartMeasurementIndex && j <= M5kwR2JPqD.EndMeasurementIndex)
+                    if (j >= M5kwR2JPqD.FirstSignalToAlign && j <= M5kwR2JPqD.LastSignalToAlign)
                     {
                         if (M5kwR2JPqD.SkipMeasurementEnd < 0)
                         {
@@ -335,9 +330,9 @@ namespace MonCtrlLib
                         }
                     }
 
-                    for (int i = 0; i < M5kwR2JPqD.BufferFiles; i++)
+                    for (int i = 0; i < M5kwR2JPqD.NumberOfFiles; i++)
                     {
-                        using (var br = new BinaryReader(new FileStream(GenerateFilePath(M5kwR2JPqD.TempPath, i, j), FileMode.Open, FileAccess.Read)))
+                        using (var br = new BinaryReader(new FileStream(GenerateFilePath(M5kwR2JPqD.FileDirectory, i, j), FileMode.Open, FileAccess.Read)))
                         {
                             for (int k = 0; k < DataBufferLength && measurementIndex < measurementLength; k++)
                             {
@@ -357,7 +352,7 @@ namespace MonCtrlLib
 
                     OnConvertFileChanged(50 * (j + 1) / M5kwR2JPqD.Signals.Count);
 
-                    for (int i = 0; i < M5kwR2JPqD.LastBufferEnd && measurementIndex < measurementLength; measurementIndex++, i++)
+                    for (int i = 0; i < M5kwR2JPqD.DataBufferFillIndex && measurementIndex < measurementLength; measurementIndex++, i++)
                     {
                         if (measurementIndex >= 0)
                         {
@@ -375,7 +370,7 @@ namespace MonCtrlLib
                     OnConvertFileChanged(100 * (j + 1) / M5kwR2JPqD.Signals.Count);
                 }
 
-                bwZip.Write(M5kwR2JPqD.ClassParameter);
+                bwZip.Write(M5kwR2JPqD.TriggerTimeInSeconds);
                 bwZip.Flush();
             }
             finally
@@ -393,22 +388,22 @@ namespace MonCtrlLib
             }
             catch (ThreadAbortException)
             {
-                GdSwGeEhmU.LogError("Task has been cancelled");
+                GdSwGeEhmU.Info("Task has been cancelled");
                 try
                 {
-                    c43wBlxPJP.File.Delete(M5kwR2JPqD.FilePath);
+                    c43wBlxPJP.File.Delete(M5kwR2JPqD.NameOfFileToSave);
                 }
                 catch (Exception ex)
                 {
-                    GdSwGeEhmU.LogError("Failed to delete file " + M5kwR2JPqD.FilePath + "|" + ex.Message);
+                    GdSwGeEhmU.Error("Failed to delete file " + M5kwR2JPqD.NameOfFileToSave + "|" + ex.Message);
                 }
 
                 return;
             }
             catch (Exception e)
             {
-                GdSwGeEhmU.LogError("Failed to store file " + M5kwR2JPqD.FilePath + "|" + e.Message);
-                M5kwR2JPqD.OnMonitorFileSavingFailed(e);
+                GdSwGeEhmU.Error("Failed to store file " + M5kwR2JPqD.NameOfFileToSave + "|" + e.Message);
+                M5kwR2JPqD.FileSavingException = e;
             }
             Thread.Sleep(3000);
         }

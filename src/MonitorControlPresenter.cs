@@ -119,9 +119,9 @@ namespace MonCtrlLib
 
 			if (_model != null)
 			{
-                _model.RecordingRequestSignal = new AutoResetEvent(false);
-				_model.ViewUpdateThread = new Thread(UpdateViewThread);
-				_model.ViewUpdateThread.Start();
+                _model.DataSavingEvent = new AutoResetEvent(false);
+				_model.DataSavingThread = new Thread(Logging);
+				_model.DataSavingThread.Start();
 			}
         }
 
@@ -159,8 +159,8 @@ namespace MonCtrlLib
 
 		public IServer OPCServer
 		{
-			get { return _model.OpcServer; }
-			set { _model.OpcServer = value; }
+			get { return _model.OPCServer; }
+			set { _model.OPCServer = value; }
 		}
 
 		public LaunchSelectionDialog LaunchDialog
@@ -194,8 +194,8 @@ namespace MonCtrlLib
 
 		public bool PauseDataReading
 		{
-			get { return _model.IsInPause; }
-			set { _model.IsInPause = value; }
+			get { return _model.PauseDataReading; }
+			set { _model.PauseDataReading = value; }
 		}
 
 		public bool IsDemoOrOffline
@@ -213,9 +213,9 @@ namespace MonCtrlLib
 
 		public void ShutDown()
 		{
-			_model.CanceledCalibration = true;
-			_model.RecordingRequestSignal.Set();
-			SetStopRequested(true);
+			_model.IfApplicationIsShuttingDown = true;
+			_model.DataSavingEvent.Set();
+			_model.StopDataReadingThread = true;
 
 			int i = 0;
 			while (IsUpdateThreadRunning() && i < 30)
@@ -224,9 +224,9 @@ namespace MonCtrlLib
 				Thread.Sleep(100);
 			}
 
-            if (_model.ViewUpdateThread != null) 
+            if (_model.DataReadingThread != null) 
 			{
-                _model.ViewUpdateThread.Abort();
+                _model.DataReadingThread.Abort();
 			}
 
 			CloseMonitor(false, true);
@@ -240,10 +240,9 @@ namespace MonCtrlLib
 		{
 			if (_view != null)
 			{
-                _view.MinMaxPanelsVisible(false);
-				if (_model.GraphWidth < 10)
+				if (_model.SizeChanging < 10)
 				{
-					_model.GraphWidth = 10;
+					_model.SizeChanging = 10;
 				}
 			}
 		}
@@ -254,7 +253,7 @@ namespace MonCtrlLib
 		/// <returns></returns>	
 		public bool InitialiseMonitor()
 		{
-			_model.Registered = true;
+			_model.IsComposerReadyToRun = true;
 
 			return true;
 		}
@@ -275,13 +274,13 @@ namespace MonCtrlLib
 				return;
 			}
 
-			LaunchMonitorFile();
+			_Open_File_now();
 		}
 
         public bool LockMonitor(Boolean lockState)
 		{
-            _model.AccessLocked = lockState;
-			return _model.AccessLocked;
+            _model.IsLocked = lockState;
+			return _model.IsLocked;
 		}
 	}
 }
