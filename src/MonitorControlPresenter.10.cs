@@ -10,9 +10,9 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LeadingFileConvertingThread()
         {
-            using (var r = new BinaryReader(M5kwR2JPqD.LeadInputFileInfo.Open(FileMode.Open, FileAccess.Read)))
+            using (var r = new BinaryReader(c43wBlxPJP.File.Open(M5kwR2JPqD.NameOfFileToConvert, FileMode.Open, FileAccess.Read)))
             {
-                using (var w = new BinaryWriter(M5kwR2JPqD.LeadOutputFileInfo.Open(FileMode.Create)))
+                using (var w = new BinaryWriter(c43wBlxPJP.File.Open(M5kwR2JPqD.NameOfConvertedFile, FileMode.Create)))
                 {
                     #region Header
 
@@ -37,11 +37,11 @@ namespace MonCtrlLib
                     var numOfTriggers = r.ReadInt32();
                     var multiplier = r.ReadInt32();
 
-                    w.Write(numOfSamples * multiplier / M5kwR2JPqD.EmulationPM8M024B02Info.Length);
+                    w.Write(numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto);
                     w.Write(startTime);
                     w.Write(numOfChannels);
                     w.Write(numOfTriggers);
-                    w.Write(M5kwR2JPqD.EmulationPM8M024B02Info.Length);
+                    w.Write(M5kwR2JPqD.LevelToConvertInto);
 
                     #endregion
 
@@ -100,8 +100,6 @@ namespace MonCtrlLib
 
                     var numOfBlocks = numOfSamples / DataBufferLength;
 
-                    w.Write(M5kwR2JPqD.OutputOffset);
-                    w.Write(M5kwR2JPqD.OutputLength);
 
                     for (var channel = 0; channel < numOfChannels; channel++)
                     {
@@ -114,13 +112,13 @@ namespace MonCtrlLib
                                 w.Write(r.ReadDouble());
                                 written++;
 
-                                for (var k = 1; k < multiplier / M5kwR2JPqD.EmulationPM8M024B02Info.Length; k++)
+                                for (var k = 1; k < multiplier / M5kwR2JPqD.LevelToConvertInto; k++)
                                 {
                                     w.Write(1.122334455667789e+17);
                                     written++;
                                 }
 
-                                TpZwM7BROv().ReportProgress((int)(100d * (WiVVWpvy2G() * channel + written) / (WiVVWpvy2G() * numOfChannels)));
+                                TpZwM7BROv().ReportProgress((int)(100d * ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * numOfChannels)));
                             }
                         }
 
@@ -131,21 +129,21 @@ namespace MonCtrlLib
                             w.Write(r.ReadDouble());
                             written++;
 
-                            for (var k = 1; k < multiplier / M5kwR2JPqD.EmulationPM8M024B02Info.Length; k++)
+                            for (var k = 1; k < multiplier / M5kwR2JPqD.LevelToConvertInto; k++)
                             {
                                 w.Write(1.122334455667789e+17);
                                 written++;
 
-                                TpZwM7BROv().ReportProgress((int)(100d * (WiVVWpvy2G() * channel + written) / (WiVVWpvy2G() * numOfChannels)));
+                                TpZwM7BROv().ReportProgress((int)(100d * ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * numOfChannels)));
                             }
                         }
 
-                        while (written < WiVVWpvy2G())
+                        while (written < (numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto))
                         {
                             w.Write(1.122334455667789e+17);
                             written++;
 
-                            TpZwM7BROv().ReportProgress((int)(100d * (WiVVWpvy2G() * channel + written) / (WiVVWpvy2G() * numOfChannels)));
+                            TpZwM7BROv().ReportProgress((int)(100d * ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * numOfChannels)));
                         }
                     }
 
@@ -157,7 +155,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void FileConvertingThread()
         {
-            M5kwR2JPqD.NotifyConvertError(null);
+            M5kwR2JPqD.FileConvertingException = null;
 
             try
             {
@@ -171,9 +169,9 @@ namespace MonCtrlLib
             }
             catch (Exception e)
             {
-                GdSwGeEhmU.Error(SWmwgar0k3DMIT9jQYS(15544) + M5kwR2JPqD.LeadInputFileInfo + SWmwgar0k3DMIT9jQYS(10138) + e);
+                GdSwGeEhmU.Error(SWmwgar0k3DMIT9jQYS(15544) + M5kwR2JPqD.NameOfFileToConvert + SWmwgar0k3DMIT9jQYS(10138) + e);
 
-                M5kwR2JPqD.NotifyConvertError(e);
+                M5kwR2JPqD.FileConvertingException = e;
             }
 
             Thread.Sleep(3000);

@@ -12,7 +12,7 @@ namespace MonCtrlLib
     {
         private bool ConvertFile(string fileName, string targetFolder, int sampleRate)
         {
-            if (sampleRate < MonitorSettings.SampleRate)
+            if (sampleRate < MonitorSettings.SampleInterval)
             {
                 return false;
             }
@@ -26,8 +26,8 @@ namespace MonCtrlLib
                 return false;
             }
 
-            var convertedSizeMB = GetFileSizeMB(fileName) * sampleRate / MonitorSettings.SampleRate;
-            var remainingSpaceMB = (int)(GetFreeSpaceMB(c43wBlxPJP.Path.GetPathRoot(c43wBlxPJP.Path.GetFullPath(targetFolder))) - convertedSizeMB);
+            var convertedSizeMB = GetFileSizeMB(fileName) * sampleRate / MonitorSettings.SampleInterval;
+            var remainingSpaceMB = (int)(MonitorSetting.GetFreeDiskSpaceMB(c43wBlxPJP.Path.GetPathRoot(c43wBlxPJP.Path.GetFullPath(targetFolder))) - convertedSizeMB);
             if (remainingSpaceMB < 10)
             {
                 GdSwGeEhmU.Info(Constants.NotEnoughDiskSpaceCaption + Constants.NewLineExpression + Constants.NotEnoughDiskSpaceMessage);
@@ -43,15 +43,15 @@ namespace MonCtrlLib
                     new DialogConfiguration(Constants.LowDiskSpaceMessage + Constants.SpaceExpression +
                     remainingSpaceMB.ToString() + Constants.SpaceExpression +
                     Constants.MegaByteUnit + Constants.CommaExpression + Constants.ContinueQuestion,
-                    Constants.LowDiskSpaceCaption, new Guid(Constants.LowDiskSpaceDialogGuid), MessageBoxButton.OK));
-                if (wj1wIKuZ2c.DialogResult == MessageBoxResult.No)
+                    Constants.LowDiskSpaceCaption, new Guid(Constants.LowDiskSpaceDialogGuid), MessageBoxButton.YesNo));
+                if (wj1wIKuZ2c.Result == MessageBoxResult.No)
                 {
                     return false;
                 }
             }
 
-            M5kwR2JPqD.SourceFile = fileName;
-            M5kwR2JPqD.TargetFolder = targetFolder;
+            M5kwR2JPqD.NameOfFileToConvert = fileName;
+            M5kwR2JPqD.NameOfConvertedFile = targetFolder;
             GetProgressWindow().IsIndeterminate = true;
             GetProgressWindow().Message = Constants.ConvertingData;
             GetProgressWindow().Run(new ThreadStart(FileConvertingThread));
@@ -70,7 +70,7 @@ namespace MonCtrlLib
                 return false;
             }
 
-            if (M5kwR2JPqD.ConvertingErrorCode == 1)
+            if (!c43wBlxPJP.File.Exists(M5kwR2JPqD.NameOfConvertedFile) || c43wBlxPJP.FileInfo.New(M5kwR2JPqD.NameOfConvertedFile).Length == 0)
             {
                 GdSwGeEhmU.Info(Constants.ConvertingResultErrorMessage);
                 wj1wIKuZ2c.ShowDialog(DialogType.Error,
@@ -167,7 +167,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (M5kwR2JPqD.MonitorMode == MonitorMode.Logger)
+            if (M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData && M5kwR2JPqD.UseMonitorLogger)
             {
                 text = Constants.LoggerModeText;
             }
@@ -206,9 +206,7 @@ namespace MonCtrlLib
             set
             {
                 M5kwR2JPqD.MonitorSettings = value;
-                UpdateSignals();
-                UpdateAxes();
-                UpdatePlot();
+                VnowwtT27x?.Invalidate(true);
             }
         }
 
@@ -217,14 +215,14 @@ namespace MonCtrlLib
             get
             {
                 PTcwtlpw6X.WaitOne();
-                var signalsFromDevice = M5kwR2JPqD.SignalsFromDevice;
+                var signalsFromDevice = M5kwR2JPqD.StopDataReadingThread;
                 PTcwtlpw6X.ReleaseMutex();
                 return signalsFromDevice;
             }
             set
             {
                 PTcwtlpw6X.WaitOne();
-                M5kwR2JPqD.SignalsFromDevice = value;
+                M5kwR2JPqD.StopDataReadingThread = value;
                 PTcwtlpw6X.ReleaseMutex();
             }
         }
@@ -237,9 +235,9 @@ namespace MonCtrlLib
             {
                 if (M5kwR2JPqD.HandCursor == null)
                 {
-                    using (var ms = new MemoryStream(Properties.Resources.HandCursor))
+                    // the pan cursor of the resources
                     {
-                        M5kwR2JPqD.HandCursor = new Cursor(ms);
+                        M5kwR2JPqD.HandCursor = Properties.Resources.cursor_pan;
                     }
                 }
 

@@ -20,39 +20,36 @@ namespace MonCtrlLib
       M5kwR2JPqD.ToolTip.ShowAlways = true;
       M5kwR2JPqD.ToolTip.RemoveAll();
 
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButton, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.scaleButton, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.signalselectButton, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.checkBoxActiveSignalsOnly, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.trackBarWidth, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.trackBarHeight, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonZoomIn, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonZoomOut, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonReset, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonPause, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonMoveLeft, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonMoveRight, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonMoveUp, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonMoveDown, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonClear, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonSave, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonSettings, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.checkBoxGrid, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.checkBoxAutoScale, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.checkBoxTrigger, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboBoxTriggerSignal, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.numericTriggerLevel, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboBoxTriggerMode, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.checkBoxCursor, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonExport, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonSelectAll, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonSelectNone, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.labelZoomIn, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.labelZoomOut, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.labelMoveLeft, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.labelXmin, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.buttonSettings, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.labelYmax, "".Translate() + "" + "".Translate() + "");
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonOpenFile, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonAutoScale, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonSignalList, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboActiveSignal, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboLineWidth, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboLineStyle, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonZoom, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.miniToolboxButtonResetZoom, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonResetZoom, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonPauseMonitor, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonSearchBackwards, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonSearchForwards, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonOpenLegend, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonCloseLegend, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonStopMonitor, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonSaveFile, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonMonitorConfiguration, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonChartConfiguration, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonShowMeasuringPoints, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonShowValues, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboSignal, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonArithmeticSignals, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonChangeDrive, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonCopyToClipboard, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonExport, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonAddSignal, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonStartMonitor, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.miniToolboxButtonStartMonitor, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.miniToolboxButtonPauseMonitor, "".Translate());
+      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.miniToolboxButtonStopMonitor, "".Translate());
     }
     
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -132,23 +129,6 @@ namespace MonCtrlLib
     }
 
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    private void GetSignalValues()
-    {
-      for (var i = 0 ; i < M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count; i++ )
-      {
-        if (i < M5kwR2JPqD.Signals.Count)
-        {
-          M5kwR2JPqD.SignalValues[i] = M5kwR2JPqD.Signals[i].GetValue();
-          M5kwR2JPqD.SignalScreenValues[i] = M5kwR2JPqD.Signals[i].GetScreenValue();
-        }
-        else
-        {
-          M5kwR2JPqD.SignalValues[i] = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetValue();
-          M5kwR2JPqD.SignalScreenValues[i] = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetScreenValue();
-        }
-      }
-    }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void MonitorControl_MouseDown(Object sender, MouseEventArgs e)
@@ -162,15 +142,15 @@ namespace MonCtrlLib
       {
         return;
       }
-      VnowwtT27x.monitorPanel.Focus();
+      VnowwtT27x.panelMonitorControls.Focus();
     }
 
     public int XAxisLength
     {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-      get => M5kwR2JPqD.Width;
+      get => M5kwR2JPqD.XAxisLength;
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-      set => M5kwR2JPqD.Width = value;
+      set => M5kwR2JPqD.XAxisLength = value;
     }
   }
 }

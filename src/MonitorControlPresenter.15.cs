@@ -34,14 +34,14 @@ namespace MonCtrlLib
       if (VnowwtT27x == null)
         return 1;
 
-      return 1e6 * MonCtrlStyle.TimeSpan / (M5kwR2JPqD.Acquisition.SampleInterval *
-        ViewSettings().Oversampling * VnowwtT27x.ClientArea.Width);
+      return 1e6 * MonCtrlStyle.TimeScaleLength / (M5kwR2JPqD.Acquisition.SampleInterval *
+        ZoomDialog.ZoomFactorX * VnowwtT27x.ClientArea.Width);
     }
 
     private double StepSizeOversampling()
     {
-      return 1e6 * MonCtrlStyle.TimeSpan / (M5kwR2JPqD.Acquisition.SampleInterval *
-        ViewSettings().Oversampling);
+      return 1e6 * MonCtrlStyle.TimeScaleLength / (M5kwR2JPqD.Acquisition.SampleInterval *
+        ZoomDialog.ZoomFactorX);
     }
 
     private double ValueAtPosition(int c, double e)
@@ -60,20 +60,20 @@ namespace MonCtrlLib
       if (M5kwR2JPqD.Signals.Count == 0)
         return 0;
 
-      o = ViewSettings().Zoom * VnowwtT27x.ClientArea.Height;
+      o = ZoomDialog.ZoomFactorY * VnowwtT27x.ClientArea.Height;
       s = ActualMax[c] - ActualMin[c];
       x = VnowwtT27x.VScrollBar.Value;
       y = ActualMin[c];
       max = ActualMax[c];
 
-      if (ViewSettings().Zoom > 1)
+      if (ZoomDialog.ZoomFactorY > 1)
       {
         top = y + (o - x) * s / o;
 
         if (top < max)
           max = top;
 
-        bottom = max - s / ViewSettings().Zoom;
+        bottom = max - s / ZoomDialog.ZoomFactorY;
 
         if (bottom > y)
           y = bottom;
@@ -165,12 +165,12 @@ namespace MonCtrlLib
         e = VnowwtT27x.HScrollBar.Value;
 
       o = 1e6;
-      s = M5kwR2JPqD.SampleCount;
-      x = MonCtrlStyle.TimeSpan;
+      s = M5kwR2JPqD.DisplayBufferDataCounter;
+      x = MonCtrlStyle.TimeScaleLength;
 
       return M5kwR2JPqD.Acquisition.SampleInterval * (s - 1 - e) / o -
         (VnowwtT27x.ClientArea.Width - c) * x /
-        (VnowwtT27x.ClientArea.Width * ViewSettings().Oversampling);
+        (VnowwtT27x.ClientArea.Width * ZoomDialog.ZoomFactorX);
     }
 
     private void UpdateActualRanges()
@@ -178,7 +178,7 @@ namespace MonCtrlLib
       int c;
       double e;
 
-      for (c = 0; c < M5kwR2JPqD.ChannelCount && c < M5kwR2JPqD.Signals.Count; c++)
+      for (c = 0; c < M5kwR2JPqD.MaxNumberOfSignals && c < M5kwR2JPqD.Signals.Count; c++)
       {
         if (M5kwR2JPqD.MeasuredMin[c] > M5kwR2JPqD.MeasuredMax[c])
           UpdateMeasuredRange(c);
@@ -205,19 +205,19 @@ namespace MonCtrlLib
       int e,
           o;
 
-      if (M5kwR2JPqD.SampleCount == 0)
+      if (M5kwR2JPqD.DisplayBufferDataCounter == 0)
         return;
 
       M5kwR2JPqD.MeasuredMin[c] = 9.99999e9;
       M5kwR2JPqD.MeasuredMax[c] = -9.99999e9;
 
-      o = M5kwR2JPqD.LastIndex;
-      e = M5kwR2JPqD.ValueCount;
+      o = M5kwR2JPqD.DisplayBufferFillIndex - 1;
+      e = M5kwR2JPqD.DisplayBufferDataCounter;
 
       while (e > 0)
       {
         if (o < 0)
-          o = M5kwR2JPqD.BufferSize - 1;
+          o = M5kwR2JPqD.DisplayBufferLen - 1;
 
         if (M5kwR2JPqD.Buffer[c, o] > M5kwR2JPqD.MeasuredMax[c])
           M5kwR2JPqD.MeasuredMax[c] = M5kwR2JPqD.Buffer[c, o];

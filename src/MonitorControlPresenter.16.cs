@@ -42,7 +42,7 @@ namespace MonCtrlLib
             #region Variable initialization
 
             PerformanceMeasure performanceMeasure = new PerformanceMeasure();
-            int msInterval = M5kwR2JPqD.Settings.MonitorInterval;
+            int msInterval = M5kwR2JPqD.MonitorSettings.SampleInterval;
             long Querycounter = 0;
             cmdLineup = new ushort[M5kwR2JPqD.MaxSignals];
             uint[] rawData = new uint[M5kwR2JPqD.MaxSignals];
@@ -65,10 +65,10 @@ namespace MonCtrlLib
                         Thread.Sleep(100);
                         continue;
                     }
-                    if (!M5kwR2JPqD.IsConnected)
+                    if (M5kwR2JPqD.IsDemoOrOffLine || OPCServer == null)
                     {
                         Thread.Sleep(100);
-                        M5kwR2JPqD.IsConnected = Gy5VPjrOm6();
+                        // the host sets OPCServer and IsDemoOrOffLine once the server is connected
                         continue;
                     }
                     if (XQMOQZCb7L())
@@ -81,7 +81,7 @@ namespace MonCtrlLib
 
                     MonitorSampleList monitorSampleList = new MonitorSampleList(); // Samples from Composer Data Server
                     OPCServer.GetMonitoringSamples(ref monitorSampleList);
-                    M5kwR2JPqD.SetMonitorSamples(monitorSampleList);
+                    M5kwR2JPqD.Samples = monitorSampleList;
 
                     if (collecting)
                     {
@@ -108,9 +108,9 @@ namespace MonCtrlLib
 
                             if (Querycounter == 0)
                             {
-                                lastSlot = sampleSetTimestamp / (10 * M5kwR2JPqD.Settings.MonitorInterval);
+                                lastSlot = sampleSetTimestamp / (10 * M5kwR2JPqD.MonitorSettings.SampleInterval);
                             }
-                            long currentSlot = sampleSetTimestamp / (10 * M5kwR2JPqD.Settings.MonitorInterval);
+                            long currentSlot = sampleSetTimestamp / (10 * M5kwR2JPqD.MonitorSettings.SampleInterval);
 
                             for (int i = 0; i < container.SampleSet.Length && i < M5kwR2JPqD.Signals.Count; i++)
                             {
@@ -168,12 +168,12 @@ namespace MonCtrlLib
                 while (!XQMOQZCb7L())
                 {
                     // Wait for the next interval
-                    while (performanceMeasure.Val() < (Querycounter + 1) * M5kwR2JPqD.Settings.MonitorInterval / 1000 && !XQMOQZCb7L())
+                    while (performanceMeasure.GetElapsedTime() < (Querycounter + 1) * M5kwR2JPqD.MonitorSettings.SampleInterval / 1000d && !XQMOQZCb7L())
                     {
-                        if (msInterval != M5kwR2JPqD.Settings.MonitorInterval)
+                        if (msInterval != M5kwR2JPqD.MonitorSettings.SampleInterval)
                         {
-                            msInterval = M5kwR2JPqD.Settings.MonitorInterval;
-                            performanceMeasure.Start();
+                            msInterval = M5kwR2JPqD.MonitorSettings.SampleInterval;
+                            performanceMeasure.Reset();
                             Querycounter = 0;
                         }
                         NativeMethods.WaitForSingleObject(hEvent, (uint)1);
@@ -181,7 +181,7 @@ namespace MonCtrlLib
                     Querycounter++;
 
                     // Missed intervals are passed on as invalid values
-                    while (performanceMeasure.Val() > (Querycounter + 1) * M5kwR2JPqD.Settings.MonitorInterval / 1000 && !XQMOQZCb7L())
+                    while (performanceMeasure.GetElapsedTime() > (Querycounter + 1) * M5kwR2JPqD.MonitorSettings.SampleInterval / 1000d && !XQMOQZCb7L())
                     {
                         Querycounter++;
                         for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
@@ -240,22 +240,22 @@ namespace MonCtrlLib
                                 {
                                     groupIndex = i;
                                 }
-                                if (M5kwR2JPqD.Signals[groupIndex].Address.Group == M5kwR2JPqD.Signals[i].Address.Group)
+                                if (M5kwR2JPqD.Signals[groupIndex].AppParameterDto.Area == M5kwR2JPqD.Signals[i].AppParameterDto.Area)
                                 {
                                     cmdItemIndexReadCompleted[i] = true;
-                                    cmdLineup[cmdLineupLen] = (ushort)(M5kwR2JPqD.Signals[i].AddressHigh * 256 + M5kwR2JPqD.Signals[i].AddressLow);
+                                    cmdLineup[cmdLineupLen] = (ushort)M5kwR2JPqD.Signals[i].AppParameterDto.Offset;
                                     cmdLineupLen++;
                                 }
                             }
 
-                            if (OPCServer.ReadVariables(M5kwR2JPqD.Signals[groupIndex].Address.Area, M5kwR2JPqD.Signals[groupIndex].Address.Number, cmdLineupLen, cmdLineup, rawData) == 0)
+                            if (OPCServer.ReadVariables(M5kwR2JPqD.Signals[groupIndex].AppParameterDto.Area, (uint)M5kwR2JPqD.Signals[groupIndex].DriveNode, cmdLineupLen, cmdLineup, rawData) == 0)
                             {
                                 int rawIndex = 0;
                                 for (int i = 0; i < M5kwR2JPqD.Signals.Count && rawIndex < cmdLineupLen; i++)
                                 {
-                                    if (M5kwR2JPqD.Signals[i].Address.Group == M5kwR2JPqD.Signals[groupIndex].Address.Group)
+                                    if (M5kwR2JPqD.Signals[i].AppParameterDto.Area == M5kwR2JPqD.Signals[groupIndex].AppParameterDto.Area)
                                     {
-                                        rSignalData[i] = M5kwR2JPqD.Signals[i].ConvertRawValue(rawData[rawIndex]);
+                                        rSignalData[i] = M5kwR2JPqD.Signals[i].ConvertRawValueToReal(rawData[rawIndex]);
                                         rawIndex++;
                                     }
                                 }
@@ -275,7 +275,7 @@ namespace MonCtrlLib
 
                     NativeMethods.SwitchToThread();
 
-                    if ((int)M5kwR2JPqD.DisplayMode == 0
+                    if (M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData
                         && (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused))
                     {
                         MTNV41YJ0w(rSignalData, M5kwR2JPqD.Signals.Count, false);

@@ -27,10 +27,10 @@ namespace MonCtrlLib
                     null, null);
                 return false;
             }
-            M5kwR2JPqD.FileNumber = fileNumber;
-            M5kwR2JPqD.FileSplitSize = fileSplitSize;
-            M5kwR2JPqD.DataBufferLength = dataBufferLength;
-            M5kwR2JPqD.ComposerVersion = this.ComposerVersion;
+            M5kwR2JPqD.FirstSignalToAlign = fileNumber;
+            M5kwR2JPqD.LastSignalToAlign = fileSplitSize;
+            M5kwR2JPqD.AlignmentCount = dataBufferLength;
+            M5kwR2JPqD.MonVersion = this.ComposerVersion;
             M5kwR2JPqD.SaveFileName = fileName;
             GetFileWorker().IsEnabled = true;
             GetFileWorker().Title = Translate("");
@@ -53,38 +53,38 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void FileReading()
         {
-            M5kwR2JPqD.FileReadingStatus = FileReadingStatus.None;
+            M5kwR2JPqD.FileReadingError = 0;
             GetFileWorker().ReportProgress(0);
-            using (BinaryReader br = new BinaryReader(System.IO.File.Open(M5kwR2JPqD.FileName, FileMode.Open, FileAccess.Read)))
+            using (BinaryReader br = new BinaryReader(System.IO.File.Open(M5kwR2JPqD.NameOfFileToRead, FileMode.Open, FileAccess.Read)))
             {
                 string version = br.ReadString();
                 if (version != "" && version != "" && version != "" && version != "" && version != "" && version != "" && version != "")
                 {
-                    M5kwR2JPqD.FileReadingStatus = FileReadingStatus.FileError;
+                    M5kwR2JPqD.FileReadingError = 1;
                     return;
                 }
                 int cnt = br.ReadInt32();
-                M5kwR2JPqD.SamplingRate = br.ReadSingle();
+                br.ReadSingle();
                 int signalNumber = br.ReadInt32();
                 int arithmeticSignalNumber = br.ReadInt32();
-                M5kwR2JPqD.Extended.Frequency = br.ReadInt32();
+                br.ReadInt32();
                 M5kwR2JPqD.Signals.Clear();
                 M5kwR2JPqD.ArithmeticSignals.Clear();
                 for (int i = 0; i < signalNumber; i++)
                 {
                     Signal signal = new Signal(br.ReadString(), 0d, 0d, null, wj1wIKuZ2c);
-                    signal.DataLength = br.ReadInt32();
-                    signal.DataOffset = br.ReadInt32();
+                    br.ReadInt32();
+                    br.ReadInt32();
                     signal.Unit = br.ReadString();
-                    signal.FormatMode = (DisplayFormat)br.ReadInt32();
+                    signal.DisplayFormat = (DisplayFormat)br.ReadInt32();
                     signal.Pen.Color = GetColorfromString(br.ReadString());
                     signal.Pen.DashStyle = (DashStyle)br.ReadInt32();
                     signal.Pen.Width = (float)br.ReadDouble();
-                    signal.HighThreshold = br.ReadDouble();
-                    signal.LowThreshold = br.ReadDouble();
+                    signal.AlarmLimitHigh = br.ReadDouble();
+                    signal.AlarmLimitLow = br.ReadDouble();
                     signal.MaxValue = br.ReadDouble();
                     signal.MinValue = br.ReadDouble();
-                    signal.LeftVerticalLabel = br.ReadString();
+                    br.ReadString();
                     if (version == "" || version == "")
                     {
                         int BitNameNumbers = br.ReadInt32();
@@ -105,8 +105,8 @@ namespace MonCtrlLib
                 {
                     ArithmeticSignal signal = new ArithmeticSignal(wj1wIKuZ2c);
                     signal.Name = br.ReadString();
-                    signal.FirstSignal = M5kwR2JPqD.Signals[br.ReadInt32()];
-                    signal.SecondSignal = M5kwR2JPqD.Signals[br.ReadInt32()];
+                    signal.SignalA = M5kwR2JPqD.Signals[br.ReadInt32()];
+                    signal.SignalB = M5kwR2JPqD.Signals[br.ReadInt32()];
                     string oprString = br.ReadString();
                     if (oprString == ArithmeticOprator.ADD.ToString())
                         signal.Oprator = ArithmeticOprator.ADD;
@@ -119,22 +119,22 @@ namespace MonCtrlLib
                     signal.Pen.Color = GetColorfromString(br.ReadString());
                     signal.Pen.DashStyle = (DashStyle)br.ReadInt32();
                     signal.Pen.Width = (float)br.ReadDouble();
-                    signal.HighThreshold = br.ReadDouble();
-                    signal.LowThreshold = br.ReadDouble();
+                    signal.AlarmHigh = br.ReadDouble();
+                    signal.AlarmLow = br.ReadDouble();
                     signal.MaxValue = br.ReadDouble();
                     signal.MinValue = br.ReadDouble();
                     M5kwR2JPqD.ArithmeticSignals.Add(signal);
                 }
                 DeleteTemporaryFiles();
-                InitializeData();
-                FullTimeData();
+                InitializeSaveItemList();
+                ResetTraceBuffers();
                 for (int l = 0; l < M5kwR2JPqD.Signals.Count; l++)
                 {
                     int remainingSample = cnt;
                     int chunk = 0;
                     while (remainingSample > DataBufferLength)
                     {
-                        using (BinaryWriter writer = new BinaryWriter(new FileStream(GetTemporaryFileName(M5kwR2JPqD.FileNameWithoutExt, chunk, l), FileMode.Create)))
+                        using (BinaryWriter writer = new BinaryWriter(new FileStream(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, chunk, l), FileMode.Create)))
                         {
                             for (int m = 0; m < DataBufferLength; m++)
                             {
@@ -147,18 +147,18 @@ namespace MonCtrlLib
                     }
                     for (int o = 0; o < remainingSample; o++)
                     {
-                        M5kwR2JPqD.Data[l][o] = br.ReadDouble();
+                        M5kwR2JPqD.DataBuffer[l][o] = br.ReadDouble();
                     }
-                    M5kwR2JPqD.FileChunkNumber = chunk;
-                    M5kwR2JPqD.RemainingSampleNumber = remainingSample;
+                    M5kwR2JPqD.NumberOfFiles = chunk;
+                    M5kwR2JPqD.DataBufferFillIndex = remainingSample;
                 }
                 if (version == "" || version == "" || version == "" || version == "")
                 {
-                    M5kwR2JPqD.TimeFromZero = br.ReadDouble();
+                    M5kwR2JPqD.TriggerTimeInSeconds = br.ReadDouble();
                 }
                 else
                 {
-                    M5kwR2JPqD.TimeFromZero = 0;
+                    M5kwR2JPqD.TriggerTimeInSeconds = 0;
                 }
                 GetFileWorker().ReportProgress(100);
             }
@@ -167,16 +167,16 @@ namespace MonCtrlLib
         private System.Drawing.Color GetColorfromString(string colorValueOrName)
         {
             if (string.IsNullOrEmpty(colorValueOrName))
-                return GetDefaultColor(1);
+                return NextChannelColor(1);
             int argb;
             if (int.TryParse(colorValueOrName, out argb))
                 return System.Drawing.Color.FromArgb(argb);
-            return GetDefaultColor(1);
+            return NextChannelColor(1);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected void FileReadingThread()
         {
-            M5kwR2JPqD.FileReadingException = null;
+            M5kwR2JPqD.ReadingException = null;
             try
             {
                 FileReading();
@@ -188,8 +188,8 @@ namespace MonCtrlLib
             }
             catch (Exception exp)
             {
-                GdSwGeEhmU.Error(string.Concat("", M5kwR2JPqD.FileName, "", exp.ToString()));
-                M5kwR2JPqD.FileReadingException = exp;
+                GdSwGeEhmU.Error(string.Concat("", M5kwR2JPqD.NameOfFileToRead, "", exp.ToString()));
+                M5kwR2JPqD.ReadingException = exp;
             }
             Thread.Sleep(3000);
         }

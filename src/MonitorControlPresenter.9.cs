@@ -20,22 +20,21 @@ namespace MonCtrlLib
             FileInfo fi = new FileInfo(fn);
             if (!fi.Exists)
             {
-                GdSwGeEhmU.ErrorMessage = string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15112), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn);
-                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15112), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15152)), MessageBoxButton.OK));
+                GdSwGeEhmU.Error(string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15112), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn));
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15112), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), Guid.Empty, MessageBoxButton.OK));
                 return false;
             }
 
             var fileSizeMB = fi.Length / 1048576.0;
-            if (M5kwR2JPqD.MemoryInfo.AvailableMegabytes - fileSizeMB < M5kwR2JPqD.MemoryInfo.ReservedMegabytes)
+            if (M5kwR2JPqD.MonitorSettings.GetFreeDiskSpaceForTemporaryFilesMB() - fileSizeMB < M5kwR2JPqD.MonitorSettings.MinimumFreeDiskSpace)
             {
-                GdSwGeEhmU.ErrorMessage = string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12458), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(11142), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12522));
-                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12458), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12522), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12552)), MessageBoxButton.OK));
+                GdSwGeEhmU.Error(string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12458), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(11142), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12522)));
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12458), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12522), Guid.Empty, MessageBoxButton.OK));
                 return false;
             }
 
-            M5kwR2JPqD.ReadPosition = 0;
             M5kwR2JPqD.ComposerVersion = ComposerVersion;
-            M5kwR2JPqD.FileName = fn;
+            M5kwR2JPqD.NameOfFileToRead = fn;
 
             GetLoadingProgress().IsIndeterminate = true;
             GetLoadingProgress().Message = Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15228);
@@ -43,21 +42,21 @@ namespace MonCtrlLib
             if (GetLoadingProgress().IsCancelled)
                 M5kwR2JPqD.MonitorMode = MonitorMode.FileData;
 
-            if (M5kwR2JPqD.State == MonitorControlStates.Error)
+            if (M5kwR2JPqD.FileReadingError != 0)
             {
-                GdSwGeEhmU.ErrorMessage = Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15280) ?? "";
-                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15280), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15362)), MessageBoxButton.OK));
+                GdSwGeEhmU.Error(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15280) ?? "");
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15280), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), Guid.Empty, MessageBoxButton.OK));
             }
 
-            if (M5kwR2JPqD.State == MonitorControlStates.Cancelled)
+            if (GetLoadingProgress().IsCancelled)
             {
-                GdSwGeEhmU.ErrorMessage = Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14380) ?? "";
-                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14380), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14432)), MessageBoxButton.OK));
+                GdSwGeEhmU.Error(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14380) ?? "");
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14380), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), Guid.Empty, MessageBoxButton.OK));
             }
 
             if (M5kwR2JPqD.ReadException != null)
             {
-                GdSwGeEhmU.ErrorMessage = string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10088), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn);
+                GdSwGeEhmU.Error(string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10088), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn));
                 wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(string.Concat(new[]
                 {
                     Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10088),
@@ -67,12 +66,12 @@ namespace MonCtrlLib
                     Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10222),
                     Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138),
                     M5kwR2JPqD.ReadException.Message
-                }), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), new Guid(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10146)), MessageBoxButton.OK));
+                }), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), Guid.Empty, MessageBoxButton.OK));
 
                 M5kwR2JPqD.Signals.Clear();
                 M5kwR2JPqD.ArithmeticSignals.Clear();
-                ClearDisplay();
-                RefreshDisplay();
+                ResetTraceBuffers();
+                VnowwtT27x.Invalidate(true);
             }
 
             var measurementSeconds = GetMeasurementTimeInSeconds();
@@ -82,15 +81,15 @@ namespace MonCtrlLib
                 if (M5kwR2JPqD.DisplayTimeSpan > 100)
                     M5kwR2JPqD.DisplayTimeSpan = 100;
 
-                MonCtrlStyle.DisplayTimeSpan = M5kwR2JPqD.DisplayTimeSpan;
-                VnowwtT27x.TimeSpanTextBox.Text = M5kwR2JPqD.DisplayTimeSpan.ToString();
+                MonCtrlStyle.TimeScaleLength = M5kwR2JPqD.DisplayTimeSpan;
+                VnowwtT27x.TextBoxScaleX.Text = M5kwR2JPqD.DisplayTimeSpan.ToString();
             }
 
-            VnowwtT27x.TimeScrollBar.Value = 0;
-            GetZoom().HorizontalFactor = 1d;
-            GetZoom().VerticalFactor = 1d;
-            M5kwR2JPqD.ViewStart = GetInitialViewStart();
-            RefreshDisplay();
+            VnowwtT27x.HScrollBar.Value = 0;
+            ZoomDialog.ZoomFactorX = 1d;
+            ZoomDialog.ZoomFactorY = 1d;
+            M5kwR2JPqD.HScrollChart = 0;
+            VnowwtT27x.Invalidate(true);
             FetchDataIntoDisplayBuffer(-1);
 
             if (GetLoadingProgress().IsCancelled || M5kwR2JPqD.ReadException != null)

@@ -1,0 +1,118 @@
+/*
+ * Names that the presenter parts P.8-P.16 use for members declared elsewhere, and the few methods
+ * that they need and that no part declares.
+ */
+using System;
+using System.Threading;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter
+    {
+        /// <summary>
+        /// Keys of the texts shown while a monitor file is converted (GetLangString shows a key
+        /// without translation as it is), and the separators between them.
+        /// </summary>
+        private static class Constants
+        {
+            internal static string FileCantLocatedLazyInitDataExpression => GetLangString("FileCantLocatedLazyInitDataExpression");
+            internal static string ErrorCaption => GetLangString("ErrorCaption");
+            internal static string NotEnoughDiskSpaceCaption => GetLangString("NotEnoughDiskSpaceCaption");
+            internal static string NotEnoughDiskSpaceMessage => GetLangString("NotEnoughDiskSpaceMessage");
+            internal static string LowDiskSpaceMessage => GetLangString("LowDiskSpaceMessage");
+            internal static string LowDiskSpaceCaption => GetLangString("LowDiskSpaceCaption");
+            internal static string ContinueQuestion => GetLangString("ContinueQuestion");
+            internal static string ConvertingData => GetLangString("ConvertingData");
+            internal static string ConvertingFailedMessage => GetLangString("ConvertingFailedMessage");
+            internal static string ErrorDetailExpression => GetLangString("ErrorDetailExpression");
+            internal static string ConvertingResultErrorMessage => GetLangString("ConvertingResultErrorMessage");
+            internal static string LoggerModeText => GetLangString("LoggerModeText");
+            internal static string LoggerDataModeText => GetLangString("LoggerDataModeText");
+            internal static string FilesOnMonitorText => GetLangString("FilesOnMonitorText");
+
+            internal const string MegaByteUnit = "MB";
+            internal const string CollonColonExpression = ": ";
+            internal const string SpaceExpression = " ";
+            internal const string CommaExpression = ", ";
+            internal const string OpenBracket = "(";
+            internal const string CloseBracket = ")";
+            internal static readonly string NewLineExpression = Environment.NewLine;
+            internal static readonly string DoubleNewLineExpression = Environment.NewLine + Environment.NewLine;
+
+            internal const string FileNotFoundDialogGuid = "00000000-0000-0000-0000-000000000000";
+            internal const string NotEnoughDiskSpaceDialogGuid = "00000000-0000-0000-0000-000000000000";
+            internal const string LowDiskSpaceDialogGuid = "00000000-0000-0000-0000-000000000000";
+            internal const string ConvertingFailedDialogGuid = "00000000-0000-0000-0000-000000000000";
+            internal const string ConvertingResultErrorDialogGuid = "00000000-0000-0000-0000-000000000000";
+        }
+
+        /// <summary>
+        /// Progress of a file thread (saving, reading, converting) shown in the wait dialog.
+        /// </summary>
+        private sealed class FileProgress
+        {
+            private readonly IDialogWait dialog;
+
+            internal FileProgress(IDialogWait dialog)
+            {
+                this.dialog = dialog;
+            }
+
+            /// <summary>The user may abort the work.</summary>
+            internal bool IsEnabled { get => dialog.AbortPossible; set => dialog.AbortPossible = value; }
+
+            internal string Title { get => dialog.InfoMessage; set => dialog.InfoMessage = value; }
+
+            internal string Message { get => dialog.InfoMessage; set => dialog.InfoMessage = value; }
+
+            /// <summary>The wait dialog has one look: a work that reports no progress stays at 0.</summary>
+            internal bool IsIndeterminate { get; set; }
+
+            internal bool IsCancelled => dialog.Aborted;
+
+            internal void ReportProgress(int percent) => dialog.Progress = percent;
+
+            /// <summary>Runs the work in its own thread while the dialog is shown; returns when it ends.</summary>
+            internal void Start(ThreadStart work) => dialog.ShowModeless(work);
+
+            internal void Run(ThreadStart work) => dialog.ShowModeless(work);
+        }
+
+        private FileProgress GetFileWorker() => new FileProgress(WaitDialog);
+        private FileProgress GetLoadingProgress() => GetFileWorker();
+        private FileProgress GetProgressWindow() => GetFileWorker();
+        private FileProgress TpZwM7BROv() => GetFileWorker();
+
+        /// <summary>Encoded string accessor: gives the number as text (nothing is decoded).</summary>
+        private static string SWmwgar0k3DMIT9jQYS(int id) => id.ToString();
+
+        private string Translate(string key) => GetLangString(key);
+
+        /// <summary>The acquisition loop is asked to stop.</summary>
+        private bool XQMOQZCb7L() => SignalsFromDevice;
+
+        private void MTNV41YJ0w(double[] inputSignals, int signalNumber, bool saveDirectly) => savePeriodicalyMonitoredData(inputSignals, signalNumber, saveDirectly);
+
+        private void JmCVLl37LF(double[] dataBuffer, int dataLength) => SignalArithmeticCalculation(dataBuffer, dataLength);
+
+        /// <summary>
+        /// The acquisition loop tells that it is no longer running: the model then holds no
+        /// reading thread (a newer thread stays).
+        /// </summary>
+        private void PLCOE8m2ig(bool running)
+        {
+            if (!running && M5kwR2JPqD.DataReadingThread == Thread.CurrentThread)
+            {
+                M5kwR2JPqD.DataReadingThread = null;
+            }
+        }
+
+        /// <summary>
+        /// Temporary file that holds one part (fileNumber) of the samples of one signal.
+        /// </summary>
+        private string GetTemporaryFilePath(string directory, int fileNumber, int signal)
+        {
+            return c43wBlxPJP.Path.Combine(directory, string.Concat(fileNumber.ToString(), "_", signal.ToString(), ".tmp"));
+        }
+    }
+}
