@@ -37,49 +37,41 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (M5kwR2JPqD.IsLoaded)
+            if (M5kwR2JPqD.IsInitialized)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.IsLayoutLoaded)
+            if (M5kwR2JPqD.PanCursor == null)
             {
-                VnowwtT27x.panelMain.Enabled = true;
-                return;
-            }
-
-            if (M5kwR2JPqD.ComposerVersion == ComposerVersion.Entry)
-            {
-                M5kwR2JPqD.SampleBuffer.Capacity = 100000;
-                RefreshDisplay();
+                M5kwR2JPqD.PanCursor = Properties.Resources.cursor_pan;
             }
 
             M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
-            InitializeModel();
 
-            M5kwR2JPqD.SampleList = new MonitorSampleList();
+            M5kwR2JPqD.Samples = new MonitorSampleList();
 
             // 基本参数设置
-            M5kwR2JPqD.StatusText = "";
-            M5kwR2JPqD.ChangeMonCtrlSizePoint = new Point(-1, -1);
-            M5kwR2JPqD.LastUpdateTime = M5kwR2JPqD.StartTime;
-            M5kwR2JPqD.LastSampleTime = M5kwR2JPqD.StartTime;
-            M5kwR2JPqD.DisplayStartTime = M5kwR2JPqD.StartTime;
-            M5kwR2JPqD.MouseDownPoint = new Point(-1, -1);
-            M5kwR2JPqD.ZoomX = M5kwR2JPqD.DefaultZoom;
-            M5kwR2JPqD.ZoomY = M5kwR2JPqD.DefaultZoom;
+            M5kwR2JPqD.FilePath = "";
+            M5kwR2JPqD.PointNoZooming = new Point(-1, -1);
+            M5kwR2JPqD.PointZoomStart = M5kwR2JPqD.PointNoZooming;
+            M5kwR2JPqD.PointZooming = M5kwR2JPqD.PointNoZooming;
+            M5kwR2JPqD.PointZoomEnd = M5kwR2JPqD.PointNoZooming;
+            M5kwR2JPqD.PointNoMoving = new Point(-1, -1);
+            M5kwR2JPqD.PointMovingStart = M5kwR2JPqD.PointNoMoving;
+            M5kwR2JPqD.PointMovingEnd = M5kwR2JPqD.PointNoMoving;
 
             VnowwtT27x.SetStyle(ControlStyles.UserPaint, true);
             VnowwtT27x.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             VnowwtT27x.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
             VnowwtT27x.SetStyle(ControlStyles.ResizeRedraw, true);
 
-            VnowwtT27x.panelTitle.BorderStyle = BorderStyle.None;
-            VnowwtT27x.panelChart.BorderStyle = BorderStyle.Fixed3D;
-            VnowwtT27x.panelHeader.BorderStyle = BorderStyle.None;
-            VnowwtT27x.panelStatistic.BorderStyle = BorderStyle.None;
-            VnowwtT27x.scrollBarHorizontal.Value = 0;
-            VnowwtT27x.scrollBarVertical.Value = 0;
+            VnowwtT27x.horzScale.BorderStyle = BorderStyle.None;
+            VnowwtT27x.chartCtrl.BorderStyle = BorderStyle.Fixed3D;
+            VnowwtT27x.vertScaleLeft.BorderStyle = BorderStyle.None;
+            VnowwtT27x.vertScaleRight.BorderStyle = BorderStyle.None;
+            VnowwtT27x.hScrollBar.Value = 0;
+            VnowwtT27x.vScrollBar.Value = 0;
 
             // 布置数据显示空间
             M5kwR2JPqD.PC_list_checkBox = new CheckBox[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
@@ -110,7 +102,7 @@ namespace MonCtrlLib
                 M5kwR2JPqD.PC_list_checkBox[i].Height = 14;
                 M5kwR2JPqD.PC_list_checkBox[i].Checked = true;
                 M5kwR2JPqD.PC_list_checkBox[i].Parent = VnowwtT27x.panelChannels;
-                M5kwR2JPqD.PC_list_checkBox[i].CheckedChanged += ChannelCheckBox_CheckedChanged;
+                M5kwR2JPqD.PC_list_checkBox[i].CheckedChanged += checkBoxSignal_CheckedChanged;
 
                 M5kwR2JPqD.PC_list_selectBox[i] = new CheckBox
                 {
@@ -121,7 +113,7 @@ namespace MonCtrlLib
                 M5kwR2JPqD.PC_list_selectBox[i].Height = 14;
                 M5kwR2JPqD.PC_list_selectBox[i].Checked = true;
                 M5kwR2JPqD.PC_list_selectBox[i].Parent = VnowwtT27x.panelChannels;
-                M5kwR2JPqD.PC_list_selectBox[i].CheckedChanged += SelectCheckBox_CheckedChanged;
+                M5kwR2JPqD.PC_list_selectBox[i].CheckedChanged += control_Changed;
                 M5kwR2JPqD.PC_list_selectBox[i].AutoSize = true;
 
                 M5kwR2JPqD.PC_list_channelNumber[i] = new Label
@@ -180,51 +172,41 @@ namespace MonCtrlLib
                 M5kwR2JPqD.PC_list_average[i] = 0d;
             }
 
-            VnowwtT27x.checkBoxAll.Checked = true;
+            VnowwtT27x.checkBoxSignalVisible.Checked = true;
 
-            M5kwR2JPqD.TitleLabel.Parent = VnowwtT27x.panelTitle;
             M5kwR2JPqD.TitleLabel.BackColor = Color.Transparent;
             M5kwR2JPqD.TitleLabel.Font = new Font("", 10f, FontStyle.Bold);
             M5kwR2JPqD.TitleLabel.TextAlign = ContentAlignment.MiddleLeft;
             M5kwR2JPqD.TitleLabel.BringToFront();
 
-            InitializeColumns();
-            InitializeLabels();
-            InitializeChart();
-            InitializeScrollBars();
-            InitializeToolTips();
-            InitializeContextMenu();
-            LoadStyle();
-            ApplyStyle();
-            RefreshDisplay();
-
-            VnowwtT27x.labelStyle.Text = MonCtrlStyle.StyleType.ToString();
+            InitLegend();
+            Start();
+            PrivateRepaint(true);
 
             // ------------ 设置自定义监控和数据统计的监听事件
-            var thread = new Thread(OnUpdateSampling);
+            var thread = new Thread(MonitorDataLoop);
             thread.Priority = ThreadPriority.Normal;
-            M5kwR2JPqD.UpdateThread = thread;
+            M5kwR2JPqD.DataReadingThread = thread;
 
-            VnowwtT27x.labelVersion.Text = GetLocalizedText("");
+            VnowwtT27x.labelScaleXUnit.Text = GetLangString("");
 
             if (M5kwR2JPqD.ComposerVersion == ComposerVersion.Pro)
             {
-                M5kwR2JPqD.IsDataLoggerReady = OnLoadDataLoggerProperties();
+                M5kwR2JPqD.UseMonitorLogger = OnLoadDataLoggerProperties();
             }
             else
             {
-                M5kwR2JPqD.IsDataLoggerReady = false;
-                VnowwtT27x.labelProOnly.BringToFront();
+                M5kwR2JPqD.UseMonitorLogger = false;
             }
 
-            M5kwR2JPqD.UpdateThread.Start();
-            M5kwR2JPqD.IsMonitoring = true;
+            M5kwR2JPqD.DataReadingThread.Start();
+            M5kwR2JPqD.IsInitialized = true;
 
-            GetChartPresenter().Attach(VnowwtT27x);
-            GetChartPresenter().Initialize();
-            GetChartPresenter().Refresh();
+            ZoomDialog.MonitorCtrl = VnowwtT27x;
+            ZoomDialog.Show();
+            ZoomDialog.Hide();
 
-            VnowwtT27x.panelMain.Enabled = true;
+            VnowwtT27x.paintTimer.Enabled = true;
         }
 
         #endregion
@@ -263,30 +245,26 @@ namespace MonCtrlLib
             foreach (IDeviceDrive driver in DeviceDrives)
             {
                 cur_drive = driver;
-                if (driver.DriverProperty.SendOrReceiveItemCount > 0)
+                if (driver.Properties.NumberOfDataloggers > 0)
                 {
                     break;
                 }
             }
 
-            M5kwR2JPqD.DataLogger = cur_drive.DataLogger;
+            M5kwR2JPqD.DataLogger = cur_drive.GetDataLogger();
 
             // 如果没有采集器
             if (M5kwR2JPqD.DataLogger == null)
             {
-                return OPCServer.NumberOfSignalsToUpdate(26u);
+                return OPCServer.InitMonitoringBuffers(0u);
             }
 
-            if (cur_drive.DriverProperty.SendOrReceiveItemCount <= 0)
+            if (cur_drive.Properties.NumberOfDataloggers == 0)
             {
-                return OPCServer.NumberOfSignalsToUpdate(26u);
+                return OPCServer.InitMonitoringBuffers(0u);
             }
 
-            // ***** 响应周波平均值的配置改变
-            var dataloggerProperties = new DataloggerProperties { TimeLevels = new List<uint>() };
-            ((DataLogger)M5kwR2JPqD.DataLogger).ReadDataLoggerProperties(M5kwR2JPqD.PacketizeMethod, ref dataloggerProperties);
-
-            return OPCServer.NumberOfSignalsToUpdate(dataloggerProperties.NumberOfSignals);
+            return OPCServer.InitMonitoringBuffers(cur_drive.Properties.NumberOfDataloggers);
         }
 
         #endregion

@@ -18,298 +18,172 @@ namespace MonCtrlLib
 
 		public void chartCtrl_Paint(object sender, PaintEventArgs e)
 		{
-			if (mChartPixmap == null)
+			if (VnowwtT27x == null || hG8wK8s3FD || e == null)
 				return;
 
 			// refresh canvas
-			mEimaMonCtrlModel.ClearCanvas(mChartPixmap);
+			IMonCtrlStyle style = M5kwR2JPqD.MonCtrlStyle;
+			Graphics graphics = e.Graphics;
+			int width = VnowwtT27x.chartCtrl.Width;
+			int height = VnowwtT27x.chartCtrl.Height;
+			using (SolidBrush background = new SolidBrush(style.ChartBackGroundColor))
+			{
+				graphics.FillRectangle(background, 0, 0, width, height);
+			}
 
+			for (int line = 1; line <= style.HorizontalGridLines; line++)
+			{
+				int y = line * height / (style.HorizontalGridLines + 1);
+				graphics.DrawLine(style.HorizontalGridPen.Pen, 0, y, width, y);
+			}
 
-			if (mEimaMonCtrlModel.MonitorState != MonitorState.paused)
-				toolStripProgressBar1.Value = 0;
+			for (int line = 1; line <= style.VerticalGridLines; line++)
+			{
+				int x = line * width / (style.VerticalGridLines + 1);
+				graphics.DrawLine(style.VerticalGridPen.Pen, x, 0, x, height);
+			}
+
+			// the vertical scroll bar spans the zoomed height of the chart, its value is the part above the view
+			int virtualHeight = Math.Max(height, VnowwtT27x.VScrollBar.Maximum);
+			int top = VnowwtT27x.VScrollBar.Value;
+			double[,] buffer = M5kwR2JPqD.DisplayBuffer;
+			int length = M5kwR2JPqD.DisplayBufferLen;
+			int signalCount = M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count;
 
 			// Note: "for loop" with "int" instead "foreach" on "int array" used for optimal performance
-			for (var i = 0; i < mEimaMonCtrlModel.Signals.Length + mEimaMonCtrlModel.ArithmeticSignals.Length; i++)
+			for (var i = 0; buffer != null && length > 1 && i < signalCount && i <= buffer.GetUpperBound(0) && i < M5kwR2JPqD.ActualMin.Length; i++)
 			{
+				if (M5kwR2JPqD.CheckBoxShowSignal != null && i < M5kwR2JPqD.CheckBoxShowSignal.Length && !M5kwR2JPqD.CheckBoxShowSignal[i].Checked)
+					continue;
+
 				// set pen color to signal color.
-
 				Pen pen;
-				try
-				{
-					if (i < mEimaMonCtrlModel.Signals.Length)
-						pen = new Pen(ColorTranslator.FromHtml(mEimaMonCtrlModel.Signals[i].DisplayProperties.Color), mEimaMonCtrlModel.Signals[i].DisplayProperties.Width);
-					else
-						pen = new Pen(ColorTranslator.FromHtml(mEimaMonCtrlModel.ArithmeticSignals[i - mEimaMonCtrlModel.Signals.Length].DisplayProperties.Color), mEimaMonCtrlModel.ArithmeticSignals[i - mEimaMonCtrlModel.Signals.Length].DisplayProperties.Width);
-					pen.DashStyle = LensSysConfigurationService.LensSystemConfiguration.GraphExportWhiteBackground ? A4BDataProcessing.GraphExportDashStyle(DashStyle.Solid) : DashStyle.Solid;
-				}
-				catch
-				{
-					pen = new Pen(ColorTranslator.FromHtml(mMonCtrlStyle.DisplayProperties.Color), mMonCtrlStyle.DisplayProperties.Width);
-					pen.DashStyle = LensSysConfigurationService.LensSystemConfiguration.GraphExportWhiteBackground ? A4BDataProcessing.GraphExportDashStyle(DashStyle.Solid) : DashStyle.Solid;
-				}
-
-				if (i == mEimaMonCtrlModel.ActiveSignalNr)
-					pen.DashStyle = LensSysConfigurationService.LensSystemConfiguration.GraphExportWhiteBackground ? A4BDataProcessing.GraphExportDashStyle(DashStyle.Solid) : DashStyle.Solid;
+				if (i < M5kwR2JPqD.Signals.Count)
+					pen = M5kwR2JPqD.Signals[i].SignalPen.Pen;
 				else
-					pen.DashStyle = LensSysConfigurationService.LensSystemConfiguration.GraphExportWhiteBackground ? A4BDataProcessing.GraphExportDashStyle(DashStyle.Dash) : DashStyle.Dash;
+					pen = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].SignalPen.Pen;
+				if (i == M5kwR2JPqD.AlarmedSignal)
+					pen = style.AlarmedSignalPen.Pen;
+
+				double min = M5kwR2JPqD.ActualMin[i];
+				double max = M5kwR2JPqD.ActualMax[i];
+				if (max - min < 0.1)
+				{
+					max = min + 1;
+				}
 
 				Point pOld = new Point(0, 0);
 
 				int nOld = 0;
+				int lastMarkX = int.MinValue;
+				int lastValueX = int.MinValue;
+				double signalMin = double.MaxValue;
+				double signalMax = double.MinValue;
 
-				try
-				{
-					if (mEimaMonCtrlModel.mAxMax[i] - mEimaMonCtrlModel.mAxMin[i] < 0.1)
-					{
-						mEimaMonCtrlModel.mAxMax[i] = mEimaMonCtrlModel.mAxMin[i] + 1;
-					}
-				}
-				catch
-				{
-					return;
-				}
-
-				//draw first trace from oldest element
+				//draw first trace from oldest element: the display buffer is a ring, the oldest element is written next
 				int m;
-				for (m = mEimaMonCtrlModel.NoOfSamples() - 1; m >= 0; m--)
+				for (m = 0; m < length; m++)
 				{
-					Point p = new Point((int)((mEimaMonCtrlModel.TimeOffset() + mEimaMonCtrlModel.TValues[m] - mEimaMonCtrlModel.mTValueMin) * (mChartPixmap.Width - 1) / 
-                  (mEimaMonCtrlModel.mTValueMax - mEimaMonCtrlModel.mTValueMin)), (int)(mChartPixmap.Height - mChartPixmap.Height * (mEimaMonCtrlModel.mValues[i, m] -
-                  mEimaMonCtrlModel.mAxMin[i]) / (mEimaMonCtrlModel.mAxMax[i] - mEimaMonCtrlModel.mAxMin[i])));  // pixel offset of current data point
-
-					if (LensSysConfigurationService.LensSystemConfiguration.AutoscaleMonitorChart)
-                     p.Y = (int)((double)mChartPixmap.Height / 2 + LicencedOptions.GetChartExpansionFactor() *
-                        ((double)p.Y - (double) mChartPixmap.Height / 2));
-               try
+					double value = buffer[i, (M5kwR2JPqD.DisplayBufferFillIndex + m) % length];
+					if (value == MonitorControlModel.NO_DATA || value == MonitorControlModel.DATA_MISSING)
 					{
-						if (DoubleToFiniteClass.DoubleToDecimal(mEimaMonCtrlModel.mValues[i, m]) != A4BDataProcessing.MonCtrlOffsetVal)
-						{
-							if (i < mEimaMonCtrlModel.Signals.Length)
-							{
-								if (!mEimaMonCtrlModel.Signals[i].HasMark)
-								{
-									if (!mEimaMonCtrlModel.Signals[i].LimitLineA.IsMarkedUpper())
-									{
-										if (mEimaMonCtrlModel.mValues[i, m] > mEimaMonCtrlModel.mMaxValues[i])
-										{
-											mEimaMonCtrlModel.mMaxValues[i] = mEimaMonCtrlModel.mValues[i, m];
-										}
-									}
-
-									if (!mEimaMonCtrlModel.Signals[i].LimitLineA.IsMarkedLower())
-									{
-										if (mEimaMonCtrlModel.mValues[i, m] < mEimaMonCtrlModel.mMinValues[i])
-                              {
-											mEimaMonCtrlModel.mMinValues[i] = mEimaMonCtrlModel.mValues[i, m];
-										}
-									}
-								}
-							}
-						}
-
-						// evaluate only if new point lies above the previous one or is below by at least one pixel
-						if (nOld < 1 || (nOld > 0 && (p.X > pOld.X || p.Y < pOld.Y)))
-						{
-							double valueAtCursor = i < mEimaMonCtrlModel.Signals.Length
-								? mEimaMonCtrlModel.Signals[i].ValueAtCursor
-								: mEimaMonCtrlModel.ArithmeticSignals[i - mEimaMonCtrlModel.Signals.Length].ValueAtCursor;
-							if (Math.Abs(valueAtCursor - mEimaMonCtrlModel.mValues[i, m]) > Math.Abs(gLastFounValue - valueAtCursor))
-							{
-								gLastFounValue = mEimaMonCtrlModel.mValues[i, m];
-							}
-						}
-
-						// draw continuous line from point to point
-						if (mChartPixmap != null && nOld > 0 && (DoubleToFiniteClass.DoubleToDecimal(mEimaMonCtrlModel.mValues[i, m]) != A4BDataProcessing.MonCtrlOffsetVal) && 
-                     (DoubleToFiniteClass.DoubleToDecimal(mEimaMonCtrlModel.mValues[i, m]) != A4BDataProcessing.MonCtrlErrorVal) && 
-                     (LensSysConfigurationService.LensSystemConfiguration.AutoscaleMonitorChart || (p.Y >= 0 || pOld.Y >= 0)))
-						{
-							mChartPixmap.DrawLine(pen, pOld, p);
-
-							if (i == mEimaMonCtrlModel.ActiveSignalNr)
-							{
-								Pen markerPen = new Pen(ColorTranslator.FromHtml(LensSysConfigurationService.LensSystemConfiguration.ChartCursorColor), 3);
-								//mark active trace with small mark if trace is in visible range
-								if (mEimaMonCtrlModel.IsMarking)
-								{
-									mChartPixmap.DrawEllipse(markerPen, p.X - 5, p.Y - 5, 10, 10);
-									mChartPixmap.DrawLine(pen, p.X - 5, p.Y + 5, p.X + 5, p.Y - 5);
-									mChartPixmap.DrawLine(pen, p.X - 5, p.Y - 5, p.X + 5, p.Y + 5);
-
-									if (mEimaMonCtrlModel.IsCursorActive())
-									{
-										//mark active trace with its value and the current cursor
-										String strValueAtCursor = "";
-
-										if (mEimaMonCtrlModel.ActiveSignalNr < mEimaMonCtrlModel.Signals.Length)
-										{
-											//active trace is a signal
-											strValueAtCursor = mEimaMonCtrlModel.Signals[mEimaMonCtrlModel.ActiveSignalNr].ValueAtCursor.ToString();
-										}
-										else
-										{
-											//active trace is an arithm. signal
-											strValueAtCursor = mEimaMonCtrlModel.ArithmeticSignals[mEimaMonCtrlModel.ActiveSignalNr - mEimaMonCtrlModel.Signals.Length].ValueAtCursor.ToString();
-										}
-
-										SolidBrush brush = new SolidBrush(ColorTranslator.FromHtml(LensSysConfigurationService.LensSystemConfiguration.ChartTextColor));
-
-										try
-										{
-											DrawAsStringClass.DrawAsString(mChartPixmap, strValueAtCursor, mEimaMonCtrlModel.SignalOffsetFont, brush, p.X, p.Y);
-										}
-										finally
-										{
-											brush?.Dispose();
-										}
-									}
-								}
-							}
-						}
-
-						// update keypoints for next pass
-						pOld = p;
-                  
-						nOld = 1;
+						nOld = 0;
+						continue;
 					}
-					catch
+
+					if (value > signalMax)
+						signalMax = value;
+					if (value < signalMin)
+						signalMin = value;
+
+					double y = virtualHeight - virtualHeight * (value - min) / (max - min) - top;
+					Point p = new Point((int)((long)m * (width - 1) / (length - 1)), (int)Math.Max(-32000.0, Math.Min(32000.0, y)));  // pixel offset of current data point
+
+					// draw continuous line from point to point
+					if (nOld > 0 && p != pOld)
 					{
+						graphics.DrawLine(pen, pOld, p);
 					}
-				}     // draw next signal
-			}
 
-			//refresh image
-			if (mChartPixmap != null)
-            {
-            try
-            {
-               IntPtr ptrBmp = ((Bitmap) mChartPixmap).GetHbitmap();
-               Bitmap bmp = Bitmap.FromHbitmap(ptrBmp);
-               e.Graphics.DrawImage(bmp, new System.Drawing.Point(0, 0));
+					//mark the measuring points of the active trace and their values
+					if (i == M5kwR2JPqD.ActiveSignal && M5kwR2JPqD.ShowMeasuringPoints && p.X >= lastMarkX + 5)
+					{
+						using (Pen markerPen = new Pen(style.MeasuringValueMarkColor))
+						{
+							graphics.DrawEllipse(markerPen, p.X - 2, p.Y - 2, 4, 4);
+						}
+						lastMarkX = p.X;
+
+						if (M5kwR2JPqD.ShowMeasuringPointValues && p.X >= lastValueX + 50)
+						{
+							string valueText = i < M5kwR2JPqD.Signals.Count
+								? M5kwR2JPqD.Signals[i].GetValueAsString(value)
+								: M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetValueAsString(value);
+							using (SolidBrush brush = new SolidBrush(style.MeasuringValueTextColor))
+							{
+								graphics.DrawString(valueText, style.MeasuringValueTextFont, brush, p.X + 3, p.Y - style.MeasuringValueTextFont.Height);
+							}
+							lastValueX = p.X;
+						}
+					}
+
+					// update keypoints for next pass
+					pOld = p;
+
+					nOld = 1;
 				}
-				catch (Exception)
+
+				// extremes of the shown samples
+				if (signalMin <= signalMax)
 				{
-					Debug.Print("Graphic draw exception");
+					M5kwR2JPqD.SignalMin[i] = signalMin;
+					M5kwR2JPqD.SignalMax[i] = signalMax;
 				}
-			}
+			}     // draw next signal
 
 			//paint the limit lines, only for signals
-
-			int axisValues; // ticks for time axis
-
-			for (int i = 0; i < mEimaMonCtrlModel.Signals.Length; i++)
+			int active = M5kwR2JPqD.ActiveSignal;
+			if (active >= 0 && active < M5kwR2JPqD.Signals.Count && active < M5kwR2JPqD.ActualMin.Length
+				&& M5kwR2JPqD.Signals[active].AlarmLimitHigh > M5kwR2JPqD.Signals[active].AlarmLimitLow)
 			{
-				//if current trace is active, draw min and max lines for cursor values
-
-				if (mEimaMonCtrlModel.ActiveSignalNr == i)
+				double min = M5kwR2JPqD.ActualMin[active];
+				double max = M5kwR2JPqD.ActualMax[active];
+				if (max - min < 0.1)
 				{
-					if (mEimaMonCtrlModel.IsCursor())
-					{
-						if (mEimaMonCtrlModel.IsCursorActive() && mEimaMonCtrlModel.IsMarking)
-						{
-							Pen pen = new Pen(Color.Black);
-							pen.DashStyle = LensSysConfigurationService.LensSystemConfiguration.GraphExportWhiteBackground ? A4BDataProcessing.GraphExportDashStyle(DashStyle.Dash) : DashStyle.Dash;
-							pen.Color = ColorTranslator.FromHtml(LensSysConfigurationService.LensSystemConfiguration.ChartCursorColor);
+					max = min + 1;
+				}
 
-							Point pMinStart = new Point((int)(gCursorStartTime * chartCtrl.Width / mEimaMonCtrlModel.XAxisRange()),
-                        chartCtrl.Height);
-							Point pMinStop = new Point((int)(gCursorStartTime * chartCtrl.Width / mEimaMonCtrlModel.XAxisRange()), 0);
-
-							Point pMaxStart = new Point((int)(gCursorStopTime * chartCtrl.Width / mEimaMonCtrlModel.XAxisRange()),
-                        chartCtrl.Height);
-							Point pMaxStop = new Point((int)(gCursorStopTime * chartCtrl.Width / mEimaMonCtrlModel.XAxisRange()), 0);
-
-							mChartPixmap.DrawLine(pen, pMinStart, pMinStop);
-							mChartPixmap.DrawLine(pen, pMaxStart, pMaxStop);
-						}
-
-						// draw offset lines only for waveform, while monitoring
-						if (mEimaMonCtrlModel.DoMonitoringILim(i) && (mEimaMonCtrlModel.MonitorState == MonitorState.running))
-						{
-							double max = LimitHigherBoundClass.LimitHigherBound(mEimaMonCtrlModel.Signals[i].LimitLineA, mEimaMonCtrlModel.Signals[i].LimitLineB, mEimaMonCtrlModel.Signals[i].LimitLineC);
-							double min = LimitLowerBoundClass.LimitLowerBound(mEimaMonCtrlModel.Signals[i].LimitLineA, mEimaMonCtrlModel.Signals[i].LimitLineB, mEimaMonCtrlModel.Signals[i].LimitLineC);
-
-							if (DoubleToFiniteClass.DoubleToDecimal(max) != DoubleToFiniteClass.DoubleToDecimal(mEimaMonCtrlModel.Signals[i].LimitLineA.GetUpperLimit()))
-							{
-								Pen pen = new Pen(Color.Red);
-								pen.DashStyle = LensSysConfigurationService.LensSystemConfiguration.GraphExportWhiteBackground ? A4BDataProcessing.GraphExportDashStyle(DashStyle.Dash) : DashStyle.Dash;
-
-								chartPanel.Refresh();
-							}
-
-							if (DoubleToFiniteClass.DoubleToDecimal(min) != DoubleToFiniteClass.DoubleToDecimal(mEimaMonCtrlModel.Signals[i].LimitLineA.GetLowerLimit()))
-							{
-								Pen pen = new Pen(Color.Red);
-								pen.DashStyle = LensSysConfigurationService.LensSystemConfiguration.GraphExportWhiteBackground ? A4BDataProcessing.GraphExportDashStyle(DashStyle.Dash) : DashStyle.Dash;
-
-								// Paint low limit line
-								float XLimitMin = 0;
-								float XLimitMax = float.MaxValue;
-								WhereLimitIsClass.WhereLimitIs(mEimaMonCtrlModel.Signals[i], out XLimitMin, out XLimitMax);
-
-								chartPanel.Refresh();
-							}
-						}
-					}
-
-               // draw ticks on time axis at every 25%
-					for (axisValues = LensSysConfigurationService.LensSystemConfiguration.MonitoringChartRefreshTime / 4; axisValues < LensSysConfigurationService.LensSystemConfiguration.MonitoringChartRefreshTime;
-                   axisValues += LensSysConfigurationService.LensSystemConfiguration.MonitoringChartRefreshTime / 4)
-					{
-						chartPanel.Refresh();
-					} 
+				foreach (double limit in new[] { M5kwR2JPqD.Signals[active].AlarmLimitLow, M5kwR2JPqD.Signals[active].AlarmLimitHigh })
+				{
+					int y = (int)Math.Max(-32000.0, Math.Min(32000.0, virtualHeight - virtualHeight * (limit - min) / (max - min) - top));
+					graphics.DrawLine(style.AlarmedSignalPen.Pen, 0, y, width, y);
 				}
 			}
 
-			//update the current values per signal
-			try
+			// cursor lines
+			if (M5kwR2JPqD.CursorLeftPercent >= 0)
 			{
-				mMonitoringPresenter?.UpdateSignalValues(SignalValues, ArithmeticSignalValues);
-			}
-			catch(Exception)
-			{
-				// catch all
+				int x = (int)(M5kwR2JPqD.CursorLeftPercent * (width - 1) / 100);
+				graphics.DrawLine(style.CursorPen1.Pen, x, 0, x, height);
 			}
 
-			if (LensSysConfigurationService.LensSystemConfiguration.AutoscaleMonitorChart)
-				toolStripProgressBar1.Value = (int)(100.0 * mEimaMonCtrlModel.ResultsCounter / mEimaMonCtrlModel.ResultsTarget);
-
-			/******************************** Paint bars at Monitor View ********************************/
-			if (DisplayFrequency < 1)
+			if (M5kwR2JPqD.CursorRightPercent >= 0)
 			{
-				if (mEimaMonCtrlModel.MonitorState != MonitorState.paused)
+				int x = (int)(M5kwR2JPqD.CursorRightPercent * (width - 1) / 100);
+				graphics.DrawLine(style.CursorPen2.Pen, x, 0, x, height);
+			}
+
+			// rectangle of the zoom selection being drawn with the left mouse button
+			if (M5kwR2JPqD.PointZoomStart != M5kwR2JPqD.PointNoZooming && M5kwR2JPqD.PointZooming != M5kwR2JPqD.PointNoZooming)
+			{
+				Point start = M5kwR2JPqD.PointZoomStart;
+				Point end = M5kwR2JPqD.PointZooming;
+				using (Pen zoomPen = new Pen(style.CursorPen1.Color))
 				{
-					Bitmap barBitmap = new Bitmap(chartPanel.Width, chartPanel.Height);
-					barBitmap.MakeTransparent();
-
-					int firstY = 0;
-					for (int i = 0; i < mEimaMonCtrlModel.Signals.Length; i++)
-					{
-						if (mEimaMonCtrlModel.Signals[i].DepartingPoints.Length != 0)
-						{
-							string sideBarIndicatorColor;
-							try
-							{
-								sideBarIndicatorColor = mEimaMonCtrlModel.Signals[i].DepartingPoints[1].ToString();
-							}
-							catch
-							{
-								sideBarIndicatorColor = "";
-							}
-
-							int firstYProbe = firstY;
-
-							CreateSideBarColorBarClass.CreateSideColorBar(chartPanel, ref firstY, (Math.Abs(firstYProbe - firstY)),
-                        sideBarIndicatorColor, mEimaMonCtrlModel.mMaxValues[i], mEimaMonCtrlModel.mMinValues[i], barBitmap);
-						}
-						else if (mChartPixmap != null)
-						{
-							e.Graphics.DrawImage(barBitmap, new System.Drawing.Point(0, 0));
-            }
-					}
+					zoomPen.DashStyle = DashStyle.Dot;
+					graphics.DrawRectangle(zoomPen, Math.Min(start.X, end.X), Math.Min(start.Y, end.Y), Math.Abs(end.X - start.X), Math.Abs(end.Y - start.Y));
 				}
 			}
-			/******************************************************************************************/
 		}
 		#endregion
 	}

@@ -24,7 +24,7 @@ namespace MonCtrlLib
                 this.M5kwR2JPqD.MonitorState = MonitorState.running;
             }
 
-            this.UpdateChart();
+            this.FetchDataIntoDisplayBuffer(-1);
             this.VnowwtT27x.ChartControl.Refresh();
             this.VnowwtT27x.ScaleControl.Refresh();
         }
@@ -123,18 +123,8 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (e.Button == MouseButtons.Left && this.GetClickDelta().X < 1000.0 && this.GetClickDelta().Y < 1000.0 && this.M5kwR2JPqD.TraceCount > 0)
+            if (e.Button == MouseButtons.Left && this.M5kwR2JPqD.Signals.Count > 0)
             {
-                if (this.M5kwR2JPqD.IsSelectionLocked)
-                {
-                    this.GdSwGeEhmU.LogInformation(string.Concat(this.Translate("DialogMessage"), "Deleted crossHair2", this.Translate("DialogTitle")));
-                    this.wj1wIKuZ2c.ShowDialog(DialogType.Standard,
-                        new DialogConfiguration(this.Translate("DialogTitle"), this.Translate("DialogMessage"), new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, ContentDisplayMethod.Popup, null, null),
-                        null,
-                        null);
-                    return;
-                }
-
                 this.M5kwR2JPqD.SelectionStart = e.Location;
                 this.M5kwR2JPqD.SelectionEnd = this.M5kwR2JPqD.NoSelectionPoint;
                 this.M5kwR2JPqD.LastSelectionEnd = this.M5kwR2JPqD.NoSelectionPoint;
@@ -146,7 +136,7 @@ namespace MonCtrlLib
                 this.M5kwR2JPqD.DragCurrent = this.M5kwR2JPqD.NoDragPoint;
                 this.M5kwR2JPqD.DragOffsetX = 0.0;
                 this.M5kwR2JPqD.DragOffsetY = 0.0;
-                this.VnowwtT27x.ChartControl.Cursor = this.GetDragCursor();
+                this.VnowwtT27x.ChartControl.Cursor = this.M5kwR2JPqD.PanCursor;
             }
 
             this.VnowwtT27x.ChartControl.Focus();
