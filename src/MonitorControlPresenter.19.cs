@@ -24,7 +24,7 @@ namespace MonCtrlLib
             {
                 return;
             }
-            if (_monitor.IsEmpty)
+            if (_monitor.IsLocked)
             {
                 return;
             }
@@ -35,7 +35,7 @@ namespace MonCtrlLib
 
             if (e.Button == MouseButtons.Left && _monitor.LeftMouseDownPosition != _monitor.UnsetLeftPosition)
             {
-                _monitor.LeftMouseMovePosition = _monitor.UnsetLeftPosition;
+                _monitor.PointZooming = _monitor.UnsetLeftPosition;
                 _monitor.LeftMouseUpPosition = e.Location;
 
                 Point up = _monitor.LeftMouseUpPosition;
@@ -86,16 +86,15 @@ namespace MonCtrlLib
 
                     double horizontalFactor = (double)_view.Chart.Width
                         / (_monitor.LeftMouseUpPosition.X - _monitor.LeftMouseDownPosition.X);
-                    if (horizontalFactor * GetChartSettings().HorizontalZoom > 1000d)
+                    if (horizontalFactor * ZoomDialog.ZoomFactorX > 1000d)
                     {
-                        horizontalFactor = 1000d / GetChartSettings().HorizontalZoom;
+                        horizontalFactor = 1000d / ZoomDialog.ZoomFactorX;
                     }
-                    _monitor.TimeScale = horizontalFactor * _monitor.TimeScale;
                     double selectionEndTime = PixelToTime(_monitor.LeftMouseUpPosition.X);
-                    GetChartSettings().HorizontalZoom = GetChartSettings().HorizontalZoom * horizontalFactor;
+                    ZoomDialog.ZoomFactorX = ZoomDialog.ZoomFactorX * horizontalFactor;
 
                     double visibleLength = GetVisibleLength();
-                    double scrollMaximum = _monitor.DataLength - visibleLength + 10 * MonCtrlStyle.ScrollPadding;
+                    double scrollMaximum = _monitor.DisplayBufferDataCounter - visibleLength + _view.HScrollBar.LargeChange;
                     if (scrollMaximum < 0d)
                     {
                         scrollMaximum = 2d;
@@ -134,7 +133,7 @@ namespace MonCtrlLib
                             }
                         }
                     }
-                    GetChartSettings().HorizontalZoom = GetChartSettings().HorizontalZoom;
+                    ZoomDialog.ZoomFactorX = ZoomDialog.ZoomFactorX;
                 }
 
                 // Vertical zoom
@@ -149,12 +148,12 @@ namespace MonCtrlLib
 
                     double verticalFactor = (double)_view.Chart.Height
                         / (_monitor.LeftMouseUpPosition.Y - _monitor.LeftMouseDownPosition.Y);
-                    if (verticalFactor * GetChartSettings().VerticalZoom > 1000d)
+                    if (verticalFactor * ZoomDialog.ZoomFactorY > 1000d)
                     {
-                        verticalFactor = 1000d / GetChartSettings().VerticalZoom;
+                        verticalFactor = 1000d / ZoomDialog.ZoomFactorY;
                     }
                     _view.VScrollBar.Minimum = 0;
-                    _view.VScrollBar.Maximum = (int)(verticalFactor * GetChartSettings().VerticalZoom * _view.Chart.Height);
+                    _view.VScrollBar.Maximum = (int)(verticalFactor * ZoomDialog.ZoomFactorY * _view.Chart.Height);
 
                     if (_monitor.LeftMouseDownPosition.Y > _monitor.LeftMouseUpPosition.Y)
                     {
@@ -164,7 +163,7 @@ namespace MonCtrlLib
                     }
 
                     double selectionTopValue = PixelToValue(_monitor.SelectedChannel, _monitor.LeftMouseDownPosition.Y);
-                    GetChartSettings().VerticalZoom = GetChartSettings().VerticalZoom * verticalFactor;
+                    ZoomDialog.ZoomFactorY = ZoomDialog.ZoomFactorY * verticalFactor;
 
                     // Scroll in ever finer steps until the top edge shows the top of the selection
                     int step = 1000;
@@ -196,13 +195,13 @@ namespace MonCtrlLib
                             }
                         }
                     }
-                    GetChartSettings().VerticalZoom = GetChartSettings().VerticalZoom;
+                    ZoomDialog.ZoomFactorY = ZoomDialog.ZoomFactorY;
                 }
 
                 _monitor.LeftMouseDownPosition = _monitor.UnsetLeftPosition;
                 _monitor.LeftMouseUpPosition = _monitor.UnsetLeftPosition;
 
-                if (_monitor.DisplayMode == DisplayMode.Live && state == MonitorState.running)
+                if (_monitor.MonitorMode == MonitorMode.OnLineData && state == MonitorState.running)
                 {
                     _view.HScrollBar.Value = 0;
                 }

@@ -22,29 +22,26 @@ namespace MonCtrlLib
       if (e == null) return;
       if (hG8wK8s3FD) return;
       if (M5kwR2JPqD.IsBusy) return;
-      if (!M5kwR2JPqD.HasSignals) return;
-      if (M5kwR2JPqD.IsSuspended) return;
+      if (M5kwR2JPqD.Signals.Count == 0) return;
+      if (M5kwR2JPqD.FreezeMonitor) return;
 
       Rectangle barRect = new Rectangle(0, 0, VnowwtT27x.horzScale.Width + 1, VnowwtT27x.horzScale.Height);
-      using (SolidBrush background = new SolidBrush(MonCtrlStyle.BackgroundColor))
+      using (SolidBrush background = new SolidBrush(MonCtrlStyle.TimeScaleBackgroundColor))
       {
         e.Graphics.FillRectangle(background, barRect);
       }
 
       int numTicks = 10;  // default
-      if (MonCtrlStyle.HorzDrawing > 0) numTicks = MonCtrlStyle.HorzDrawing + 1;
-
-      UpdateHorzScale();
-      if (VnowwtT27x.scaleToolTip.Active) VnowwtT27x.scaleToolTip.RemoveAll();
+      if (MonCtrlStyle.VerticalGridLines > 0) numTicks = MonCtrlStyle.VerticalGridLines + 1;
 
       for (int position = 0; position <= numTicks; position++)
       {
-        Point start = new Point(position * (VnowwtT27x.horzScale.Width - 1) / (MonCtrlStyle.HorzDrawing + 1), VnowwtT27x.horzScale.Height);
-        Point end = new Point(position * (VnowwtT27x.horzScale.Width - 1) / (MonCtrlStyle.HorzDrawing + 1), 0);
+        Point start = new Point(position * (VnowwtT27x.horzScale.Width - 1) / numTicks, VnowwtT27x.horzScale.Height);
+        Point end = new Point(position * (VnowwtT27x.horzScale.Width - 1) / numTicks, 0);
 
         if (position > 0)
         {
-          Pen p = new Pen(MonCtrlStyle.HorzTickColor);
+          Pen p = new Pen(MonCtrlStyle.TimeScaleLinePen.Color);
           e.Graphics.DrawLine(p, start, end);
         }
 
@@ -71,13 +68,13 @@ namespace MonCtrlLib
         {
           SizeF tvSize = new SizeF();
           tvSize = e.Graphics.MeasureString(tvStr, MonCtrlStyle.TextFont);
-          SolidBrush textBrush = new SolidBrush(MonCtrlStyle.TextColor);
+          SolidBrush textBrush = new SolidBrush(MonCtrlStyle.TimeScaleTextColor);
           e.Graphics.DrawString(tvStr, MonCtrlStyle.TextFont, textBrush, end.X - tvSize.Width - 3f, 1f);
           textBrush.Dispose();
         }
         else
         {
-          SolidBrush textBrush = new SolidBrush(MonCtrlStyle.TextColor);
+          SolidBrush textBrush = new SolidBrush(MonCtrlStyle.TimeScaleTextColor);
           e.Graphics.DrawString(tvStr, MonCtrlStyle.TextFont, textBrush, end.X, 1f);
           textBrush.Dispose();
         }
@@ -105,20 +102,20 @@ namespace MonCtrlLib
       VnowwtT27x.comboActiveSignal.Items.Clear();
       for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
       {
-        if (!M5kwR2JPqD.AllSignals[i].Enabled) continue;
+        if (!M5kwR2JPqD.CheckBoxShowSignal[i].Checked) continue;
 
         VnowwtT27x.comboActiveSignal.Items.Add(new KeyValuePair<string, string>(i.ToString(),
-          "m" + i + M5kwR2JPqD.Signals[i].Title));
+          "m" + i + M5kwR2JPqD.Signals[i].FaceName));
         activeIndex = i;
         if (i == M5kwR2JPqD.ActiveSignalIndex)
           VnowwtT27x.comboActiveSignal.SelectedIndex = VnowwtT27x.comboActiveSignal.Items.Count - 1;
       }
       for (int i = 0; i < M5kwR2JPqD.ArithmeticSignals.Count; i++)
       {
-        if (!M5kwR2JPqD.AllSignals[M5kwR2JPqD.Signals.Count + i].Enabled) continue;
+        if (!M5kwR2JPqD.CheckBoxShowSignal[M5kwR2JPqD.Signals.Count + i].Checked) continue;
 
-        VnowwtT27x.comboActiveSignal.Items.Add(new KeyValuePair<string, string>(VnowwtT27x.comboActiveSignal.Items.Count.ToString(),
-          "m" + (M5kwR2JPqD.Signals.Count + i) + M5kwR2JPqD.ArithmeticSignals[i].Title));
+        VnowwtT27x.comboActiveSignal.Items.Add(new KeyValuePair<string, string>((M5kwR2JPqD.Signals.Count + i).ToString(),
+          "m" + (M5kwR2JPqD.Signals.Count + i) + M5kwR2JPqD.ArithmeticSignals[i].Name));
         activeIndex = M5kwR2JPqD.Signals.Count + i;
         if (M5kwR2JPqD.Signals.Count + i == M5kwR2JPqD.ActiveSignalIndex)
           VnowwtT27x.comboActiveSignal.SelectedIndex = VnowwtT27x.comboActiveSignal.Items.Count - 1;
@@ -153,30 +150,16 @@ namespace MonCtrlLib
 
       try
       {
-        VnowwtT27x.vertScale.Refresh();
-        VnowwtT27x.graphPanel.Refresh();
+        VnowwtT27x.vertScaleLeft.Refresh();
+        VnowwtT27x.chartCtrl.Refresh();
         OpenLegend(true);
-        ModelOpenDialogWrite();
-        VnowwtT27x.legendPanel.Refresh();
-        VnowwtT27x.statsPanel.Refresh();
-        OpenStyle(true);
+        VnowwtT27x.listViewLegend.Refresh();
+        VnowwtT27x.signalPanel.Refresh();
       }
       catch (Exception ex)
       {
-        GdSwGeEhmU.LogError("Failed to update selected signal: " + ex.ExceptionToString());
+        GdSwGeEhmU.Error("Failed to update selected signal: " + ex.ToString());
       }
-    }
-
-    private void FillTriggerModes()
-    {
-      if (VnowwtT27x == null) return;
-
-      VnowwtT27x.comboTriggerMode.Enabled = false;
-      VnowwtT27x.comboTriggerMode.Items.Clear();
-      VnowwtT27x.comboTriggerMode.Items.Add("Mode 1");
-      VnowwtT27x.comboTriggerMode.Items.Add("Mode 2");
-      VnowwtT27x.comboTriggerMode.Items.Add("Mode 3");
-      VnowwtT27x.comboTriggerMode.SelectedIndex = 0;
     }
   }
 }

@@ -18,24 +18,24 @@ namespace MonCtrlLib
             if (hG8wK8s3FD)
                 return;
 
-            if (M5kwR2JPqD.Disposed)
+            if (M5kwR2JPqD.IsLocked)
                 return;
 
             if (e == null)
                 return;
 
-            if (M5kwR2JPqD.SuspendDrawing)
+            if (M5kwR2JPqD.FreezeMonitor)
                 return;
 
-            VnowwtT27x.VertScaleLeft.BackColor = MonCtrlStyle.VertScaleLeftColour;
+            VnowwtT27x.VertScaleLeft.BackColor = MonCtrlStyle.YScaleBackgroundColor;
 
             if (M5kwR2JPqD.Signals.Count == 0)
                 return;
 
             int xLines = 4;
 
-            if (MonCtrlStyle.NumberXHorizontalLines > 0)
-                xLines = MonCtrlStyle.NumberXHorizontalLines + 1;
+            if (MonCtrlStyle.HorizontalGridLines > 0)
+                xLines = MonCtrlStyle.HorizontalGridLines + 1;
 
             Color seriesColour;
 
@@ -43,7 +43,7 @@ namespace MonCtrlLib
             {
                 try
                 {
-                    seriesColour = ChartMath.IntFromColor(ChartMath.FromEvent(M5kwR2JPqD.Signals[M5kwR2JPqD.Current].Colour));
+                    seriesColour = M5kwR2JPqD.Signals[M5kwR2JPqD.Current].SignalPen.Color;
                 }
                 catch
                 {
@@ -57,7 +57,7 @@ namespace MonCtrlLib
 
                 try
                 {
-                    seriesColour = ChartMath.IntFromColor(ChartMath.FromEvent(M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.Current - M5kwR2JPqD.Signals.Count].Colour));
+                    seriesColour = M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.Current - M5kwR2JPqD.Signals.Count].SignalPen.Color;
                 }
                 catch
                 {
@@ -82,9 +82,9 @@ namespace MonCtrlLib
                                 continue;
                         }
 
-                        Point ptText = new Point(VnowwtT27x.VertScaleLeft.Width, i * VnowwtT27x.VertScaleLeft.Height / (MonCtrlStyle.NumberXHorizontalLines + 1));
+                        Point ptText = new Point(VnowwtT27x.VertScaleLeft.Width, i * VnowwtT27x.VertScaleLeft.Height / xLines);
 
-                        Double dblval = (Double)(i * VnowwtT27x.VertScaleLeft.Height) / (MonCtrlStyle.NumberXHorizontalLines + 1);
+                        Double dblval = (Double)(i * VnowwtT27x.VertScaleLeft.Height) / xLines;
 
                         double val = CalculateYDrawPoints(M5kwR2JPqD.Current, dblval);
 
@@ -94,22 +94,22 @@ namespace MonCtrlLib
                         {
                             try
                             {
-                                sVal = (string)ChartMath.CalculateYValueFromPosition(M5kwR2JPqD.Signals[M5kwR2JPqD.Current], val);
+                                sVal = M5kwR2JPqD.Signals[M5kwR2JPqD.Current].GetValueAsString(val);
                             }
                             catch
                             {
-                                sVal = (string)ChartMath.EngFormat(1e-18);
+                                sVal = val.ToString();
                             }
                         }
                         else
                         {
                             try
                             {
-                                sVal = (string)ChartMath.CalculateYValueFromPosition(M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.Current - M5kwR2JPqD.Signals.Count], val);
+                                sVal = M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.Current - M5kwR2JPqD.Signals.Count].GetValueAsString(val);
                             }
                             catch
                             {
-                                sVal = (string)ChartMath.EngFormat(1e-18);
+                                sVal = val.ToString();
                             }
                         }
 
@@ -169,7 +169,7 @@ namespace MonCtrlLib
             if (hG8wK8s3FD)
                 return;
 
-            if (M5kwR2JPqD.Disposed)
+            if (M5kwR2JPqD.IsLocked)
                 return;
 
             VnowwtT27x.VertScaleLeft.Invalidate();
@@ -184,16 +184,16 @@ namespace MonCtrlLib
             if (e == null)
                 return;
 
-            if (M5kwR2JPqD.SuspendDrawing)
+            if (M5kwR2JPqD.FreezeMonitor)
                 return;
 
             if (hG8wK8s3FD)
                 return;
 
-            if (M5kwR2JPqD.Disposed)
+            if (M5kwR2JPqD.IsLocked)
                 return;
 
-            VnowwtT27x.VertScaleRight.BackColor = MonCtrlStyle.VertScaleRightColour;
+            VnowwtT27x.VertScaleRight.BackColor = MonCtrlStyle.YScaleBackgroundColor;
 
             int calcRows = 0;
 
@@ -201,7 +201,7 @@ namespace MonCtrlLib
             {
                 try
                 {
-                    if (M5kwR2JPqD.SeriesVisible[i])
+                    if (M5kwR2JPqD.CheckBoxShowSignal[i].Checked)
                         calcRows++;
                 }
                 catch
@@ -220,13 +220,13 @@ namespace MonCtrlLib
             int lastWidth = 30;
             int x = 0;
 
-            for (int i = 0; i < M5kwR2JPqD.SeriesCount; i++)
+            for (int i = 0; i < M5kwR2JPqD.MaxNumberOfSignals; i++)
             {
                 try
                 {
-                    var maxText = M5kwR2JPqD.ValueTextMax[i];
-                    var midText = M5kwR2JPqD.ValueTextMid[i];
-                    var minText = M5kwR2JPqD.ValueTextMin[i];
+                    var maxText = M5kwR2JPqD.LabelMax[i];
+                    var midText = M5kwR2JPqD.LabelAvg[i];
+                    var minText = M5kwR2JPqD.LabelMin[i];
 
                     maxText.Height = yMaxLen;
                     maxText.Left = 2;
@@ -240,7 +240,7 @@ namespace MonCtrlLib
                     midText.Left = 2;
                     midText.Top = VnowwtT27x.VertScaleRight.Height / 2 - calcRows * midText.Height / 2 + x * midText.Height;
 
-                    if (i >= M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count || !M5kwR2JPqD.SeriesVisible[i])
+                    if (i >= M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count || !M5kwR2JPqD.CheckBoxShowSignal[i].Checked)
                     {
                         minText.Width = 10;
                         maxText.Width = 10;
@@ -255,28 +255,28 @@ namespace MonCtrlLib
                     minText.Visible = true;
                     midText.Visible = true;
 
-                    double minPos = CalculateYDrawPoints(i, VnowwtT27x.PlotArea.Height);
+                    double minPos = CalculateYDrawPoints(i, VnowwtT27x.ChartCtrl.Height);
                     double maxPos = CalculateYDrawPoints(i, 0);
 
                     if (i < M5kwR2JPqD.Signals.Count)
                     {
-                        maxText.ForeColor = ChartMath.CvtToDrawColour(M5kwR2JPqD.Signals[i].Colour);
-                        minText.ForeColor = ChartMath.CvtToDrawColour(M5kwR2JPqD.Signals[i].Colour);
-                        midText.ForeColor = ChartMath.CvtToDrawColour(M5kwR2JPqD.Signals[i].Colour);
+                        maxText.ForeColor = M5kwR2JPqD.Signals[i].SignalPen.Color;
+                        minText.ForeColor = M5kwR2JPqD.Signals[i].SignalPen.Color;
+                        midText.ForeColor = M5kwR2JPqD.Signals[i].SignalPen.Color;
 
-                        minText.Text = (string)ChartMath.CalculateYValueFromPosition(M5kwR2JPqD.Signals[i], minPos);
-                        maxText.Text = (string)ChartMath.CalculateYValueFromPosition(M5kwR2JPqD.Signals[i], maxPos);
-                        midText.Text = (string)ChartMath.CalculateYValueFromPosition(M5kwR2JPqD.Signals[i], (minPos + maxPos) / 2);
+                        minText.Text = M5kwR2JPqD.Signals[i].GetValueAsString(minPos);
+                        maxText.Text = M5kwR2JPqD.Signals[i].GetValueAsString(maxPos);
+                        midText.Text = M5kwR2JPqD.Signals[i].GetValueAsString((minPos + maxPos) / 2);
                     }
                     else
                     {
-                        maxText.ForeColor = ChartMath.CvtToDrawColour(M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].Colour);
-                        minText.ForeColor = ChartMath.CvtToDrawColour(M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].Colour);
-                        midText.ForeColor = ChartMath.CvtToDrawColour(M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].Colour);
+                        maxText.ForeColor = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].SignalPen.Color;
+                        minText.ForeColor = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].SignalPen.Color;
+                        midText.ForeColor = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].SignalPen.Color;
 
-                        minText.Text = (string)ChartMath.CalculateYValueFromPosition(M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count], minPos);
-                        maxText.Text = (string)ChartMath.CalculateYValueFromPosition(M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count], maxPos);
-                        midText.Text = (string)ChartMath.CalculateYValueFromPosition(M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count], (minPos + maxPos) / 2);
+                        minText.Text = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetValueAsString(minPos);
+                        maxText.Text = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetValueAsString(maxPos);
+                        midText.Text = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetValueAsString((minPos + maxPos) / 2);
                     }
 
                     minText.Width = (int)e.Graphics.MeasureString(minText.Text, minText.Font).Width + 10;

@@ -48,25 +48,19 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (M5kwR2JPqD.IsCursorHidden())
-            {
-                return;
-            }
-
             VnowwtT27x.CursorCtrl.Width = VnowwtT27x.SceneCtrl.Width + M5kwR2JPqD.GetLeftMargin() + M5kwR2JPqD.GetRightMargin();
             VnowwtT27x.CursorCtrl.Left = VnowwtT27x.SceneCtrl.Left - M5kwR2JPqD.GetLeftMargin();
 
-            if (VnowwtT27x.CursorCtrl.Height != 3 + VnowwtT27x.PreRunCtrl.Height + VnowwtT27x.ImageCtrl.Height)
+            if (VnowwtT27x.CursorCtrl.Height != 3 + VnowwtT27x.labelLeftCursor.Height + VnowwtT27x.labelLeftCursor2.Height)
             {
-                VnowwtT27x.CursorCtrl.Height = 3 + VnowwtT27x.PreRunCtrl.Height + VnowwtT27x.ImageCtrl.Height;
-                eAwOrwFvVY();
+                VnowwtT27x.CursorCtrl.Height = 3 + VnowwtT27x.labelLeftCursor.Height + VnowwtT27x.labelLeftCursor2.Height;
             }
 
             // Change the background colour
-            VnowwtT27x.CursorCtrl.BackColor = this.MonCtrlStyle.BackgroundColor;
+            VnowwtT27x.CursorCtrl.BackColor = this.MonCtrlStyle.CursorControlBackgroundColor;
 
-            Pen borderPen = new Pen(this.MonCtrlStyle.BorderColor);
-            e.Graphics.DrawLine(borderPen, 0, 0, VnowwtT27x.CursorCtrl.Width, VnowwtT27x.CursorCtrl.Height);
+            Pen borderPen = new Pen(this.MonCtrlStyle.CursorControlRectColor);
+            e.Graphics.DrawRectangle(borderPen, 0, 0, VnowwtT27x.CursorCtrl.Width - 1, VnowwtT27x.CursorCtrl.Height - 1);
             borderPen.Dispose();
 
             Point[] arrow = new Point[3];
@@ -79,13 +73,13 @@ namespace MonCtrlLib
             e.Graphics.DrawPolygon(pen, arrow);
             if (M5kwR2JPqD.GetMouseOnCursorCtrl() == 1)
             {
-                Brush highlightBrush = new SolidBrush(this.MonCtrlStyle.CursorHighlightColor);
+                Brush highlightBrush = new SolidBrush(this.MonCtrlStyle.CursorActiveHandleColor);
                 e.Graphics.FillPolygon(highlightBrush, arrow);
                 highlightBrush.Dispose();
             }
             else
             {
-                Brush brush = new SolidBrush(this.MonCtrlStyle.CursorColor);
+                Brush brush = new SolidBrush(this.MonCtrlStyle.CursorHandleColor);
                 e.Graphics.FillPolygon(brush, arrow);
                 brush.Dispose();
             }
@@ -97,13 +91,13 @@ namespace MonCtrlLib
             pen.Dispose();
             if (M5kwR2JPqD.GetMouseOnCursorCtrl() == 2)
             {
-                Brush highlightBrush = new SolidBrush(this.MonCtrlStyle.CursorHighlightColor);
+                Brush highlightBrush = new SolidBrush(this.MonCtrlStyle.CursorActiveHandleColor);
                 e.Graphics.FillPolygon(highlightBrush, arrow);
                 highlightBrush.Dispose();
                 return;
             }
 
-            Brush brush2 = new SolidBrush(this.MonCtrlStyle.CursorColor);
+            Brush brush2 = new SolidBrush(this.MonCtrlStyle.CursorHandleColor);
             e.Graphics.FillPolygon(brush2, arrow);
             brush2.Dispose();
         }

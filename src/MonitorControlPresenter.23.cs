@@ -30,22 +30,19 @@ namespace MonCtrlLib
             if (view == null)
                 return;
 
-            if (_isShownInitially || model.IsAcquiring)
+            if (_isShownInitially || model.MonitorState == MonitorState.running)
                 return;
 
             if (!view.ToolboxButtonArithmeticSignals.Enabled)
                 return;
 
-            GetOperatorSelectionForm().ShowDialog();
-            if (GetOperatorSelectionForm().DialogResult == DialogResult.OK)
+            ArithmeticSignalsDialog.UpdateSignals();
+            if (ArithmeticSignalsDialog.ShowDialog() == DialogResult.OK)
             {
-                ApplyOperatorSelection();
                 this.FetchDataIntoDisplayBuffer(-1);
-                CalculateArithmeticSignals();
             }
 
-            UpdateChartLayout();
-            RedrawChart();
+            view.ChartCtrl.Invalidate();
             InitLegend();
         }
 
@@ -66,15 +63,15 @@ namespace MonCtrlLib
             view.NeedleValueLabel.Font = view.Font;
 
             // first cursor
-            cursorTime = PositionToSeconds(GetCursorPosition());
-            if (GetCursorPosition() < 0)
+            cursorTime = TimeAtPosition(DcVOSxvlrZ());
+            if (DcVOSxvlrZ() < 0)
             {
                 view.CursorNameLabel.Visible = false;
                 view.CursorValueLabel.Visible = false;
             }
             else
             {
-                if (forceRefresh || cursorTime != model.LastCursorTime || GetCursorPosition() != model.LastCursorPosition)
+                if (forceRefresh || cursorTime != model.OldSecondsLeft || DcVOSxvlrZ() != model.OldCursorLeft)
                 {
                     buf = "";
                     if (model.Signals.Count > 0)
@@ -97,7 +94,7 @@ namespace MonCtrlLib
                     view.CursorValueLabel.BackColor = SystemColors.Info;
                     view.CursorValueLabel.BorderStyle = BorderStyle.None;
 
-                    resolution = Convert.ToInt32(model.TimeResolution);
+                    resolution = Convert.ToInt32(model.MonitorSettings.SampleInterval);
                     buf = "t1 = ";
                     if (resolution % 1000000 == 0)
                         buf += cursorTime.ToString();
@@ -113,14 +110,14 @@ namespace MonCtrlLib
                         buf += cursorTime.ToString("0.00000");
                     else
                         buf += cursorTime.ToString("0.000000");
-                    buf = buf + " : " + Convert.ToString(((object[])model.CursorValues)[model.SelectedSignalIndex]);
+                    buf = buf + " : " + model.LabelY1[model.SelectedSignalIndex].Text;
                     view.CursorValueLabel.Text = buf;
                 }
 
                 if (view.CursorNameLabel.Width > view.CursorValueLabel.Width)
-                    left = model.ChartLeft + GetCursorPosition() - 10 - view.CursorNameLabel.Width;
+                    left = model.ChartLeft + DcVOSxvlrZ() - 10 - view.CursorNameLabel.Width;
                 else
-                    left = model.ChartLeft + GetCursorPosition() - 10 - view.CursorValueLabel.Width;
+                    left = model.ChartLeft + DcVOSxvlrZ() - 10 - view.CursorValueLabel.Width;
                 if (left < 0)
                     left = 0;
                 view.CursorNameLabel.Left = left;
@@ -128,16 +125,16 @@ namespace MonCtrlLib
             }
 
             // second cursor
-            needleTime = PositionToSeconds(GetNeedlePosition());
-            if (GetNeedlePosition() >= view.ChartPictureBox.Width)
+            needleTime = TimeAtPosition(GetNeedlePosition());
+            if (GetNeedlePosition() >= view.ChartCtrl.Width)
             {
                 view.NeedleNameLabel.Visible = false;
                 view.NeedleValueLabel.Visible = false;
             }
             else
             {
-                if (forceRefresh || needleTime != model.LastNeedleTime || cursorTime != model.LastCursorTime
-                    || GetCursorPosition() != model.LastCursorPosition || GetNeedlePosition() != model.LastNeedlePosition)
+                if (forceRefresh || needleTime != model.OldSecondsRight || cursorTime != model.OldSecondsLeft
+                    || DcVOSxvlrZ() != model.OldCursorLeft || GetNeedlePosition() != model.OldCursorRight)
                 {
                     buf = "";
                     if (model.Signals.Count > 0)
@@ -160,7 +157,7 @@ namespace MonCtrlLib
                     view.NeedleValueLabel.BackColor = SystemColors.Info;
                     view.NeedleValueLabel.BorderStyle = BorderStyle.None;
 
-                    resolution = Convert.ToInt32(model.TimeResolution);
+                    resolution = Convert.ToInt32(model.MonitorSettings.SampleInterval);
                     buf = "t2 = ";
                     if (resolution % 1000000 == 0)
                         buf += needleTime.ToString();
@@ -176,7 +173,7 @@ namespace MonCtrlLib
                         buf += needleTime.ToString("0.00000");
                     else
                         buf += needleTime.ToString("0.000000");
-                    buf = buf + " : " + Convert.ToString(((object[])model.NeedleValues)[model.SelectedSignalIndex]);
+                    buf = buf + " : " + model.LabelY2[model.SelectedSignalIndex].Text;
                     view.NeedleValueLabel.Text = buf;
                 }
 
@@ -184,19 +181,19 @@ namespace MonCtrlLib
                 if (view.NeedleNameLabel.Width > view.NeedleValueLabel.Width)
                     labelWidth = view.NeedleNameLabel.Width;
 
-                if (model.ChartOffset + view.ChartPictureBox.Width - GetNeedlePosition() - 20 >= labelWidth)
+                if (model.CurWidthOnRight + view.ChartCtrl.Width - GetNeedlePosition() - 20 >= labelWidth)
                     view.NeedleNameLabel.Left = model.ChartLeft + GetNeedlePosition() + 10;
-                else if (GetNeedlePosition() - GetCursorPosition() - 20 >= labelWidth)
+                else if (GetNeedlePosition() - DcVOSxvlrZ() - 20 >= labelWidth)
                     view.NeedleNameLabel.Left = model.ChartLeft + GetNeedlePosition() - 10 - labelWidth;
                 else
                     view.NeedleNameLabel.Left = model.ChartLeft + GetNeedlePosition() + 10;
                 view.NeedleValueLabel.Left = view.NeedleNameLabel.Left;
             }
 
-            model.LastCursorTime = cursorTime;
-            model.LastNeedleTime = needleTime;
-            model.LastCursorPosition = GetCursorPosition();
-            model.LastNeedlePosition = GetNeedlePosition();
+            model.OldSecondsLeft = cursorTime;
+            model.OldSecondsRight = needleTime;
+            model.OldCursorLeft = DcVOSxvlrZ();
+            model.OldCursorRight = GetNeedlePosition();
         }
         #endregion
     }
