@@ -28,38 +28,36 @@ namespace MonCtrlLib
             if (M5kwR2JPqD.IsBusy)
                 return;
 
-            if (!VnowwtT27x.GetMonitorDataGridView().Enabled)
+            if (!VnowwtT27x.ToolboxButtonShowMeasuringPoints.Enabled)
                 return;
 
-            if (M5kwR2JPqD.IsOfflineMode)
+            if (M5kwR2JPqD.ShowMeasuringPoints)
             {
-                M5kwR2JPqD.IgnoreQualityCode = false;
-                M5kwR2JPqD.LabelService.ShowLabelOnLineDataCollectionInProgress(VnowwtT27x.GetMonitorDataGridView(), UserMessages.ShowingOfflineMeasurementPoints.ToLocal());
+                M5kwR2JPqD.ShowMeasuringPoints = false;
             }
             else
             {
-                M5kwR2JPqD.IgnoreQualityCode = true;
-                M5kwR2JPqD.LabelService.ShowLabelOnLineDataCollectionInProgress(VnowwtT27x.GetMonitorDataGridView(), UserMessages.RetrievingMeasurementPoints.ToLocal());
+                M5kwR2JPqD.ShowMeasuringPoints = true;
             }
 
-            VnowwtT27x.MonitorView.Refresh();
+            VnowwtT27x.ChartCtrl.Refresh();
         }
 
         private void ResolveVecortList()
         {
-            if (M5kwR2JPqD.HasSignals)
+            if (M5kwR2JPqD.Signals.Count > 0)
             {
                 string[] vector = new string[M5kwR2JPqD.Signals.Count];
 
                 for (int count = 0; count < M5kwR2JPqD.Signals.Count; count++)
                 {
-                    if (M5kwR2JPqD.Signals[count].VectorAddress != null)
+                    if (GetMonitoringItemName(M5kwR2JPqD.Signals[count]) != null)
                     {
-                        vector[count] = $@"{M5kwR2JPqD.Signals[count].VectorAddress.SignalAddress}{M5kwR2JPqD.Signals[count].VectorAddress.ArrayIndex}";
+                        vector[count] = GetMonitoringItemName(M5kwR2JPqD.Signals[count]);
                     }
                 }
 
-                OPCServer.ResolveVector(vector);
+                OPCServer.StopMonitoring(vector);
             }
 
             OPCServer.Refresh();
@@ -85,9 +83,9 @@ namespace MonCtrlLib
         {
             if (VnowwtT27x != null)
             {
-                if (VnowwtT27x.StartMonitorButton.Enabled)
+                if (VnowwtT27x.ToolboxButtonStartMonitor.Enabled)
                 {
-                    if (AskToSaveBeforeMonitoring() == MessageBoxResult.Yes)
+                    if (AskToSaveMonitorData(true) != MessageBoxResult.Cancel)
                     {
                         StartMonitoring();
                     }
@@ -104,7 +102,7 @@ namespace MonCtrlLib
 
             if (M5kwR2JPqD.MonitorState == MonitorState.paused)
             {
-                VnowwtT27x.MonitorProgressBar.Value = 0;
+                OPCServer.ResumePollingItems();
                 FetchDataIntoDisplayBuffer(-1);
                 M5kwR2JPqD.MonitorState = MonitorState.running;
                 return;
@@ -112,12 +110,11 @@ namespace MonCtrlLib
 
             Point cursorPosition = Cursor.Position;
 
-            if (AskToSaveChanges(true) == MessageBoxResult.Cancel)
+            if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
                 return;
 
             M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
 
-            PauseAndTaggingMonitoring();
 
             M5kwR2JPqD.MonitorState = MonitorState.idle;
 
@@ -131,31 +128,24 @@ namespace MonCtrlLib
             if (M5kwR2JPqD.IsBusy)
                 return;
 
-            ResetOpcErrorCount();
+            ZoomDialog.ResetZoom();
 
             M5kwR2JPqD.FilesOnMonitor.Clear();
 
-            AddSignalsToMonitorFile();
 
-            ClearMonitorDataTable();
 
-            ChangeColourForOffline();
 
-            VnowwtT27x.MonitorProgressBar.Value = 0;
 
-            M5kwR2JPqD.ErrorCount = 0;
 
             FetchDataIntoDisplayBuffer(-1);
 
             SaveDefaultConfiguration(true);
 
-            UsageAnalyticsCollector.PageUsage(GetUsageStatisticsLogger());
 
-            VnowwtT27x.MonitorProgressBar.Value = 0;
 
-            VnowwtT27x.MonitorView.Refresh();
+            VnowwtT27x.ChartCtrl.Refresh();
 
-            if (M5kwR2JPqD.MonitorState == MonitorState.idle && M5kwR2JPqD.HasSignals)
+            if (M5kwR2JPqD.MonitorState == MonitorState.idle && M5kwR2JPqD.Signals.Count > 0)
             {
                 List<string> duplicateFilteredSignals = new List<string>();
 
@@ -169,10 +159,7 @@ namespace MonCtrlLib
                 {
                     signalToBeMonitored = string.Empty;
 
-                    if (signal.VectorAddress != null)
-                        signalToBeMonitored = $"{signal.VectorAddress.SignalAddress}{signal.VectorAddress.ArrayIndex}";
-                    else if (signal.ScalarAddress != null)
-                        signalToBeMonitored = $"{signal.ScalarAddress.SignalAddress}{signal.ScalarAddress.ArrayIndex}";
+                    signalToBeMonitored = GetMonitoringItemName(signal) ?? string.Empty;
 
                     if (string.IsNullOrEmpty(signalToBeMonitored))
                         continue;
@@ -190,10 +177,10 @@ namespace MonCtrlLib
 
                 string errorText = "";
 
-                if (OPCServer.StartMonitoring(monitoredSignals, (uint)M5kwR2JPqD.MonitorCycle.TotalMilliseconds / 1000u, ref errorText))
+                if (OPCServer.StartMonitoring(monitoredSignals, (uint)M5kwR2JPqD.MonitorSettings.SampleInterval / 1000u, ref errorText))
                 {
-                    if (VnowwtT27x.ForceWriteCheckBox.Checked)
-                        OPCServer.ForceWriteToLines();
+                    if (VnowwtT27x.CheckBoxDisablePolling.Checked)
+                        OPCServer.StopPollingItems();
                     else
                         OPCServer.Refresh();
                 }
@@ -201,17 +188,20 @@ namespace MonCtrlLib
                 {
                     M5kwR2JPqD.MonitorState = MonitorState.idle;
 
-                    string message = string.Format(UserMessages.StartMonitoringFailed.ToLocal(), DialogErrorPrefix, errorText);
+                    string message = GetLangString("StartMonitoringFailed") + ": " + errorText;
 
-                    GdSwGeEhmU.Error(string.Format(UserMessages.StartMonitoringFailed.ToLocal(), LogErrorPrefix, errorText));
+                    GdSwGeEhmU.Error(message);
 
-                    wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(message, "", new Guid(StartMonitoringFailedDialogId), MessageBoxButton.OK, null, null, ContentDisplayMethod.Text, null, null), null, null);
+                    wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(message, "", new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, ContentDisplayMethod.Text, null, null), null, null);
 
                     ResolveVecortList();
+
+                    VnowwtT27x.Cursor = Cursors.Default;
+                    return;
                 }
             }
 
-            M5kwR2JPqD.MonitorStartTime = DateTime.Now;
+            M5kwR2JPqD.StartTime = DateTime.Now;
 
             M5kwR2JPqD.MonitorState = MonitorState.running;
 

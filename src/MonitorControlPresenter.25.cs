@@ -46,7 +46,7 @@ namespace MonCtrlLib
             uint Channel;
             uint LowFrequency;
 
-            if (!M5kwR2JPqD.UseDatalogger)
+            if (!M5kwR2JPqD.UseMonitorLogger)
                 return;
 
             if (M5kwR2JPqD.Signals.Count == 0)
@@ -65,19 +65,19 @@ namespace MonCtrlLib
             {
                 if (Sig.Parameter != null)
                 {
-                    if (!IdList.Contains(Sig.Parameter.NumberStation))
-                        IdList.Add(Sig.Parameter.NumberStation);
-                    if (!SubIdList.Contains(Sig.Parameter.NumberPLC))
-                        SubIdList.Add(Sig.Parameter.NumberPLC);
-                    Pname = string.Format("{0}_{1}", Sig.Parameter.NumberStation, Sig.Parameter.NumberPLC);
+                    if (!IdList.Contains(Sig.NumberStation))
+                        IdList.Add(Sig.NumberStation);
+                    if (!SubIdList.Contains(Sig.NumberPLC))
+                        SubIdList.Add(Sig.NumberPLC);
+                    Pname = string.Format("{0}_{1}", Sig.NumberStation, Sig.NumberPLC);
                 }
                 else if (Sig.Variable != null)
                 {
-                    if (!IdList.Contains(Sig.Variable.NumberStation))
-                        IdList.Add(Sig.Variable.NumberStation);
-                    if (!SubIdList.Contains(Sig.Variable.NumberPLC))
-                        SubIdList.Add(Sig.Variable.NumberPLC);
-                    Pname = string.Format("{0}_{1}", Sig.Variable.NumberStation, Sig.Variable.NumberPLC);
+                    if (!IdList.Contains(Sig.NumberStation))
+                        IdList.Add(Sig.NumberStation);
+                    if (!SubIdList.Contains(Sig.NumberPLC))
+                        SubIdList.Add(Sig.NumberPLC);
+                    Pname = string.Format("{0}_{1}", Sig.NumberStation, Sig.NumberPLC);
                 }
                 else
                 {
@@ -91,7 +91,7 @@ namespace MonCtrlLib
                 }
             }
 
-            RecordArray = new DataLoggerSignal[M5kwR2JPqD.DataloggerSignalsCount];
+            RecordArray = new DataLoggerSignal[M5kwR2JPqD.MaxNumberOfSignals];
 
             for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
             {
@@ -99,7 +99,7 @@ namespace MonCtrlLib
                 if (M5kwR2JPqD.Signals[i].Parameter != null)
                 {
                     RecordArray[i].Type = 1;
-                    RecordArray[i].Id = (uint)(256 * M5kwR2JPqD.Signals[i].ParameterGroup + M5kwR2JPqD.Signals[i].ParameterNumber);
+                    RecordArray[i].Id = (uint)(256 * M5kwR2JPqD.Signals[i].Group + M5kwR2JPqD.Signals[i].Index);
                 }
                 else if (M5kwR2JPqD.Signals[i].Variable != null)
                 {
@@ -123,19 +123,19 @@ namespace MonCtrlLib
                 Channel = DataloggerChannels[Pname];
                 APStrings[i] = string.Format("{0}/{1}", M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC);
 
-                dl = (DataLogger)OPCServer.GetPLC(M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC).Datalogger;
+                dl = OPCServer.GetDrive(M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC).GetDataLogger();
 
-                if (dl != null && OPCServer.GetPLC(M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC).DataloggerInfo.ChannelsCount > 0u)
+                if (dl != null && OPCServer.GetDrive(M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC).Properties.NumberOfDataloggers > 0u)
                 {
                     APStrings[i] = APStrings[i].Replace("{Channel}", Channel.ToString("00"));
                 }
                 else if (M5kwR2JPqD.Signals[i].Parameter != null)
                 {
-                    APStrings[i] += string.Format("_MAXQ_{0}_{1}", M5kwR2JPqD.Signals[i].ParameterGroup, M5kwR2JPqD.Signals[i].ParameterNumber);
+                    APStrings[i] += string.Format("_MAXQ_{0}_{1}", M5kwR2JPqD.Signals[i].Group, M5kwR2JPqD.Signals[i].Index);
                 }
                 else if (M5kwR2JPqD.Signals[i].Variable != null)
                 {
-                    APStrings[i] += M5kwR2JPqD.Signals[i].Variable.Name;
+                    APStrings[i] += M5kwR2JPqD.Signals[i].Variable.OpcAddress;
                 }
 
                 Channel++;
@@ -149,9 +149,9 @@ namespace MonCtrlLib
                 PLCStrings[j] = string.Format("{0}/{1}", M5kwR2JPqD.Signals[j].NumberStation, M5kwR2JPqD.Signals[j].NumberPLC);
             }
 
-            OPCServer.AddItems(PLCStrings);
+            OPCServer.ClearItemsFromMonitoring();
             Thread.Sleep(10);
-            OPCServer.ReadItemsSync();
+            OPCServer.Refresh();
 
             LowFrequency = 10000;
 
@@ -173,14 +173,14 @@ namespace MonCtrlLib
                     continue;
                 }
 
-                dl = (DataLogger)OPCServer.GetPLC(NumberStation, NumberPLC).Datalogger;
+                dl = OPCServer.GetDrive(NumberStation, NumberPLC).GetDataLogger();
 
                 if (dl == null || dl.ReadDataLoggerProperties(M5kwR2JPqD.DataloggerName, ref properties) == -1)
                     continue;
 
                 DataloggerConfiguration config = DataloggerConfigurations[Pname];
 
-                for (int i = config.SignalTable.Count; i < properties.NumberOfSignals && i < M5kwR2JPqD.DataloggerSignalsCount; i++)
+                for (int i = config.SignalTable.Count; i < properties.NumberOfSignals && i < M5kwR2JPqD.MaxNumberOfSignals; i++)
                 {
                     // Формирование конфигурации
                     RecordArray[i] = new DataLoggerSignal();
@@ -191,9 +191,9 @@ namespace MonCtrlLib
                 }
 
                 uint CurrentValue = 0;
-                if (!M5kwR2JPqD.Ldr.IsAutoFrequency)
+                if (!M5kwR2JPqD.MonitorSettings.UseAutoInterval)
                 {
-                    CurrentValue = (uint)M5kwR2JPqD.Ldr.LowFrequency;
+                    CurrentValue = (uint)M5kwR2JPqD.MonitorSettings.SampleInterval;
                 }
                 else
                 {
@@ -246,11 +246,11 @@ namespace MonCtrlLib
                         LowerTimeLevel++;
                 }
 
-                config.TimeLevelIndex = LevelConfigIndex;
+                config.TimeLevel = LevelConfigIndex;
 
                 // Время, установленное в конфигурации
-                config.EventTimeLevel = (ushort)LowerTimeLevel;
-                config.EventType = (ushort)1;
+                config.Multiplier = (ushort)LowerTimeLevel;
+                config.Mode = (ushort)1;
 
                 if (properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel < LowFrequency)
                 {
@@ -268,12 +268,12 @@ namespace MonCtrlLib
                 dl.WriteDataLoggerConfiguration(M5kwR2JPqD.DataloggerName, ref config);
             }
 
-            if (M5kwR2JPqD.Ldr.IsAutoFrequency)
+            if (M5kwR2JPqD.MonitorSettings.UseAutoInterval)
             {
-                M5kwR2JPqD.Ldr.LowFrequency = (int)LowFrequency;
+                M5kwR2JPqD.MonitorSettings.SampleInterval = (int)LowFrequency;
             }
 
-            OPCServer.SubscribeItems(APStrings);
+            OPCServer.AddItemsToMonitoring(APStrings);
         }
 
         /// <summary>
@@ -288,8 +288,8 @@ namespace MonCtrlLib
             wj1wIKuZ2c.ShowDialog(
                 DialogType.Question,
                 new DialogConfiguration(
-                    LocalizationManager.GetString("SwitchToOnlineTitle"),
-                    LocalizationManager.GetString("SwitchToOnlineMessage"),
+                    GetLangString("SwitchToOnlineTitle"),
+                    GetLangString("SwitchToOnlineMessage"),
                     new Guid("00000000-0000-0000-0000-000000000000"),
                     MessageBoxButton.YesNo,
                     null,
@@ -300,18 +300,16 @@ namespace MonCtrlLib
                 null,
                 null);
 
-            if (wj1wIKuZ2c.LastResult != MessageBoxResult.Yes)
-                return wj1wIKuZ2c.LastResult;
+            if (wj1wIKuZ2c.Result != MessageBoxResult.Yes)
+                return wj1wIKuZ2c.Result;
 
-            ClearOfflineData();
-            InitializationOPCItemsSystem();
-            CreateTagsControlCheckboxes();
-            M5kwR2JPqD.ChangeMode(MonitorMode.OnLineData);
-            SelectSignalToConfigure();
-            M5kwR2JPqD.ChangeState(MonitorState.idle);
-            RefreshView();
+            M5kwR2JPqD.FilesOnMonitor.Clear();
+            M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+            OnMonitorModeChanged();
+            M5kwR2JPqD.MonitorState = MonitorState.idle;
+            InitLegend();
 
-            return wj1wIKuZ2c.LastResult;
+            return wj1wIKuZ2c.Result;
         }
     }
 }

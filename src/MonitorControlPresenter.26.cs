@@ -28,7 +28,7 @@ namespace MonCtrlLib
 
             if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
             {
-                GdSwGeEhmU.LogWarning("INFO_EXCESS_DEVICE_SIGNALS_DL6" + " - " + "TITLE_EXCESS_DEVICE_SIGNALS_DL6");
+                GdSwGeEhmU.Warn("INFO_EXCESS_DEVICE_SIGNALS_DL6" + " - " + "TITLE_EXCESS_DEVICE_SIGNALS_DL6");
                 wj1wIKuZ2c.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.MESSAGEBOX,
                                                                                 new Core.Lib.UserControls.MessageWindowServices.DialogConfiguration(
                                                                                     "TITLE_EXCESS_DEVICE_SIGNALS_DL6",
@@ -51,7 +51,7 @@ namespace MonCtrlLib
             var cNewBTDs = new List<ParameterBaseDTO>();
             for (var x = 0; x < M5kwR2JPqD.Signals.Count; x++)
             {
-                cNewBTDs.Add((ParameterBaseDTO)M5kwR2JPqD.Signals[x]);
+                cNewBTDs.Add(M5kwR2JPqD.Signals[x].ParameterDto ?? (ParameterBaseDTO)M5kwR2JPqD.Signals[x].AppParameterDto);
             }
             //new form selection
 
@@ -75,15 +75,15 @@ namespace MonCtrlLib
                 {
                     continue;
                 }
-                cNewSignalAdded.Appearance.Color = GetSignalColor(M5kwR2JPqD.Signals.Count);
+                cNewSignalAdded.SignalPen.Color = NextChannelColor(M5kwR2JPqD.Signals.Count);
             }
 
-            var signalsChanged = M5kwR2JPqD.SignalsModified;
+            var signalsChanged = false;
             if (previousSignals.Count == M5kwR2JPqD.Signals.Count)
             {
                 for (var i = 0; i < previousSignals.Count; i++)
                 {
-                    if (previousSignals[i] != M5kwR2JPqD.Signals[i])
+                    if (!previousSignals[i].Equals(M5kwR2JPqD.Signals[i]))
                     {
                         signalsChanged = true;
                     }
@@ -109,15 +109,13 @@ namespace MonCtrlLib
                     {
                         continue;
                     }
-                    signal.IsVisible = previousSignal.IsVisible;
-                    signal.LineThickness = previousSignal.LineThickness;
-                    signal.LineStyle = previousSignal.LineStyle;
-                    signal.Offset = previousSignal.Offset;
-                    signal.Gain = previousSignal.Gain;
-                    signal.AxisIndex = previousSignal.AxisIndex;
-                    signal.Appearance = previousSignal.Appearance;
-                    M5kwR2JPqD.SignalGains[i] = signal.Gain;
-                    M5kwR2JPqD.SignalOffsets[i] = signal.Offset;
+                    signal.AlarmLimitHigh = previousSignal.AlarmLimitHigh;
+                    signal.AlarmLimitLow = previousSignal.AlarmLimitLow;
+                    signal.DisplayFormat = previousSignal.DisplayFormat;
+                    signal.MaxValue = previousSignal.MaxValue;
+                    signal.MinValue = previousSignal.MinValue;
+                    signal.Mask = previousSignal.Mask;
+                    signal.SignalPen = previousSignal.SignalPen;
                 }
             }
 
@@ -132,11 +130,11 @@ namespace MonCtrlLib
                     ISignal secondOperand = null;
                     foreach (var signal in M5kwR2JPqD.Signals)
                     {
-                        if (arithmeticSignal.FirstOperand == signal)
+                        if (signal.Equals(arithmeticSignal.FirstOperand))
                         {
                             firstOperand = signal;
                         }
-                        if (arithmeticSignal.SecondOperand == signal)
+                        if (signal.Equals(arithmeticSignal.SecondOperand))
                         {
                             secondOperand = signal;
                         }
@@ -156,15 +154,10 @@ namespace MonCtrlLib
                 }
             } while (!arithmeticSignalsValid);
 
-            UpdateSignalsList();
-            RebuildChartSeries();
-            VnowwtT27x.RefreshSignalsAsync().Wait();
-            ConfigureAxes();
-            ResetSignalBuffers();
+            ClearDisplayBuffer();
             InitLegend();
             OpenLegend(true);
-            UpdateToolbarState();
-            SetConfigurationModified(true);
+            UpdateToolbarStates();
             SaveDefaultConfiguration(true);
         }
 
@@ -178,7 +171,7 @@ namespace MonCtrlLib
                 {
                     return result;
                 }
-                if (M5kwR2JPqD.LoggerFilled)
+                if (M5kwR2JPqD.LoggerDataSaved)
                 {
                     return result;
                 }
@@ -236,15 +229,12 @@ namespace MonCtrlLib
             {
                 return;
             }
-            if (!VnowwtT27x.StopMonitorAsync().Result)
+            if (OPCServer == null || !OPCServer.StopMonitoring(null))
             {
                 return;
             }
             M5kwR2JPqD.MonitorState = MonitorState.stopped;
-            M5kwR2JPqD.History.Register(VnowwtT27x.DeviceName, "MONITOR_STOPPED");
-            M5kwR2JPqD.History.Register(VnowwtT27x.DeviceAddress, "MONITOR_STOPPED");
-            VnowwtT27x.UpdateToolbarAsync().Wait();
-            ClearMonitorData();
+            UpdateToolbarStates();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -268,14 +258,13 @@ namespace MonCtrlLib
             {
                 return;
             }
-            if (!VnowwtT27x.PauseMonitorAsync().Result)
+            if (OPCServer == null)
             {
                 return;
             }
             M5kwR2JPqD.MonitorState = MonitorState.paused;
-            M5kwR2JPqD.History.Register(VnowwtT27x.DeviceName, "MONITOR_PAUSED");
-            M5kwR2JPqD.History.Register(VnowwtT27x.DeviceAddress, "MONITOR_PAUSED");
-            VnowwtT27x.UpdateToolbarAsync().Wait();
+            OPCServer.StopPollingItems();
+            UpdateToolbarStates();
         }
         #endregion Methods
     }

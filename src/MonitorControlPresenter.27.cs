@@ -20,23 +20,23 @@ namespace MonCtrlLib
         private void RefreshMonitorData()
         {
             if (VnowwtT27x == null) return;
-            if (!VnowwtT27x.ResetZoomButton.Enabled) return;
+            if (!VnowwtT27x.ToolboxButtonResetZoom.Enabled) return;
 
             MonitorState oldMonitorState = M5kwR2JPqD.MonitorState;
 
-            if (GetChartZoom().ScaleX == 1d && GetChartZoom().ScaleY == 1d) return;
-            GetChartZoom().Reset();
+            if (GetChartZoom().ZoomFactorX == 1d && GetChartZoom().ZoomFactorY == 1d) return;
+            GetChartZoom().ResetZoom();
 
             if ((M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData) && (oldMonitorState == MonitorState.running)
                  && (M5kwR2JPqD.MonitorState != MonitorState.running))
             {
-                OnMonitorStopped();
+                UpdateToolbarStates();
             }
 
-            if (GetMeasurementTimeInSeconds() <= M5kwR2JPqD.MaxTime) VnowwtT27x.TimeScrollBar.Value = 0;
+            if (GetMeasurementTimeInSeconds() <= M5kwR2JPqD.MonCtrlStyle.TimeScaleLength) VnowwtT27x.HScrollBar.Value = 0;
 
             FetchDataIntoDisplayBuffer(-1);
-            VnowwtT27x.Chart.Invalidate();
+            VnowwtT27x.ChartCtrl.Invalidate();
         }
 
         public void toolboxButtonShowValues_Click(object sender, System.EventArgs e)
@@ -50,14 +50,14 @@ namespace MonCtrlLib
 
             if (!M5kwR2JPqD.DisplayTimer)
             {
-                M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.ShowValuesButton, Localize(GetResourceText(16718)));
+                M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.ShowValuesButton, GetLangString(GetResourceText(16718)));
             }
             else
             {
-                M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.ShowValuesButton, Localize(GetResourceText(20202)));
+                M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.ShowValuesButton, GetLangString(GetResourceText(20202)));
             }
 
-            VnowwtT27x.Chart.Invalidate();
+            VnowwtT27x.ChartCtrl.Invalidate();
         }
 
         public void toolboxButtonChartConfiguration_Click(object sender, System.EventArgs e)
@@ -65,7 +65,7 @@ namespace MonCtrlLib
             if (VnowwtT27x == null) return;
             if (hG8wK8s3FD) return;
             if (M5kwR2JPqD.IsBusy) return;
-            if (!VnowwtT27x.ChartConfigurationButton.Enabled) return;
+            if (!VnowwtT27x.ToolboxButtonChartConfiguration.Enabled) return;
 
             var dlgChartSettings = CreateDialogChartSettings();
             try
@@ -84,7 +84,7 @@ namespace MonCtrlLib
         {
             var authOpcServer = OPCServer as IAuthenticatedServer;
             
-            return signal == null ? false : authOpcServer == null ? true : authOpcServer.IsAvailable(signal.HouseNb, signal.Index);
+            return signal == null ? false : authOpcServer == null ? true : authOpcServer.IsAvailable(signal.DriveNode, signal.Index);
         }
 
         public void toolboxButtonMonitorConfiguration_Click(object sender, EventArgs e)
@@ -95,22 +95,21 @@ namespace MonCtrlLib
             if (!VnowwtT27x.MonitorConfigurationButton.Enabled) return;
 
             if (AskToStopMonitoring() != System.Windows.MessageBoxResult.Yes) return;
-            if (AskToSaveData(true) == System.Windows.MessageBoxResult.Cancel) return;
+            if (AskToSaveMonitorData(true) == System.Windows.MessageBoxResult.Cancel) return;
 
-            GetChartZoom().Reset();
-            StopMonitoring();
+            GetChartZoom().ResetZoom();
+            StopMonitor();
 
             M5kwR2JPqD.MonitorState = MonitorState.idle;
             MonitorMode monitorMode = M5kwR2JPqD.MonitorMode;
             M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
             if (M5kwR2JPqD.MonitorMode != monitorMode) OnMonitorModeChanged();
 
-            M5kwR2JPqD.TimeOffset = 0d;
 
             var dlgMonitorSettings = CreateDialogMonitorSettings.Invoke(wj1wIKuZ2c);
             try
             {
-                dlgMonitorSettings.SetupDialog(VnowwtT27x);
+                dlgMonitorSettings.SetMonitorControl(VnowwtT27x);
                 dlgMonitorSettings.ShowDialog();
             }
             finally
@@ -127,16 +126,13 @@ namespace MonCtrlLib
 
             if (M5kwR2JPqD.MonitorState == MonitorState.paused || M5kwR2JPqD.MonitorState == MonitorState.running)
             {
-                VnowwtT27x.FileOpenButton.Enabled = false;
-                VnowwtT27x.OnlineSettingsButton.Enabled = false;
+                VnowwtT27x.ToolboxButtonOpenFile.Enabled = false;
             }
             else
             {
-                VnowwtT27x.FileOpenButton.Enabled = true;
-                VnowwtT27x.OnlineSettingsButton.Enabled = M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData && ComposerVersion != ComposerVersion.Entry;
+                VnowwtT27x.ToolboxButtonOpenFile.Enabled = true;
             }
 
-            VnowwtT27x.RemoveSignalButton.Enabled = GetSelectedSignalCount() != 0;
 
             if (IsDemoOrOffline || M5kwR2JPqD.IsLocked)
             {
@@ -146,7 +142,7 @@ namespace MonCtrlLib
             }
             else
             {
-                bool flag = M5kwR2JPqD.Signals.Count() > 0 && M5kwR2JPqD.Signals.Any(IsSignalActive);
+                bool flag = M5kwR2JPqD.Signals.Count() > 0;
 
                 VnowwtT27x.PauseButton.Enabled = M5kwR2JPqD.MonitorState == MonitorState.running;
                 VnowwtT27x.StartButton.Enabled = ComposerVersion != ComposerVersion.Entry
@@ -157,29 +153,15 @@ namespace MonCtrlLib
                 VnowwtT27x.StopButton.Enabled = M5kwR2JPqD.MonitorState == MonitorState.paused || M5kwR2JPqD.MonitorState == MonitorState.running;
             }
 
-            VnowwtT27x.StartMenuButton.Enabled = VnowwtT27x.StartButton.Enabled;
-            VnowwtT27x.PauseMenuButton.Enabled = VnowwtT27x.PauseButton.Enabled;
-            VnowwtT27x.StopMenuButton.Enabled = VnowwtT27x.StopButton.Enabled;
-            VnowwtT27x.SaveDataButton.Enabled = M5kwR2JPqD.MonitorMode != MonitorMode.OnLineData && M5kwR2JPqD.FileCount > 0
+            VnowwtT27x.MiniToolboxButtonStartMonitor.Enabled = VnowwtT27x.StartButton.Enabled;
+            VnowwtT27x.MiniToolboxButtonPauseMonitor.Enabled = VnowwtT27x.PauseButton.Enabled;
+            VnowwtT27x.MiniToolboxButtonStopMonitor.Enabled = VnowwtT27x.StopButton.Enabled;
+            VnowwtT27x.ToolboxButtonSaveFile.Enabled = M5kwR2JPqD.MonitorMode != MonitorMode.OnLineData && M5kwR2JPqD.NumberOfFiles > 0
                 || M5kwR2JPqD.MonitorState == MonitorState.stopped && M5kwR2JPqD.FilesOnMonitor.Count() == 0;
             VnowwtT27x.MonitorConfigurationButton.Enabled = (M5kwR2JPqD.MonitorState == MonitorState.idle || M5kwR2JPqD.MonitorState == MonitorState.stopped)
                 && ComposerVersion != ComposerVersion.Entry;
-            VnowwtT27x.MonitorConfigurationMenuButton.Enabled = VnowwtT27x.MonitorConfigurationButton.Enabled;
-            VnowwtT27x.DownloadButton.Enabled = M5kwR2JPqD.downloadCount != 0;
 
-            if (GetSampleIntervalInSeconds() < 0.1)
-            {
-                VnowwtT27x.HighResolutionButton.Enabled = true;
-            }
-            else
-            {
-                VnowwtT27x.HighResolutionButton.Enabled = false;
-                M5kwR2JPqD.HighResolution = false;
-            }
-
-            VnowwtT27x.AdvancedSettingsButton.Enabled = !(ComposerVersion == ComposerVersion.Entry);
-
-            if (M5kwR2JPqD.CanShowValues && GetSampleIntervalInSeconds() < 0.033)
+            if (GetSampleIntervalInSeconds() < 0.033)
             {
                 VnowwtT27x.ShowValuesButton.Enabled = true;
             }
@@ -189,32 +171,27 @@ namespace MonCtrlLib
                 M5kwR2JPqD.DisplayTimer = false;
             }
 
-            string strSignal = (string)VnowwtT27x.SignalComboBox.SelectedItem;
-            ExceptionLogging.Info(strSignal);
+            string strSignal = (string)VnowwtT27x.ComboSignal.SelectedItem ?? "";
+            GdSwGeEhmU.Info(strSignal);
 
-            bool canAddSignal = strSignal.Length != 0 && VnowwtT27x.TimeScrollBar.Enabled && VnowwtT27x.DriveComboBox.SelectedIndex != -1;
+            bool canAddSignal = strSignal.Length != 0 && VnowwtT27x.HScrollBar.Enabled;
             if (VnowwtT27x.AddSignalButton.Enabled != canAddSignal)
             {
                 VnowwtT27x.AddSignalButton.Enabled = canAddSignal;
-                VnowwtT27x.AddSignalMenuButton.Enabled = VnowwtT27x.AddSignalButton.Enabled;
             }
-
-            VnowwtT27x.CompareFilesButton.Enabled = !M5kwR2JPqD.IsLoading
-                && M5kwR2JPqD.MonitorMode == MonitorMode.FileData
-                && M5kwR2JPqD.FilesOnMonitor.Count() >= 2;
 
             if (M5kwR2JPqD.Signals.Count() != 0)
             {
-                VnowwtT27x.ClearSignalsButton.Enabled = true;
-                VnowwtT27x.SaveSignalsButton.Enabled = true;
+                VnowwtT27x.ToolboxButtonSignalList.Enabled = true;
+                VnowwtT27x.ToolboxButtonExport.Enabled = true;
             }
             else
             {
-                VnowwtT27x.ClearSignalsButton.Enabled = false;
-                VnowwtT27x.SaveSignalsButton.Enabled = false;
+                VnowwtT27x.ToolboxButtonSignalList.Enabled = false;
+                VnowwtT27x.ToolboxButtonExport.Enabled = false;
             }
 
-            VnowwtT27x.HardwareMenuButton.Enabled = ComposerVersion == ComposerVersion.Pro
+            VnowwtT27x.ToolboxButtonChangeDrive.Enabled = ComposerVersion == ComposerVersion.Pro
                 && M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData
                 && M5kwR2JPqD.MonitorState != MonitorState.paused
                 && M5kwR2JPqD.MonitorState != MonitorState.running && OPCServer != null

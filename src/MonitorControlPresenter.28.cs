@@ -28,31 +28,29 @@ namespace MonCtrlLib
             {
                 VnowwtT27x.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleDisabled;
                 M5kwR2JPqD.AutoScale = false;
-                GetPlotArea().VerticalScrollBar.Enabled = true;
+                VnowwtT27x.VScrollBar.Enabled = true;
                 return;
             }
             M5kwR2JPqD.AutoScale = !M5kwR2JPqD.AutoScale;
-            GetPlotArea().VerticalScrollBar.Enabled = !M5kwR2JPqD.AutoScale;
+            VnowwtT27x.VScrollBar.Enabled = !M5kwR2JPqD.AutoScale;
             if (M5kwR2JPqD.AutoScale)
             {
                 VnowwtT27x.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleOn;
-                GetPlotArea().ZoomFactor = 1d;
+                ZoomDialog.ZoomFactorY = 1d;
                 M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonAutoScale, Translator.Translate(""));
-                EnableAutoScaling();
-                VnowwtT27x.plotView.Invalidate();
+                VnowwtT27x.ChartCtrl.Invalidate();
             }
             else
             {
                 VnowwtT27x.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleOff;
                 M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonAutoScale, Translator.Translate(""));
-                DisableAutoScaling();
             }
-            VnowwtT27x.yAxisPanel.Invalidate();
-            VnowwtT27x.xAxisPanel.Invalidate();
+            VnowwtT27x.VertScaleLeft.Invalidate();
+            VnowwtT27x.HorzScale.Invalidate();
             OpenLegend(true);
             ResizeMonitorControl();
-            VnowwtT27x.legendPanel.Invalidate();
-            VnowwtT27x.statusPanel.Invalidate();
+            VnowwtT27x.ListViewLegend.Invalidate();
+            VnowwtT27x.VertScaleRight.Invalidate();
         }
 
         /// <summary>
@@ -68,12 +66,12 @@ namespace MonCtrlLib
             }
 
             int rows = 1 + (int)Math.Ceiling(GetViewableSampleCount());
-            if (M5kwR2JPqD.SampleCount < rows)
+            if (M5kwR2JPqD.DisplayBufferDataCounter < rows)
             {
-                rows = M5kwR2JPqD.SampleCount;
+                rows = M5kwR2JPqD.DisplayBufferDataCounter;
             }
 
-            double time = PixelsToSeconds(VnowwtT27x.plotView.Width);
+            double time = TimeAtPosition(VnowwtT27x.ChartCtrl.Width);
             if (rows < 1)
             {
                 return;
@@ -88,27 +86,27 @@ namespace MonCtrlLib
             M5kwR2JPqD.SignalListForm.Cursor = Cursors.WaitCursor;
             Cursor.Position = new System.Drawing.Point(M5kwR2JPqD.SignalListForm.Left + M5kwR2JPqD.SignalListForm.Width / 2, M5kwR2JPqD.SignalListForm.Top + M5kwR2JPqD.SignalListForm.Height / 2);
 
-            System.Windows.Forms.ListView v = (System.Windows.Forms.ListView)M5kwR2JPqD.SignalListForm.ListView;
+            System.Windows.Forms.ListView v = (System.Windows.Forms.ListView)M5kwR2JPqD.SignalListForm.ListViewSignals;
             M5kwR2JPqD.SignalListForm.Text = Translator.Translate("");
 
             v.Columns.Add(Translator.Translate("SigName"), 70, HorizontalAlignment.Left);
             for (int idx = 0; idx < M5kwR2JPqD.Signals.Count; idx++)
             {
-                v.Columns.Add(M5kwR2JPqD.Signals[idx].signalName, 100, HorizontalAlignment.Left);
+                v.Columns.Add(M5kwR2JPqD.Signals[idx].Name, 100, HorizontalAlignment.Left);
             }
 
             VnowwtT27x.toolboxButtonSignalList.Enabled = false;
 
             System.Windows.Forms.ListViewItem[] itms = new System.Windows.Forms.ListViewItem[rows];
             int row = 0;
-            int sample = M5kwR2JPqD.CurrentSampleIndex;
+            int sample = M5kwR2JPqD.DisplayBufferFillIndex;
 
             while (rows > 0)
             {
                 itms[row] = new System.Windows.Forms.ListViewItem("");
                 itms[row].SubItems.Add("");
 
-                long period = M5kwR2JPqD.Sampling.PeriodMicroseconds;
+                long period = M5kwR2JPqD.MonitorSettings.SampleInterval;
                 string format;
                 if (period % 1000000 == 0)
                 {
@@ -148,28 +146,28 @@ namespace MonCtrlLib
 
                 for (int sig = 0; sig < M5kwR2JPqD.Signals.Count; sig++)
                 {
-                    if (sig > M5kwR2JPqD.Values.GetUpperBound(0))
+                    if (sig > M5kwR2JPqD.DisplayBuffer.GetUpperBound(0))
                     {
                         break;
                     }
                     itms[row].SubItems.Add("");
-                    double value = M5kwR2JPqD.Values[sig, sample];
+                    double value = M5kwR2JPqD.DisplayBuffer[sig, sample];
                     if (value == 9.87654321e+09 || value == 1.122334455667789e+17)
                     {
                         itms[row].SubItems[sig + 1].Text = "";
                     }
                     else
                     {
-                        itms[row].SubItems[sig + 1].Text = M5kwR2JPqD.Signals[sig].FormatValue(value);
+                        itms[row].SubItems[sig + 1].Text = M5kwR2JPqD.Signals[sig].GetValueAsString(value);
                     }
                 }
 
                 row++;
-                time -= M5kwR2JPqD.Sampling.PeriodMicroseconds / 1e6;
+                time -= M5kwR2JPqD.MonitorSettings.SampleInterval / 1e6;
                 sample--;
                 if (sample < 0)
                 {
-                    sample = M5kwR2JPqD.BufferSize - 1;
+                    sample = M5kwR2JPqD.DisplayBufferLen - 1;
                 }
                 rows--;
             }
@@ -195,7 +193,7 @@ namespace MonCtrlLib
             }
             else
             {
-                VnowwtT27x.controlsPanel.Visible = true;
+                VnowwtT27x.PanelMonitorControls.Visible = true;
                 ResizeMonitorControl();
             }
         }
@@ -216,7 +214,7 @@ namespace MonCtrlLib
             }
             else
             {
-                VnowwtT27x.controlsPanel.Visible = false;
+                VnowwtT27x.PanelMonitorControls.Visible = false;
                 ResizeMonitorControl();
             }
         }
@@ -254,25 +252,21 @@ namespace MonCtrlLib
             }
             else
             {
-                StopMonitor();
+                ButtonPauseMonitor();
             }
         }
 
         public void SaveDefaultConfiguration(bool saveWhenNoSignals)
         {
-            if (M5kwR2JPqD.Protocol != Protocol.None)
-            {
-                return;
-            }
             string defFile;
             if (ComposerVersion == ComposerVersion.Entry)
             {
-                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DLM_Layout.xml");
+                defFile = c43wBlxPJP.Path.Combine(Core.Lib.Utils.ApplicationFoldersProvider.Instance.ComposerDocuments, "Default_DLM_Layout.xml");
                 SaveConfiguration(defFile, saveWhenNoSignals);
             }
             else if (ComposerVersion == ComposerVersion.Pro)
             {
-                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DCM_Layout.xml");
+                defFile = c43wBlxPJP.Path.Combine(Core.Lib.Utils.ApplicationFoldersProvider.Instance.ComposerDocuments, "Default_DCM_Layout.xml");
                 SaveConfiguration(defFile, saveWhenNoSignals);
             }
         }
@@ -282,12 +276,12 @@ namespace MonCtrlLib
             string defFile;
             if (ComposerVersion == ComposerVersion.Pro)
             {
-                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DCM_Layout.xml");
+                defFile = c43wBlxPJP.Path.Combine(Core.Lib.Utils.ApplicationFoldersProvider.Instance.ComposerDocuments, "Default_DCM_Layout.xml");
                 return ReadConfiguration(defFile, false);
             }
             else if (ComposerVersion == ComposerVersion.Entry)
             {
-                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DLM_Layout.xml");
+                defFile = c43wBlxPJP.Path.Combine(Core.Lib.Utils.ApplicationFoldersProvider.Instance.ComposerDocuments, "Default_DLM_Layout.xml");
                 return ReadConfiguration(defFile, false);
             }
             return 0;

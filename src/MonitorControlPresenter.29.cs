@@ -27,7 +27,7 @@ namespace MonCtrlLib
         public void miniToolboxButtonResetZoom_Click(object sender, EventArgs e)
         {
             if (this.hG8wK8s3FD) return;
-            if (!this.M5kwR2JPqD.TransferringFrames) ResetZoom();
+            if (!this.M5kwR2JPqD.TransferringFrames) RefreshMonitorData();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
@@ -38,7 +38,7 @@ namespace MonCtrlLib
             if (this.hG8wK8s3FD) return;
             if (this.M5kwR2JPqD.TransferringFrames) return;
 
-            if (this.VnowwtT27x.ToolboxButtonSave.Enabled) SaveDataToFile();
+            if (this.VnowwtT27x.ToolboxButtonSaveFile.Enabled) SaveDataToFile();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
@@ -71,16 +71,16 @@ namespace MonCtrlLib
                         return false;
                     }
 
-                    result = SaveMonitorFile(SaveFileDialog.FileName, 0, 0, 0);
+                    result = SaveFile(SaveFileDialog.FileName, 0, 0, 0);
                     if (result)
                     {
-                        this.GdSwGeEhmU.Add($"{CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess}");
+                        this.GdSwGeEhmU.Info($"{CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess}");
                         MessageBox.Show(CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess, CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                         this.M5kwR2JPqD.FilesOnMonitor.Clear();
                         this.M5kwR2JPqD.FilesOnMonitor.Add(SaveFileDialog.FileName);
                         this.M5kwR2JPqD.MonitorState = MonitorState.idle;
-                        this.M5kwR2JPqD.IsDataSaved = true;
+                        this.M5kwR2JPqD.LoggerDataSaved = true;
                     }
                 }
                 else
@@ -113,8 +113,8 @@ namespace MonCtrlLib
         private void _Open_File_now()
         {
             if (this.VnowwtT27x == null) return;
-            if (!this.VnowwtT27x.ToolboxButtonOpen.Enabled) return;
-            if (CheckAndSaveOnEntry(true) == MessageBoxResult.Cancel) return;
+            if (!this.VnowwtT27x.ToolboxButtonOpenFile.Enabled) return;
+            if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel) return;
 
             var OpenFileDialog = new OpenFileDialog();
             try
@@ -162,12 +162,13 @@ namespace MonCtrlLib
                         case MonitorMode.OnLineData:
                         case MonitorMode.LoggerData:
                             this.M5kwR2JPqD.TransferringFrames = true;
-                            if (!IsLoggerFile(OpenFileDialog.FileName))
+                            if (this.M5kwR2JPqD.MonitorMode != MonitorMode.LoggerData)
                             {
                                 StopTimerOnlineData();
                                 ClearDisplayBuffer();
                                 ClearCharts();
                             }
+                            LoadFile(OpenFileDialog.FileName);
                             InitLegend();
                             break;
                         case MonitorMode.FileData:
@@ -176,7 +177,7 @@ namespace MonCtrlLib
                                     "Do you want to add this file to the data already on the monitor?",
                                     new Guid("00000000-0000-0000-0000-000000000001"),
                                     MessageBoxButton.YesNoCancel));
-                            var answer = this.wj1wIKuZ2c.DialogResult;
+                            var answer = this.wj1wIKuZ2c.Result;
                             if (answer == MessageBoxResult.Cancel)
                             {
                                 return;
@@ -185,17 +186,17 @@ namespace MonCtrlLib
                             if (answer == MessageBoxResult.Yes)
                             {
                                 this.M5kwR2JPqD.TransferringFrames = true;
-                                if (!IsFileOnMonitor(OpenFileDialog.FileName))
+                                if (!this.M5kwR2JPqD.FilesOnMonitor.Contains(OpenFileDialog.FileName))
                                 {
                                     StopTimerOnlineData();
                                     ClearCharts();
                                     this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
-                                    PrepareFileData();
+                                    AddNextFile(OpenFileDialog.FileName);
                                 }
 
-                                this.VnowwtT27x.ChartScrollBar.Value = 0;
-                                GetChartView().ScaleX = 1d;
-                                GetChartView().ScaleY = 1d;
+                                this.VnowwtT27x.HScrollBar.Value = 0;
+                                GetChartZoom().ZoomFactorX = 1d;
+                                GetChartZoom().ZoomFactorY = 1d;
                                 ClearDisplayBuffer();
                                 FetchDataIntoDisplayBuffer(-1);
                                 this.M5kwR2JPqD.MonitorMode = MonitorMode.FileData;
@@ -204,12 +205,13 @@ namespace MonCtrlLib
                             {
                                 this.M5kwR2JPqD.FilesOnMonitor.Clear();
                                 this.M5kwR2JPqD.TransferringFrames = true;
-                                if (!IsLoggerFile(OpenFileDialog.FileName))
+                                if (this.M5kwR2JPqD.MonitorMode != MonitorMode.LoggerData)
                                 {
                                     StopTimerOnlineData();
                                     ClearDisplayBuffer();
                                     ClearCharts();
                                 }
+                                LoadFile(OpenFileDialog.FileName);
                                 InitLegend();
                             }
                             break;
@@ -218,7 +220,7 @@ namespace MonCtrlLib
                     this.M5kwR2JPqD.FileName = this.c43wBlxPJP.Path.GetFileName(OpenFileDialog.FileName);
                     if (this.M5kwR2JPqD.MonitorMode == MonitorMode.FileData)
                     {
-                        UpdateFileDataControls();
+                        OnMonitorModeChanged();
                     }
                 }
             }
@@ -227,9 +229,8 @@ namespace MonCtrlLib
                 if (OpenFileDialog != null) OpenFileDialog.Dispose();
             }
 
-            UpdateToolbox();
-            UpdateChartTitles();
-            RefreshCharts();
+            UpdateToolbarStates();
+            this.VnowwtT27x.ChartCtrl.Invalidate();
             OpenLegend(true);
             this.M5kwR2JPqD.TransferringFrames = false;
         }
@@ -278,7 +279,7 @@ namespace MonCtrlLib
                            break;
                        }
                        default:
-                           GdSwGeEhmU.Add("Error Check");
+                           GdSwGeEhmU.Error("Error Check");
                            wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration("Error Check", "File is corrupted. Possible Versioning Issue", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK));
                            return 0;
                    }

@@ -61,7 +61,7 @@ namespace MonCtrlLib
                 {
                     arrFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
 
-                    if (this.CheckPendingChanges(true) == MessageBoxResult.Cancel)
+                    if (this.AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
                     {
                         return;
                     }
@@ -73,7 +73,7 @@ namespace MonCtrlLib
                             new Guid("94FCC001-61DE-4EA8-8844-AE84868ADF49"),
                             MessageBoxButton.YesNoCancel));
 
-                        MessageBoxResult userChoice = this.wj1wIKuZ2c.DialogResult;
+                        MessageBoxResult userChoice = this.wj1wIKuZ2c.Result;
 
                         if (userChoice == MessageBoxResult.Cancel)
                         {
@@ -102,18 +102,17 @@ namespace MonCtrlLib
 
                         if (updateSignals)
                         {
-                            loaded = this.AddFile(fileName);
+                            loaded = this.AddNextFile(fileName);
                         }
                         else
                         {
                             this.M5kwR2JPqD.FilesOnMonitor.Clear();
-                            loaded = this.OpenFile(fileName);
+                            loaded = this.LoadFile(fileName);
                         }
 
                         if (!loaded)
                         {
-                            this.ShowOpenFileError();
-                            this.RefreshControls();
+                            this.UpdateToolbarStates();
                             this.CloseFiles();
                             this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
                             break;
@@ -124,18 +123,18 @@ namespace MonCtrlLib
 
                     if (this.M5kwR2JPqD.MonitorMode == MonitorMode.FileData)
                     {
-                        this.InitFileDisplay();
+                        this.OnMonitorModeChanged();
                     }
                     else
                     {
-                        this.ResetDisplay();
+                        this.ClearDisplayBuffer();
                     }
                 }
 
                 this.VnowwtT27x.hScrollBar.Value = 0;
-                this.GetGraph().ZoomX = 1d;
-                this.GetGraph().ZoomY = 1d;
-                this.RefreshControls();
+                this.GetChartZoom().ZoomFactorX = 1d;
+                this.GetChartZoom().ZoomFactorY = 1d;
+                this.UpdateToolbarStates();
                 this.FetchDataIntoDisplayBuffer(-1);
 
             }
@@ -145,9 +144,7 @@ namespace MonCtrlLib
             }
 
             this.InitLegend();
-            this.UpdateTitle();
-            this.UpdateMenuItems();
-            this.UpdateStatus();
+            this.UpdateToolbarStates();
             this.OpenLegend(true);
             this.M5kwR2JPqD.Opened = false;
 

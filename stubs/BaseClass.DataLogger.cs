@@ -25,9 +25,28 @@ namespace Core.Lib.BaseClass
 			commands.Add(new KeyValuePair<ushort, DataloggerCommand>(node, command));
 			return 0;
 		}
+
+		/// <summary>Reads the properties of the data logger of that node; -1 on failure.</summary>
+		public int ReadDataLoggerProperties(ushort node, ref DataloggerProperties properties)
+		{
+			return -1;
+		}
+
+		/// <summary>Writes the configuration to the data logger of that node; -1 on failure.</summary>
+		public int WriteDataLoggerConfiguration(ushort node, ref DataloggerConfiguration configuration)
+		{
+			return -1;
+		}
 	}
 
 	/// <summary>One recorded signal of a data logger configuration.</summary>
+	/// <summary>What a data logger offers: its number of signals and its time levels.</summary>
+	public class DataloggerProperties
+	{
+		public uint NumberOfSignals { get; set; }
+		public List<uint> TimeLevels { get; set; } = new List<uint>();
+	}
+
 	public class DataLoggerSignal
 	{
 		public ushort Type { get; set; }

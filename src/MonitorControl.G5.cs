@@ -1,0 +1,18 @@
+/*
+ * Other names that the presenter parts P.24-P.30 use for widgets of the control.
+ */
+using System.Windows.Forms;
+
+namespace MonCtrlLib
+{
+	public partial class MonitorControl
+	{
+		internal ListView lvLegend => listViewLegend;
+		internal ToolboxButton ShowValuesButton => toolboxButtonShowValues;
+		internal ToolboxButton MonitorConfigurationButton => toolboxButtonMonitorConfiguration;
+		internal ToolboxButton StartButton => toolboxButtonStartMonitor;
+		internal ToolboxButton PauseButton => toolboxButtonPauseMonitor;
+		internal ToolboxButton StopButton => toolboxButtonStopMonitor;
+		internal ToolboxButton AddSignalButton => toolboxButtonAddSignal;
+	}
+}

@@ -1,0 +1,191 @@
+/*
+ * Declarations that the presenter parts P.24-P.30 use: other names of existing members, small
+ * classes of text keys, and the few missing methods their jobs need.
+ */
+using System;
+using System.Windows;
+using Core.Lib.UserControls.MessageWindowServices;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter
+    {
+        /// <summary>
+        /// Name under which the use of the monitor is reported to the usage analytics collector.
+        /// </summary>
+        private const string MonitorControlFormName = nameof(MonitorControl);
+
+        /// <summary>
+        /// Name of the server item of a signal: the OPC address of an application variable, or
+        /// "channel.node.group.index" of a drive parameter; null if the signal has neither.
+        /// </summary>
+        private static string GetMonitoringItemName(ISignal signal)
+        {
+            if (signal.AppParameterDto != null)
+            {
+                return signal.AppParameterDto.OpcAddress;
+            }
+
+            if (signal.ParameterDto != null)
+            {
+                return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}.{1}.{2}.{3}",
+                                     signal.Channel, signal.DriveNode, signal.Group, signal.Index);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Encoded text number n: decodes nothing, gives the number as text.
+        /// </summary>
+        private static string GetResourceText(int n)
+        {
+            return n.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private IDialogZoom GetChartZoom() => ZoomDialog;
+
+        private void StartMonitor() => ConfirmSaveBeforeMonitoring();
+
+        private void StopMonitor() => ButtonStopMonitor();
+
+        private bool SaveMonitorData() => SaveDataToFile();
+
+        private void ResizeMonitorControl() => AdjustSplitResult();
+
+        private double GetSampleIntervalInSeconds() => M5kwR2JPqD.MonitorSettings.SampleInterval / 1e6;
+
+        /// <summary>
+        /// Number of sample intervals in the time span the chart shows.
+        /// </summary>
+        private double GetViewableSampleCount()
+        {
+            return M5kwR2JPqD.MonCtrlStyle.TimeScaleLength / GetSampleIntervalInSeconds();
+        }
+
+        /// <summary>
+        /// While the monitor runs or is paused, asks whether to stop it; Yes when it does not run.
+        /// </summary>
+        private MessageBoxResult AskToStopMonitoring()
+        {
+            if (M5kwR2JPqD.MonitorState != MonitorState.running && M5kwR2JPqD.MonitorState != MonitorState.paused)
+            {
+                return MessageBoxResult.Yes;
+            }
+
+            wj1wIKuZ2c.ShowDialog(DialogType.Question,
+                new DialogConfiguration(GetLangString(LoggerText.MsgBoxContentConfirmMonitorClose),
+                                        GetLangString(LoggerText.MsgCaptionConfirmClose),
+                                        new Guid("00000000-0000-0000-0000-000000000001"),
+                                        MessageBoxButton.YesNo));
+            return wj1wIKuZ2c.Result;
+        }
+
+        /// <summary>
+        /// Changing the signals removes the arithmetic signals whose operands are gone: asks first
+        /// when there are arithmetic signals; Yes when there are none.
+        /// </summary>
+        private MessageBoxResult ConfirmSignalsChange()
+        {
+            if (M5kwR2JPqD.ArithmeticSignals.Count == 0)
+            {
+                return MessageBoxResult.Yes;
+            }
+
+            wj1wIKuZ2c.ShowDialog(DialogType.Question,
+                new DialogConfiguration(GetLangString(nameof(ConfirmSignalsChange)),
+                                        GetLangString(nameof(ConfirmSignalsChange)),
+                                        new Guid("00000000-0000-0000-0000-000000000001"),
+                                        MessageBoxButton.YesNo));
+            return wj1wIKuZ2c.Result;
+        }
+
+        /// <summary>
+        /// The monitor mode changed: tells the host and updates the toolbox.
+        /// </summary>
+        private void OnMonitorModeChanged()
+        {
+            MonitorUpdated?.Invoke(this, new MonitorUpdatedEventArgs { Mode = M5kwR2JPqD.MonitorMode });
+            UpdateToolbarStates();
+        }
+
+        /// <summary>
+        /// Stops the online monitoring if it runs or is paused.
+        /// </summary>
+        private void StopTimerOnlineData()
+        {
+            if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+            {
+                ButtonStopMonitor();
+            }
+        }
+
+        /// <summary>
+        /// Empties the display buffer.
+        /// </summary>
+        private void ClearDisplayBuffer()
+        {
+            M5kwR2JPqD.DisplayBufferFillIndex = 0;
+            M5kwR2JPqD.DisplayBufferDataCounter = 0;
+        }
+
+        /// <summary>
+        /// Removes the signals and arithmetic signals from the chart.
+        /// </summary>
+        private void ClearCharts()
+        {
+            M5kwR2JPqD.ArithmeticSignals.Clear();
+            M5kwR2JPqD.Signals.Clear();
+        }
+
+        /// <summary>
+        /// Forgets the files on the monitor and their data.
+        /// </summary>
+        private void CloseFiles()
+        {
+            M5kwR2JPqD.FilesOnMonitor.Clear();
+            ClearCharts();
+            ClearDisplayBuffer();
+        }
+
+        /// <summary>Translates text keys.</summary>
+        private static class Translator
+        {
+            internal static string Translate(string key) => GetLangString(key);
+        }
+
+        /// <summary>Keys of the texts of the file dialogs and messages of the monitor files.</summary>
+        private static class CHART_STRINGS
+        {
+            internal static string PatientMonFileNameConfig => GetLangString(nameof(PatientMonFileNameConfig)) + "|*.*";
+            internal static string Monitor_FileDialog_Save_Title => GetLangString(nameof(Monitor_FileDialog_Save_Title));
+            internal static string Monitor_FileDialog_Open_Title => GetLangString(nameof(Monitor_FileDialog_Open_Title));
+            internal static string Monitor_MessageBox_Save_SaveSuccess => GetLangString(nameof(Monitor_MessageBox_Save_SaveSuccess));
+            internal static string Monitor_MessageBox_Save_SaveSuccess_Title => GetLangString(nameof(Monitor_MessageBox_Save_SaveSuccess_Title));
+        }
+
+        /// <summary>Keys of file name parts.</summary>
+        private static class CONSTANTS
+        {
+            internal const string FILE_ONLINE_SUFFIX = "FILE_ONLINE_SUFFIX";
+        }
+
+        /// <summary>Keys of the column titles of the legend.</summary>
+        private static class MonitorControlStrings
+        {
+            internal static string FILE => GetLangString(nameof(FILE));
+            internal static string TYPE => GetLangString(nameof(TYPE));
+            internal static string SAMPLE_RATE => GetLangString(nameof(SAMPLE_RATE));
+            internal static string CHANNEL => GetLangString(nameof(CHANNEL));
+            internal static string UNIT_OF_MEASURE => GetLangString(nameof(UNIT_OF_MEASURE));
+            internal static string LABEL => GetLangString(nameof(LABEL));
+            internal static string SCALE => GetLangString(nameof(SCALE));
+            internal static string VALUE_1 => GetLangString(nameof(VALUE_1));
+            internal static string VALUE_2 => GetLangString(nameof(VALUE_2));
+            internal static string VALUE_3 => GetLangString(nameof(VALUE_3));
+            internal static string VALUE_4 => GetLangString(nameof(VALUE_4));
+            internal static string MIN => GetLangString(nameof(MIN));
+            internal static string MAX => GetLangString(nameof(MAX));
+        }
+    }
+}
