@@ -16,27 +16,25 @@ namespace MonCtrlLib
 
             if (monitorControlView == null)
                 return;
-            if (monitorControlModel.IsUpdateSuspended)
-                return;
-            if (monitorControlModel.HasNoData)
+            if (monitorControlModel.DisplayBuffer == null)
                 return;
 
             double minValue = 0, maxValue = 0;
             for (int i = 0;
-                 i < monitorControlView.Graph.Curves.Count
-                 && i < monitorControlModel.Signals.Length + monitorControlModel.ArithmeticSignals.Length
+                 i < monitorControlModel.LabelY1.Length
+                 && i < monitorControlModel.Signals.Count + monitorControlModel.ArithmeticSignals.Count
                  && i <= monitorControlModel.Values.GetUpperBound(0);
                  i++)
             {
                 minValue = NoValue;
                 maxValue = NoValue;
-                double samplesPerPixel = GetSamplesPerPixel();
+                double samplesPerPixel = StepSize();
 
-                int x = (int)(samplesPerPixel * (monitorControlView.PlotArea.Width - GetCursor1Position() - monitorControlModel.XOffset));
-                int y = monitorControlModel.WriteIndex - x - 1;
+                int x = (int)(samplesPerPixel * (monitorControlView.ChartCtrl.Width - 1 - GetCursor1Position()));
+                int y = monitorControlModel.DisplayBufferFillIndex - x - 1;
                 if (y < 0)
-                    y += monitorControlModel.BufferSize;
-                if (y >= 0 && y <= monitorControlModel.Values.GetUpperBound(1) && monitorControlModel.SampleCount >= x)
+                    y += monitorControlModel.DisplayBufferLen;
+                if (y >= 0 && y <= monitorControlModel.Values.GetUpperBound(1) && monitorControlModel.DisplayBufferDataCounter >= x)
                 {
                     minValue = monitorControlModel.Values[i, y];
                     while ((minValue == NoValue || minValue == InvalidValue) && y > 0)
@@ -52,11 +50,11 @@ namespace MonCtrlLib
                     minValue = NoValue;
                 }
 
-                int x2 = (int)(samplesPerPixel * (monitorControlView.PlotArea.Width - GetCursor2Position() - monitorControlModel.XOffset));
-                y = monitorControlModel.WriteIndex - x2 - 1;
+                int x2 = (int)(samplesPerPixel * (monitorControlView.ChartCtrl.Width - 1 - OtUOTtSWiZ()));
+                y = monitorControlModel.DisplayBufferFillIndex - x2 - 1;
                 if (y < 0)
-                    y += monitorControlModel.BufferSize;
-                if (y >= 0 && y <= monitorControlModel.Values.GetUpperBound(1) && monitorControlModel.SampleCount >= x2)
+                    y += monitorControlModel.DisplayBufferLen;
+                if (y >= 0 && y <= monitorControlModel.Values.GetUpperBound(1) && monitorControlModel.DisplayBufferDataCounter >= x2)
                 {
                     maxValue = monitorControlModel.Values[i, y];
                     while ((maxValue == NoValue || maxValue == InvalidValue) && y > 0)
@@ -75,25 +73,25 @@ namespace MonCtrlLib
                 string s = "";
                 if (GetCursor1Position() >= 0 && minValue != NoValue)
                     s = FormatSignalValue(i, minValue);
-                monitorControlModel.Cursor1Labels[i].Text = s;
+                monitorControlModel.LabelY1[i].Text = s;
 
                 s = "";
                 if (maxValue != NoValue)
                     s = FormatSignalValue(i, maxValue);
-                monitorControlModel.Cursor2Labels[i].Text = s;
+                monitorControlModel.LabelY2[i].Text = s;
 
                 s = "";
                 if (GetCursor1Position() >= 0 && minValue != NoValue && maxValue != NoValue)
                     s = FormatSignalValue(i, maxValue - minValue);
-                monitorControlModel.DifferenceLabels[i].Text = s;
+                monitorControlModel.LabelY2Y1[i].Text = s;
 
                 s = "";
                 if (GetCursor1Position() >= 0)
                 {
-                    double timeDifference = GetTimeAtPosition(GetCursor2Position()) - GetTimeAtPosition(GetCursor1Position());
-                    if (timeDifference > 0 && GetTimeAtPosition(GetCursor1Position()) >= 0)
+                    double timeDifference = TimeAtPosition(OtUOTtSWiZ()) - TimeAtPosition(GetCursor1Position());
+                    if (timeDifference > 0 && TimeAtPosition(GetCursor1Position()) >= 0)
                     {
-                        long samplePeriod = monitorControlModel.Timing.SamplePeriod;
+                        long samplePeriod = monitorControlModel.MonitorSettings.SampleInterval;
                         if (samplePeriod % 1000000 == 0)
                             s = timeDifference.ToString("", CultureInfo.InvariantCulture);
                         else if (samplePeriod % 100000 == 0)
@@ -110,16 +108,16 @@ namespace MonCtrlLib
                             s = timeDifference.ToString("", CultureInfo.InvariantCulture);
                     }
                 }
-                monitorControlModel.TimeDifferenceLabels[i].Text = s;
+                monitorControlModel.LabelX2X1[i].Text = s;
             }
         }
 
         private string FormatSignalValue(int index, double value)
         {
-            int signalCount = monitorControlModel.Signals.Length;
+            int signalCount = monitorControlModel.Signals.Count;
             if (index < signalCount)
-                return monitorControlModel.Signals[index].FormatValue(value);
-            return monitorControlModel.ArithmeticSignals[index - signalCount].FormatValue(value);
+                return monitorControlModel.Signals[index].GetValueAsString(value);
+            return monitorControlModel.ArithmeticSignals[index - signalCount].GetValueAsString(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -129,23 +127,23 @@ namespace MonCtrlLib
                 return;
             if (isDragStarted)
                 return;
-            if (monitorControlModel.IsSelectionLocked)
+            if (monitorControlModel.IsLocked)
                 return;
 
             Label senderLbl = (Label)sender;
-            for (int i = 0; i < monitorControlModel.Signals.Length + monitorControlModel.ArithmeticSignals.Length; i++)
+            for (int i = 0; i < monitorControlModel.Signals.Count + monitorControlModel.ArithmeticSignals.Count; i++)
             {
-                if (senderLbl == monitorControlModel.Cursor1Labels[i]
-                    || senderLbl == monitorControlModel.Cursor2Labels[i]
-                    || senderLbl == monitorControlModel.DifferenceLabels[i]
-                    || senderLbl == monitorControlModel.TimeDifferenceLabels[i])
+                if (senderLbl == monitorControlModel.LabelY1[i]
+                    || senderLbl == monitorControlModel.LabelY2[i]
+                    || senderLbl == monitorControlModel.LabelY2Y1[i]
+                    || senderLbl == monitorControlModel.LabelX2X1[i])
                 {
-                    monitorControlModel.SelectedSignalIndex = i;
-                    monitorControlView.Graph.RedrawSelection();
+                    monitorControlModel.SelectedSignal = i;
+                    monitorControlView.ListViewLegend.Refresh();
                     break;
                 }
             }
-            monitorControlView.Graph.Invalidate();
+            monitorControlView.ChartCtrl.Invalidate();
         }
         #endregion
     }

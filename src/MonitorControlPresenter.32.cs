@@ -31,7 +31,7 @@ namespace MonCtrlLib
 
                 GetLegendItemClicked(new Point(e.X, e.Y), ref i, ref j);
 
-                M5kwR2JPqD.SelectSignal(i);
+                M5kwR2JPqD.SelectedSignal = i;
 
                 if (i >= M5kwR2JPqD.Signals.Count)
                     return;
@@ -58,12 +58,12 @@ namespace MonCtrlLib
                     }
 
                     FetchDataIntoDisplayBuffer(-1);
-                    VnowwtT27x.MonitorBox.Refresh();
+                    VnowwtT27x.ChartCtrl.Refresh();
                 }
                 else if (j == 1)
                 {
                     OpenLegend(false);
-                    VnowwtT27x.SelectedSignalName = M5kwR2JPqD.SelectedSignalName;
+                    VnowwtT27x.ComboActiveSignal.SelectedIndex = M5kwR2JPqD.SelectedSignal;
                 }
             }
 

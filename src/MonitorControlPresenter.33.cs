@@ -42,7 +42,7 @@ namespace MonCtrlLib
             sIndex = 0;
             sColumn = 0;
 
-            lkeOnMwlvg(new Point(e.X, e.Y), ref sIndex, ref sColumn);
+            GetLegendItemClicked(new Point(e.X, e.Y), ref sIndex, ref sColumn);
 
             M5kwR2JPqD.CurrentSignalIndex = sIndex;
 
@@ -116,7 +116,7 @@ namespace MonCtrlLib
 
                 if (sIndex < M5kwR2JPqD.Signals.Count)
                 {
-                    M5kwR2JPqD.ActiveSignalIndex = sIndex;
+                    M5kwR2JPqD.IMenuSignal = sIndex;
 
                     contextMenu = new ContextMenu();
 
@@ -127,7 +127,7 @@ namespace MonCtrlLib
                     contextMenu.MenuItems.Add("Binary", new EventHandler(BinaryFormat));
                     contextMenu.MenuItems.Add("Float", new EventHandler(FloatFormat));
 
-                    UserDisplayFormat dispFormat = M5kwR2JPqD.Signals[sIndex].DisplayFormat;
+                    UserDisplayFormat dispFormat = M5kwR2JPqD.Signals[sIndex].UserDisplayFormat;
 
                     switch (dispFormat)
                     {
@@ -156,7 +156,7 @@ namespace MonCtrlLib
 
             if (M5kwR2JPqD.JustDoIt) return;
 
-            M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignalIndex].DisplayFormat = UserDisplayFormat.binary_format;
+            M5kwR2JPqD.Signals[M5kwR2JPqD.IMenuSignal].UserDisplayFormat = UserDisplayFormat.binary_format;
 
             eAwOrwFvVY();
         }
@@ -167,7 +167,7 @@ namespace MonCtrlLib
 
             if (M5kwR2JPqD.JustDoIt) return;
 
-            M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignalIndex].DisplayFormat = UserDisplayFormat.float_format;
+            M5kwR2JPqD.Signals[M5kwR2JPqD.IMenuSignal].UserDisplayFormat = UserDisplayFormat.float_format;
 
             eAwOrwFvVY();
         }
@@ -178,7 +178,7 @@ namespace MonCtrlLib
 
             if (M5kwR2JPqD.JustDoIt) return;
 
-            M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignalIndex].DisplayFormat = UserDisplayFormat.default_format;
+            M5kwR2JPqD.Signals[M5kwR2JPqD.IMenuSignal].UserDisplayFormat = UserDisplayFormat.default_format;
 
             eAwOrwFvVY();
         }
@@ -189,7 +189,7 @@ namespace MonCtrlLib
 
             if (M5kwR2JPqD.JustDoIt) return;
 
-            M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignalIndex].DisplayFormat = UserDisplayFormat.hexa_format;
+            M5kwR2JPqD.Signals[M5kwR2JPqD.IMenuSignal].UserDisplayFormat = UserDisplayFormat.hexa_format;
 
             eAwOrwFvVY();
         }
@@ -212,7 +212,7 @@ namespace MonCtrlLib
             if (M5kwR2JPqD.JustDoIt)
                 return;
 
-            if (yRmOMaSXZM(true) == MessageBoxResult.Cancel)
+            if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
                 return;
 
             M5kwR2JPqD.MonitorState = MonitorState.idle;
@@ -223,7 +223,7 @@ namespace MonCtrlLib
             wj1wIKuZ2c.ShowDialog(
                                 DialogType.YesNo,
                                 new DialogConfiguration(M5kwR2JPqD.Signals[M5kwR2JPqD.CurrentSignalIndex].Name +
-                                    "" +
+                                    Environment.NewLine +
                             "Are you sure you want to delete the current signal?",
                     "Delete current signal",
                     new Guid("6B72E1CD-E076-4ADF-AB00-0A195C593CB2"),
@@ -242,15 +242,15 @@ namespace MonCtrlLib
 
             M5kwR2JPqD.Signals.RemoveAt(M5kwR2JPqD.CurrentSignalIndex);
 
-            jFKVoXc0vW();
+            AdjustFont();
 
             M5kwR2JPqD.ArithmeticSignals.Clear();
 
-            VnowwtT27x.GraphPanel.Refresh();
+            VnowwtT27x.ChartCtrl.Refresh();
 
-            rVEVJSnvAE();
+            ResetTraceBuffers();
 
-            dF5Os0bAk2();
+            ReadyForDisplay();
 
             InitLegend();
 
@@ -261,8 +261,8 @@ namespace MonCtrlLib
             SaveDefaultConfiguration(true);
 
             for (i = M5kwR2JPqD.CurrentSignalIndex; i < M5kwR2JPqD.Signals.Count; i++) {
-                M5kwR2JPqD.SignalLogs[i].Value = M5kwR2JPqD.SignalLogs[i + 1].Value;
-                M5kwR2JPqD.SignalTriggers[i].Value = M5kwR2JPqD.SignalTriggers[i + 1].Value;
+                M5kwR2JPqD.CheckBoxShowSignal[i].Checked = M5kwR2JPqD.CheckBoxShowSignal[i + 1].Checked;
+                M5kwR2JPqD.CheckBoxScaleValue[i].Checked = M5kwR2JPqD.CheckBoxScaleValue[i + 1].Checked;
             }
         }
     }

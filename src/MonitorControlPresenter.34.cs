@@ -37,12 +37,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (this.M5kwR2JPqD.IsUpdating)
-            {
-                return;
-            }
-
-            this.VnowwtT27x.ListViewLegend.BackColor = this.MonCtrlStyle.EvenColor;
+            this.VnowwtT27x.ListViewLegend.BackColor = this.MonCtrlStyle.LegendBackGroundColor;
 
             // Bitmap ·  ×à
             Rectangle rect = e.Bounds;
@@ -67,7 +62,7 @@ namespace MonCtrlLib
                     if (e.ColumnIndex == 1)
                     {
                         // cg چ{¹ç¦ ¦«·sob
-                        using (SolidBrush sb = new SolidBrush(this.MonCtrlStyle.NameColor))
+                        using (SolidBrush sb = new SolidBrush(this.MonCtrlStyle.LegendBackGroundColor))
                         {
                             // ¤§·| ¢
                             e.Graphics.FillRectangle(sb, rect);
@@ -78,18 +73,18 @@ namespace MonCtrlLib
 
                         if (e.ItemIndex == this.M5kwR2JPqD.CurrentLine)
                         {
-                            blackBarPen = new Pen(this.MonCtrlStyle.CursorLine.LineStyle.Color, this.MonCtrlStyle.CursorLine.LineStyle.Width);
-                            blackBarPen.DashStyle = this.MonCtrlStyle.CursorLine.LineStyle.DashStyle;
+                            blackBarPen = new Pen(this.MonCtrlStyle.CursorPen1.Color, this.MonCtrlStyle.CursorPen1.Width);
+                            blackBarPen.DashStyle = this.MonCtrlStyle.CursorPen1.DashStyle;
                         }
                         else if (e.ItemIndex < this.M5kwR2JPqD.Signals.Count)
                         {
-                            blackBarPen = new Pen(this.M5kwR2JPqD.Signals[e.ItemIndex].Line.LineStyle.Color, this.M5kwR2JPqD.Signals[e.ItemIndex].Line.LineStyle.Width);
-                            blackBarPen.DashStyle = this.M5kwR2JPqD.Signals[e.ItemIndex].Line.LineStyle.DashStyle;
+                            blackBarPen = new Pen(this.M5kwR2JPqD.Signals[e.ItemIndex].SignalPen.Color, this.M5kwR2JPqD.Signals[e.ItemIndex].SignalPen.Width);
+                            blackBarPen.DashStyle = this.M5kwR2JPqD.Signals[e.ItemIndex].SignalPen.DashStyle;
                         }
                         else if (e.ItemIndex < this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
                         {
-                            blackBarPen = new Pen(this.M5kwR2JPqD.ArithmeticSignals[e.ItemIndex - this.M5kwR2JPqD.Signals.Count].Line.LineStyle.Color);
-                            blackBarPen.DashStyle = this.M5kwR2JPqD.ArithmeticSignals[e.ItemIndex - this.M5kwR2JPqD.Signals.Count].Line.LineStyle.DashStyle;
+                            blackBarPen = new Pen(this.M5kwR2JPqD.ArithmeticSignals[e.ItemIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.Color);
+                            blackBarPen.DashStyle = this.M5kwR2JPqD.ArithmeticSignals[e.ItemIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.DashStyle;
                         }
 
                         if (blackBarPen != null)
@@ -105,12 +100,12 @@ namespace MonCtrlLib
                     }
                     else
                     {
-                        using (SolidBrush sb = new SolidBrush(this.MonCtrlStyle.DefaultBackColor))
+                        using (SolidBrush sb = new SolidBrush(this.MonCtrlStyle.LegendBackGroundColor))
                         {
-                            e.SubItem.ForeColor = this.MonCtrlStyle.DefaultForeColor;
+                            e.SubItem.ForeColor = this.MonCtrlStyle.LegendTextColor;
                             this.VnowwtT27x.ListViewLegend.GridLines = false;
 
-                            using (Pen bp = new Pen(this.MonCtrlStyle.DefaultFrameColor))
+                            using (Pen bp = new Pen(this.MonCtrlStyle.LegendGridColor))
                             {
                                 // ¤§·| ¢
                                 e.Graphics.FillRectangle(sb, rect);
@@ -144,7 +139,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            this.b3VOuX0avm(false);
+            this.PrivateRepaint(false);
 
             using (StringFormat sf = new StringFormat())
             {
@@ -162,7 +157,7 @@ namespace MonCtrlLib
                 Rectangle rect = e.Bounds;
                 if (rect.Width > 0)
                 {
-                    e.Graphics.DrawString(e.Header.Text, this.MonCtrlStyle.HeaderFont, Brushes.Black, e.Bounds, sf);
+                    e.Graphics.DrawString(e.Header.Text, this.MonCtrlStyle.LegendTitleFont, Brushes.Black, e.Bounds, sf);
                 }
             }
         }
@@ -194,11 +189,11 @@ namespace MonCtrlLib
             int i = 0;
             while (i < this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
             {
-                if (c2 == this.M5kwR2JPqD.CheckBoxes[i])
+                if (c2 == this.M5kwR2JPqD.CheckBoxShowSignal[i])
                 {
                     if (c2.Checked)
                     {
-                        this.M5kwR2JPqD.Graphs[i].Visible = true;
+                        // the check box itself keeps the signal shown
                     }
                     else
                     {
@@ -215,7 +210,7 @@ namespace MonCtrlLib
 
                                 this.M5kwR2JPqD.CurrentLine = this.M5kwR2JPqD.SelectedIndex;
 
-                                if (this.M5kwR2JPqD.CheckBoxes[this.M5kwR2JPqD.SelectedIndex].Checked)
+                                if (this.M5kwR2JPqD.CheckBoxShowSignal[this.M5kwR2JPqD.SelectedIndex].Checked)
                                 {
                                     break;
                                 }
@@ -224,18 +219,16 @@ namespace MonCtrlLib
                             }
                         }
 
-                        this.M5kwR2JPqD.Graphs[i].Selected = false;
-                        this.M5kwR2JPqD.Graphs[i].Visible = false;
                     }
                 }
 
                 i++;
             }
 
-            this.rVEVJSnvAE();
-            this.VnowwtT27x.DrawingArea.Refresh();
+            this.ResetTraceBuffers();
+            this.VnowwtT27x.ChartCtrl.Refresh();
             this.VnowwtT27x.ListViewLegend.Refresh();
-            this.VnowwtT27x.AxisArea.Refresh();
+            this.VnowwtT27x.VertScaleLeft.Refresh();
         }
 
         /// <summary>
@@ -261,7 +254,7 @@ namespace MonCtrlLib
             }
 
             this.eAwOrwFvVY();
-            this.VnowwtT27x.ChartArea.Refresh();
+            this.VnowwtT27x.ChartCtrl.Refresh();
         }
 
         /// <summary>
@@ -293,7 +286,7 @@ namespace MonCtrlLib
 
             this.M5kwR2JPqD.CurrentLine = e.Item.Index;
 
-            this.VnowwtT27x.DrawingArea.Refresh();
+            this.VnowwtT27x.ChartCtrl.Refresh();
         }
     }
 }

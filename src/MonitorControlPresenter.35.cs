@@ -14,40 +14,31 @@ namespace MonCtrlLib
             if (VnowwtT27x == null)
                 return;
 
-            if (M5kwR2JPqD.IsSuspended)
-                return;
-
             if (hG8wK8s3FD)
                 return;
 
-            if (M5kwR2JPqD.IsClearing)
-                return;
-
-            var listView = VnowwtT27x.ListView;
+            var listView = VnowwtT27x.ListViewLegend;
 
             if (listView.Items.Count == 0)
-                return;
-
-            if (M5kwR2JPqD.IsEditing)
                 return;
 
             Rectangle viewport = listView.Items[0].Bounds;
 
             if (!force
-                && viewport == M5kwR2JPqD.LastItemBounds
-                && M5kwR2JPqD.LastSignalCount == (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count)
-                && M5kwR2JPqD.LastHeight == listView.Height
-                && M5kwR2JPqD.LastWidth == listView.Width
-                && M5kwR2JPqD.SelectedIndex == M5kwR2JPqD.LastSelectedIndex)
+                && viewport == M5kwR2JPqD.ListViewRect
+                && M5kwR2JPqD.NumberOfListViewRows == (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count)
+                && M5kwR2JPqD.ListViewHeight == listView.Height
+                && M5kwR2JPqD.ListViewWidth == listView.Width
+                && M5kwR2JPqD.SelectedIndex == M5kwR2JPqD.OldSelectedSignal)
                 return;
 
-            M5kwR2JPqD.LastSelectedIndex = M5kwR2JPqD.SelectedIndex;
-            M5kwR2JPqD.LastHeight = listView.Height;
-            M5kwR2JPqD.LastWidth = listView.Width;
-            M5kwR2JPqD.LastItemBounds = viewport;
-            M5kwR2JPqD.LastSignalCount = M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count;
+            M5kwR2JPqD.OldSelectedSignal = M5kwR2JPqD.SelectedIndex;
+            M5kwR2JPqD.ListViewHeight = listView.Height;
+            M5kwR2JPqD.ListViewWidth = listView.Width;
+            M5kwR2JPqD.ListViewRect = viewport;
+            M5kwR2JPqD.NumberOfListViewRows = M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count;
 
-            for (var row = 0; row < M5kwR2JPqD.ControlRowCount; row++)
+            for (var row = 0; row < M5kwR2JPqD.LabelY1.Length; row++)
             {
                 M5kwR2JPqD.Column7Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
                 M5kwR2JPqD.Column7Controls[row].BackColor = this.MonCtrlStyle.BackColor;
@@ -57,7 +48,7 @@ namespace MonCtrlLib
                 M5kwR2JPqD.Column9Controls[row].BackColor = this.MonCtrlStyle.BackColor;
                 M5kwR2JPqD.Column10Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
                 M5kwR2JPqD.Column10Controls[row].BackColor = this.MonCtrlStyle.BackColor;
-                M5kwR2JPqD.Column7Controls[row].Font = this.MonCtrlStyle.Font;
+                M5kwR2JPqD.Column7Controls[row].Font = this.MonCtrlStyle.LegendTextFont;
 
                 if (row >= listView.Items.Count
                     || row >= (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count))

@@ -65,11 +65,11 @@ namespace MonCtrlLib
                     {
                         if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0)
                         {
-                            this.model.Signals[this.model.ChartIndex].MinAlarmLimit = minLimit;
+                            this.model.Signals[this.model.ChartIndex].AlarmLimitLow = minLimit;
                         }
                         else
                         {
-                            this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                            this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
                             this.messageWindowService.ShowDialog(
                                 DialogType.Message,
                                 new DialogConfiguration(
@@ -89,11 +89,11 @@ namespace MonCtrlLib
                     }
                     else if (this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0)
                     {
-                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MinAlarmLimit = minLimit;
+                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].AlarmLow = minLimit;
                     }
                     else
                     {
-                        this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
                         this.messageWindowService.ShowDialog(
                             DialogType.Message,
                             new DialogConfiguration(
@@ -160,11 +160,11 @@ namespace MonCtrlLib
                     {
                         if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0)
                         {
-                            this.model.Signals[this.model.ChartIndex].MaxAlarmLimit = maxLimit;
+                            this.model.Signals[this.model.ChartIndex].AlarmLimitHigh = maxLimit;
                         }
                         else
                         {
-                            this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                            this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
                             this.messageWindowService.ShowDialog(
                                 DialogType.Message,
                                 new DialogConfiguration(
@@ -184,11 +184,11 @@ namespace MonCtrlLib
                     }
                     else if (this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0)
                     {
-                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MaxAlarmLimit = maxLimit;
+                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].AlarmHigh = maxLimit;
                     }
                     else
                     {
-                        this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
                         this.messageWindowService.ShowDialog(
                             DialogType.Message,
                             new DialogConfiguration(
@@ -254,9 +254,9 @@ namespace MonCtrlLib
                 {
                     if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
                     {
-                        if (maxValue <= this.model.Signals[this.model.ChartIndex].AlarmLowLimit)
+                        if (maxValue <= this.model.Signals[this.model.ChartIndex].AlarmLimitLow)
                         {
-                            this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
+                            this.logger.Error(Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
                             this.messageWindowService.ShowDialog(
                                 DialogType.Message,
                                 new DialogConfiguration(
@@ -271,15 +271,16 @@ namespace MonCtrlLib
                                     null),
                                 null,
                                 null);
+                            return;
                         }
                         else
                         {
-                            this.model.Signals[this.model.ChartIndex].MaxLimit = maxValue;
+                            this.model.Signals[this.model.ChartIndex].MaxValue = maxValue;
                         }
                     }
                     else
                     {
-                        this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
                         this.messageWindowService.ShowDialog(
                             DialogType.Message,
                             new DialogConfiguration(
@@ -301,9 +302,9 @@ namespace MonCtrlLib
                 {
                     if (this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
                     {
-                        if (maxValue <= this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].AlarmLowLimit)
+                        if (maxValue <= this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].AlarmLow)
                         {
-                            this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
+                            this.logger.Error(Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
                             this.messageWindowService.ShowDialog(
                                 DialogType.Message,
                                 new DialogConfiguration(
@@ -318,19 +319,19 @@ namespace MonCtrlLib
                                     null),
                                 null,
                                 null);
-                            this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].SetMaxLimit(maxValue - 2);
+                            this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MaxValue = maxValue - 2;
 
                             if (!this.model.IsAutoScale)
                             {
-                                this.model.OffsetMaxValues[this.model.ChartIndex] = maxValue - 2;
+                                this.model.SignalMax[this.model.ChartIndex] = maxValue - 2;
                             }
                         }
 
-                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MaxLimit = maxValue;
+                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MaxValue = maxValue;
                     }
                     else
                     {
-                        this.logger.Error(Core.Lib.Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
                         this.messageWindowService.ShowDialog(
                             DialogType.Message,
                             new DialogConfiguration(
@@ -351,13 +352,13 @@ namespace MonCtrlLib
 
                 if (!this.model.IsAutoScale)
                 {
-                    this.model.MaxValues[this.model.ChartIndex] = maxValue;
+                    this.model.SignalMax[this.model.ChartIndex] = maxValue;
                 }
 
                 this.monitorControl.TextBoxMaxValue.Visible = false;
                 this.FillParametersBoxes();
                 this.monitorControl.Chart.Invalidate();
-                this.monitorControl.ChartScale.Invalidate();
+                this.monitorControl.VertScaleLeft.Invalidate();
             }
         }
     }

@@ -4,6 +4,8 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Forms;
 using Core.Lib.UserControls.MessageWindowServices;
+using MonCtrlLib.Properties;
+using Core.Lib.Extensions;
 
 public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
 {
@@ -17,7 +19,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void textBoxMinValue_KeyPress(object sender, KeyPressEventArgs e)
     {
-        if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsReadOnly || e == null)
+        if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsLocked || e == null)
         {
             return;
         }
@@ -30,15 +32,15 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         if (e.KeyChar == 27)
         {
             VnowwtT27x.TextBoxMinValue.Visible = false;
-            RedrawChart();
-            VnowwtT27x.ChartControl.Refresh();
+            FillParametersBoxes();
+            VnowwtT27x.ChartCtrl.Refresh();
         }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void textBoxMinValue_Leave(object sender, EventArgs e)
     {
-        if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsReadOnly)
+        if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsLocked)
         {
             return;
         }
@@ -74,7 +76,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
                 arithmeticSignal.MaxValue = result + 2d;
                 if (!M5kwR2JPqD.IsAutoScale)
                 {
-                    M5kwR2JPqD.MaxValues[M5kwR2JPqD.ComputingSignalIndex] = result + 2d;
+                    M5kwR2JPqD.SignalMax[M5kwR2JPqD.ComputingSignalIndex] = result + 2d;
                 }
             }
 
@@ -106,6 +108,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
                                                "Error".Translate(),
                                                MessageBoxId.WikiPopup_msg,
                                                MessageBoxButton.OK));
+                return;
             }
             else
             {
@@ -115,12 +118,12 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
         if (!M5kwR2JPqD.IsAutoScale)
         {
-            M5kwR2JPqD.MinValues[M5kwR2JPqD.ComputingSignalIndex] = result;
+            M5kwR2JPqD.SignalMin[M5kwR2JPqD.ComputingSignalIndex] = result;
         }
 
         VnowwtT27x.TextBoxMinValue.Visible = false;
-        RedrawChart();
-        VnowwtT27x.ChartControl.Refresh();
-        VnowwtT27x.SignalGrid.Refresh();
+        FillParametersBoxes();
+        VnowwtT27x.ChartCtrl.Refresh();
+        VnowwtT27x.ListViewLegend.Refresh();
     }
 }

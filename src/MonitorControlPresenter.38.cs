@@ -33,18 +33,18 @@ namespace MonCtrlLib
             if (M5kwR2JPqD.IsSearching)
                 return;
 
-            if (iSignal > M5kwR2JPqD.Data.GetUpperBound(0))
+            if (iSignal > M5kwR2JPqD.DisplayBuffer.GetUpperBound(0))
                 return;
 
-            if (!VnowwtT27x.HorizontalScrollBar.Visible)
+            if (!VnowwtT27x.HScrollBar.Visible)
                 return;
 
             M5kwR2JPqD.IsSearching = true;
-            M5kwR2JPqD.SearchCancelled = false;
+            M5kwR2JPqD.AbortSearching = false;
 
             while (true)
             {
-                if (M5kwR2JPqD.SearchCancelled)
+                if (M5kwR2JPqD.AbortSearching)
                 {
                     GetHostForm().Invalidate();
                     M5kwR2JPqD.IsSearching = false;
@@ -53,21 +53,21 @@ namespace MonCtrlLib
                     return;
                 }
 
-                ScrollBar scrollBar = VnowwtT27x.HorizontalScrollBar;
-                double[,] data = M5kwR2JPqD.Data;
+                ScrollBar scrollBar = VnowwtT27x.HScrollBar;
+                double[,] data = M5kwR2JPqD.DisplayBuffer;
 
                 // number of samples per pixel of the signal panel
-                double samplesPerPixel = GetSamplesPerPixel();
+                double samplesPerPixel = StepSize();
 
-                int samplesRightOfCursor = (int)((VnowwtT27x.SignalPanel.Width - 1 - GetCursorPosition())
+                int samplesRightOfCursor = (int)((VnowwtT27x.SignalPanel.Width - 1 - DcVOSxvlrZ())
                     * samplesPerPixel);
 
                 // data index below the cursor
                 int cursorIndex = M5kwR2JPqD.BufferLength - 1 - samplesRightOfCursor;
                 if (cursorIndex < 1)
                     cursorIndex = 1;
-                if (cursorIndex >= M5kwR2JPqD.DataCount)
-                    cursorIndex = M5kwR2JPqD.DataCount - 1;
+                if (cursorIndex >= M5kwR2JPqD.DisplayBufferDataCounter)
+                    cursorIndex = M5kwR2JPqD.DisplayBufferDataCounter - 1;
 
                 // data index of left hand side of view port
                 int viewStart = M5kwR2JPqD.BufferLength - 1
@@ -185,7 +185,7 @@ namespace MonCtrlLib
                     }
                 }
 
-                VnowwtT27x.TimeAxisPanel.Invalidate();
+                VnowwtT27x.HorzScale.Invalidate();
                 FetchDataIntoDisplayBuffer(iSignal);
                 GetHostForm().Update();
                 Application.DoEvents();
@@ -245,8 +245,8 @@ namespace MonCtrlLib
             if (M5kwR2JPqD.IsRecording)
                 return;
 
-            if (VnowwtT27x.SearchBackwardsButton.Enabled)
-                M5kwR2JPqD.SearchRequest = 2;
+            if (VnowwtT27x.ToolboxButtonSearchBackwards.Enabled)
+                M5kwR2JPqD.AskedToSearch = 2;
         }
 
         /// <summary>
@@ -267,8 +267,8 @@ namespace MonCtrlLib
             if (M5kwR2JPqD.IsRecording)
                 return;
 
-            if (VnowwtT27x.SearchForwardsButton.Enabled)
-                M5kwR2JPqD.SearchRequest = 1;
+            if (VnowwtT27x.ToolboxButtonSearchForwards.Enabled)
+                M5kwR2JPqD.AskedToSearch = 1;
         }
 
         #endregion Methods
