@@ -63,12 +63,12 @@ namespace MonCtrlLib
             double searchMin = 0;
             try
             {
-                searchMin = double.Parse(VnowwtT27x.TextBoxSearchLevel.Text);
+                searchMin = double.Parse(VnowwtT27x.textBoxLevel.Text);
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.Error(string.Format(Resources.Resources.Error_Search, "Timeline Index", ex.Message));
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Resources.Resources.Error_Search, Resources.Resources.Error_Title, new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
+                GdSwGeEhmU.Error(string.Format(GetLangString("Error_Search"), "Timeline Index", ex.Message));
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Search"), GetLangString("Error_Title"), new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
                 VnowwtT27x.ButtonSearchNext.Enabled = true;
                 VnowwtT27x.ButtonSearchPrevious.Enabled = true;
                 return;
@@ -76,11 +76,6 @@ namespace MonCtrlLib
 
             if (VnowwtT27x.ComboSearchMode.Visible && VnowwtT27x.ComboSearchMode.SelectedIndex == 0)
             {
-                if (direction)
-                {
-                    SetSearchStart(VnowwtT27x.TimeCursor.Position - 1);
-                }
-
                 VnowwtT27x.ComboSearchMode.SelectedIndex = 1;
                 if (M5kwR2JPqD.MonitorState == MonitorState.running)
                 {
@@ -92,15 +87,9 @@ namespace MonCtrlLib
                 {
                     return;
                 }
-
-                if (M5kwR2JPqD.Deserializing)
-                {
-                    return;
-                }
             }
 
-            SetSearchPosition(VnowwtT27x.TimeCursor.Position);
-            SearchData(direction, VnowwtT27x.ListSignals.SelectedIndex, searchMin, VnowwtT27x.ListArithmeticSignals.SelectedIndex);
+            SearchData(direction, M5kwR2JPqD.ActiveSignal, searchMin, VnowwtT27x.ComboSearchMode.SelectedIndex);
 
             VnowwtT27x.ButtonSearchNext.Enabled = true;
             VnowwtT27x.ButtonSearchPrevious.Enabled = true;
@@ -114,26 +103,29 @@ namespace MonCtrlLib
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         public void toolboxButtonCopyToClipboard_Click(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.Deserializing)
+            if (VnowwtT27x == null || hG8wK8s3FD)
             {
                 return;
             }
 
-            if (!VnowwtT27x.PlotArea.Visible)
+            if (!VnowwtT27x.chartCtrl.Visible)
             {
                 return;
             }
 
             Bitmap bitmap = new Bitmap(VnowwtT27x.Width, VnowwtT27x.Height);
-            Graphics.FromImage(bitmap).CopyFromScreen(VnowwtT27x.PointToScreen(new System.Drawing.Point(0, 0)), new System.Drawing.Point(0, 0), new System.Drawing.Size(VnowwtT27x.Width, VnowwtT27x.Height));
-            CopyBitmapToClipboard(bitmap);
+            System.Drawing.Graphics.FromImage(bitmap).CopyFromScreen(VnowwtT27x.PointToScreen(new System.Drawing.Point(0, 0)), new System.Drawing.Point(0, 0), new System.Drawing.Size(VnowwtT27x.Width, VnowwtT27x.Height));
+            if (CopyBitmapToClipboard(bitmap))
+            {
+                return;
+            }
 
-            GdSwGeEhmU.Info(Resources.Resources.Error_Copy ?? "");
-            wj1wIKuZ2c.ShowDialog(DialogType.Information, new DialogConfiguration(Resources.Resources.Error_Copy, Common.Resources.Resources.Error_Title, new Guid(ErrorCodes.CopyToClipboardFailure), MessageBoxButton.OK));
+            GdSwGeEhmU.Error(GetLangString("Error_Copy"));
+            wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Copy"), GetLangString("Error_Title"), new Guid(ErrorCodes.CopyToClipboardFailure), MessageBoxButton.OK));
         }
 
         /// <summary>
-        /// Moves the trigger level one step down and, unless a configuration is being loaded, back up again.
+        /// Moves the start trigger level one step down and back up again.
         /// </summary>
         private void OnNextTriggerLevel()
         {
@@ -142,8 +134,8 @@ namespace MonCtrlLib
                 return;
             }
 
-            var level = VnowwtT27x.TriggerLevelBar;
-            level.Value = level.Value - 1;
+            var settings = M5kwR2JPqD.MonitorSettings;
+            settings.TriggerLevelStart = settings.TriggerLevelStart - 1;
             System.Windows.Forms.Application.DoEvents();
 
             if (hG8wK8s3FD)
@@ -151,10 +143,10 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (!M5kwR2JPqD.Deserializing)
+            if (!hG8wK8s3FD)
             {
-                var levelAgain = VnowwtT27x.TriggerLevelBar;
-                levelAgain.Value = levelAgain.Value + 1;
+                var settingsAgain = M5kwR2JPqD.MonitorSettings;
+                settingsAgain.TriggerLevelStart = settingsAgain.TriggerLevelStart + 1;
             }
         }
 
@@ -180,20 +172,18 @@ namespace MonCtrlLib
 
             if (MonitorState == MonitorState.running || MonitorState == MonitorState.paused)
             {
-                GdSwGeEhmU.Error(string.Format(Resources.Resources.Error_Configuration_Title, "Configuration", Resources.Resources.Error_Configuration_MonitorActive));
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Resources.Resources.Error_Configuration_MonitorActive, Resources.Resources.Error_Configuration_Title, new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
+                GdSwGeEhmU.Error(string.Format(GetLangString("Error_Configuration_Title"), "Configuration", GetLangString("Error_Configuration_MonitorActive")));
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Configuration_MonitorActive"), GetLangString("Error_Configuration_Title"), new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
                 return;
             }
 
             IDialogWait AWit = CreateWaitDialog(wj1wIKuZ2c);
-            AWit.Topmost = false;
-            AWit.Message = Resources.Resources.Wait_LoadingConfiguration;
+            AWit.InfoMessage = GetLangString("Wait_LoadingConfiguration");
             AWit.Show();
 
             try
             {
-                M5kwR2JPqD.Deserializing = true;
-                IMonitorConfiguration monitorConfiguration = y2CwUeJoYw.DecodeConfiguration(serializedConfiguration, M5kwR2JPqD);
+                IMonitorConfiguration monitorConfiguration = y2CwUeJoYw.ProcessConfiguration(serializedConfiguration, M5kwR2JPqD);
                 if (monitorConfiguration == null)
                 {
                     return;
@@ -212,19 +202,16 @@ namespace MonCtrlLib
             }
             finally
             {
-                M5kwR2JPqD.ConfiguredMonitorSignals = null;
-                M5kwR2JPqD.Deserializing = false;
                 AWit.Close();
             }
 
             UpdateSignalLists();
             UpdateAxes();
-            VnowwtT27x.Legend.Focus();
+            VnowwtT27x.listViewLegend.Focus();
             RedrawSignals();
             ShowCurrentControl();
             InitLegend();
             OpenLegend(true);
-            MarkerSetup();
         }
 
         /// <summary>
@@ -242,19 +229,17 @@ namespace MonCtrlLib
 
             if (MonitorState == MonitorState.running || MonitorState == MonitorState.paused)
             {
-                GdSwGeEhmU.Error(string.Format(Resources.Resources.Error_Configuration_Title, "Configuration", Resources.Resources.Error_Configuration_MonitorActive));
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Resources.Resources.Error_Configuration_MonitorActive, Resources.Resources.Error_Configuration_Title, new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
+                GdSwGeEhmU.Error(string.Format(GetLangString("Error_Configuration_Title"), "Configuration", GetLangString("Error_Configuration_MonitorActive")));
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Configuration_MonitorActive"), GetLangString("Error_Configuration_Title"), new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
                 return -1;
             }
 
             IDialogWait AWit = CreateWaitDialog(wj1wIKuZ2c);
-            AWit.Topmost = false;
-            AWit.Message = Resources.Resources.Wait_LoadingConfiguration;
+            AWit.InfoMessage = GetLangString("Wait_LoadingConfiguration");
             AWit.Show();
 
             try
             {
-                M5kwR2JPqD.Deserializing = true;
                 IMonitorConfiguration monitorConfiguration = y2CwUeJoYw.ReadConfiguration(sFileName, reportErrorToUser, M5kwR2JPqD);
                 if (monitorConfiguration == null)
                 {
@@ -275,17 +260,14 @@ namespace MonCtrlLib
             }
             finally
             {
-                M5kwR2JPqD.ConfiguredMonitorSignals = null;
-                M5kwR2JPqD.Deserializing = false;
                 AWit.Close();
                 UpdateSignalLists();
                 UpdateAxes();
-                VnowwtT27x.Legend.Focus();
+                VnowwtT27x.listViewLegend.Focus();
                 RedrawSignals();
                 ShowCurrentControl();
                 InitLegend();
                 OpenLegend(true);
-                MarkerSetup();
             }
 
             return 0;

@@ -31,28 +31,16 @@ namespace MonCtrlLib
             M5kwR2JPqD.Signals.Clear();
             M5kwR2JPqD.ArithmeticSignals.Clear();
 
-            // Sweep
-            M5kwR2JPqD.SweepLength = c.SweepLength;
-            M5kwR2JPqD.Trigger.Level = c.TriggerLevel;
-            M5kwR2JPqD.SampleRate = c.SampleRate;
+            // Settings, style and start time
+            M5kwR2JPqD.MonitorSettings = c.MonitorSettings;
+            M5kwR2JPqD.MonCtrlStyle.Restore(c.MonCtrlStyle);
+            M5kwR2JPqD.StartTime = c.StartTime;
 
-            // Channel layout
-            for (int i = 0; i < M5kwR2JPqD.ChannelCount; i++)
+            // Check boxes of the legend
+            for (int i = 0; i < M5kwR2JPqD.MaxNumberOfSignals; i++)
             {
-                M5kwR2JPqD.ChannelLabels[i].Left = c.ChannelLabels[i].Left;
-                M5kwR2JPqD.ChannelLabels[i].Top = c.ChannelLabels[i].Top;
-                M5kwR2JPqD.ChannelLabels[i].Height = c.ChannelLabels[i].Height;
-                M5kwR2JPqD.ChannelLabels[i].Width = c.ChannelLabels[i].Width;
-                M5kwR2JPqD.ChannelLabels[i].Visible = c.ChannelLabels[i].Visible;
-                M5kwR2JPqD.ChannelLabels[i].Text = c.ChannelLabels[i].Text;
-
-                M5kwR2JPqD.ChannelDisplays[i].Left = c.ChannelDisplays[i].Left;
-                M5kwR2JPqD.ChannelDisplays[i].Top = c.ChannelDisplays[i].Top;
-                M5kwR2JPqD.ChannelDisplays[i].Height = c.ChannelDisplays[i].Height;
-                M5kwR2JPqD.ChannelDisplays[i].Width = c.ChannelDisplays[i].Width;
-                M5kwR2JPqD.ChannelDisplays[i].Visible = c.ChannelDisplays[i].Visible;
-                M5kwR2JPqD.ChannelDisplays[i].Text = c.ChannelDisplays[i].Text;
-                M5kwR2JPqD.ChannelDisplays[i].ForeColor = c.ChannelDisplays[i].ForeColor;
+                M5kwR2JPqD.CheckBoxShowSignal[i].Checked = c.CheckBoxShowSignal[i].Checked;
+                M5kwR2JPqD.CheckBoxScaleValue[i].Checked = c.CheckBoxScaleValue[i].Checked;
             }
 
             M5kwR2JPqD.ArithmeticSignals = c.ArithmeticSignals;
@@ -77,9 +65,6 @@ namespace MonCtrlLib
 
                 if (M5kwR2JPqD.MonitorMode == MonitorMode.FileData)
                 {
-                    M5kwR2JPqD.Signals.Clear();
-                    M5kwR2JPqD.ArithmeticSignals.Clear();
-
                     wj1wIKuZ2c.ShowDialog
                     (
                         DialogType.Question
@@ -109,11 +94,14 @@ namespace MonCtrlLib
                         return -1;
                     }
 
+                    M5kwR2JPqD.Signals.Clear();
+                    M5kwR2JPqD.ArithmeticSignals.Clear();
+
                     M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
                     WbAOPIjTIq();
                 }
 
-                M5kwR2JPqD.Acquisition.Stop(StartStopCondition.byHand);
+                M5kwR2JPqD.MonitorSettings.StartCondition = StartStopCondition.byHand;
                 M5kwR2JPqD.MonitorState = MonitorState.idle;
 
                 MonitorMode monitorMode = M5kwR2JPqD.MonitorMode;
@@ -130,10 +118,10 @@ namespace MonCtrlLib
                 }
 
                 M5kwR2JPqD.Signals.Add(s);
-                M5kwR2JPqD.DisplayLower[M5kwR2JPqD.Signals.Count - 1] = s.LowerLimit;
-                M5kwR2JPqD.DisplayUpper[M5kwR2JPqD.Signals.Count - 1] = s.UpperLimit;
+                M5kwR2JPqD.ActualMin[M5kwR2JPqD.Signals.Count - 1] = s.MinValue;
+                M5kwR2JPqD.ActualMax[M5kwR2JPqD.Signals.Count - 1] = s.MaxValue;
 
-                VnowwtT27x.NamedSignalBox.Items.Add
+                VnowwtT27x.comboActiveSignal.Items.Add
                 (
                     new KeyValuePair<string, string>
                     (
@@ -144,12 +132,12 @@ namespace MonCtrlLib
 
                 if (M5kwR2JPqD.Signals.Count == 1)
                 {
-                    VnowwtT27x.NamedSignalBox.SelectedIndex = 0;
-                    M5kwR2JPqD.SelectedSignalIndex = 0;
+                    VnowwtT27x.comboActiveSignal.SelectedIndex = 0;
+                    M5kwR2JPqD.ActiveSignal = 0;
                 }
 
-                M5kwR2JPqD.Acquisition.Stop(StartStopCondition.byHand);
-                M5kwR2JPqD.Acquisition.Start(StartStopCondition.byHand);
+                M5kwR2JPqD.MonitorSettings.StartCondition = StartStopCondition.byHand;
+                M5kwR2JPqD.MonitorSettings.StopCondition = StartStopCondition.byHand;
                 M5kwR2JPqD.MonitorState = MonitorState.idle;
             }
 
@@ -166,7 +154,7 @@ namespace MonCtrlLib
         // ReSharper disable once CognitiveComplexity
         public void splitCtrl_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e) //MonitorControl
         {
-            if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsInPrintMode || e == null)
+            if (VnowwtT27x == null || hG8wK8s3FD || e == null)
             {
                 return;
             }
@@ -179,7 +167,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            ListView signalListView = VnowwtT27x.SignalListView;
+            ListView signalListView = VnowwtT27x.listViewLegend;
 
             if (p.Y > 0)
             {
@@ -231,7 +219,7 @@ namespace MonCtrlLib
         // ReSharper disable once CognitiveComplexity
         public void splitCtrl_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsInPrintMode || e == null)
+            if (VnowwtT27x == null || hG8wK8s3FD || e == null)
             {
                 return;
             }
@@ -242,7 +230,7 @@ namespace MonCtrlLib
             Pen pen = new Pen(Color.DarkGray);
             Pen linePen;
 
-            if (M5kwR2JPqD.IsSplitterHighlighted)
+            if (M5kwR2JPqD.SplitCtrlActive)
             {
                 linePen = new Pen(Color.YellowGreen);
             }
@@ -280,12 +268,12 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void splitCtrl_MouseEnter(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsInPrintMode)
+            if (VnowwtT27x == null || hG8wK8s3FD)
             {
                 return;
             }
 
-            M5kwR2JPqD.IsSplitterHighlighted = true;
+            M5kwR2JPqD.SplitCtrlActive = true;
             VnowwtT27x.Splitter.Invalidate();
         }
     }

@@ -13,11 +13,7 @@ namespace MonCtrlLib {
 				return;
 			}
 
-			if (model.IsMouseOverChild) {
-				return;
-			}
-
-			model.IsMouseOverSplit = false;
+			model.SplitCtrlActive = false;
 			monitorControl.LegendPanel.Refresh();
 			AdjustSplitResult();
 			monitorControl.LegendSplitter.Refresh();
@@ -32,11 +28,7 @@ namespace MonCtrlLib {
 				return;
 			}
 
-			if (model.IsMouseOverChild) {
-				return;
-			}
-
-			model.IsMouseOverSplit = false;
+			model.SplitCtrlActive = false;
 			monitorControl.LegendPanel.Refresh();
 			AdjustSplitResult();
 			monitorControl.LegendSplitter.Refresh();
@@ -47,7 +39,7 @@ namespace MonCtrlLib {
 				return;
 			}
 
-			if (!model.IsMouseOverChild) {
+			if (!model.SplitCtrlActive) {
 				AdjustSplitResult();
 			}
 		}
@@ -57,7 +49,7 @@ namespace MonCtrlLib {
 				return;
 			}
 
-			if (model.IsMouseOverChild) {
+			if (model.IsLocked) {
 				return;
 			}
 
@@ -72,7 +64,6 @@ namespace MonCtrlLib {
 			monitorControl.ToolboxButtonOpenLegend.Visible = !open;
 			monitorControl.ToolboxButtonCloseLegend.Visible = open;
 			monitorControl.LegendPanel.Visible = open;
-			monitorControl.CollapsedLegendPanel.Visible = !open;
 			monitorControl.LegendSplitter.Visible = true;
 
 			if (open && monitorControl.LegendPanel.Width < 20) {
@@ -91,7 +82,7 @@ namespace MonCtrlLib {
 				return;
 			}
 
-			if (model.IsMouseOverChild) {
+			if (model.IsLocked) {
 				return;
 			}
 
@@ -99,7 +90,6 @@ namespace MonCtrlLib {
 			monitorControl.LegendSplitter.Visible = false;
 			monitorControl.ToolboxButtonOpenLegend.Visible = true;
 			monitorControl.ToolboxButtonCloseLegend.Visible = false;
-			monitorControl.CollapsedLegendPanel.Visible = true;
 			monitorControl.LegendSplitter.Visible = false;
 
 			AdjustSplitResult();
@@ -123,25 +113,13 @@ namespace MonCtrlLib {
 				monitorControl.TopAxisPanel.Top = monitorControl.HeaderPanel.Bottom;
 				monitorControl.ToolbarPanel.Height = monitorControl.HeaderPanel.Height + 3;
 			} else {
-				monitorControl.ToolbarPanel.Height = monitorControl.ToolbarStrip.Height + 6;
+				monitorControl.ToolbarPanel.Height = monitorControl.PanelMiniToolbox.Height + 6;
 				monitorControl.TopAxisPanel.Top = monitorControl.HeaderLabel.Bottom;
 			}
 
 			monitorControl.ChartPanel.Top = monitorControl.TopAxisPanel.Bottom;
 			monitorControl.RightAxisPanel.Top = monitorControl.ChartPanel.Top;
 			monitorControl.VerticalScrollBar.Top = monitorControl.ChartPanel.Top;
-			monitorControl.CollapsedLegendPanel.Left = monitorControl.LegendPanel.Left;
-
-			// the cursor panel is only shown when a signal asks for it
-			bool showCursorPanel = false;
-			for (int i = 0; i < model.Signals.Count + model.ArithmeticSignals.Count; i++) {
-				if (model.AllSignals[i].ShowCursor) {
-					showCursorPanel = true;
-					break;
-				}
-			}
-
-			monitorControl.CursorPanel.Visible = showCursorPanel;
 
 			if (monitorControl.CursorPanel.Visible) {
 				monitorControl.ChartPanel.Height = monitorControl.Height - 1 - monitorControl.CursorPanel.Height - monitorControl.HorizontalScrollBar.Height - monitorControl.ChartPanel.Top;
@@ -149,17 +127,17 @@ namespace MonCtrlLib {
 				monitorControl.ChartPanel.Height = monitorControl.Height - 1 - monitorControl.HorizontalScrollBar.Height - monitorControl.ChartPanel.Top;
 			}
 
-			monitorControl.LegendPanel.Height = monitorControl.ChartPanel.Top - monitorControl.LegendPanel.Top + monitorControl.ChartPanel.Height + monitorControl.LegendAreaBottom - monitorControl.ChartPanel.Bottom - 1;
+			monitorControl.LegendPanel.Height = monitorControl.ChartPanel.Bottom - monitorControl.LegendPanel.Top - 1;
 			monitorControl.VerticalScrollBar.Height = monitorControl.ChartPanel.Height;
 			monitorControl.RightAxisPanel.Height = monitorControl.ChartPanel.Height;
 
-			// place the axis next to the legend, or next to the collapsed legend
+			// place the axis next to the legend, or where the hidden legend starts
 			monitorControl.LegendSplitter.Left = monitorControl.LegendPanel.Right;
 
 			if (monitorControl.LegendPanel.Visible) {
 				monitorControl.AxisPanel.Left = monitorControl.LegendSplitter.Right + 5;
 			} else {
-				monitorControl.AxisPanel.Left = monitorControl.CollapsedLegendPanel.Right;
+				monitorControl.AxisPanel.Left = monitorControl.LegendPanel.Left;
 			}
 
 			monitorControl.ChartPanel.Left = monitorControl.AxisPanel.Right;
@@ -182,9 +160,6 @@ namespace MonCtrlLib {
 			monitorControl.HeaderPanel.Left = monitorControl.ChartPanel.Left;
 			monitorControl.HeaderLabel.Left = monitorControl.ChartPanel.Left;
 
-			model.ChartTop = monitorControl.ChartPanel.Top;
-			model.ChartBottomMargin = monitorControl.Height - monitorControl.ChartPanel.Bottom;
-
 			monitorControl.ToolbarPanel.Left = monitorControl.RightAxisPanel.Left + 3;
 
 			// show / hide header buttons share one place
@@ -195,10 +170,6 @@ namespace MonCtrlLib {
 
 			monitorControl.HeaderPanel.Width = monitorControl.ToolbarPanel.Left - monitorControl.HeaderPanel.Left - 10;
 			monitorControl.HeaderLabel.Width = monitorControl.HeaderPanel.Width;
-
-			// center the axis title vertically
-			monitorControl.AxisTitleLabel.Top = monitorControl.AxisTitleOffset + (monitorControl.Height - monitorControl.AxisTitleLabel.Height) / 2;
-			monitorControl.AxisTitleLabel.Left = monitorControl.AxisPanel.Left + 5;
 
 			monitorControl.AxisPanel.Refresh();
 			monitorControl.ChartPanel.Refresh();

@@ -25,9 +25,6 @@ namespace MonCtrlLib
 			if (e == null)
 				return;
 
-			if (M5kwR2JPqD.IsUpdating)
-				return;
-
 			if (M5kwR2JPqD.Signals.Count == 0)
 				return;
 
@@ -36,13 +33,13 @@ namespace MonCtrlLib
 
 			if (M5kwR2JPqD.ActiveSignal < M5kwR2JPqD.Signals.Count)
 			{
-				p = new Pen(M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignal].ConSignal.MessageSignal.Color, M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignal].ConSignal.LineWidth);
-				p.DashStyle = M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignal].ConSignal.MessageSignal.DashStyle;
+				p = new Pen(M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignal].SignalPen.Color, M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignal].SignalPen.Width);
+				p.DashStyle = M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignal].SignalPen.DashStyle;
 			}
 			else
 			{
-				p = new Pen(M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ActiveSignal - M5kwR2JPqD.Signals.Count].ConSignal.Color, M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ActiveSignal - M5kwR2JPqD.Signals.Count].ConSignal.LineWidth);
-				p.DashStyle = M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ActiveSignal - M5kwR2JPqD.Signals.Count].ConSignal.DashStyle;
+				p = new Pen(M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ActiveSignal - M5kwR2JPqD.Signals.Count].SignalPen.Color, M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ActiveSignal - M5kwR2JPqD.Signals.Count].SignalPen.Width);
+				p.DashStyle = M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ActiveSignal - M5kwR2JPqD.Signals.Count].SignalPen.DashStyle;
 			}
 
 			int xStart = 2 + VnowwtT27x.panelActiveSignal.Right;
@@ -64,15 +61,12 @@ namespace MonCtrlLib
 			if ((VnowwtT27x == null) || hG8wK8s3FD)
 				return;
 
-			if (M5kwR2JPqD.IsUpdating)
-				return;
-
 			signalIndex = VnowwtT27x.comboSignal.SelectedIndex;
 
 			if ((signalIndex < 0) || (signalIndex > (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count - 1)))
 				return;
 
-			M5kwR2JPqD.VisibilityCheckBoxes[signalIndex].Checked = VnowwtT27x.checkBoxVisible.Checked;
+			M5kwR2JPqD.CheckBoxShowSignal[signalIndex].Checked = VnowwtT27x.checkBoxSignalVisible.Checked;
 		}
 
 		#endregion Gui Event Methods
@@ -94,10 +88,10 @@ namespace MonCtrlLib
 
 				//fill combo with ucl user based signal names
 				for (signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count; signalIndex++)
-					VnowwtT27x.comboSignal.Items.Add(new KeyValuePair<string, string>("Signal[" + signalIndex + "]", M5kwR2JPqD.Signals[signalIndex].UserSignalName ?? ""));
+					VnowwtT27x.comboSignal.Items.Add(new KeyValuePair<string, string>("Signal[" + signalIndex + "]", M5kwR2JPqD.Signals[signalIndex].FaceName ?? ""));
 
 				for (signalIndex = 0; signalIndex < M5kwR2JPqD.ArithmeticSignals.Count; signalIndex++)
-					VnowwtT27x.comboSignal.Items.Add(M5kwR2JPqD.ArithmeticSignals[signalIndex].GetDescriptionAsKeyValuePair());
+					VnowwtT27x.comboSignal.Items.Add(new KeyValuePair<string, string>("Signal[" + (M5kwR2JPqD.Signals.Count + signalIndex) + "]", M5kwR2JPqD.ArithmeticSignals[signalIndex].Name ?? ""));
 
 				if (M5kwR2JPqD.Signals.Count > 0)
 					VnowwtT27x.comboSignal.SelectedIndex = 0;
@@ -109,7 +103,6 @@ namespace MonCtrlLib
 		private void UpdateSignalValues()
 		{
 			int signalIndex;
-			string currentPhysValueString, currentRawValueString, currentOffsetString, currentScaleString;
 
 			if (VnowwtT27x == null)
 				return;
@@ -121,61 +114,17 @@ namespace MonCtrlLib
 
 			try
 			{
-				VnowwtT27x.checkBoxVisible.Checked = M5kwR2JPqD.VisibilityCheckBoxes[signalIndex].Checked;
-
-				currentOffsetString = null;
-				currentScaleString = null;
-
-				if (signalIndex < M5kwR2JPqD.Signals.Count)
-				{
-					currentPhysValueString = M5kwR2JPqD.Signals[signalIndex].GetValueText(M5kwR2JPqD.LatestPhysSignalValues[signalIndex]);
-					currentRawValueString = M5kwR2JPqD.Signals[signalIndex].GetValueText(M5kwR2JPqD.LatestRawSignalValues[signalIndex]);
-					currentOffsetString = M5kwR2JPqD.Signals[signalIndex].GetValueText(M5kwR2JPqD.Signals[signalIndex].Offset);
-					currentScaleString = M5kwR2JPqD.Signals[signalIndex].GetValueText(M5kwR2JPqD.Signals[signalIndex].Scale);
-				}
-				else
-				{
-					currentPhysValueString = M5kwR2JPqD.ArithmeticSignals[signalIndex - M5kwR2JPqD.Signals.Count].GetValueText(M5kwR2JPqD.LatestPhysSignalValues[signalIndex]);
-					currentRawValueString = M5kwR2JPqD.ArithmeticSignals[signalIndex - M5kwR2JPqD.Signals.Count].GetValueText(M5kwR2JPqD.LatestRawSignalValues[signalIndex]);
-				}
-
-				//write text boxes
-				VnowwtT27x.textBoxAdjValueDec.Text = string.Concat(Localize("PhysValue"), ": ", currentPhysValueString);
-				VnowwtT27x.textBoxAdjValueHex.Text = string.Concat(Localize("RawValue"), ": ", currentRawValueString);
-
-				if (currentOffsetString == null)
-				{
-					VnowwtT27x.textBoxAdjOffset.Enabled = false;
-					VnowwtT27x.textBoxAdjScaling.Enabled = false;
-				}
-				else
-				{
-					VnowwtT27x.textBoxAdjOffset.Text = string.Concat(Localize("Offset"), ": ", currentOffsetString);
-					VnowwtT27x.textBoxAdjScaling.Text = string.Concat(Localize("Scale"), ": ", currentScaleString);
-				}
-
-				VnowwtT27x.labelDescription.Text = "Description: " + Convert.ToString(M5kwR2JPqD.Descriptions[signalIndex]);
-				VnowwtT27x.textBoxSender.Text = "Sender: " + Convert.ToString(M5kwR2JPqD.Senders[signalIndex]);
-				VnowwtT27x.textBoxDLC.Text = "DLC: " + Convert.ToString(M5kwR2JPqD.Dlcs[signalIndex]);
-				VnowwtT27x.labelActiveSignal.Text = "Active Signal: " + Convert.ToString(M5kwR2JPqD.SignalNames[signalIndex]);
+				VnowwtT27x.checkBoxSignalVisible.Checked = M5kwR2JPqD.CheckBoxShowSignal[signalIndex].Checked;
 			}
 			catch (Exception ex)
 			{
-				GdSwGeEhmU.Exception("UpdateSignalValues(): " + ex.Message);
+				GdSwGeEhmU.Error("UpdateSignalValues(): " + ex.Message);
 			}
 
 			VnowwtT27x.comboBoxColor.Left = VnowwtT27x.comboSignal.Right + 4;
 			VnowwtT27x.comboBoxLineType.Left = VnowwtT27x.comboBoxColor.Right + 4;
 			VnowwtT27x.comboBoxLineWidth.Left = VnowwtT27x.comboBoxLineType.Right + 4;
-			VnowwtT27x.checkBoxVisible.Left = VnowwtT27x.comboBoxLineWidth.Right + 4;
-			VnowwtT27x.textBoxAdjValueDec.Left = VnowwtT27x.checkBoxVisible.Right + 4;
-			VnowwtT27x.textBoxAdjValueHex.Left = VnowwtT27x.textBoxAdjValueDec.Right + 4;
-			VnowwtT27x.textBoxAdjOffset.Left = VnowwtT27x.textBoxAdjValueHex.Right + 4;
-			VnowwtT27x.textBoxAdjScaling.Left = VnowwtT27x.textBoxAdjOffset.Right + 4;
-			VnowwtT27x.labelDescription.Left = VnowwtT27x.textBoxAdjScaling.Right + 4;
-			VnowwtT27x.textBoxSender.Left = VnowwtT27x.labelDescription.Right + 4;
-			VnowwtT27x.textBoxDLC.Left = VnowwtT27x.textBoxSender.Right + 4;
-			VnowwtT27x.labelActiveSignal.Left = VnowwtT27x.textBoxDLC.Right + 4;
+			VnowwtT27x.checkBoxSignalVisible.Left = VnowwtT27x.comboBoxLineWidth.Right + 4;
 		}
 
 
@@ -185,13 +134,9 @@ namespace MonCtrlLib
 			if (hG8wK8s3FD)
 				return;
 
-			if (M5kwR2JPqD.IsUpdating)
-				return;
-
 			UpdateSignalValues();
 			UpdateLineType();
 			UpdateLineWidth();
-			UpdateLineValueSliderMaximum();
 		}
 
 
@@ -210,11 +155,11 @@ namespace MonCtrlLib
 
 				if (signalIndex < M5kwR2JPqD.Signals.Count)
 				{
-					currentDashStyle = M5kwR2JPqD.Signals[signalIndex].ConSignal.MessageSignal.DashStyle;
+					currentDashStyle = M5kwR2JPqD.Signals[signalIndex].SignalPen.DashStyle;
 				}
 				else
 				{
-					currentDashStyle = M5kwR2JPqD.ArithmeticSignals[signalIndex - M5kwR2JPqD.Signals.Count].ConSignal.DashStyle;
+					currentDashStyle = M5kwR2JPqD.ArithmeticSignals[signalIndex - M5kwR2JPqD.Signals.Count].SignalPen.DashStyle;
 				}
 
 				VnowwtT27x.comboBoxLineType.Text = currentDashStyle.ToString();
@@ -237,11 +182,11 @@ namespace MonCtrlLib
 
 				if (signalIndex < M5kwR2JPqD.Signals.Count)
 				{
-					currentLineWidth = M5kwR2JPqD.Signals[signalIndex].ConSignal.MessageSignal.LineWidth;
+					currentLineWidth = M5kwR2JPqD.Signals[signalIndex].SignalPen.Width;
 				}
 				else
 				{
-					currentLineWidth = M5kwR2JPqD.ArithmeticSignals[signalIndex - M5kwR2JPqD.Signals.Count].ConSignal.LineWidth;
+					currentLineWidth = M5kwR2JPqD.ArithmeticSignals[signalIndex - M5kwR2JPqD.Signals.Count].SignalPen.Width;
 				}
 				VnowwtT27x.comboBoxLineWidth.Text = ((int)currentLineWidth).ToString() + "%";
 			}

@@ -46,12 +46,12 @@ namespace MonCtrlLib
                 if (string.Compare(names[index], this.VnowwtT27x.comboLineStyle.Text) == 0)
                 {
                     if (selectedIndex < this.M5kwR2JPqD.Signals.Count)
-                        this.M5kwR2JPqD.Signals[selectedIndex].Display.LineStyle = (DashStyle)index;
+                        this.M5kwR2JPqD.Signals[selectedIndex].SignalPen.DashStyle = (DashStyle)index;
                     else
-                        this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].Display.LineStyle = (DashStyle)index;
+                        this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.DashStyle = (DashStyle)index;
                 }
             }
-            this.VnowwtT27x.MonitorControl.Refresh();
+            this.VnowwtT27x.Refresh();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -67,12 +67,12 @@ namespace MonCtrlLib
                 if (string.Compare((index.ToString() + " px"), this.VnowwtT27x.comboLineWidth.Text) == 0)
                 {
                     if (selectedIndex < this.M5kwR2JPqD.Signals.Count)
-                        this.M5kwR2JPqD.Signals[selectedIndex].Display.LineWidth = index;
+                        this.M5kwR2JPqD.Signals[selectedIndex].SignalPen.Width = index;
                     else
-                        this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].Display.LineWidth = index;
+                        this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.Width = index;
                 }
             }
-            this.VnowwtT27x.MonitorControl.Refresh();
+            this.VnowwtT27x.Refresh();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -99,7 +99,7 @@ namespace MonCtrlLib
             string name = ((ComboBox)sender).Items[e.Index].ToString();
             Brush brush = (Brush)new SolidBrush(Color.FromName(name));
             graphics.FillRectangle(brush, bounds.X, bounds.Y + 5, bounds.X + 20, bounds.Height - 10);
-            graphics.DrawString(name, this.M5kwR2JPqD.Font, Brushes.Gray, (float)(bounds.X + 22), (float)bounds.Top);
+            graphics.DrawString(name, this.M5kwR2JPqD.ComboColor_DrawItem_Font, Brushes.Gray, (float)(bounds.X + 22), (float)bounds.Top);
             brush.Dispose();
         }
 
@@ -113,10 +113,10 @@ namespace MonCtrlLib
                 return;
             string name = this.VnowwtT27x.comboColor.SelectedItem.ToString();
             if (selectedIndex < this.M5kwR2JPqD.Signals.Count)
-                this.M5kwR2JPqD.Signals[selectedIndex].Display.Pen.Color = Color.FromName(name);
+                this.M5kwR2JPqD.Signals[selectedIndex].SignalPen.Color = Color.FromName(name);
             else
-                this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].Display.Pen.Color = Color.FromName(name);
-            this.VnowwtT27x.MonitorControl.Refresh();
+                this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.Color = Color.FromName(name);
+            this.VnowwtT27x.Refresh();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -132,7 +132,7 @@ namespace MonCtrlLib
                 Color c1 = Color.FromName(this.VnowwtT27x.comboColor.Items[index].ToString());
                 if (selectedIndex < this.M5kwR2JPqD.Signals.Count)
                 {
-                    Color c2 = this.M5kwR2JPqD.Signals[selectedIndex].Display.Pen.Color;
+                    Color c2 = this.M5kwR2JPqD.Signals[selectedIndex].SignalPen.Color;
                     if ((int)c1.R == (int)c2.R && (int)c1.G == (int)c2.G && (int)c1.B == (int)c2.B)
                     {
                         this.VnowwtT27x.comboColor.SelectedIndex = index;
@@ -141,7 +141,7 @@ namespace MonCtrlLib
                 }
                 else
                 {
-                    Color c3 = this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].Display.Pen.Color;
+                    Color c3 = this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.Color;
                     if ((int)c1.R == (int)c3.R && (int)c1.G == (int)c3.G && (int)c1.B == (int)c3.B)
                     {
                         this.VnowwtT27x.comboColor.SelectedIndex = index;

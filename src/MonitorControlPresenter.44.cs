@@ -86,14 +86,10 @@ namespace MonCtrlLib
                 var addParameter = AddParameter(parameterDTO, true);
                 if (addParameter != null) addParameter.SignalPen.Color = GetNewColor(_model.Signals.Count);
             }
-            UpdateTimer();
-            UpdateStatusBar();
             _view.PanelActiveSignal.Invalidate();
-            UpdateReset();
-            UpdatePlayButton();
+            UpdateToolbarStates();
             InitLegend();
             OpenLegend(true);
-            ChangeXAxisLabelAndStartStopTime();
             SaveDefaultConfiguration(true);            
         }
 
@@ -118,24 +114,24 @@ namespace MonCtrlLib
             {
                 if (parSource != null)
                 {
-                    parameterViewModel = parSource.GetParameterViewModel(parameterDTO.DeviceName, parameterDTO.ParameterUId);
-                    bitNames = parSource.GetParameterBitNames(parameterDTO.DeviceName, parameterDTO.ParameterUId);
+                    parameterViewModel = parSource.GetParameterViewModel(parameterDTO.Group, parameterDTO.Index);
+                    bitNames = parSource.GetParameterBitNames(parameterDTO.Group, parameterDTO.Index);
                 }
                 else
                 {
-                    var deviceDrive = OPCServer.GetDrive(parameterDTO.DeviceName, parameterDTO.DriveName) as IDeviceDrive;
+                    var deviceDrive = OPCServer.GetDrive(parameterDTO.Channel, parameterDTO.Node);
                     if (null == deviceDrive) return null;
-                    parameterViewModel = deviceDrive?.GetParameterViewModel(parameterDTO.ParameterUId, parameterDTO.ParameterVariant);
+                    parameterViewModel = deviceDrive.GetParameterSource()?.GetParameterViewModel(parameterDTO.Group, parameterDTO.Index);
                     if (parameterViewModel is null) return null;
-                    bitNames = deviceDrive?.GetParameterBitNames(parameterDTO.ParameterUId, parameterDTO.ParameterVariant);
+                    bitNames = deviceDrive.GetParameterSource()?.GetParameterBitNames(parameterDTO.Group, parameterDTO.Index);
                 }
                 if (parameterViewModel is null) return null;
 
                 if (parameterViewModel.Type == DriveParameterType.Float32Vector ||
                     parameterViewModel.Type == DriveParameterType.Float64Vector)
                 {
-                    _logger.Warn(CreateErrorMessage("Monitor", "SignalAddedFormArray", "TextBox", " ") ?? "");
-                    _infoMessageBoxService.ShowDialog(DialogType.Warning, new DialogConfiguration(CreateErrorMessage("Monitor", "SignalAddedFormArray", "TextBox", " "), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("b917e09f-bfcb-481c-a945-d83ea3bb2f42")));
+                    _logger.Warn(GetLangString("SignalAddedFormArray") ?? "");
+                    _infoMessageBoxService.ShowDialog(DialogType.Warning, new DialogConfiguration(MonitorControl.GetLangString("SignalAddedFormArray"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("b917e09f-bfcb-481c-a945-d83ea3bb2f42")));
                     return null;
                 }
             }
@@ -145,7 +141,7 @@ namespace MonCtrlLib
                 if (appParameterDTO == null) return null;
             }
 
-            if (AskForSavingData(true) == MessageBoxResult.Cancel) return null;
+            if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel) return null;
 
             if (_model.MonitorMode == MonitorMode.FileData)
             {
@@ -176,29 +172,27 @@ namespace MonCtrlLib
 
             if (appParameterDTO != null)
             {
-                signal = new Signal(appParameterDTO, GetNewColor(_model.Signals.Count), _infoMessageBoxService);
+                signal = new Signal(appParameterDTO, _model.UseMonitorLogger, _infoMessageBoxService);
             }
             else
             {
-                signal = new Signal(parameterDTO, parameterViewModel as IDriveParameter, GetNewColor(_model.Signals.Count), bitNames, _infoMessageBoxService);
+                signal = new Signal(parameterDTO, parameterViewModel.Parameter, _model.UseMonitorLogger, bitNames, _infoMessageBoxService);
             }
-            if (signal.SignalParameter == null) return null;
 
             _model.Signals.Add(signal);
-            _model.DataArray[_model.Signals.Count - 1] = signal.LastSigVal;
-            _model.PreviousDataArray[_model.Signals.Count - 1] = signal.PreviousSigVal;
-            _view.SignalDataView.ColumnNames.Add(new KeyValuePair<string, string>(string.Format("Data_{0}", _model.Signals.Count - 1), string.Format("Data_{0}_{1}", _model.Signals.Count - 1, signal.SignalParameter.ParameterUId)));
+            _model.ActualMin[_model.Signals.Count - 1] = signal.MinValue;
+            _model.ActualMax[_model.Signals.Count - 1] = signal.MaxValue;
+            _view.ComboActiveSignal.Items.Add(new KeyValuePair<string, string>(string.Format("{0:d}", _model.Signals.Count - 1), string.Format("({0:d}) {1}", _model.Signals.Count - 1, signal.FaceName)));
             if (_model.Signals.Count == 1)
             {
-                _view.SignalDataView.FirstDisplayedIndex = 0;
-                _model.ResetStartingPoints(0);
+                _view.ComboActiveSignal.SelectedIndex = 0;
+                _model.ActiveSignal = 0;
             }
             _model.TriggerSettings.StartCondition = StartStopCondition.byHand;
             _model.TriggerSettings.StopCondition = StartStopCondition.byHand;
             _model.MonitorState = MonitorState.idle;
 
             if (saveConfiguration) SaveDefaultConfiguration(true);
-            if (appParameterDTO != null) UpdateAppSignals();
             return signal;
         }
     }

@@ -48,7 +48,7 @@ namespace MonCtrlLib
         protected bool CheckAndDisplayExcessSignalsAddition()
         {
             bool displayThemAnyway = false;
-            if (_model.Signals.Count >= _model.MaxSignalCount)
+            if (_model.Signals.Count >= _model.MaxNumberOfSignals)
             {
                 _logger.Debug(Core.Lib.Properties.Resources.MonCtrl_AdditionOfMoreSignals);
                 _messageWindow.ShowDialog(DialogType.INFORMATION,
@@ -62,7 +62,7 @@ namespace MonCtrlLib
 
         public void textBoxScaleX_KeyDown(object sender, KeyEventArgs e)
         {
-            if (_view == null || _lastTextBoxIsFine || _model.IsInputLocked) return;
+            if (_view == null || _lastTextBoxIsFine || _model.IsLocked) return;
             if (e == null) return;
 
             _model.SuppressKeyPress = false;
@@ -84,7 +84,7 @@ namespace MonCtrlLib
         public void textBoxScaleX_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (_lastTextBoxIsFine) return;
-            if (_model.IsInputLocked) return;
+            if (_model.IsLocked) return;
             if (e == null) return;
             if (_model.SuppressKeyPress) e.Handled = true;
         }
@@ -119,29 +119,29 @@ namespace MonCtrlLib
                 if (fontSize > 120) fontSize = 120;
                 corrected = true;
             }
-            if (MonCtrlStyle.FontSize == fontSize && !corrected)
+            if (MonCtrlStyle.TimeScaleLength == fontSize && !corrected)
             {
                 return;
             }
 
             double centerValue = GetValueAtPosition(_view.PanelHorizontalScaleBar.Width / 2);
-            MonCtrlStyle.FontSize = fontSize;
-            _view.TextBoxFontSize.Text = MonCtrlStyle.FontSize.ToString();
-            RecalculateScales();
+            MonCtrlStyle.TimeScaleLength = fontSize;
+            _view.TextBoxFontSize.Text = MonCtrlStyle.TimeScaleLength.ToString();
+            UpdateActualRanges();
             FetchDataIntoDisplayBuffer(-1);
-            _view.PanelDisplay.Invalidate();
+            _view.ChartCtrl.Invalidate();
             ResetDisplayBuffer();
             ReadyForDisplay();
             InitLegend();
             OpenLegend(true);
             SetSignalColor();
 
-            var scrollBar = _view.ScrollBarHorizontal;
+            var scrollBar = _view.HScrollBar;
             if (!scrollBar.Visible)
             {
                 return;
             }
-            if (_model.MonCtrlType == default(MonitorControlMode) && scrollBar.Value == 0)
+            if (_model.MonitorMode == MonitorMode.OnLineData && scrollBar.Value == 0)
             {
                 return;
             }

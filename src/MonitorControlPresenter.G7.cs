@@ -1,0 +1,146 @@
+/*
+ * Declarations for the presenter parts P.39 - P.45: other names for declared members, guard fields
+ * that those parts test, and the small methods they call that no other part has.
+ */
+using System;
+using System.Drawing;
+using System.Windows;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter
+    {
+        /// <summary>
+        /// Message ids of the dialogs shown by the configuration, search and copy handlers.
+        /// </summary>
+        private static class ErrorCodes
+        {
+            internal const string IdSignalSearchFailed = "6F1C3A52-2B7E-4C0D-9E51-3A8D0B7C4E21";
+            internal const string CopyToClipboardFailure = "0B9E4D17-5A3C-4F62-8D2E-7C1A9B5E3F48";
+            internal const string ConfigurationWhileMonitoring = "A47D2C85-1E9B-4B3F-A6C0-5D8E2F1B7C93";
+        }
+
+        /// <summary>Set while a signal is being placed at the top of the lists; the combo handlers wait.</summary>
+        private bool isSignalGoingToAddedToTopPlace;
+
+        /// <summary>Set while the X-scale text box is being filled by code; its key handlers wait.</summary>
+        private bool _lastTextBoxIsFine;
+
+        // Other names of existing methods.
+        private int UpdateMonitorControl(IMonitorConfiguration configuration) => Load(configuration);
+        private MessageBoxResult yRmOMaSXZM(bool allowCancel) => AskToSaveMonitorData(allowCancel);
+        private void WbAOPIjTIq() => UpdateMonitorMode();
+        private void YDGOWDHGxR() => UpdateLineType();
+        private void vvZOvZGUo8() => UpdateLineWidth();
+        private void FdwOLyhk6K() => UpdateSignalsPenColor();
+        private Color GetNewColor(int signalCount) => NextChannelColor(signalCount);
+        private double GetValueAtPosition(double position) => TimeAtPosition(position);
+
+        /// <summary>
+        /// Puts the bitmap on the clipboard; false when the clipboard could not be reached.
+        /// </summary>
+        private static bool CopyBitmapToClipboard(Bitmap bitmap)
+        {
+            try
+            {
+                SetClipboardDataObject(bitmap);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Fills the active-signal combo and the signal combo of the signal panel again.
+        /// </summary>
+        private void UpdateSignalLists()
+        {
+            FillActiveSignalCombo();
+            FillComboBoxWithSignalNames();
+        }
+
+        /// <summary>
+        /// Recomputes the Y ranges shown on the scales.
+        /// </summary>
+        private void UpdateAxes() => UpdateActualRanges();
+
+        /// <summary>
+        /// Fetches the visible data again and repaints the chart and the legend.
+        /// </summary>
+        private void RedrawSignals()
+        {
+            FetchDataIntoDisplayBuffer(-1);
+            PrivateRepaint(true);
+        }
+
+        /// <summary>
+        /// Shows the toolbar buttons that fit the current state and mode.
+        /// </summary>
+        private void ShowCurrentControl() => UpdateToolbarStates();
+
+        /// <summary>
+        /// Called after the monitor mode (online, file, logger data) changed: updates the toolbar and the file name label.
+        /// </summary>
+        private void UpdateMonitorMode()
+        {
+            UpdateToolbarStates();
+            UpdateFileNameLabel();
+        }
+
+        /// <summary>
+        /// Shows the pen of the selected signal in the colour combo and repaints the active-signal sample line.
+        /// </summary>
+        private void UpdateSignalsPenColor()
+        {
+            if (VnowwtT27x == null)
+                return;
+
+            comboColor_update_text();
+            VnowwtT27x.panelActiveSignal.Invalidate();
+        }
+
+        /// <summary>
+        /// Uses the legend font of the style for the legend.
+        /// </summary>
+        private void AdjustFont()
+        {
+            if (VnowwtT27x == null || MonCtrlStyle == null)
+                return;
+
+            VnowwtT27x.listViewLegend.Font = MonCtrlStyle.LegendTextFont;
+        }
+
+        /// <summary>
+        /// Empties the display buffer, so it is filled anew for the current signals.
+        /// </summary>
+        private void ResetDisplayBuffer()
+        {
+            M5kwR2JPqD.DisplayBufferFillIndex = 0;
+            M5kwR2JPqD.DisplayBufferDataCounter = 0;
+        }
+
+        /// <summary>
+        /// Fills the display buffer and repaints the chart.
+        /// </summary>
+        private void ReadyForDisplay()
+        {
+            FetchDataIntoDisplayBuffer(-1);
+            VnowwtT27x?.Invalidate(true);
+        }
+
+        /// <summary>
+        /// Gives every signal without a pen colour the next free channel colour.
+        /// </summary>
+        private void SetSignalColor()
+        {
+            for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+            {
+                var pen = M5kwR2JPqD.Signals[i].SignalPen;
+                if (pen != null && pen.Color.IsEmpty)
+                    pen.Color = NextChannelColor(i);
+            }
+        }
+    }
+}
