@@ -22,7 +22,6 @@ namespace MonCtrlLib
 
 		internal ListView ListLegend => listViewLegend;
 		internal ListView LegendPanel => listViewLegend;
-		internal PictureBox Chart => chartCtrl;
 		internal PictureBox CursorPanel => cursorCtrl;
 	}
 }

@@ -29,13 +29,11 @@ namespace MonCtrlLib
 
         // Layout: chart, scales, scroll bars, legend and its splitter, tool boxes.
         internal PictureBox ChartPanel => chartCtrl;
-        internal PictureBox CursorPanel => cursorCtrl;
         internal PictureBox AxisPanel => vertScaleLeft;
         internal PictureBox RightAxisPanel => vertScaleRight;
         internal PictureBox TopAxisPanel => horzScale;
         internal VScrollBar VerticalScrollBar => vScrollBar;
         internal HScrollBar HorizontalScrollBar => hScrollBar;
-        internal ListView LegendPanel => listViewLegend;
         internal PictureBox LegendSplitter => splitCtrl;
         internal PictureBox Splitter => splitCtrl;
         internal Panel ToolbarPanel => panelToolbox;

@@ -47,9 +47,6 @@ namespace MonCtrlLib
         /// <summary>Sample interval in microseconds, which sets the decimals of time texts (MonitorSettings.SampleInterval).</summary>
         int HorzDivSize { get; }
 
-        /// <summary>The monitor is locked: handlers do nothing (IsLocked).</summary>
-        bool IsBusy { get; }
-
         /// <summary>Left offset of the cursor control in front of the chart (CurWidthOnLeft).</summary>
         int ChartLeft { get; }
 
@@ -84,7 +81,6 @@ namespace MonCtrlLib
         public int Current => ActiveSignal;
         public int SelectedSignalIndex { get => SelectedSignal; set => SelectedSignal = value; }
         public int HorzDivSize => MonitorSettings.SampleInterval;
-        public bool IsBusy => IsLocked;
         public int ChartLeft => CurWidthOnLeft;
         public bool IsInvertedColours() => IsLocked;
         public int GetLeftMargin() => CurWidthOnLeft;

@@ -5,7 +5,6 @@ namespace MonCtrlLib
 {
 	public partial interface IMonitorControlModel
 	{
-		bool IsBusy { get; }
 		bool IsUsingNonSelectableModeWithNoReturn { get; }
 		ushort DataloggerName { get; }
 		bool DisplayTimer { get; set; }
@@ -17,8 +16,6 @@ namespace MonCtrlLib
 
 	public partial class MonitorControlModel
 	{
-		/// <summary>The monitor is frozen while a file is read in (= FreezeMonitor).</summary>
-		public bool IsBusy => FreezeMonitor;
 
 		/// <summary>The host has locked the monitor (= IsLocked).</summary>
 		public bool IsUsingNonSelectableModeWithNoReturn => IsLocked;

@@ -107,12 +107,5 @@ namespace MonCtrlLib
             }
         }
 
-        /// <summary>
-        /// Temporary file that holds one part (fileNumber) of the samples of one signal.
-        /// </summary>
-        private string GetTemporaryFilePath(string directory, int fileNumber, int signal)
-        {
-            return c43wBlxPJP.Path.Combine(directory, string.Concat(fileNumber.ToString(), "_", signal.ToString(), ".tmp"));
-        }
     }
 }

@@ -11,19 +11,5 @@ namespace MonCtrlLib
 		/// <summary>A mouse press on a label of a legend row acts as a press on the legend.</summary>
 		private void ChannelLabel_MouseDown(object sender, MouseEventArgs e) => listViewLegend_MouseDown(sender, e);
 
-		/// <summary>
-		/// Horizontal scroll bar units (display buffer samples) per pixel of the chart: the chart
-		/// shows the whole display buffer over its width.
-		/// </summary>
-		private double GetScrollUnitsPerPixel()
-		{
-			int width = VnowwtT27x.chartCtrl.Width;
-			if (width < 1 || M5kwR2JPqD.DisplayBufferLen < 1)
-			{
-				return 1.0;
-			}
-
-			return (double)M5kwR2JPqD.DisplayBufferLen / width;
-		}
 	}
 }

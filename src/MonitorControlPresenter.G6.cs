@@ -17,35 +17,6 @@ namespace MonCtrlLib
         private bool isDragStarted;
         private bool isChangingChart;
 
-        /// <summary>
-        /// Pixel position of the left cursor (cursor 1) on the chart, -1 when hidden; the model
-        /// keeps it as a percentage of the chart width.
-        /// </summary>
-        private int DcVOSxvlrZ()
-        {
-            if (M5kwR2JPqD.CursorLeftPercent < 0)
-                return -1;
-            return (int)(M5kwR2JPqD.CursorLeftPercent * VnowwtT27x.ChartCtrl.Width / 100);
-        }
-
-        private void CeGO3o0y2M(int position)
-        {
-            if (position < 0 || VnowwtT27x.ChartCtrl.Width <= 0)
-                M5kwR2JPqD.CursorLeftPercent = -1;
-            else
-                M5kwR2JPqD.CursorLeftPercent = 100.0 * position / VnowwtT27x.ChartCtrl.Width;
-        }
-
-        /// <summary>
-        /// Pixel position of the right cursor (cursor 2) on the chart, -1 when hidden.
-        /// </summary>
-        private int OtUOTtSWiZ()
-        {
-            if (M5kwR2JPqD.CursorRightPercent < 0)
-                return -1;
-            return (int)(M5kwR2JPqD.CursorRightPercent * VnowwtT27x.ChartCtrl.Width / 100);
-        }
-
         private int GetCursor1Position() => DcVOSxvlrZ();
 
         /// <summary>
@@ -101,27 +72,6 @@ namespace MonCtrlLib
             }
 
             legend.Invalidate();
-        }
-
-        /// <summary>
-        /// The steps after the signal list changed, in the order of SetSignals: legend font,
-        /// display buffer, data, legend, colours.
-        /// </summary>
-        private void AdjustFont()
-        {
-            if (VnowwtT27x == null)
-                return;
-
-            VnowwtT27x.ListViewLegend.Font = MonCtrlStyle.LegendTextFont;
-        }
-
-        private void ReadyForDisplay()
-        {
-            if (VnowwtT27x == null)
-                return;
-
-            FetchDataIntoDisplayBuffer(-1);
-            VnowwtT27x.ChartCtrl.Invalidate();
         }
 
         private void SetSignalColor()

@@ -130,17 +130,5 @@ namespace MonCtrlLib
             VnowwtT27x?.Invalidate(true);
         }
 
-        /// <summary>
-        /// Gives every signal without a pen colour the next free channel colour.
-        /// </summary>
-        private void SetSignalColor()
-        {
-            for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
-            {
-                var pen = M5kwR2JPqD.Signals[i].SignalPen;
-                if (pen != null && pen.Color.IsEmpty)
-                    pen.Color = NextChannelColor(i);
-            }
-        }
     }
 }
