@@ -31,7 +31,7 @@ namespace MonCtrlLib
         /// </summary>
         public void toolboxButtonExport_Click(object sender, EventArgs e)
         {
-            if (_monitorContrl == null || _simulated || _model.IsClosing)
+            if (_monitorContrl == null || IsDemoOrOffline || _model.IfApplicationIsShuttingDown)
                 return;
 
             // convertZ is true only when the monitor is neither running nor paused, for example
@@ -43,11 +43,10 @@ namespace MonCtrlLib
             {
                 // Everything below runs only when the export dialog returns OK; the outer finally
                 // disposes that dialog on every path, including the early returns.
-                if (DialogResult.OK == dialogExportGraph.UISafeDialogResult())
+                if (DialogResult.OK == dialogExportGraph.ShowDialog())
                 {
                     // restart records that this method paused a running monitor, so the exit paths
-                    // below can set it back to running and call trackBarPosition_Enabled(0) to
-                    // undo the call with 1.
+                    // below can set it back to running and update the toolbar again.
                     bool restart = false;
 
                     if (_model.MonitorState == MonitorState.running)
@@ -56,14 +55,14 @@ namespace MonCtrlLib
 
                         restart = true;
 
-                        _monitorContrl.trackBarPosition_Enabled(1);
+                        UpdateToolbarStates();
 
                         // DoEvents processes pending window messages so the paused state takes
                         // effect before data is read; those messages can run other handlers, so
                         // simulated and closing are tested again afterwards.
                         System.Windows.Forms.Application.DoEvents();
 
-                        if (_simulated || _model.IsClosing)
+                        if (IsDemoOrOffline || _model.IfApplicationIsShuttingDown)
                             return;
                     }
 
@@ -79,9 +78,9 @@ namespace MonCtrlLib
                     // For a source export with no file on the monitor, a stopped or simulated
                     // monitor has its current data saved to a new temporary file, which is marked
                     // for deletion once the export ends.
-                    if (dialogExportGraph.IsThisSource() && string.IsNullOrEmpty(_sourceFile))
+                    if (dialogExportGraph.RadioButtonAllSamples.Checked && string.IsNullOrEmpty(_sourceFile))
                     {
-                        if (_model.MonitorState == MonitorState.stopped || _model.IsSimulated && string.IsNullOrEmpty(_sourceFile))
+                        if (_model.MonitorState == MonitorState.stopped || IsDemoOrOffline && string.IsNullOrEmpty(_sourceFile))
                         {
                             _sourceFile = _fileSystem.Path.GetTempFileName();
 
@@ -98,14 +97,14 @@ namespace MonCtrlLib
                                 }
                                 catch (Exception ex)
                                 {
-                                    _logger.Log(" is larger than the maximum allowed size, it has a size in bytes of " + _sourceFile + " " + ex.ToString());
+                                    _logger.Log(ex.ToString() + " " + _sourceFile);
                                 }
 
                                 if (restart)
                                 {
                                     _model.MonitorState = MonitorState.running;
 
-                                    _monitorContrl.trackBarPosition_Enabled(0);
+                                    UpdateToolbarStates();
                                 }
 
                                 return;
@@ -120,12 +119,12 @@ namespace MonCtrlLib
                     try
                     {
                         saveFileDialog.Title = "Save File";
-                        saveFileDialog.Filter = "g files (*.g)|*.g";
+                        saveFileDialog.Filter = "csv files (*.csv)|*.csv";
 
-                        // LogFilePath is used as the starting folder only when EnglishCompare
+                        // FileDirectory is used as the starting folder only when EnglishCompare
                         // finds it different from the empty string.
-                        if (_model.LogFilePath.EnglishCompare(string.Empty) != 0)
-                            saveFileDialog.InitialDirectory = _model.LogFilePath;
+                        if (_model.FileDirectory.EnglishCompare(string.Empty) != 0)
+                            saveFileDialog.InitialDirectory = _model.FileDirectory;
 
                         if (saveFileDialog.ShowDialog() == DialogResult.OK)
                         {
@@ -137,7 +136,7 @@ namespace MonCtrlLib
                                 {
                                     _model.MonitorState = MonitorState.running;
 
-                                    _monitorContrl.trackBarPosition_Enabled(0);
+                                    UpdateToolbarStates();
                                 }
 
                                 return;
@@ -166,7 +165,7 @@ namespace MonCtrlLib
                                     {
                                         _model.MonitorState = MonitorState.running;
 
-                                        _monitorContrl.trackBarPosition_Enabled(0);
+                                        UpdateToolbarStates();
                                     }
 
                                     return;
@@ -175,26 +174,26 @@ namespace MonCtrlLib
 
                             // The dialog's source choice exports the binary source as text;
                             // otherwise a time range of the displayed graph is exported.
-                            if (dialogExportGraph.IsThisSource())
+                            if (dialogExportGraph.RadioButtonAllSamples.Checked)
                             {
-                                ExportFile(_sourceFile, saveFileDialog.FileName, dialogExportGraph.GetComment().Trim());
+                                ExportFile(_sourceFile, saveFileDialog.FileName, dialogExportGraph.TextBoxComment.Text.Trim());
                             }
                             else
                             {
                                 double x0;
                                 double x1;
-                                // Choosing the display covers the whole graph from zero to
-                                // getMaxTime_Game; otherwise the operator's From and To values are
-                                // used.
-                                if (dialogExportGraph.IsDisplaySelected())
+                                // Without visible samples the whole graph is covered, from zero to
+                                // the measurement time; otherwise the times at the left and right edges
+                                // of the chart are used.
+                                if (!dialogExportGraph.RadioButtonVisibleSamples.Checked)
                                 {
                                     x0 = 0;
-                                    x1 = _monitorContrl.getMaxTime_Game();
+                                    x1 = _monitorContrl.GetMeasurementTimeInSeconds();
                                 }
                                 else
                                 {
-                                    x0 = dialogExportGraph.GetFrom();
-                                    x1 = dialogExportGraph.GetTo();
+                                    x0 = TimeAtPosition(0);
+                                    x1 = TimeAtPosition(_monitorContrl.ChartCtrl.Width);
                                 }
 
                                 // Negative bounds are clamped to zero, so From -2 and To 5 export
@@ -204,7 +203,7 @@ namespace MonCtrlLib
                                 if (x1 < 0.0)
                                     x1 = 0.0;
 
-                                ExportDiagram(saveFileDialog.FileName, x0, x1, dialogExportGraph.GetComment().Trim());
+                                WriteCSVFile(saveFileDialog.FileName, x0, x1, dialogExportGraph.TextBoxComment.Text.Trim());
                             }
 
                             // The destination path is logged and shown after either export;
@@ -238,7 +237,7 @@ namespace MonCtrlLib
                     {
                         _model.MonitorState = MonitorState.running;
 
-                        _monitorContrl.trackBarPosition_Enabled(0);
+                        UpdateToolbarStates();
                     }
                 }
             }
@@ -401,9 +400,9 @@ namespace MonCtrlLib
                     }
 
                     string timeStampValue;
-                    // The number of rows comes from GetNumberOfSamples, and each row reads one
+                    // The number of rows is the count from the header, and each row reads one
                     // double from every signal file.
-                    for (long i = 0; i < GetNumberOfSamples(); i++)
+                    for (long i = 0; i < count; i++)
                     {
                         // Time is the sample index times the interval, converted from microseconds
                         // to seconds.
@@ -444,10 +443,10 @@ namespace MonCtrlLib
                                 // Digits. Digits 3 gives 0.000, so 2.5 prints 2.500; Digits 0 or
                                 // less gives 0, so 2.46 prints 2.
                                 string format = "0";
-                                if (_model.Signals[n].Digits > 0)
+                                if (_model.Signals[n].NumberOfDecimals > 0)
                                 {
                                     format += ".";
-                                    for (int n2 = 0; n2 < _model.Signals[n].Digits; n2++)
+                                    for (int n2 = 0; n2 < _model.Signals[n].NumberOfDecimals; n2++)
                                         format += "0";
                                 }
                                 timeStampValue = doubleValue.ToString(format, this.GetCultureInfo());

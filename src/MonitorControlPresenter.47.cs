@@ -18,7 +18,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
             return;
 
         double alignStart = PositionToTime(0d);
-        double alignEnd = PositionToTime(VnowwtT27x.sliderAligned.Maximum);
+        double alignEnd = PositionToTime(VnowwtT27x.ChartCtrl.Width);
         if (alignStart < 0)
             alignStart = 0;
         if (alignEnd < 0)
@@ -30,30 +30,30 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
             {
                 WriteHeader(file, header);
 
-                int sampleCount = (int)(1e6 * (alignEnd - alignStart) / M5kwR2JPqD.OriginalSignal.AcquisitionPeriod);
-                int index = M5kwR2JPqD.WriteIndex - sampleCount;
+                int sampleCount = (int)(1e6 * (alignEnd - alignStart) / M5kwR2JPqD.MonitorSettings.SampleInterval);
+                int index = M5kwR2JPqD.DisplayBufferFillIndex - sampleCount;
                 if (index < 0)
-                    index += M5kwR2JPqD.BufferLength;
+                    index += M5kwR2JPqD.DisplayBufferLen;
 
                 int sampleOffset = 0;
                 while (sampleCount > 0)
                 {
-                    double t = alignStart + M5kwR2JPqD.OriginalSignal.AcquisitionPeriod * (double)sampleOffset / 1e6;
+                    double t = alignStart + M5kwR2JPqD.MonitorSettings.SampleInterval * (double)sampleOffset / 1e6;
                     sampleOffset++;
                     if ((t >= minTime) && (t <= maxTime))
                     {
                         string line;
-                        if (M5kwR2JPqD.OriginalSignal.AcquisitionPeriod % 1000000 == 0)
+                        if (M5kwR2JPqD.MonitorSettings.SampleInterval % 1000000 == 0)
                             line = t.ToString("G8", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.OriginalSignal.AcquisitionPeriod % 100000 == 0)
+                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 100000 == 0)
                             line = t.ToString("F4", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.OriginalSignal.AcquisitionPeriod % 10000 == 0)
+                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 10000 == 0)
                             line = t.ToString("F5", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.OriginalSignal.AcquisitionPeriod % 1000 == 0)
+                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 1000 == 0)
                             line = t.ToString("F6", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.OriginalSignal.AcquisitionPeriod % 100 == 0)
+                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 100 == 0)
                             line = t.ToString("F6", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.OriginalSignal.AcquisitionPeriod % 10 == 0)
+                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 10 == 0)
                             line = t.ToString("F7", CultureInfo.CurrentCulture);
                         else
                             line = t.ToString("F8", CultureInfo.CurrentCulture);
@@ -71,14 +71,14 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
                             else if (value == 1.122334455667789E+17)
                                 text = "";
                             else
-                                text = M5kwR2JPqD.Signals[signalIndex].FormatValue(value);
+                                text = M5kwR2JPqD.Signals[signalIndex].GetValueAsString(value);
                             file.Write(";" + text);
                         }
                         file.WriteLine();
                     }
 
                     index++;
-                    if (index >= M5kwR2JPqD.BufferLength)
+                    if (index >= M5kwR2JPqD.DisplayBufferLen)
                         index = 0;
                     sampleCount--;
                 }
@@ -86,7 +86,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         }
         catch (Exception excp)
         {
-            GdSwGeEhmU.LogError(Resources.ExportError + ": Error in WriteCSVFile : " + excp.ToString());
+            GdSwGeEhmU.Error(Resources.ExportError + ": Error in WriteCSVFile : " + excp.ToString());
             wj1wIKuZ2c.ShowDialog(DialogType.Error, 
                 new DialogConfiguration(Resources.ExportError + Resources.IoException + Resources.FileNotLocked + ": " + excp.ToString(), "MonitorControl", new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, ContentDisplayMethod.ListItem, null, null), null, null);
         }
@@ -97,7 +97,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         file.WriteLine("Monitor data export");
         file.WriteLine(Resources.Comment + ": " + header);
         file.WriteLine();
-        file.WriteLine(Resources.AcquisitionPeriod + ";" + M5kwR2JPqD.OriginalSignal.AcquisitionPeriod.ToString());
+        file.WriteLine(Resources.AcquisitionPeriod + ";" + M5kwR2JPqD.MonitorSettings.SampleInterval.ToString());
         file.WriteLine();
 
         string line = Resources.Time;
@@ -115,13 +115,12 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
             return;
         if (hG8wK8s3FD)
             return;
-        if (M5kwR2JPqD.bAcquisitionRunning)
+        if (M5kwR2JPqD.MonitorState == MonitorState.running)
             return;
         if (M5kwR2JPqD.bSignalAligned)
             return;
 
         M5kwR2JPqD.bSignalAligned = true;
-        SetAlignmentRange(VnowwtT27x.sliderAligned.Maximum + 1);
         M5kwR2JPqD.AlignmentTime1 = 0.0;
         M5kwR2JPqD.AlignmentTime2 = 0.0;
         GetAlignmentWindow().Position1 = M5kwR2JPqD.AlignmentTime1;
@@ -137,13 +136,13 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
     public void SelectAlignmentPosition1()
     {
-        M5kwR2JPqD.AlignmentTime1 = PositionToTime(GetCursorPosition());
+        M5kwR2JPqD.AlignmentTime1 = PositionToTime(DcVOSxvlrZ());
         GetAlignmentWindow().Position1 = M5kwR2JPqD.AlignmentTime1;
     }
 
     public void SelectAlignmentPosition2()
     {
-        M5kwR2JPqD.AlignmentTime2 = PositionToTime(GetCursorPosition());
+        M5kwR2JPqD.AlignmentTime2 = PositionToTime(DcVOSxvlrZ());
         GetAlignmentWindow().Position2 = M5kwR2JPqD.AlignmentTime2;
     }
 }

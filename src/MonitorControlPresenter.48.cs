@@ -19,7 +19,6 @@ namespace MonCtrlLib
             int numSamples;
             int firstSample;
             int lastSample;
-            int savedSample;
             List<string> oldFileList;
             string tempFile;
             int i;
@@ -31,10 +30,10 @@ namespace MonCtrlLib
             if (VnowwtT27x == null)
                 return;
 
-            Cursor.Current = ugeOXtTllr();
+            Cursor.Current = (Cursor)GetWaitCursor();
 
             // calculate number of samples
-            numSamples = (int)(1e+06 * (M5kwR2JPqD.TotalCaptureTime_sec - M5kwR2JPqD.CaptureStartTime_sec) / M5kwR2JPqD.LoggerData.SampleInterval_us);
+            numSamples = (int)(1e+06 * (M5kwR2JPqD.AlignmentPosition2 - M5kwR2JPqD.AlignmentPosition1) / M5kwR2JPqD.MonitorSettings.SampleInterval);
 
             firstSample = 0;
             lastSample = -1;
@@ -50,28 +49,26 @@ namespace MonCtrlLib
                     lastSample = firstSample + fileSamples - 1;
                 }
 
-                if (M5kwR2JPqD.CursorSample >= firstSample && M5kwR2JPqD.CursorSample <= lastSample)
+                if (GetCursorSample() >= firstSample && GetCursorSample() <= lastSample)
                     break;
             }
 
-            // save filenames and position
-            savedSample = M5kwR2JPqD.CursorSample;
+            // save filenames
             oldFileList = new List<string>(M5kwR2JPqD.FilesOnMonitor);
 
             tempFile = c43wBlxPJP.Path.GetTempFileName();
             P0eVDWeQiH(tempFile, firstSample, lastSample, numSamples);
 
-            M5kwR2JPqD.IsReloading = true;
+            M5kwR2JPqD.FreezeMonitor = true;
             TKFVcf59kF(tempFile);
             c43wBlxPJP.File.Delete(tempFile);
 
             M5kwR2JPqD.FilesOnMonitor = oldFileList;
-            M5kwR2JPqD.CursorSample = savedSample;
-            bfpVmR1CSU();
-            M5kwR2JPqD.IsReloading = false;
+            UpdateSignalList();
+            M5kwR2JPqD.FreezeMonitor = false;
 
             FetchDataIntoDisplayBuffer(-1);
-            VnowwtT27x.LegendBox.Invalidate();
+            VnowwtT27x.ListViewLegend.Invalidate();
 
             rVEVJSnvAE();
             dF5Os0bAk2();
@@ -90,7 +87,7 @@ namespace MonCtrlLib
 
                     time = zrMV3oKqRp(DcVOSxvlrZ());
 
-                    while (time > M5kwR2JPqD.TotalCaptureTime_sec && VnowwtT27x.ScrollBar.Value < VnowwtT27x.ScrollBar.Maximum)
+                    while (time > M5kwR2JPqD.AlignmentPosition1 && VnowwtT27x.ScrollBar.Value < VnowwtT27x.ScrollBar.Maximum)
                     {
                         if (VnowwtT27x.ScrollBar.Value + step <= VnowwtT27x.ScrollBar.Maximum)
                             VnowwtT27x.ScrollBar.Value = VnowwtT27x.ScrollBar.Value + step;
@@ -102,7 +99,7 @@ namespace MonCtrlLib
 
                     time = zrMV3oKqRp(DcVOSxvlrZ());
 
-                    while (time < M5kwR2JPqD.TotalCaptureTime_sec && VnowwtT27x.ScrollBar.Value > 0)
+                    while (time < M5kwR2JPqD.AlignmentPosition1 && VnowwtT27x.ScrollBar.Value > 0)
                     {
                         if (VnowwtT27x.ScrollBar.Value - step >= 0)
                             VnowwtT27x.ScrollBar.Value = VnowwtT27x.ScrollBar.Value - step;
@@ -117,16 +114,15 @@ namespace MonCtrlLib
             // move the cursor onto the matching sample
             pos = DcVOSxvlrZ();
 
-            while (zrMV3oKqRp(pos) > M5kwR2JPqD.TotalCaptureTime_sec && pos > 0)
+            while (zrMV3oKqRp(pos) > M5kwR2JPqD.AlignmentPosition1 && pos > 0)
                 pos--;
 
-            while (zrMV3oKqRp(pos) < M5kwR2JPqD.TotalCaptureTime_sec && pos < VnowwtT27x.ScreenBuf.Width)
+            while (zrMV3oKqRp(pos) < M5kwR2JPqD.AlignmentPosition1 && pos < VnowwtT27x.ChartCtrl.Width)
                 pos++;
 
             CeGO3o0y2M(pos);
-            VnowwtT27x.ScreenBuf.Invalidate();
+            VnowwtT27x.ChartCtrl.Invalidate();
 
-            M5kwR2JPqD.ForceReload = false;
         }
 
         #region ReadFilesStatic
@@ -151,9 +147,9 @@ namespace MonCtrlLib
                         || what == SanitizeResultFiles(13750)
                         || what == SanitizeResultFiles(13466))
                     {
-                        mon.ReadInt32();
-                        DateTime.FromBinary(mon.ReadInt64());
                         size = mon.ReadInt32();
+                        DateTime.FromBinary(mon.ReadInt64());
+                        mon.ReadInt32();
                     }
                     else
                     {
@@ -185,12 +181,12 @@ namespace MonCtrlLib
             DataLoggerData data;
 
             // If there has no data been loaded
-            if (M5kwR2JPqD.CapturedRawSamples == null)
+            if (M5kwR2JPqD.DataLoggerData == null)
             {
-                M5kwR2JPqD.CaptureRealStart = startTime;
+                M5kwR2JPqD.StartTime = startTime;
 
                 data = new DataLoggerData(sampleInterval_us, conf, samplesets);
-                M5kwR2JPqD.LoggerData = data;
+                M5kwR2JPqD.DataLoggerData = data;
                 return true;
             }
 

@@ -32,7 +32,7 @@ namespace MonCtrlLib
             {
                 return;
             }
-            if (M5kwR2JPqD.IsMonitoring)
+            if (M5kwR2JPqD.MonitorState == MonitorState.running)
             {
                 return;
             }
@@ -41,11 +41,11 @@ namespace MonCtrlLib
             for (int index = 0; index < M5kwR2JPqD.Signals.Count; index++)
             {
                 ISignal signal = M5kwR2JPqD.Signals[index];
-                if (signal.Parameter == null)
+                if (signal.ParameterDto == null)
                 {
                     continue;
                 }
-                int signalKey = 1000 * signal.Channel + signal.DriveNumber;
+                int signalKey = 1000 * signal.Channel + signal.DriveNode;
                 if (driveKey == 0)
                 {
                     driveKey = signalKey;
@@ -64,7 +64,7 @@ namespace MonCtrlLib
                 }
             }
 
-            if (yRmOMaSXZM(true) == MessageBoxResult.Cancel)
+            if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
             {
                 return;
             }
@@ -73,11 +73,11 @@ namespace MonCtrlLib
             IList<IDeviceDrive> drives = OPCServer.GetDrives();
             foreach (IDeviceDrive drive in drives)
             {
-                if (drive.Channel != M5kwR2JPqD.Signals[0].Channel)
+                if (M5kwR2JPqD.Signals.Count == 0 || drive.Channel != M5kwR2JPqD.Signals[0].Channel)
                 {
                     continue;
                 }
-                if (drive.DriveNumber != M5kwR2JPqD.Signals[0].DriveNumber)
+                if (drive.DriveNumber != M5kwR2JPqD.Signals[0].DriveNode)
                 {
                     continue;
                 }
@@ -112,23 +112,23 @@ namespace MonCtrlLib
                     using (IDlgWait waitDialog = CreateDialogWait())
                     {
                         waitDialog.Location = dialog.Location;
-                        waitDialog.Message = "";
+                        waitDialog.SetWaitText("");
                         waitDialog.Show();
                         foreach (ISignal signal in M5kwR2JPqD.Signals)
                         {
-                            if (signal.Parameter != null)
+                            if (signal.ParameterDto != null)
                             {
-                                ParameterDTO parameter = (ParameterDTO)OPCServer.GetParameter(selectedDrive.Channel, selectedDrive.DriveNumber, signal.ParameterNo, signal.ParameterIndex);
+                                ParameterDTO parameter = (ParameterDTO)OPCServer.GetParameter(selectedDrive.Channel, selectedDrive.DriveNumber, signal.Group, signal.Index);
                                 if (parameter == null)
                                 {
                                     signalsToRemove.Add(signal);
                                 }
                                 else
                                 {
-                                    signal.Parameter = parameter;
+                                    signal.ParameterDto = parameter;
                                 }
                             }
-                            else if (signal.Formula == null)
+                            else if (signal.AppParameterDto == null)
                             {
                                 signalsToRemove.Add(signal);
                             }
@@ -148,9 +148,9 @@ namespace MonCtrlLib
                             ISignal firstSignal = M5kwR2JPqD.Signals[first];
                             ISignal secondSignal = M5kwR2JPqD.Signals[second];
                             if (firstSignal.Channel == secondSignal.Channel
-                                && firstSignal.DriveNumber == secondSignal.DriveNumber
-                                && firstSignal.ParameterNo == secondSignal.ParameterNo
-                                && firstSignal.ParameterIndex == secondSignal.ParameterIndex)
+                                && firstSignal.DriveNode == secondSignal.DriveNode
+                                && firstSignal.Group == secondSignal.Group
+                                && firstSignal.Index == secondSignal.Index)
                             {
                                 signalsToRemove.Add(secondSignal);
                             }
@@ -167,7 +167,7 @@ namespace MonCtrlLib
             M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
             RaiseMonitorUpdated();
             M5kwR2JPqD.MonitorState = MonitorState.idle;
-            d2SVtlA7LA();
+            UpdateSignalList();
             jFKVoXc0vW();
             rVEVJSnvAE();
             dF5Os0bAk2();
@@ -237,7 +237,7 @@ namespace MonCtrlLib
         {
             if (VnowwtT27x == null) { return; }
             if (hG8wK8s3FD) { return; }
-            if (M5kwR2JPqD.IsMonitoring) { return; }
+            if (M5kwR2JPqD.MonitorState == MonitorState.running) { return; }
             Point location = ZoomDialog.Location;
             if (location.X == 0)
             {
@@ -272,7 +272,7 @@ namespace MonCtrlLib
             IMonitorControl control = VnowwtT27x;
             MonitorUpdatedEventArgs args = new MonitorUpdatedEventArgs
             {
-                State = M5kwR2JPqD.MonitorState,
+                Mode = M5kwR2JPqD.MonitorMode,
                 FileNames = null
             };
             handler(control, args);
@@ -287,7 +287,7 @@ namespace MonCtrlLib
             IMonitorControl control = VnowwtT27x;
             MonitorUpdatedEventArgs args = new MonitorUpdatedEventArgs
             {
-                State = M5kwR2JPqD.MonitorState,
+                Mode = M5kwR2JPqD.MonitorMode,
                 FileNames = M5kwR2JPqD.FilesOnMonitor
             };
             handler(control, args);
@@ -312,7 +312,7 @@ namespace MonCtrlLib
         }
         private bool CheckSignal(ISignal signal)
         {
-            return D4jOwTku4X(signal);
+            return IsMonitorChartSignalsAvailabliInOPCServer(signal);
         }
 
         #endregion
@@ -321,7 +321,6 @@ namespace MonCtrlLib
         static MonitorControlPresenter()
         {
             YP9woUkKhJ = null;
-            PTcwtlpw6X = new Mutex();
         }
         #endregion
     }

@@ -1,0 +1,188 @@
+/*
+ * Declarations for the presenter parts P.46 - P.50 (export, align, data logger data, change drive,
+ * dialogs): other names for declared methods (one-line forwarders), the keys of the texts they
+ * show, the paint timer handler, and the few small methods their jobs need.
+ */
+using System;
+using System.Globalization;
+using System.Windows.Forms;
+
+namespace MonCtrlLib
+{
+    public partial class MonitorControlPresenter
+    {
+        /// <summary>
+        /// Keys of the monitor file headers that the export accepts.
+        /// </summary>
+        private static class ApplicationName
+        {
+            internal const string MonCtrl38 = "MonCtrl38";
+            internal const string MonCtrl30 = "MonCtrl30";
+            internal const string MonCtrl16 = "MonCtrl16";
+            internal const string MonCtrl12 = "MonCtrl12";
+            internal const string MonCtrl10 = "MonCtrl10";
+            internal const string MonCtrl08 = "MonCtrl08";
+            internal const string MonCtrl07 = "MonCtrl07";
+        }
+
+        /// <summary>
+        /// Encoded text number n: decodes nothing, gives the number as text.
+        /// </summary>
+        private static string SanitizeResultFiles(int n)
+        {
+            return n.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The paint timer of the view (20 ms): carries out a search asked for by the search
+        /// buttons (1 forwards, 2 backwards) and redraws the chart and the scales while data arrive.
+        /// </summary>
+        public void PaintTimer_Tick(object sender, EventArgs e)
+        {
+            if (VnowwtT27x == null || hG8wK8s3FD)
+                return;
+
+            if (M5kwR2JPqD.AskedToSearch != 0)
+            {
+                bool backwards = M5kwR2JPqD.AskedToSearch == 2;
+                M5kwR2JPqD.AskedToSearch = 0;
+                SearchFromLevel(backwards);
+            }
+
+            if (M5kwR2JPqD.MonitorState != MonitorState.running || M5kwR2JPqD.FreezeMonitor)
+                return;
+
+            VnowwtT27x.ChartCtrl?.Invalidate();
+            VnowwtT27x.HorzScale?.Invalidate();
+            VnowwtT27x.VertScaleLeft?.Invalidate();
+            VnowwtT27x.VertScaleRight?.Invalidate();
+        }
+
+        /// <summary>Culture of the numbers written by the export.</summary>
+        private CultureInfo GetCultureInfo() => CultureInfo.CurrentCulture;
+
+        // Other names of existing methods.
+        private bool SaveMonitorData(string fileName, int fileNumber, int fileSplitSize, int dataBufferLength) => SaveFile(fileName, fileNumber, fileSplitSize, dataBufferLength);
+        private bool P0eVDWeQiH(string fileName, int fileNumber, int fileSplitSize, int dataBufferLength) => SaveFile(fileName, fileNumber, fileSplitSize, dataBufferLength);
+        private bool TKFVcf59kF(string fileName) => LoadFile(fileName);
+        private double PositionToTime(double position) => TimeAtPosition(position);
+        private double zrMV3oKqRp(int position) => TimeAtPosition(position);
+        private IDialogAlignSignals GetAlignmentWindow() => AlignSignalsDialog;
+        private void jFKVoXc0vW() => AdjustFont();
+        private void rVEVJSnvAE() => ResetDisplayBuffer();
+        private void dF5Os0bAk2() => ReadyForDisplay();
+
+        /// <summary>
+        /// Index of the sample under the left cursor: its time over the sample interval.
+        /// </summary>
+        private int GetCursorSample()
+        {
+            return (int)(1e+06 * TimeAtPosition(DcVOSxvlrZ()) / M5kwR2JPqD.MonitorSettings.SampleInterval);
+        }
+
+        /// <summary>
+        /// Fills the active-signal combo and the signal combo of the signal panel again.
+        /// </summary>
+        private void UpdateSignalList()
+        {
+            FillActiveSignalCombo();
+            FillComboBoxWithSignalNames();
+        }
+
+        #region Also declared by other groups (G4, G5, G6, G7): keep one copy when merging
+
+        private void eAwOrwFvVY() => SetSignalColor();
+
+        /// <summary>
+        /// Pixel position of the left cursor on the chart, -1 while it is hidden. The model keeps
+        /// the position as a percentage of the chart width (CursorLeftPercent), so the cursor keeps
+        /// its place when the chart is resized.
+        /// </summary>
+        private int DcVOSxvlrZ()
+        {
+            if (M5kwR2JPqD.CursorLeftPercent < 0)
+                return -1;
+
+            return (int)Math.Round(M5kwR2JPqD.CursorLeftPercent * VnowwtT27x.ChartCtrl.Width / 100.0);
+        }
+
+        /// <summary>
+        /// Moves the left cursor to a pixel position of the chart; -1 hides it.
+        /// </summary>
+        private void CeGO3o0y2M(int position)
+        {
+            if (position < 0)
+            {
+                M5kwR2JPqD.CursorLeftPercent = -1;
+                return;
+            }
+
+            M5kwR2JPqD.CursorLeftPercent = 100.0 * position / VnowwtT27x.ChartCtrl.Width;
+        }
+
+        /// <summary>
+        /// The monitor mode changed: tells the host and updates the toolbox.
+        /// </summary>
+        private void OnMonitorModeChanged()
+        {
+            MonitorUpdated?.Invoke(this, new MonitorUpdatedEventArgs { Mode = M5kwR2JPqD.MonitorMode });
+            UpdateToolbarStates();
+        }
+
+        /// <summary>
+        /// Uses the legend font of the style for the legend.
+        /// </summary>
+        private void AdjustFont()
+        {
+            if (VnowwtT27x == null || MonCtrlStyle == null)
+                return;
+
+            VnowwtT27x.listViewLegend.Font = MonCtrlStyle.LegendTextFont;
+        }
+
+        /// <summary>
+        /// Empties the display buffer, so it is filled anew for the current signals.
+        /// </summary>
+        private void ResetDisplayBuffer()
+        {
+            M5kwR2JPqD.DisplayBufferFillIndex = 0;
+            M5kwR2JPqD.DisplayBufferDataCounter = 0;
+        }
+
+        /// <summary>
+        /// Fills the display buffer and repaints the chart.
+        /// </summary>
+        private void ReadyForDisplay()
+        {
+            FetchDataIntoDisplayBuffer(-1);
+            VnowwtT27x?.Invalidate(true);
+        }
+
+        /// <summary>
+        /// Gives every signal without a pen colour the next free channel colour.
+        /// </summary>
+        private void SetSignalColor()
+        {
+            for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+            {
+                var pen = M5kwR2JPqD.Signals[i].SignalPen;
+                if (pen != null && pen.Color.IsEmpty)
+                    pen.Color = NextChannelColor(i);
+            }
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// Texts shown by the export, looked up by key through the translation table; a key without a
+    /// translation is shown as it is.
+    /// </summary>
+    internal static partial class Localization
+    {
+        internal static string MonitorExportGraphTo => MonitorControlPresenter.GetLangString(nameof(MonitorExportGraphTo));
+        internal static string ExportWrongFileFormat => MonitorControlPresenter.GetLangString(nameof(ExportWrongFileFormat));
+        internal static string ExportError => MonitorControlPresenter.GetLangString(nameof(ExportError));
+        internal static string ExportErrorDetails => MonitorControlPresenter.GetLangString(nameof(ExportErrorDetails));
+    }
+}
