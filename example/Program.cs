@@ -39,8 +39,12 @@ namespace MonCtrlExample
 			Monitor.OPCServer = Server;
 			Monitor.DriveOfSignals = Server.GetDrives()[0];
 			Monitor.LaunchDialog = SelectParameters;
-			Monitor.AddParameters(Server.Drives[0].GetParameterDtos().Cast<ParameterBaseDTO>().ToList());
-			Monitor.InitialiseMonitor();
+			// The control sets up its buffers when it is loaded: the signals come after that.
+			Shown += (s, e) =>
+			{
+				Monitor.AddParameters(Server.Drives[0].GetParameterDtos().Cast<ParameterBaseDTO>().ToList());
+				Monitor.InitialiseMonitor();
+			};
 
 			FormClosing += (s, e) =>
 			{

@@ -361,6 +361,11 @@ namespace MonCtrlLib
             this.imageListButtons.ColorDepth = System.Windows.Forms.ColorDepth.Depth24Bit;
             this.imageListButtons.ImageSize = new System.Drawing.Size(24, 24);
             this.imageListButtons.TransparentColor = System.Drawing.Color.Transparent;
+            // The button images are not part of this project: blank placeholders at their indexes.
+            for (int i = 0; i < 27; i++)
+            {
+                this.imageListButtons.Images.Add(new System.Drawing.Bitmap(24, 24));
+            }
             // 
             // toolboxButtonSave
             // 
@@ -742,6 +747,7 @@ namespace MonCtrlLib
             this.labelSignalAlarmLow = new System.Windows.Forms.Label();
             this.labelSignalAlarmHigh = new System.Windows.Forms.Label();
             System.Windows.Forms.Panel panelChart = new System.Windows.Forms.Panel();
+            System.Windows.Forms.Panel panelCursor = new System.Windows.Forms.Panel();
             System.Windows.Forms.FlowLayoutPanel panelCursorLabels = new System.Windows.Forms.FlowLayoutPanel();
             System.Windows.Forms.FlowLayoutPanel panelSignal = new System.Windows.Forms.FlowLayoutPanel();
 
@@ -753,7 +759,6 @@ namespace MonCtrlLib
             this.chartCtrl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.HandleChartMouseMove);
             this.chartCtrl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.HandleChartMouseUp);
             this.chartCtrl.SizeChanged += new System.EventHandler(this.chartCtrl_SizeChanged);
-            this.cursorCtrl.Dock = System.Windows.Forms.DockStyle.Top;
             this.cursorCtrl.Height = 14;
             this.cursorCtrl.Name = "cursorCtrl";
             this.cursorCtrl.Paint += new System.Windows.Forms.PaintEventHandler(this.cursorCtrl_Paint);
@@ -783,7 +788,11 @@ namespace MonCtrlLib
             this.hScrollBar.Dock = System.Windows.Forms.DockStyle.Bottom;
             panelChart.Dock = System.Windows.Forms.DockStyle.Fill;
             panelChart.Controls.Add(this.chartCtrl);
-            panelChart.Controls.Add(this.cursorCtrl);
+            // the cursor strip sizes itself to the chart when it paints: its panel keeps the place
+            panelCursor.Dock = System.Windows.Forms.DockStyle.Top;
+            panelCursor.Height = 40;
+            panelCursor.Controls.Add(this.cursorCtrl);
+            panelChart.Controls.Add(panelCursor);
             panelChart.Controls.Add(this.vertScaleLeft);
             panelChart.Controls.Add(this.vertScaleRight);
             panelChart.Controls.Add(this.vScrollBar);
@@ -834,9 +843,13 @@ namespace MonCtrlLib
                 toolboxX += control.Width + 1;
                 this.panelToolbox.Controls.Add(control);
             }
-            this.labelActiveSignal.AutoSize = true;
-            this.labelSearch.AutoSize = true;
-            this.labelTitle.AutoSize = true;
+            // An empty label keeps a width: a control of no size can not be drawn under Mono.
+            foreach (System.Windows.Forms.Label label in new[] { this.labelActiveSignal, this.labelSearch, this.labelTitle,
+                this.labelScaleXUnit })
+            {
+                label.AutoSize = true;
+                label.MinimumSize = new System.Drawing.Size(4, 16);
+            }
             this.comboBoxSearch.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxSearch.Width = 60;
             this.textBoxLevel.Width = 60;
@@ -862,6 +875,7 @@ namespace MonCtrlLib
                 this.labelRightCursor2, this.labelSignalX2X1, this.labelSignalY1, this.labelSignalY2, this.labelSignalY2Y1 })
             {
                 label.AutoSize = true;
+                label.MinimumSize = new System.Drawing.Size(4, 16);
                 panelCursorLabels.Controls.Add(label);
             }
             // 

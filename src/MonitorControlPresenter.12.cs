@@ -179,6 +179,9 @@ namespace MonCtrlLib
             M5kwR2JPqD.TitleLabel.TextAlign = ContentAlignment.MiddleLeft;
             M5kwR2JPqD.TitleLabel.BringToFront();
 
+            fill_combo_line_style();
+            fill_combo_line_width();
+            fill_combo_color();
             InitLegend();
             Start();
             PrivateRepaint(true);

@@ -186,12 +186,12 @@ namespace MonCtrlLib
                 if (j < this.M5kwR2JPqD.Signals.Count)
                 {
                     ISignal tmpSignal = this.M5kwR2JPqD.Signals[j];
-                    newTempView[j] = new ListViewItem(tmpSignal.ToString());
+                    newTempView[j] = new ListViewItem(tmpSignal.FaceName);
                 }
                 else
                 {
                     IArithmeticSignal newTempSignal = this.M5kwR2JPqD.ArithmeticSignals[j - this.M5kwR2JPqD.Signals.Count];
-                    newTempView[j] = new ListViewItem(newTempSignal.ToString());
+                    newTempView[j] = new ListViewItem(newTempSignal.Name);
                 }
 
                 for (int k = 0; k < 12; k++)
@@ -201,6 +201,7 @@ namespace MonCtrlLib
             }
 
             this.VnowwtT27x.lvLegend.Items.AddRange(newTempView);
+            UpdateSignalLists();
 
         }
 

@@ -102,7 +102,7 @@ namespace MonCtrlLib
                     {
                         using (SolidBrush sb = new SolidBrush(this.MonCtrlStyle.LegendBackGroundColor))
                         {
-                            e.SubItem.ForeColor = this.MonCtrlStyle.LegendTextColor;
+                            if (e.SubItem.ForeColor != this.MonCtrlStyle.LegendTextColor) e.SubItem.ForeColor = this.MonCtrlStyle.LegendTextColor;
                             this.VnowwtT27x.ListViewLegend.GridLines = false;
 
                             using (Pen bp = new Pen(this.MonCtrlStyle.LegendGridColor))

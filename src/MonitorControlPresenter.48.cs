@@ -64,7 +64,7 @@ namespace MonCtrlLib
             c43wBlxPJP.File.Delete(tempFile);
 
             M5kwR2JPqD.FilesOnMonitor = oldFileList;
-            UpdateSignalList();
+            UpdateSignalLists();
             M5kwR2JPqD.FreezeMonitor = false;
 
             FetchDataIntoDisplayBuffer(-1);

@@ -62,7 +62,7 @@ namespace MonCtrlLib
 			M5kwR2JPqD.CheckBoxShowSignal[num4].Checked = true;
 		}
 
-		UpdateSignalList();
+		UpdateSignalLists();
 		ResetDisplayBuffer();
 		if (M5kwR2JPqD.Signals.Count > 0)
 		{

@@ -167,7 +167,7 @@ namespace MonCtrlLib
             M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
             RaiseMonitorUpdated();
             M5kwR2JPqD.MonitorState = MonitorState.idle;
-            UpdateSignalList();
+            UpdateSignalLists();
             jFKVoXc0vW();
             rVEVJSnvAE();
             dF5Os0bAk2();

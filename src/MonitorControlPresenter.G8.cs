@@ -80,14 +80,6 @@ namespace MonCtrlLib
             return (int)(1e+06 * TimeAtPosition(DcVOSxvlrZ()) / M5kwR2JPqD.MonitorSettings.SampleInterval);
         }
 
-        /// <summary>
-        /// Fills the active-signal combo and the signal combo of the signal panel again.
-        /// </summary>
-        private void UpdateSignalList()
-        {
-            FillActiveSignalCombo();
-            FillComboBoxWithSignalNames();
-        }
 
     }
 

@@ -255,7 +255,7 @@ namespace MonCtrlLib
 			{
 				if (ParameterDto != null)
 				{
-					return ParameterDto.FaceName + " [" + Unit + "]";
+					return ParameterDto.FaceName + (Unit.Length > 0 ? " [" + Unit + "]" : "");
 				}
 				else if (AppParameterDto != null)
 				{

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 using System.Windows.Forms;
 using MonCtrlExample;
+using Application = System.Windows.Forms.Application;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,14 +17,17 @@ namespace MonCtrlLib.Tests
 		{
 			using (var form = new MonitorForm())
 			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
 				form.Show();
 				Application.DoEvents();
 
-				var faceNames = form.Server.Drives[0].GetParameterDtos().Select(p => p.FaceName).ToList();
-				Assert.Equal(faceNames, form.Model.Signals.Select(s => s.FaceName).ToList());
-				Assert.Equal(faceNames.Count, form.Monitor.ListViewLegend.Items.Count);
-				Assert.Equal(faceNames.Count, form.Monitor.ComboSignal.Items.Count);
-				Assert.Equal(faceNames.Count, form.Monitor.ComboActiveSignal.Items.Count);
+				var parameters = form.Server.Drives[0].GetParameterDtos();
+				var signalNames = form.Model.Signals.Select(s => s.FaceName).ToList();
+				Assert.Equal(parameters.Select(p => p.FaceName), form.Model.Signals.Select(s => s.ParameterDto.FaceName));
+				Assert.Equal(signalNames, form.Monitor.ListViewLegend.Items.Cast<ListViewItem>().Select(i => i.Text));
+				Assert.Equal(signalNames, form.Monitor.ComboSignal.Items.Cast<KeyValuePair<string, string>>().Select(i => i.Value));
+				Assert.Equal(signalNames.Count, form.Monitor.ComboActiveSignal.Items.Count);
+				form.Close();
 			}
 		}
 	}
