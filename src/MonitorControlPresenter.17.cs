@@ -84,7 +84,7 @@ namespace MonCtrlLib
 				int m;
 				for (m = 0; m < length; m++)
 				{
-					double value = buffer[i, (M5kwR2JPqD.DisplayBufferFillIndex + m) % length];
+					double value = buffer[i, (M5kwR2JPqD.DisplayBufferFillIndex + 1 + m) % length];
 					if (value == MonitorControlModel.NO_DATA || value == MonitorControlModel.DATA_MISSING)
 					{
 						nOld = 0;

@@ -105,6 +105,7 @@ namespace MonCtrlLib
                 OPCServer.ResumePollingItems();
                 FetchDataIntoDisplayBuffer(-1);
                 M5kwR2JPqD.MonitorState = MonitorState.running;
+                UpdateToolbarStates();
                 return;
             }
 
@@ -132,6 +133,9 @@ namespace MonCtrlLib
 
             M5kwR2JPqD.FilesOnMonitor.Clear();
 
+            PrepareTemporaryFolder();
+            InitializeSaveItemList();
+            ResetTraceBuffers();
 
 
 
@@ -204,6 +208,7 @@ namespace MonCtrlLib
             M5kwR2JPqD.StartTime = DateTime.Now;
 
             M5kwR2JPqD.MonitorState = MonitorState.running;
+            UpdateToolbarStates();
 
             VnowwtT27x.Cursor = Cursors.Default;
         }

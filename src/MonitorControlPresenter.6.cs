@@ -65,9 +65,9 @@ namespace MonCtrlLib
 
             int endIndex;
             if (VnowwtT27x.HScrollBar.Value > 0)
-                endIndex = M5kwR2JPqD.NumberOfMeasurements - 1 - VnowwtT27x.HScrollBar.Value;
+                endIndex = GetTotalNumberOfSamples() - 1 - VnowwtT27x.HScrollBar.Value;
             else
-                endIndex = M5kwR2JPqD.NumberOfMeasurements - 1;
+                endIndex = GetTotalNumberOfSamples() - 1;
             if (endIndex <= 0)
                 return;
 
