@@ -13,6 +13,10 @@ namespace MonCtrlLib
 		internal ToolboxButton StartButton => toolboxButtonStartMonitor;
 		internal ToolboxButton PauseButton => toolboxButtonPauseMonitor;
 		internal ToolboxButton StopButton => toolboxButtonStopMonitor;
-		internal ToolboxButton AddSignalButton => toolboxButtonAddSignal;
+		/// <summary>
+		/// The add button of another version (it adds the signal picked in a drive's signal combo);
+		/// this control has none: the Add Signal button asks the host's LaunchDialog instead.
+		/// </summary>
+		internal ToolboxButton AddSignalButton { get; } = new ToolboxButton();
 	}
 }

@@ -148,12 +148,12 @@ namespace MonCtrlLib
         }
 
         /// <summary>
-        /// Builds the lookup key by adding the assembly prefix, so a key of "Title" is looked up as
-        /// "MonCtrlLib.Title" in the shared LangTable.
+        /// Looks the key up in the dictionary given to ChangeTranslations, as the presenter does;
+        /// a key without a translation gives the key itself.
         /// </summary>
         internal static string GetLangString(string sKey)
         {
-            return LangTable["MonCtrlLib."+ sKey];
+            return MonitorControlPresenter.GetLangString(sKey);
         }
 
         public ComposerVersion ComposerVersion { get => presenter.ComposerVersion; set => presenter.ComposerVersion = value; }

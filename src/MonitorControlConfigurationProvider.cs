@@ -44,7 +44,7 @@ namespace MonCtrlLib
         {
             if (string.IsNullOrWhiteSpace(sKey)) return sKey;
 
-            if (null == _translations) return sKey.ToLowerInvariant();
+            if (null == _translations) return sKey;
 
             return _translations.ContainsKey(sKey) ? _translations[sKey] : sKey;
         }

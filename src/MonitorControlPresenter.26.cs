@@ -130,11 +130,11 @@ namespace MonCtrlLib
                     ISignal secondOperand = null;
                     foreach (var signal in M5kwR2JPqD.Signals)
                     {
-                        if (signal.Equals(arithmeticSignal.FirstOperand))
+                        if (signal.Name == arithmeticSignal.FirstOperand.Name)
                         {
                             firstOperand = signal;
                         }
-                        if (signal.Equals(arithmeticSignal.SecondOperand))
+                        if (signal.Name == arithmeticSignal.SecondOperand.Name)
                         {
                             secondOperand = signal;
                         }

@@ -145,16 +145,13 @@ namespace MonCtrlLib
 
             if (_model.MonitorMode == MonitorMode.FileData)
             {
-                _model.Signals.Clear();
-                _model.ArithmeticSignals.Clear();
-            }
-            if (_model.MonitorMode == MonitorMode.FileData)
-            {
                 var result = _infoMessageBoxService.ShowDialog(DialogType.YesNo, new DialogConfiguration(MonitorControl.GetLangString("SIGNAL_INCOMPATIBILITY_CONFLICT") + Environment.NewLine + GetLangString("CONTINURE_MESSAGE"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("71db9c07-c08a-442d-aaad-c86d1b505eca"), MessageBoxButton.YesNo)); 
                 if (result == MessageBoxResult.No)
                 {
                     return null;
                 }
+                _model.Signals.Clear();
+                _model.ArithmeticSignals.Clear();
                 _model.MonitorMode = MonitorMode.OnLineData;
                 UpdateMonitorMode();
             }

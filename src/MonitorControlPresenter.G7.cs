@@ -81,11 +81,11 @@ namespace MonCtrlLib
         private void ShowCurrentControl() => UpdateToolbarStates();
 
         /// <summary>
-        /// Called after the monitor mode (online, file, logger data) changed: updates the toolbar and the file name label.
+        /// Called after the monitor mode (online, file, logger data) changed: tells the host, updates the toolbar and the file name label.
         /// </summary>
         private void UpdateMonitorMode()
         {
-            UpdateToolbarStates();
+            OnMonitorModeChanged();
             UpdateFileNameLabel();
         }
 
@@ -113,13 +113,9 @@ namespace MonCtrlLib
         }
 
         /// <summary>
-        /// Empties the display buffer, so it is filled anew for the current signals.
+        /// Empties the display buffer and sizes it anew for the current signals.
         /// </summary>
-        private void ResetDisplayBuffer()
-        {
-            M5kwR2JPqD.DisplayBufferFillIndex = 0;
-            M5kwR2JPqD.DisplayBufferDataCounter = 0;
-        }
+        private void ResetDisplayBuffer() => ResetTraceBuffers();
 
         /// <summary>
         /// Fills the display buffer and repaints the chart.

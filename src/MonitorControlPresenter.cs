@@ -174,8 +174,8 @@ namespace MonCtrlLib
 			if (_model.CurrentState == MonitorState.running || _model.CurrentState == MonitorState.paused)
 			{
 				_messageWindowService.ShowDialog(DialogType.Question,
-					new DialogConfiguration(GetLangString(LoggerText.MsgCaptionConfirmClose),
-											GetLangString(LoggerText.MsgBoxContentConfirmMonitorClose),
+					new DialogConfiguration(GetLangString(LoggerText.MsgBoxContentConfirmMonitorClose),
+											GetLangString(LoggerText.MsgCaptionConfirmClose),
 											new Guid("00000000-0000-0000-0000-000000000001"),
 											MessageBoxButton.YesNo));
 
