@@ -39,10 +39,12 @@ namespace MonCtrlExample
 			Monitor.OPCServer = Server;
 			Monitor.DriveOfSignals = Server.GetDrives()[0];
 			Monitor.LaunchDialog = SelectParameters;
-			// The control sets up its buffers when it is loaded: the signals come after that.
+			// The control sets up its buffers and restores the default layout when it is loaded: the
+			// drive's signals come after that, unless the layout brought signals.
 			Shown += (s, e) =>
 			{
-				Monitor.AddParameters(Server.Drives[0].GetParameterDtos().Cast<ParameterBaseDTO>().ToList());
+				if (Monitor.Signals.Count == 0)
+					Monitor.AddParameters(Server.Drives[0].GetParameterDtos().Cast<ParameterBaseDTO>().ToList());
 				Monitor.InitialiseMonitor();
 			};
 

@@ -122,7 +122,7 @@ namespace MonCtrlLib
                 reader = XmlReader.Create(new StringReader(serializedConfiguration));
 
                 reader.MoveToContent();
-                if (reader.Name != "MonitorConfig")
+                if (reader.Name != "MonitorConfiguration")
                 {
                     _logger.Warn(GetLangString("1770"));
                     this._messageWindowService.ShowDialog(DialogType.OK,
@@ -152,30 +152,30 @@ namespace MonCtrlLib
                         case "SampleInterval":
                             config.MonitorSettings.SampleInterval = Convert.ToInt32(value);
                             if (default(ComposerVersion) == model.ComposerVersion &&
-                                ((IMonitorSetting)model.MonitorSettings).SampleInterval < 100000)
+                                config.MonitorSettings.SampleInterval < 100000)
                             {
                                 config.MonitorSettings.SampleInterval = 100000;
                             }
                             break;
-                        case "Path":
+                        case "TemporaryFilePath":
                             config.MonitorSettings.PathOfTemporaryFiles = value;
                             break;
-                        case "Year":
+                        case "StartTimeYear":
                             year = Convert.ToInt32(value);
                             break;
-                        case "Month":
+                        case "StartTimeMonth":
                             month = Convert.ToInt32(value);
                             break;
-                        case "Day":
+                        case "StartTimeDay":
                             day = Convert.ToInt32(value);
                             break;
-                        case "Hour":
+                        case "StartTimeHour":
                             hour = Convert.ToInt32(value);
                             break;
-                        case "Minute":
+                        case "StartTimeMinute":
                             minute = Convert.ToInt32(value);
                             break;
-                        case "Second":
+                        case "StartTimeSecond":
                             second = Convert.ToInt32(value);
                             break;
                         case "StartTime":
@@ -183,31 +183,31 @@ namespace MonCtrlLib
                             break;
 
                         // 2.Read Monitor control style
-                        case "FontName":
+                        case "FontFamily":
                             fontName = value;
                             break;
-                        case "FontSize":
+                        case "Size":
                             fontSize = (float)value.ConvertToDouble();
                             break;
-                        case "FontBold":
+                        case "Bold":
                             fontBold = Convert.ToBoolean(value) ? FontStyle.Bold : FontStyle.Regular;
                             break;
-                        case "FontItalic":
+                        case "Italic":
                             fontItalic = Convert.ToBoolean(value) ? FontStyle.Italic : FontStyle.Regular;
                             break;
                         case "Color":
                             colorA = Color.FromArgb(Convert.ToInt32(value));
                             break;
-                        case "Width":
+                        case "LineWidth":
                             penWidth = Convert.ToInt32(value);
                             break;
-                        case "Style":
+                        case "LineStyle":
                             dashStyle = (DashStyle)(Convert.ToInt32(value));
                             break;
                         case "LegendBackGroundColor":
                             config.MonCtrlStyle.LegendBackGroundColor = Color.FromArgb(Convert.ToInt32(value));
                             break;
-                        case "CursorControlBackgroungColor":
+                        case "CursorControlBackgroundColor":
                             config.MonCtrlStyle.CursorControlBackgroundColor = Color.FromArgb(Convert.ToInt32(value));
                             break;
                         case "CursorControlRectColor":
@@ -271,7 +271,7 @@ namespace MonCtrlLib
                             config.MonCtrlStyle.YScaleFont = new Font(fontName, fontSize, fontBold | fontItalic);
                             break;
                         case "YScaleBackgroundColor":
-                            model.MonCtrlStyle.YScaleBackgroundColor = Color.FromArgb(Convert.ToInt32(value));
+                            config.MonCtrlStyle.YScaleBackgroundColor = Color.FromArgb(Convert.ToInt32(value));
                             break;
                         case "CursorPen1":
                             config.MonCtrlStyle.CursorPen1 = new ChartPen(colorA, penWidth, dashStyle, this._messageWindowService);
@@ -317,25 +317,25 @@ namespace MonCtrlLib
                         case "DisplayFormat":
                             displayFormat = (DisplayFormat)Convert.ToInt32(value);
                             break;
-                        case "MinimumPar":
+                        case "MinValue":
                             minValue = value.ConvertToDouble();
                             break;
-                        case "MaximumPar":
+                        case "MaxValue":
                             maxValue = value.ConvertToDouble();
                             break;
-                        case "LowLimit":
+                        case "AlarmLimitLow":
                             alarmLimitLow = value.ConvertToDouble();
                             break;
-                        case "HighLimit":
+                        case "AlarmLimitHigh":
                             alarmLimitHigh = value.ConvertToDouble();
                             break;
                         case "Mask":
                             mask = Convert.ToUInt32(value);
                             break;
-                        case "Decimals":
+                        case "NumberOfDecimals":
                             numberOfDecimal = Convert.ToInt32(value);
                             break;
-                        case "ArithmeticOper":
+                        case "ArithmeticOperation":
                             arithmeticOperator = (ArithmeticOprator)Convert.ToInt32(value);
                             break;
                         case "SignalA":
@@ -360,7 +360,6 @@ namespace MonCtrlLib
                             var sSignal = this.CreateSignal(par, config, model);
                             if (null == sSignal) break;
 
-                            sSignal.DriveNode = driveNode;
                             sSignal.Group = group;
                             sSignal.Index = index;
                             sSignal.AlarmLimitLow = alarmLimitLow;
@@ -398,15 +397,15 @@ namespace MonCtrlLib
                             sSignal.AlarmLow = alarmLimitLow;
                             sSignal.AlarmHigh = alarmLimitHigh;
                             sSignal.NumberOfDecimals = numberOfDecimal;
-                            sSignal.SignalA = model.Signals[signalAIndex];
-                            sSignal.SignalB = model.Signals[signalBIndex];
+                            sSignal.SignalA = config.Signals[signalAIndex];
+                            sSignal.SignalB = config.Signals[signalBIndex];
 
                             config.ArithmeticSignals.Add(sSignal);
                             break;
                         }
 
                         //4.Read check box states
-                        case "CheckBoxIndex":
+                        case "Number":
                             checkBoxIndex = Convert.ToInt32(value);
                             break;
                         case "ShowSignal":
@@ -415,7 +414,7 @@ namespace MonCtrlLib
                         case "ScaleValue":
                             scaleValue = Convert.ToBoolean(value);
                             break;
-                        case "CheckBoxState":
+                        case "CheckBox":
                             if (checkBoxIndex >= 0 && checkBoxIndex < model.MaxNumberOfSignals)
                             {
                                 config.CheckBoxShowSignal[checkBoxIndex].Checked = showSignal;

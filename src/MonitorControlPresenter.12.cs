@@ -210,6 +210,8 @@ namespace MonCtrlLib
             ZoomDialog.Hide();
 
             VnowwtT27x.paintTimer.Enabled = true;
+
+            ReadDefaultConfiguration();
         }
 
         #endregion

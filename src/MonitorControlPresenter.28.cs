@@ -261,12 +261,12 @@ namespace MonCtrlLib
             string defFile;
             if (ComposerVersion == ComposerVersion.Entry)
             {
-                defFile = c43wBlxPJP.Path.Combine(Core.Lib.Utils.ApplicationFoldersProvider.Instance.ComposerDocuments, "Default_DLM_Layout.xml");
+                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DLM_Layout.xml");
                 SaveConfiguration(defFile, saveWhenNoSignals);
             }
             else if (ComposerVersion == ComposerVersion.Pro)
             {
-                defFile = c43wBlxPJP.Path.Combine(Core.Lib.Utils.ApplicationFoldersProvider.Instance.ComposerDocuments, "Default_DCM_Layout.xml");
+                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DCM_Layout.xml");
                 SaveConfiguration(defFile, saveWhenNoSignals);
             }
         }
@@ -276,12 +276,12 @@ namespace MonCtrlLib
             string defFile;
             if (ComposerVersion == ComposerVersion.Pro)
             {
-                defFile = c43wBlxPJP.Path.Combine(Core.Lib.Utils.ApplicationFoldersProvider.Instance.ComposerDocuments, "Default_DCM_Layout.xml");
+                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DCM_Layout.xml");
                 return ReadConfiguration(defFile, false);
             }
             else if (ComposerVersion == ComposerVersion.Entry)
             {
-                defFile = c43wBlxPJP.Path.Combine(Core.Lib.Utils.ApplicationFoldersProvider.Instance.ComposerDocuments, "Default_DLM_Layout.xml");
+                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DLM_Layout.xml");
                 return ReadConfiguration(defFile, false);
             }
             return 0;

@@ -195,10 +195,11 @@ namespace MonCtrlLib
                     return;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 M5kwR2JPqD.ArithmeticSignals.Clear();
                 M5kwR2JPqD.Signals.Clear();
+                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(MonitorControl.GetLangString("828") + ": " + ex.Message, MonitorControl.GetLangString("2520"), new Guid("C3349E66-68D0-450E-B21F-A88903255156"), MessageBoxButton.OK));
             }
             finally
             {

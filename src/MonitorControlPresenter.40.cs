@@ -45,11 +45,6 @@ namespace MonCtrlLib
 
             M5kwR2JPqD.ArithmeticSignals = c.ArithmeticSignals;
 
-            if (M5kwR2JPqD.MonitorState == MonitorState.idle)
-            {
-                return 0;
-            }
-
             // Signals
             foreach (ISignal s in c.Signals)
             {

@@ -67,10 +67,12 @@ namespace MonCtrlLib
         private void UpdateAxes() => UpdateActualRanges();
 
         /// <summary>
-        /// Fetches the visible data again and repaints the chart and the legend.
+        /// Sizes the display buffer for the current signals, fetches the visible data again and
+        /// repaints the chart and the legend.
         /// </summary>
         private void RedrawSignals()
         {
+            ResetTraceBuffers();
             FetchDataIntoDisplayBuffer(-1);
             PrivateRepaint(true);
         }
