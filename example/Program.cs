@@ -30,7 +30,7 @@ namespace MonCtrlExample
 			var logger = new Logger();
 			var fileSystem = new FileSystem();
 			var configurationProvider = new MonitorControlConfigurationProvider(logger, MessageWindowService, fileSystem);
-			var presenter = new MonitorControlPresenter(logger, MessageWindowService, Model, configurationProvider,
+			var presenter = Presenter = new MonitorControlPresenter(logger, MessageWindowService, Model, configurationProvider,
 				fileSystem, new UsageAnalyticsCollector());
 
 			Monitor = new MonitorControl(presenter) { Dock = DockStyle.Fill, Logger = logger };
@@ -65,6 +65,9 @@ namespace MonCtrlExample
 		public MonitorControlModel Model { get; }
 
 		public MonitorControl Monitor { get; }
+
+		/// <summary>The presenter behind <see cref="Monitor"/> (tests drive its handlers).</summary>
+		public MonitorControlPresenter Presenter { get; }
 
 		/// <summary>
 		/// The host's parameter selection: every parameter of the signals' drive in a checked list,

@@ -170,7 +170,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            Point mousePosition = VnowwtT27x.SceneCtrl.PointToClient(Control.MousePosition);
+            Point mousePosition = VnowwtT27x.SceneCtrl.PointToClient(VnowwtT27x.CursorCtrl.PointToScreen(e.Location));
 
             if (e.Button != MouseButtons.Left)
             {
@@ -220,6 +220,8 @@ namespace MonCtrlLib
                         id9O9lqqFG(DcVOSxvlrZ() + 1);
                     }
                 }
+
+                UpdateCursorLabels();
             }
 
             if (M5kwR2JPqD.GetMouseOnCursorCtrl() == 0)

@@ -73,11 +73,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
                                                MessageBoxId.WikiPopup_msg,
                                                MessageBoxButton.OK));
 
-                arithmeticSignal.MaxValue = result + 2d;
-                if (!M5kwR2JPqD.IsAutoScale)
-                {
-                    M5kwR2JPqD.SignalMax[M5kwR2JPqD.ComputingSignalIndex] = result + 2d;
-                }
+                return;
             }
 
             arithmeticSignal.MinValue = result;

@@ -3,6 +3,7 @@
  * (one-line forwarders) and the cursor positions in pixels, which the model keeps as percentages.
  */
 using System;
+using System.Windows.Forms;
 
 namespace MonCtrlLib
 {
@@ -78,6 +79,43 @@ namespace MonCtrlLib
         private void id9O9lqqFG(int position)
         {
             M5kwR2JPqD.CursorRightPercent = 100.0 * position / VnowwtT27x.ChartCtrl.Width;
+        }
+    
+        /// <summary>
+        /// Fills the read-outs after a cursor moved: the value of every signal at both cursors, their
+        /// difference and the cursors' time difference (UpdateMonitorControlView, into the model's
+        /// per-signal labels, made here on first use), the cursor times (UpdateDisplay), and the active
+        /// signal's values in the labels beside the chart.
+        /// </summary>
+        private void UpdateCursorLabels()
+        {
+            int count = M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count;
+            if (count == 0 || M5kwR2JPqD.DisplayBuffer == null)
+                return;
+
+            if (M5kwR2JPqD.LabelY1 == null || M5kwR2JPqD.LabelY1.Length < count)
+            {
+                M5kwR2JPqD.LabelY1 = new Label[count];
+                M5kwR2JPqD.LabelY2 = new Label[count];
+                M5kwR2JPqD.LabelY2Y1 = new Label[count];
+                M5kwR2JPqD.LabelX2X1 = new Label[count];
+                for (int i = 0; i < count; i++)
+                {
+                    M5kwR2JPqD.LabelY1[i] = new Label();
+                    M5kwR2JPqD.LabelY2[i] = new Label();
+                    M5kwR2JPqD.LabelY2Y1[i] = new Label();
+                    M5kwR2JPqD.LabelX2X1[i] = new Label();
+                }
+            }
+
+            UpdateMonitorControlView();
+            UpdateDisplay(false);
+
+            int active = M5kwR2JPqD.ActiveSignal < count ? M5kwR2JPqD.ActiveSignal : 0;
+            VnowwtT27x.labelSignalY1.Text = "y1 = " + M5kwR2JPqD.LabelY1[active].Text;
+            VnowwtT27x.labelSignalY2.Text = "y2 = " + M5kwR2JPqD.LabelY2[active].Text;
+            VnowwtT27x.labelSignalY2Y1.Text = "y2-y1 = " + M5kwR2JPqD.LabelY2Y1[active].Text;
+            VnowwtT27x.labelSignalX2X1.Text = "t2-t1 = " + M5kwR2JPqD.LabelX2X1[active].Text;
         }
     }
 }
