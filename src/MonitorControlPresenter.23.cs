@@ -39,6 +39,7 @@ namespace MonCtrlLib
             ArithmeticSignalsDialog.UpdateSignals();
             if (ArithmeticSignalsDialog.ShowDialog() == DialogResult.OK)
             {
+                ResetTraceBuffers();
                 this.FetchDataIntoDisplayBuffer(-1);
             }
 

@@ -57,6 +57,7 @@ namespace MonCtrlLib
                         }
                     }
 
+                    ResetTraceBuffers();
                     FetchDataIntoDisplayBuffer(-1);
                     VnowwtT27x.ChartCtrl.Refresh();
                 }

@@ -63,7 +63,7 @@ namespace MonCtrlLib
 
                     if (this.model.ChartIndex < this.model.Signals.Count)
                     {
-                        if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0)
+                        if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0 && minLimit >= this.model.Signals[this.model.ChartIndex].MinValue && minLimit <= this.model.Signals[this.model.ChartIndex].MaxValue)
                         {
                             this.model.Signals[this.model.ChartIndex].AlarmLimitLow = minLimit;
                         }
@@ -158,7 +158,7 @@ namespace MonCtrlLib
 
                     if (this.model.ChartIndex < this.model.Signals.Count)
                     {
-                        if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0)
+                        if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0 && maxLimit >= this.model.Signals[this.model.ChartIndex].MinValue && maxLimit <= this.model.Signals[this.model.ChartIndex].MaxValue)
                         {
                             this.model.Signals[this.model.ChartIndex].AlarmLimitHigh = maxLimit;
                         }

@@ -188,7 +188,7 @@ namespace MonCtrlLib
 				{
 					currentLineWidth = M5kwR2JPqD.ArithmeticSignals[signalIndex - M5kwR2JPqD.Signals.Count].SignalPen.Width;
 				}
-				VnowwtT27x.comboBoxLineWidth.Text = ((int)currentLineWidth).ToString() + "%";
+				VnowwtT27x.comboBoxLineWidth.Text = ((int)currentLineWidth).ToString() + " px";
 			}
 		}
 		#endregion

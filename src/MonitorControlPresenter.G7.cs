@@ -89,15 +89,23 @@ namespace MonCtrlLib
             UpdateFileNameLabel();
         }
 
+        /// <summary>Signal of the signal combo whose pen colour the colour combo shows.</summary>
+        private int penColorSignal = -1;
+
         /// <summary>
-        /// Shows the pen of the selected signal in the colour combo and repaints the active-signal sample line.
+        /// Shows the pen of the selected signal in the colour combo when another signal was chosen
+        /// (a change of the colour combo itself is kept) and repaints the active-signal sample line.
         /// </summary>
         private void UpdateSignalsPenColor()
         {
             if (VnowwtT27x == null)
                 return;
 
-            comboColor_update_text();
+            if (penColorSignal != VnowwtT27x.comboSignal.SelectedIndex)
+            {
+                penColorSignal = VnowwtT27x.comboSignal.SelectedIndex;
+                comboColor_update_text();
+            }
             VnowwtT27x.panelActiveSignal.Invalidate();
         }
 

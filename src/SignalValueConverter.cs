@@ -12,7 +12,7 @@ namespace MonCtrlLib
     /// </summary>
     public static class SignalValueConverter
     {
-        private static readonly DisplayFormat[] _signedDisplayFormats = new[] { DisplayFormat.Signed, DisplayFormat.Standard };
+        private static readonly DisplayFormat[] _signedDisplayFormats = Enum.GetValues(typeof(DisplayFormat)).Cast<DisplayFormat>().Where(f => f != DisplayFormat.Binary).ToArray();
 
         /// <summary>
         /// Converts a double value to its display string representation.

@@ -49,7 +49,18 @@ namespace Core.Lib.Simulation
 		public List<string> GetParameterBitNames(int group, int index)
 		{
 			SimulatedParameter parameter = FindParameter(group, index);
-			return parameter?.BitNames == null ? new List<string>() : new List<string>(parameter.BitNames);
+			if (parameter?.BitNames == null || parameter.BitNames.Count == 0)
+			{
+				return new List<string>();
+			}
+
+			// one name per bit of the 32 bit mask; bits without a name have an empty one
+			List<string> bitNames = new List<string>(parameter.BitNames);
+			while (bitNames.Count < 32)
+			{
+				bitNames.Add(string.Empty);
+			}
+			return bitNames;
 		}
 
 		/// <summary>The DTO a host hands to the monitor for that parameter.</summary>

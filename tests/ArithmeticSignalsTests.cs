@@ -1,0 +1,84 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Forms;
+using Core.Lib.UserControls.MessageWindowServices;
+using MonCtrlExample;
+using Application = System.Windows.Forms.Application;
+using Xunit;
+
+namespace MonCtrlLib.Tests
+{
+	public class ArithmeticSignalsTests
+	{
+		[Fact]
+		public void SumAndProductOfTwoSignals_AreComputedForEverySampleWhileMonitoring()
+		{
+			using (var form = new MonitorForm())
+			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
+				form.Show();
+				Application.DoEvents();
+				var monitor = form.Monitor;
+
+				// the dialog is modal: fill it in from a timer while it is shown
+				int step = 0;
+				var timer = new System.Windows.Forms.Timer { Interval = 100 };
+				timer.Tick += (s, e) =>
+				{
+					Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogArithmeticSignals");
+					if (dialog == null)
+						return;
+					Func<string, Control> find = name => dialog.Controls.Find(name, true)[0];
+					var op = (ComboBox)find("cbArithOper");
+					string[] names = { "Sum", "Product", "Sum" };
+					string[] operators = { "ADD", "MUL", "ADD" };
+					if (step < 3)
+					{
+						((ComboBox)find("cbA")).SelectedIndex = 0;
+						((ComboBox)find("cbB")).SelectedIndex = 3;
+						op.SelectedItem = op.Items.Cast<object>().First(o => o.ToString() == operators[step]);
+						find("textName").Text = names[step];
+						((Button)find("buttonAdd")).PerformClick();
+					}
+					else
+					{
+						timer.Stop();
+						((Button)find("buttonOk")).PerformClick();
+					}
+					step++;
+				};
+				timer.Start();
+				monitor.ToolboxButtonArithmeticSignals.PerformClick();
+				timer.Stop();
+
+				// the duplicated name was refused
+				Assert.Equal(new[] { "Sum", "Product" }, form.Model.ArithmeticSignals.Select(a => a.Name));
+				Assert.Single(form.MessageWindowService.Shown, d => d.Key == DialogType.Warning);
+				Assert.Equal(form.Model.Signals.Count + 2, monitor.ListViewLegend.Items.Count);
+
+				monitor.ToolboxButtonStartMonitor.PerformClick();
+				for (int i = 0; i < 100 && form.Model.DisplayBufferDataCounter < 6; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(50);
+				}
+
+				double[,] buffer = form.Model.DisplayBuffer;
+				int n = form.Model.Signals.Count;
+				int samples = Math.Min(form.Model.DisplayBufferDataCounter, 5);
+				Assert.True(samples >= 3, "no samples recorded");
+				for (int k = 1; k < samples; k++)
+				{
+					double a = buffer[0, k], b = buffer[3, k];
+					Assert.Equal(a + b, buffer[n, k], 6);
+					Assert.Equal(a * b, buffer[n + 1, k], 6);
+				}
+
+				monitor.ToolboxButtonStopMonitor.PerformClick();
+				form.Close();
+			}
+		}
+	}
+}
