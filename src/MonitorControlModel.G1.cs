@@ -52,7 +52,10 @@ namespace MonCtrlLib
 		// the number of temporary files written so far
 		public int FileSerialNumber { get => NumberOfFiles; set => NumberOfFiles = value; }
 		public int TemporaryFileCount { get => NumberOfFiles; set => NumberOfFiles = value; }
-		public int Files { get => NumberOfFiles; set => NumberOfFiles = value; }
+
+		// the buffer files the data on the monitor fills, the data buffer counted as the last one
+		// (as GetFileCount counts them for a monitor file)
+		public int Files { get => NumberOfFiles + 1; set => NumberOfFiles = value - 1; }
 
 		public bool LoggingStopRequested { get => IfApplicationIsShuttingDown; set => IfApplicationIsShuttingDown = value; }
 		public int BufferPointer { get => DataBufferFillIndex; set => DataBufferFillIndex = value; }

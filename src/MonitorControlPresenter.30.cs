@@ -106,7 +106,7 @@ namespace MonCtrlLib
                         }
                         else
                         {
-                            this.M5kwR2JPqD.FilesOnMonitor.Clear();
+                            this.CloseFiles();
                             loaded = this.LoadFile(fileName);
                         }
 

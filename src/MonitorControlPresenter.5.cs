@@ -66,7 +66,7 @@ namespace MonCtrlLib
             if (result)
             {
                 result = LoadFile(fileToLoad);
-                M5kwR2JPqD.FilesOnMonitor.Add(f);
+                if (result) M5kwR2JPqD.FilesOnMonitor.Add(f);
             }
 
             try
@@ -112,6 +112,8 @@ namespace MonCtrlLib
                         case "moncontrol version m":
                         case "moncontrol version n":
                         case "moncontrol version o":
+                        case "xyz0":
+                        case "xyz1":
                             break;
                         default:
                             M5kwR2JPqD.FileAddingError = 1;
@@ -119,10 +121,10 @@ namespace MonCtrlLib
                     }
 
                     int num1 = binaryReader.ReadInt32();
-                    binaryReader.ReadBoolean();
+                    binaryReader.ReadInt64();
                     int num2 = binaryReader.ReadInt32();
                     int num3 = binaryReader.ReadInt32();
-                    binaryReader.ReadInt32();
+                    binaryReader.ReadDouble();
                     signal_num = num2;
                     if (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count + num2 + num3 > M5kwR2JPqD.MaxNumberOfSignals)
                     {
@@ -146,21 +148,20 @@ namespace MonCtrlLib
                             string bit_name = (string)ReadString(binaryReader);
                             int num4 = binaryReader.ReadInt32();
                             int num5 = binaryReader.ReadInt32();
-                            string unit = (string)ReadString(binaryReader);
-                            DisplayFormat display_format = (DisplayFormat)binaryReader.ReadInt32();
                             Color color = Color.FromArgb(Convert.ToInt32(ReadString(binaryReader)));
                             DashStyle dash_style = (DashStyle)binaryReader.ReadInt32();
-                            float line_width = (float)ReadDouble(binaryReader);
-                            double min = ReadDouble(binaryReader);
+                            float line_width = binaryReader.ReadSingle();
+                            binaryReader.ReadBoolean();
+                            binaryReader.ReadBoolean();
                             double max = ReadDouble(binaryReader);
-                            double bias = ReadDouble(binaryReader);
-                            double amplification = ReadDouble(binaryReader);
-                            string description = (string)ReadString(binaryReader);
+                            double min = ReadDouble(binaryReader);
+                            binaryReader.ReadBoolean();
+                            string unit = (string)ReadString(binaryReader);
 
                             // Multi-bit signal
                             List<string> bitNames = null;
                             int bitCount = 0;
-                            if (str == "moncontrol version o" || str == "moncontrol version n")
+                            if (str == "moncontrol version o" || str == "moncontrol version n" || str.StartsWith("xyz"))
                             {
                                 bitNames = [];
                                 bitCount = binaryReader.ReadInt32();
@@ -177,21 +178,17 @@ namespace MonCtrlLib
                             if (index < signal_num)
                             {
                                 var signal = new Signal(bit_name, 0.0, 0.0, null, this.wj1wIKuZ2c);
-                                signal.Group = num4;
-                                signal.Index = num5;
+                                signal.Mask = (uint)num4;
+                                signal.Group = num5;
                                 signal.Unit = unit;
-                                signal.DisplayFormat = display_format;
                                 Signal signal1 = signal;
                                 signal1.Pen.Color = color;
                                 signal1.Pen.DashStyle = dash_style;
                                 signal1.Pen.Width = line_width;
                                 signal1.MinValue = min;
                                 signal1.MaxValue = max;
-                                signal1.AlarmLimitLow = bias;
-                                signal1.AlarmLimitHigh = amplification;
-                                signal1.FaceName = description;
                                 // Multi-bit signal
-                                if (str == "moncontrol version o" || str == "moncontrol version n")
+                                if (str == "moncontrol version o" || str == "moncontrol version n" || str.StartsWith("xyz"))
                                     signal1.BitNames = bitNames;
 
                                 M5kwR2JPqD.Signals.Add(signal1);
@@ -222,11 +219,9 @@ namespace MonCtrlLib
                                 signal1.Operator = ArithmeticOprator.MUL;
                             signal1.Pen.Color = Color.FromArgb(Convert.ToInt32(ReadString(binaryReader)));
                             signal1.Pen.DashStyle = (DashStyle)binaryReader.ReadInt32();
-                            signal1.Pen.Width = (float)ReadDouble(binaryReader);
-                            signal1.MinValue = ReadDouble(binaryReader);
-                            signal1.MaxValue = ReadDouble(binaryReader);
-                            signal1.AlarmLow = ReadDouble(binaryReader);
-                            signal1.AlarmHigh = ReadDouble(binaryReader);
+                            signal1.Pen.Width = binaryReader.ReadSingle();
+                            binaryReader.ReadBoolean();
+                            binaryReader.ReadBoolean();
                             M5kwR2JPqD.ArithmeticSignals.Add(signal1);
                         }
 
@@ -311,6 +306,13 @@ namespace MonCtrlLib
                                         ((double[])M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
                                 }
                             }
+                        }
+
+                        if (count == 0)
+                        {
+                            // a first file: its buffer files and the rest in the data buffer
+                            M5kwR2JPqD.NumberOfFiles = fullFiles;
+                            M5kwR2JPqD.DataBufferFillIndex = num1 - fullFiles * DataBufferLength;
                         }
 
                         // make sure it´s 100% at the end

@@ -12,6 +12,12 @@ namespace MonCtrlLib
         private bool LoadFile(string fileName)
         {
             M5kwR2JPqD.NameOfFileToAdd = fileName;
+            if (M5kwR2JPqD.Signals.Count == 0)
+            {
+                // a first file: a new temporary folder and empty data buffers
+                PrepareTemporaryFolder();
+                InitializeSaveItemList();
+            }
             WaitDialog.AbortPossible = true;
             WaitDialog.InfoMessage = TryGetText("Loading file...");
             WaitDialog.ShowModeless(new ThreadStart(FileAddingThread));
@@ -32,16 +38,23 @@ namespace MonCtrlLib
                 }
                 GdSwGeEhmU.Log(source + "\tDetails: " + error.Message);
                 wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(error.Message, source, new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+                return false;
             }
             else if (M5kwR2JPqD.FileAddingError == 1)
             {
                 GdSwGeEhmU.Log(TryGetText("Input file is empty.") ?? "");
                 wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(GetText("Input file is empty."), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000003"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+                return false;
             }
 
             if (WaitDialog.Aborted)
                 return false;
 
+            // the file's data on the chart
+            M5kwR2JPqD.NumberOfMeasurements = GetTotalNumberOfSamples();
+            M5kwR2JPqD.MonitorMode = MonitorMode.FileData;
+            ResetTraceBuffers();
+            FetchDataIntoDisplayBuffer(-1);
             InitLegend();
             OpenLegend(true);
             return true;

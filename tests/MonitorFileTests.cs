@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Forms;
+using Core.Lib.UserControls.MessageWindowServices;
+using MonCtrlExample;
+using Application = System.Windows.Forms.Application;
+using Xunit;
+
+namespace MonCtrlLib.Tests
+{
+	/// <summary>
+	/// Saving the recorded data to a monitor file and opening monitor files, through the example's
+	/// window: the file dialogs and the success message box are answered as a person would (the
+	/// file name typed, then Save / Open / OK clicked).
+	/// </summary>
+	public class MonitorFileTests
+	{
+		private const int Samples = 100;
+
+		[Fact]
+		public void SaveButton_WritesTheRecordingThatTheOpenButtonReadsBack()
+		{
+			string path = NewPath();
+			using (var form = ShowForm())
+			using (new FileDialogAnswerer(form, () => path))
+			{
+				var recorded = Record(form);
+				var expected = form.Model.Signals.Select(Describe).ToList();
+
+				form.Monitor.ToolboxButtonSaveFile.PerformClick();
+				Assert.True(File.Exists(path));
+
+				form.Monitor.ToolboxButtonOpenFile.PerformClick();
+
+				Assert.Equal(MonitorMode.FileData, form.Model.MonitorMode);
+				Assert.Equal(expected, form.Model.Signals.Select(Describe).ToList());
+				for (int j = 0; j < recorded.Length; j++)
+				{
+					Assert.Equal(recorded[j], form.Model.DataBuffer[j].Take(Samples).ToArray());
+				}
+				Assert.DoesNotContain(form.MessageWindowService.Shown, d => d.Key == DialogType.Error || d.Key == DialogType.Warning);
+				form.Close();
+			}
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void OpenMonitorFile_ShowsTheFileSignalsInLegendAndChartBuffer()
+		{
+			string path = NewPath();
+			using (var form = ShowForm())
+			using (new FileDialogAnswerer(form, () => path))
+			{
+				var recorded = Record(form);
+				form.Monitor.ToolboxButtonSaveFile.PerformClick();
+
+				form.Monitor.OpenMonitorFile();
+
+				Assert.Equal(recorded.Length, form.Model.Signals.Count);
+				Assert.Equal(form.Model.Signals.Select(s => s.FaceName), form.Monitor.ListViewLegend.Items.Cast<ListViewItem>().Select(i => i.Text));
+				Assert.Equal(Samples, form.Model.NumberOfMeasurements);
+				for (int j = 0; j < recorded.Length; j++)
+				{
+					Assert.Equal(recorded[j], Enumerable.Range(0, Samples).Select(i => form.Model.DisplayBuffer[j, i]).ToArray());
+				}
+				form.Close();
+			}
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void SaveToAPathThatCannotBeWritten_ShowsTheError()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "j3-no-such-folder-" + Guid.NewGuid().ToString("N"), "data.mon");
+			using (var form = ShowForm())
+			using (new FileDialogAnswerer(form, () => path))
+			{
+				Record(form);
+
+				form.Monitor.ToolboxButtonSaveFile.PerformClick();
+
+				Assert.False(File.Exists(path));
+				Assert.Contains(form.MessageWindowService.Shown, d => d.Key == DialogType.Error && d.Value.Text.Contains(path));
+				Assert.Empty(form.Model.FilesOnMonitor);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void OpeningAFileThatIsNoMonitorFile_IsRefused()
+		{
+			string path = NewPath();
+			using (var writer = new BinaryWriter(File.Create(path)))
+			{
+				writer.Write("no monitor file");
+				writer.Write(12345);
+			}
+			using (var form = ShowForm())
+			using (new FileDialogAnswerer(form, () => path))
+			{
+				form.Monitor.ToolboxButtonOpenFile.PerformClick();
+
+				Assert.Contains(form.MessageWindowService.Shown, d => d.Key == DialogType.Warning);
+				Assert.Empty(form.Model.Signals);
+				Assert.NotEqual(MonitorMode.FileData, form.Model.MonitorMode);
+				form.Close();
+			}
+			File.Delete(path);
+		}
+
+		private static string NewPath() => Path.Combine(Path.GetTempPath(), "j3-" + Guid.NewGuid().ToString("N") + ".mon");
+
+		private static MonitorForm ShowForm()
+		{
+			var form = new MonitorForm();
+			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>
+		/// Leaves the model as a stopped recording of the drive's signals leaves it: the samples in
+		/// the data buffer, no buffer file yet. Returns the samples of each signal.
+		/// </summary>
+		private static double[][] Record(MonitorForm form)
+		{
+			var model = form.Model;
+			var recorded = new double[model.Signals.Count][];
+			model.DataBuffer = new double[model.MaxNumberOfSignals][];
+			for (int j = 0; j < model.Signals.Count; j++)
+			{
+				recorded[j] = Enumerable.Range(0, Samples).Select(i => j * 100.0 + Math.Sin(i / 7.0) * (j + 1)).ToArray();
+				model.DataBuffer[j] = new double[form.Monitor.DataBufferLength];
+				recorded[j].CopyTo(model.DataBuffer[j], 0);
+			}
+			model.DataBufferFillIndex = Samples;
+			model.NumberOfFiles = 0;
+			model.MonitorState = MonitorState.stopped;
+			form.Monitor.ToolboxButtonSaveFile.Enabled = true;
+			return recorded;
+		}
+
+		private static string Describe(ISignal s) =>
+			string.Join("|", s.Name, s.Group, s.Unit, s.MinValue, s.MaxValue, s.SignalPen.Color.ToArgb(), s.SignalPen.DashStyle, s.SignalPen.Width);
+
+		/// <summary>
+		/// Answers the modal windows the presenter opens while the test waits in a click: types the
+		/// path into a file dialog and presses its Save/Open button, presses OK of a message box.
+		/// </summary>
+		private sealed class FileDialogAnswerer : IDisposable
+		{
+			private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+
+			public FileDialogAnswerer(Form main, Func<string> path)
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+					{
+						if (form == main || !form.Visible || !form.Modal)
+						{
+							continue;
+						}
+						var controls = All(form).ToList();
+						var fileName = controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+						var button = controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open" || b.Text == "OK");
+						if (fileName != null)
+						{
+							fileName.Text = path();
+						}
+						button?.PerformClick();
+					}
+				};
+				timer.Start();
+			}
+
+			public void Dispose()
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+
+			private static IEnumerable<Control> All(Control parent)
+			{
+				foreach (Control child in parent.Controls)
+				{
+					yield return child;
+					foreach (var grandChild in All(child))
+					{
+						yield return grandChild;
+					}
+				}
+			}
+		}
+	}
+}
