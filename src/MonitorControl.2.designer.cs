@@ -798,17 +798,18 @@ namespace MonCtrlLib
             panelChart.Controls.Add(this.vScrollBar);
             panelChart.Controls.Add(this.panelScaleX);
             panelChart.Controls.Add(this.hScrollBar);
-            this.splitCtrl.Dock = System.Windows.Forms.DockStyle.Right;
-            this.splitCtrl.Width = 5;
-            this.splitCtrl.Cursor = System.Windows.Forms.Cursors.VSplit;
+            // the legend lies above the chart: the splitter below it drags its height (P.40)
+            this.splitCtrl.Dock = System.Windows.Forms.DockStyle.Top;
+            this.splitCtrl.Height = 8;
+            this.splitCtrl.Cursor = System.Windows.Forms.Cursors.HSplit;
             this.splitCtrl.Name = "splitCtrl";
             this.splitCtrl.Paint += new System.Windows.Forms.PaintEventHandler(this.splitCtrl_Paint);
             this.splitCtrl.MouseEnter += new System.EventHandler(this.splitCtrl_MouseEnter);
             this.splitCtrl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.splitCtrl_MouseMove);
             this.splitCtrl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.splitCtrl_MouseUp);
             this.splitCtrl.MouseLeave += new System.EventHandler(this.splitCtrl_MouseLeave);
-            this.listViewLegend.Dock = System.Windows.Forms.DockStyle.Right;
-            this.listViewLegend.Width = 330;
+            this.listViewLegend.Dock = System.Windows.Forms.DockStyle.Top;
+            this.listViewLegend.Height = 120;
             // 
             // toolbox: the buttons in one row, the active signal and the search row after them
             // 
@@ -823,15 +824,15 @@ namespace MonCtrlLib
             this.panelToolbox.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelToolbox.Height = 30;
             System.Windows.Forms.Control[] toolbox = {
-                this.toolboxButtonOpen, this.toolboxButtonSave, this.toolboxButtonStartMonitor, this.toolboxButtonPauseMonitor,
+                this.toolboxButtonHideControls, this.toolboxButtonOpen, this.toolboxButtonSave, this.toolboxButtonStartMonitor, this.toolboxButtonPauseMonitor,
                 this.toolboxButtonStopMonitor, this.toolboxButtonMonitorConfiguration, this.toolboxButtonChartConfiguration,
                 this.toolboxButtonAddSignal, this.toolboxButtonArithmeticSignals, this.toolboxButtonZoom, this.toolboxButtonResetZoom,
                 this.toolboxButtonAutoScale, this.toolboxButtonShowMeasuringPoints, this.toolboxButtonShowValues,
                 this.toolboxButtonSignalList, this.toolboxButtonCopyToClipboard, this.toolboxButtonExport, this.toolboxAlignSignals,
-                this.toolboxButtonChangeDrive, this.toolboxButtonOpenLegend, this.toolboxButtonCloseLegend,
-                this.toolboxButtonHideControls, this.labelActiveSignal, this.comboActiveSignal, this.labelSearch,
+                this.toolboxButtonChangeDrive, this.toolboxButtonOpenLegend,
+                this.labelActiveSignal, this.comboActiveSignal, this.labelSearch,
                 this.comboBoxSearch, this.textBoxLevel, this.toolboxButtonSearchBackwards, this.toolboxButtonSearchForwards,
-                this.checkBoxDisablePolling, this.labelTitle };
+                this.checkBoxDisablePolling };
             int toolboxX = 0;
             foreach (System.Windows.Forms.Control control in toolbox)
             {
@@ -843,6 +844,9 @@ namespace MonCtrlLib
                 toolboxX += control.Width + 1;
                 this.panelToolbox.Controls.Add(control);
             }
+            // the close legend button takes the place of the open legend button (P.41 AdjustSplitResult)
+            this.toolboxButtonCloseLegend.Bounds = this.toolboxButtonOpenLegend.Bounds;
+            this.panelToolbox.Controls.Add(this.toolboxButtonCloseLegend);
             // An empty label keeps a width: a control of no size can not be drawn under Mono.
             foreach (System.Windows.Forms.Label label in new[] { this.labelActiveSignal, this.labelSearch, this.labelTitle,
                 this.labelScaleXUnit })
@@ -854,18 +858,25 @@ namespace MonCtrlLib
             this.comboBoxSearch.Width = 60;
             this.textBoxLevel.Width = 60;
             this.checkBoxDisablePolling.AutoSize = true;
-            this.panelMiniToolbox.Dock = System.Windows.Forms.DockStyle.Top;
+            // the mini toolbox covers the toolbox while the controls are hidden (P.41 AdjustSplitResult); the show
+            // controls button sits where the hide controls button is, the title on the right
+            this.panelMiniToolbox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelMiniToolbox.Height = 30;
             this.panelMiniToolbox.Visible = false;
+            this.labelTitle.Dock = System.Windows.Forms.DockStyle.Right;
+            this.panelMiniToolbox.Controls.Add(this.labelTitle);
             System.Windows.Forms.Control[] miniToolbox = {
-                this.miniToolboxButtonStartMonitor, this.miniToolboxButtonPauseMonitor, this.miniToolboxButtonStopMonitor,
-                this.miniToolboxButtonResetZoom, this.toolboxButtonShowControls };
+                this.toolboxButtonShowControls, this.miniToolboxButtonStartMonitor, this.miniToolboxButtonPauseMonitor,
+                this.miniToolboxButtonStopMonitor, this.miniToolboxButtonResetZoom };
             for (int i = 0; i < miniToolbox.Length; i++)
             {
                 miniToolbox[i].Location = new System.Drawing.Point(i * 29, 0);
                 miniToolbox[i].Size = new System.Drawing.Size(28, 28);
                 this.panelMiniToolbox.Controls.Add(miniToolbox[i]);
+                miniToolbox[i].BringToFront();
             }
+            this.panelToolbox.Controls.Add(this.panelMiniToolbox);
+            this.panelMiniToolbox.BringToFront();
             // 
             // the read-outs of the cursors above the chart
             // 
@@ -919,8 +930,13 @@ namespace MonCtrlLib
             this.Controls.Add(this.listViewLegend);
             this.Controls.Add(panelCursorLabels);
             this.Controls.Add(this.panelMonitorControls);
-            this.Controls.Add(this.panelMiniToolbox);
             this.Controls.Add(this.panelToolbox);
+            // docking order, outermost first: toolbox, legend, splitter, cursor read-outs, signal panel, chart
+            this.panelToolbox.BringToFront();
+            this.listViewLegend.BringToFront();
+            this.splitCtrl.BringToFront();
+            panelCursorLabels.BringToFront();
+            this.panelMonitorControls.BringToFront();
             panelChart.BringToFront();
             this.AllowDrop = true;
             this.Load += new System.EventHandler(this.HandleControlLoad);

@@ -184,11 +184,13 @@ namespace MonCtrlLib
             {
                 VnowwtT27x.ToolboxButtonSignalList.Enabled = true;
                 VnowwtT27x.ToolboxButtonExport.Enabled = true;
+                VnowwtT27x.ToolboxButtonCopyToClipboard.Enabled = true;
             }
             else
             {
                 VnowwtT27x.ToolboxButtonSignalList.Enabled = false;
                 VnowwtT27x.ToolboxButtonExport.Enabled = false;
+                VnowwtT27x.ToolboxButtonCopyToClipboard.Enabled = false;
             }
 
             VnowwtT27x.ToolboxButtonChangeDrive.Enabled = ComposerVersion == ComposerVersion.Pro

@@ -127,12 +127,10 @@ namespace MonCtrlLib {
 				monitorControl.ChartPanel.Height = monitorControl.Height - 1 - monitorControl.HorizontalScrollBar.Height - monitorControl.ChartPanel.Top;
 			}
 
-			monitorControl.LegendPanel.Height = monitorControl.ChartPanel.Bottom - monitorControl.LegendPanel.Top - 1;
 			monitorControl.VerticalScrollBar.Height = monitorControl.ChartPanel.Height;
 			monitorControl.RightAxisPanel.Height = monitorControl.ChartPanel.Height;
 
 			// place the axis next to the legend, or where the hidden legend starts
-			monitorControl.LegendSplitter.Left = monitorControl.LegendPanel.Right;
 
 			if (monitorControl.LegendPanel.Visible) {
 				monitorControl.AxisPanel.Left = monitorControl.LegendSplitter.Right + 5;
@@ -146,7 +144,6 @@ namespace MonCtrlLib {
 			monitorControl.TopAxisPanel.Left = monitorControl.ChartPanel.Left;
 			monitorControl.TopAxisPanel.Width = monitorControl.ChartPanel.Width;
 
-			monitorControl.CursorPanel.Top = monitorControl.ChartPanel.Bottom;
 			monitorControl.CursorPanel.Left = monitorControl.ChartPanel.Left;
 			monitorControl.CursorPanel.Width = monitorControl.ChartPanel.Width;
 
@@ -167,6 +164,7 @@ namespace MonCtrlLib {
 			monitorControl.ButtonHideHeader.Visible = monitorControl.HeaderPanel.Visible;
 			monitorControl.ButtonHideHeader.Left = monitorControl.ButtonShowHeader.Left;
 			monitorControl.ButtonHideHeader.Top = monitorControl.ButtonShowHeader.Top;
+			monitorControl.PanelMiniToolbox.Visible = !monitorControl.HeaderPanel.Visible;
 
 			monitorControl.HeaderPanel.Width = monitorControl.ToolbarPanel.Left - monitorControl.HeaderPanel.Left - 10;
 			monitorControl.HeaderLabel.Width = monitorControl.HeaderPanel.Width;

@@ -43,7 +43,7 @@ namespace MonCtrlLib
         {
             try
             {
-                SetClipboardDataObject(bitmap);
+                System.Windows.Forms.Clipboard.SetImage(bitmap);
                 return true;
             }
             catch (Exception)

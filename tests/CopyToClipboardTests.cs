@@ -1,0 +1,44 @@
+using System;
+using System.Threading;
+using System.Windows;
+using System.Windows.Forms;
+using MonCtrlExample;
+using Application = System.Windows.Forms.Application;
+using Clipboard = System.Windows.Forms.Clipboard;
+using Xunit;
+
+namespace MonCtrlLib.Tests
+{
+	public class CopyToClipboardTests
+	{
+		[Fact]
+		public void CopyToClipboard_PutsAnImageOfTheControlOnTheClipboardWithoutDialog()
+		{
+			using (var form = new MonitorForm())
+			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.OK;
+				form.Show();
+				Application.DoEvents();
+				Clipboard.Clear();
+				Assert.True(form.Monitor.ToolboxButtonCopyToClipboard.Enabled);
+
+				form.Monitor.ToolboxButtonCopyToClipboard.PerformClick();
+				for (int i = 0; i < 50 && !Clipboard.ContainsImage(); i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(20);
+				}
+
+				Assert.True(Clipboard.ContainsImage());
+				// Mono's X11 clipboard does not hand images back; where it does, the image has the control's size.
+				var image = Clipboard.GetImage();
+				if (image != null)
+				{
+					Assert.Equal(form.Monitor.Size, image.Size);
+				}
+				Assert.Empty(form.MessageWindowService.Shown);
+				form.Close();
+			}
+		}
+	}
+}
