@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class ArithmeticSignalsTests
+	public class ArithmeticSignalsTests : TestLayoutFolder
 	{
 		[Fact]
 		public void SumAndProductOfTwoSignals_AreComputedForEverySampleWhileMonitoring()

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class ConfigurationTests
+	public class ConfigurationTests : TestLayoutFolder
 	{
 		/// <summary>
 		/// An arithmetic signal as the arithmetic signals dialog makes it; the class and the dialog

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class CopyToClipboardTests
+	public class CopyToClipboardTests : TestLayoutFolder
 	{
 		[Fact]
 		public void CopyToClipboard_PutsAnImageOfTheControlOnTheClipboardWithoutDialog()

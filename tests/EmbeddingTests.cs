@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class EmbeddingTests
+	public class EmbeddingTests : TestLayoutFolder
 	{
 		[Fact]
 		public void AddParameters_ListsTheDriveSignalsInModelLegendAndCombos()

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class HostCallsTests
+	public class HostCallsTests : TestLayoutFolder
 	{
 		private static MonitorForm ShowForm()
 		{

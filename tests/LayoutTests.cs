@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class LayoutTests
+	public class LayoutTests : TestLayoutFolder
 	{
 		private static MonitorForm ShowForm()
 		{

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class LegendSignalPanelTests
+	public class LegendSignalPanelTests : TestLayoutFolder
 	{
 		private static MonitorForm ShowForm()
 		{

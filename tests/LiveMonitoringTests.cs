@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class LiveMonitoringTests
+	public class LiveMonitoringTests : TestLayoutFolder
 	{
 		private const double NoData = 9.87654321e+09;
 
