@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Core.Lib.UserControls.MessageWindowServices;
@@ -61,6 +62,7 @@ namespace MonCtrlLib
             set { Pen.Width = value; }
         }
 
+        [Browsable(false)]
         public Pen Pen { get; }
     }
 }

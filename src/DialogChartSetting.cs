@@ -33,8 +33,26 @@ namespace MonCtrlLib
             buttonOk.Click += (s, e) =>
             {
                 MonCtrlStyle.Restore(editedStyle);
-                monitorControl?.Invalidate(true);
+                InvalidateAll(monitorControl as Control);
             };
+        }
+
+        /// <summary>
+        /// Repaints the control and every control inside it (Mono's Invalidate(true) reaches the
+        /// direct children only, not the chart and scales further down).
+        /// </summary>
+        private static void InvalidateAll(Control control)
+        {
+            if (control == null)
+            {
+                return;
+            }
+
+            control.Invalidate();
+            foreach (Control child in control.Controls)
+            {
+                InvalidateAll(child);
+            }
         }
 
         /// <summary>

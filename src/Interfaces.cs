@@ -501,6 +501,8 @@ namespace MonCtrlLib
 		DialogResult ShowDialog();
 	}
 
+	/// <summary>A pen of the chart style; the chart settings grid unfolds it into its members.</summary>
+	[System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
 	public partial interface IChartPen
 	{
 		Color Color { get; set; }

@@ -99,6 +99,8 @@ namespace MonCtrlLib
             /// Release the trace memory
             ResetTraceBuffers();
             M5kwR2JPqD.ArithmeticSignals.Clear();
+            UpdateSignalLists();
+            dF5Os0bAk2();
 
             VnowwtT27x.PanelActiveSignal.Invalidate();
 

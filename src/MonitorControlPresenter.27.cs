@@ -171,7 +171,7 @@ namespace MonCtrlLib
                 M5kwR2JPqD.DisplayTimer = false;
             }
 
-            string strSignal = (string)VnowwtT27x.ComboSignal.SelectedItem ?? "";
+            string strSignal = VnowwtT27x.ComboSignal.SelectedItem?.ToString() ?? "";
             GdSwGeEhmU.Info(strSignal);
 
             bool canAddSignal = strSignal.Length != 0 && VnowwtT27x.HScrollBar.Enabled;

@@ -55,13 +55,14 @@ namespace MonCtrlLib
                     continue;
                 }
                 wj1wIKuZ2c.ShowDialog(DialogType.Warning,
-                    new DialogConfiguration("", "", new Guid("00000000-0000-0000-0000-000000000000"),
+                    new DialogConfiguration(GetLangString("MsgSignalsOfDifferentDrives"), GetLangString("Hinweis"), new Guid("00000000-0000-0000-0000-000000000000"),
                         MessageBoxButton.OKCancel, null, null, ContentDisplayMethod.Default, null, null),
                     null, null);
                 if (wj1wIKuZ2c.Result == MessageBoxResult.Cancel)
                 {
                     return;
                 }
+                break;
             }
 
             if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
@@ -126,6 +127,7 @@ namespace MonCtrlLib
                                 else
                                 {
                                     signal.ParameterDto = parameter;
+                                    signal.DriveNode = parameter.Node;
                                 }
                             }
                             else if (signal.AppParameterDto == null)
@@ -161,6 +163,7 @@ namespace MonCtrlLib
                     {
                         M5kwR2JPqD.Signals.Remove(signal);
                     }
+                    M5kwR2JPqD.DriveOfSignals = selectedDrive;
                 }
             }
 

@@ -69,7 +69,7 @@ namespace MonCtrlLib
         private double zrMV3oKqRp(int position) => TimeAtPosition(position);
         private IDialogAlignSignals GetAlignmentWindow() => AlignSignalsDialog;
         private void jFKVoXc0vW() => AdjustFont();
-        private void rVEVJSnvAE() => ResetDisplayBuffer();
+        private void rVEVJSnvAE() => ResetTraceBuffers();
         private void dF5Os0bAk2() => ReadyForDisplay();
 
         /// <summary>

@@ -87,6 +87,12 @@ namespace Core.Lib.Simulation
 
 		public IList<IDeviceDrive> GetDrives() => drives.Cast<IDeviceDrive>().ToList();
 
+		/// <summary>Takes the drive of that name off the server, as when it is disconnected; false if there is none.</summary>
+		public bool RemoveDrive(string name)
+		{
+			return drives.RemoveAll(d => d.Name == name) > 0;
+		}
+
 		public IDeviceDrive GetDrive(int channel, int driveNode)
 		{
 			return drives.Find(d => d.Channel == channel && d.DriveNode == driveNode);

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Forms;
+using MonCtrlExample;
+using Application = System.Windows.Forms.Application;
+using Xunit;
+
+namespace MonCtrlLib.Tests
+{
+	public class ChangeDriveTests
+	{
+		[Fact]
+		public void ChangeDrive_MovesTheSignalsToTheSecondDriveAndTellsTheHost()
+		{
+			using (var form = new MonitorForm())
+			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
+				form.Show();
+				Application.DoEvents();
+				var names = form.Model.Signals.Select(s => s.FaceName).ToList();
+				var drive2 = form.Server.Drives[1];
+				var nodesSeenByHost = new List<int>();
+				form.Monitor.MonitorUpdated += (s, e) => nodesSeenByHost.AddRange(form.Model.Signals.Select(signal => signal.Node));
+
+				// The host shows the hidden button.
+				form.Monitor.ToolboxButtonChangeDrive.Visible = true;
+				OnDialog(dialog =>
+				{
+					ListBox drives = dialog.Controls.OfType<ListBox>().Single();
+					drives.SelectedItem = drive2.Name;
+					dialog.DialogResult = DialogResult.OK;
+				});
+				form.Monitor.ToolboxButtonChangeDrive.PerformClick();
+
+				Assert.Equal(names, form.Model.Signals.Select(s => s.FaceName));
+				Assert.All(form.Model.Signals, s => Assert.Equal(drive2.DriveNode, s.DriveNode));
+				Assert.All(form.Model.Signals, s => Assert.Equal(drive2.DriveNode, s.ParameterDto.Node));
+				Assert.Equal(drive2.Name, form.Monitor.DriveOfSignals.Name);
+				Assert.NotEmpty(nodesSeenByHost);
+				Assert.All(nodesSeenByHost, node => Assert.Equal(drive2.DriveNode, node));
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void DrivesReconnected_DropsTheSignalsOfTheDriveThatIsGone()
+		{
+			using (var form = new MonitorForm())
+			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
+				form.Show();
+				Application.DoEvents();
+				var drive2Parameters = form.Server.Drives[1].GetParameterDtos().Take(2).ToList();
+				form.Monitor.AddParameters(form.Server.Drives[0].GetParameterDtos().Take(3)
+					.Concat(drive2Parameters).Cast<Core.Lib.BaseClass.ParameterBaseDTO>().ToList());
+				Application.DoEvents();
+				Assert.Contains(form.Model.Signals, s => s.Node == 1);
+
+				Assert.True(form.Server.RemoveDrive(form.Server.Drives[0].Name));
+				form.Monitor.DrivesReconnected();
+				Application.DoEvents();
+
+				Assert.Equal(drive2Parameters.Select(p => p.FaceName), form.Model.Signals.Select(s => s.ParameterDto.FaceName));
+				Assert.Equal(form.Model.Signals.Count, form.Monitor.ListViewLegend.Items.Count);
+				Assert.Equal(form.Model.Signals.Count, form.Monitor.ComboSignal.Items.Count);
+				form.Close();
+			}
+		}
+
+		/// <summary>Runs the action on the next form that opens (the button's modal dialog).</summary>
+		private static void OnDialog(Action<Form> action)
+		{
+			var before = Application.OpenForms.Cast<Form>().ToList();
+			var timer = new System.Windows.Forms.Timer { Interval = 100 };
+			int ticks = 0;
+			timer.Tick += (s, e) =>
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible);
+				if (dialog == null && ++ticks < 50)
+				{
+					return;
+				}
+				timer.Dispose();
+				if (dialog == null)
+				{
+					return;
+				}
+				try
+				{
+					action(dialog);
+				}
+				finally
+				{
+					if (dialog.Visible)
+					{
+						dialog.Close();
+					}
+				}
+			};
+			timer.Start();
+		}
+	}
+}

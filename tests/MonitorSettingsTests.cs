@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Forms;
+using Core.Lib.UserControls.MessageWindowServices;
+using MonCtrlExample;
+using Application = System.Windows.Forms.Application;
+using Xunit;
+
+namespace MonCtrlLib.Tests
+{
+	public class MonitorSettingsTests
+	{
+		[Fact]
+		public void MonitorSettingsDialog_OkGivesSampleIntervalAndTemporaryPathToTheModel()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "MonCtrlSettingsTest");
+			Directory.CreateDirectory(folder);
+			using (var form = new MonitorForm())
+			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
+				form.Show();
+				Application.DoEvents();
+
+				bool shown = false;
+				OnDialog(dialog =>
+				{
+					shown = true;
+					((CheckBox)Find(dialog, "checkBoxInterval")).Checked = false;
+					((ComboBox)Find(dialog, "comboBoxInterval")).SelectedItem = 10;
+					Find(dialog, "PathForPaths").Text = folder;
+					((Button)Find(dialog, "buttonOK")).PerformClick();
+				});
+				form.Monitor.ToolboxButtonMonitorConfiguration.PerformClick();
+
+				Assert.True(shown);
+				Assert.Equal(10 * 1000, form.Model.MonitorSettings.SampleInterval);
+				Assert.False(form.Model.MonitorSettings.UseAutoInterval);
+				Assert.StartsWith(folder, form.Model.MonitorSettings.PathOfTemporaryFiles);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void MonitorSettingsDialog_RefusesAPathThatIsNotWritable()
+		{
+			string missing = Path.Combine(Path.GetTempPath(), "MonCtrlSettingsTest", "missing", "deeper");
+			using (var form = new MonitorForm())
+			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.OK;
+				form.Show();
+				Application.DoEvents();
+				string pathBefore = form.Model.MonitorSettings.PathOfTemporaryFiles;
+				int dialogsBefore = form.MessageWindowService.Shown.Count;
+
+				bool stillOpen = false;
+				OnDialog(dialog =>
+				{
+					Find(dialog, "PathForPaths").Text = missing;
+					((Button)Find(dialog, "buttonOK")).PerformClick();
+					stillOpen = dialog.Visible;
+					dialog.Close();
+				});
+				form.Monitor.ToolboxButtonMonitorConfiguration.PerformClick();
+
+				Assert.True(stillOpen);
+				Assert.Equal(DialogType.WarningDialog, form.MessageWindowService.Shown.Skip(dialogsBefore).Single().Key);
+				Assert.Equal(pathBefore, form.Model.MonitorSettings.PathOfTemporaryFiles);
+				form.Close();
+			}
+		}
+
+		private static Control Find(Form dialog, string name) => dialog.Controls.Find(name, true).Single();
+
+		/// <summary>Runs the action on the next form that opens (the button's modal dialog).</summary>
+		private static void OnDialog(Action<Form> action)
+		{
+			var before = Application.OpenForms.Cast<Form>().ToList();
+			var timer = new System.Windows.Forms.Timer { Interval = 100 };
+			int ticks = 0;
+			timer.Tick += (s, e) =>
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible);
+				if (dialog == null && ++ticks < 50)
+				{
+					return;
+				}
+				timer.Dispose();
+				if (dialog == null)
+				{
+					return;
+				}
+				try
+				{
+					action(dialog);
+				}
+				finally
+				{
+					if (dialog.Visible)
+					{
+						dialog.Close();
+					}
+				}
+			};
+			timer.Start();
+		}
+	}
+}
