@@ -17,6 +17,9 @@ namespace MonCtrlLib.Tests
 			using (var form = new MonitorForm())
 			{
 				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.OK;
+				// The copy reads the screen: the whole window stands on it.
+				form.StartPosition = FormStartPosition.Manual;
+				form.Location = new System.Drawing.Point(0, 0);
 				form.Show();
 				Application.DoEvents();
 				Clipboard.Clear();
