@@ -107,9 +107,9 @@ namespace MonCtrlLib
             if (_zoomFactorX == 1.0 && _zoomFactorY == 1.0)
                 return;
 
-            this.comboBox_ZoomX.Text = "10%";
+            this.comboBox_ZoomX.Text = "100%";
 
-            this.comboBox_ZoomY.Text = "10%";
+            this.comboBox_ZoomY.Text = "100%";
 
             if (MonitorCtrl.HScrollBar.Value >= MonitorCtrl.HScrollBar.Maximum)
             {
@@ -173,7 +173,7 @@ namespace MonCtrlLib
             {
                 _messageService.ShowDialog(DialogType.Critical, new DialogConfiguration(MonitorControl.GetLangString("Error"), MonitorControl.GetLangString("Enter lower value"), new Guid("1AC21754-D1BA-45B7-8834-354807891577")));
 
-                comboBox_ZoomX.Text = "10%";
+                comboBox_ZoomX.Text = "100%";
 
                 factor = 1.0;
             }
@@ -225,7 +225,7 @@ namespace MonCtrlLib
             {
                 _messageService.ShowDialog(DialogType.Critical, new DialogConfiguration(MonitorControl.GetLangString("Information"), MonitorControl.GetLangString("Enter lower value"), new Guid("5B348467-2E11-4094-8FB7-03E8AF9D31EE")));
 
-                comboBox_ZoomY.Text = "10%";
+                comboBox_ZoomY.Text = "100%";
 
                 factor = 1.0;
             }

@@ -165,7 +165,7 @@ namespace MonCtrlLib
         e = VnowwtT27x.HScrollBar.Value;
 
       o = 1e6;
-      s = M5kwR2JPqD.DisplayBufferDataCounter;
+      s = GetTotalNumberOfSamples();
       x = MonCtrlStyle.TimeScaleLength;
 
       return M5kwR2JPqD.Acquisition.SampleInterval * (s - 1 - e) / o -

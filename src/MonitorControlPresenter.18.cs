@@ -54,7 +54,9 @@ namespace MonCtrlLib
                 this.M5kwR2JPqD.MonitorState = MonitorState.paused;
             }
 
+            this.FetchDataIntoDisplayBuffer(-1);
             this.VnowwtT27x.ChartControl.Refresh();
+            this.VnowwtT27x.HorzScale.Refresh();
         }
 
         public void vScrollBar_ValueChanged(object sender, EventArgs e)
@@ -70,6 +72,7 @@ namespace MonCtrlLib
             }
 
             this.VnowwtT27x.ChartControl.Refresh();
+            this.VnowwtT27x.ScaleControl.Refresh();
         }
 
         public void chartCtrl_SizeChanged(object sender, EventArgs e)

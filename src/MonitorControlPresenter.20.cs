@@ -48,19 +48,19 @@ namespace MonCtrlLib
         double tv = PixelToTime(start.X);
         string tvStr;
         if (M5kwR2JPqD.HorzDivSize % 1000000 == 0)
-          tvStr = tv.ToString("F1", CultureInfo.InvariantCulture);
+          tvStr = tv.ToString("F0", CultureInfo.InvariantCulture);
         else if (M5kwR2JPqD.HorzDivSize % 100000 == 0)
-          tvStr = tv.ToString("F0", CultureInfo.InvariantCulture);
-        else if (M5kwR2JPqD.HorzDivSize % 10000 == 0)
-          tvStr = tv.ToString("F0", CultureInfo.InvariantCulture);
-        else if (M5kwR2JPqD.HorzDivSize % 1000 == 0)
           tvStr = tv.ToString("F1", CultureInfo.InvariantCulture);
+        else if (M5kwR2JPqD.HorzDivSize % 10000 == 0)
+          tvStr = tv.ToString("F2", CultureInfo.InvariantCulture);
+        else if (M5kwR2JPqD.HorzDivSize % 1000 == 0)
+          tvStr = tv.ToString("F3", CultureInfo.InvariantCulture);
         else if (M5kwR2JPqD.HorzDivSize % 100 == 0)
-          tvStr = tv.ToString("F0", CultureInfo.InvariantCulture);
+          tvStr = tv.ToString("F4", CultureInfo.InvariantCulture);
         else if (M5kwR2JPqD.HorzDivSize % 10 == 0)
-          tvStr = tv.ToString("F0", CultureInfo.InvariantCulture);
+          tvStr = tv.ToString("F5", CultureInfo.InvariantCulture);
         else
-          tvStr = tv.ToString("F0", CultureInfo.InvariantCulture);
+          tvStr = tv.ToString("F6", CultureInfo.InvariantCulture);
 
         if (tv < 0) continue;
 

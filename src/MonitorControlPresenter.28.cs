@@ -37,6 +37,7 @@ namespace MonCtrlLib
             {
                 VnowwtT27x.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleOn;
                 ZoomDialog.ZoomFactorY = 1d;
+                UpdateActualRanges();
                 M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonAutoScale, Translator.Translate(""));
                 VnowwtT27x.ChartCtrl.Invalidate();
             }

@@ -319,12 +319,7 @@ namespace MonCtrlLib
                                     null),
                                 null,
                                 null);
-                            this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MaxValue = maxValue - 2;
-
-                            if (!this.model.IsAutoScale)
-                            {
-                                this.model.SignalMax[this.model.ChartIndex] = maxValue - 2;
-                            }
+                            return;
                         }
 
                         this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MaxValue = maxValue;
@@ -352,7 +347,7 @@ namespace MonCtrlLib
 
                 if (!this.model.IsAutoScale)
                 {
-                    this.model.SignalMax[this.model.ChartIndex] = maxValue;
+                    this.model.ActualMax[this.model.ChartIndex] = maxValue;
                 }
 
                 this.monitorControl.TextBoxMaxValue.Visible = false;

@@ -114,7 +114,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
         if (!M5kwR2JPqD.IsAutoScale)
         {
-            M5kwR2JPqD.SignalMin[M5kwR2JPqD.ComputingSignalIndex] = result;
+            M5kwR2JPqD.ActualMin[M5kwR2JPqD.ComputingSignalIndex] = result;
         }
 
         VnowwtT27x.TextBoxMinValue.Visible = false;

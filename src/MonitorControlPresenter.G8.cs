@@ -52,6 +52,8 @@ namespace MonCtrlLib
             if (M5kwR2JPqD.MonitorState != MonitorState.running || M5kwR2JPqD.FreezeMonitor)
                 return;
 
+            if (M5kwR2JPqD.AutoScale)
+                UpdateActualRanges();
             VnowwtT27x.ChartCtrl?.Invalidate();
             VnowwtT27x.HorzScale?.Invalidate();
             VnowwtT27x.VertScaleLeft?.Invalidate();

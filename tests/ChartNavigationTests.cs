@@ -44,6 +44,7 @@ namespace MonCtrlLib.Tests
 			}
 			model.DisplayBufferDataCounter = length;
 			model.DisplayBufferFillIndex = 0;
+			model.DataBufferFillIndex = length;   // the recording is in the data buffer
 			model.NumberOfMeasurements = length;
 			model.MonitorState = MonitorState.stopped;
 			form.Monitor.ChartCtrl.Refresh();
