@@ -64,6 +64,8 @@ namespace MonCtrlLib
 
 		UpdateSignalLists();
 		ResetDisplayBuffer();
+		PrepareTemporaryFolder();
+		InitializeSaveItemList();
 		if (M5kwR2JPqD.Signals.Count > 0)
 		{
 			double[] array = new double[M5kwR2JPqD.Signals.Count];
@@ -114,10 +116,14 @@ namespace MonCtrlLib
 
 		VnowwtT27x.TextBoxScaleX.Text = M5kwR2JPqD.TimeRange.ToString();
 		M5kwR2JPqD.MonitorMode = MonitorMode.LoggerData;
+		M5kwR2JPqD.LoggerDataSaved = false;
 		OnMonitorModeChanged();
+		ResetDisplayBuffer();
 		FetchDataIntoDisplayBuffer(-1);
 		VnowwtT27x.ChartCtrl.Invalidate();
+		VnowwtT27x.ChartCtrl.Update();
 		UpdateActualRanges();
+		VnowwtT27x.ChartCtrl.Invalidate();
 		InitLegend();
 		OpenLegend(true);
 		M5kwR2JPqD.IsUpdateSuspended = false;

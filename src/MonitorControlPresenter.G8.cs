@@ -35,7 +35,8 @@ namespace MonCtrlLib
 
         /// <summary>
         /// The paint timer of the view (20 ms): carries out a search asked for by the search
-        /// buttons (1 forwards, 2 backwards) and redraws the chart and the scales while data arrive.
+        /// buttons (1 forwards, 2 backwards), shows the datalogger data a host handed in
+        /// (ShowDataloggerData) and redraws the chart and the scales while data arrive.
         /// </summary>
         public void PaintTimer_Tick(object sender, EventArgs e)
         {
@@ -48,6 +49,9 @@ namespace MonCtrlLib
                 M5kwR2JPqD.AskedToSearch = 0;
                 SearchFromLevel(backwards);
             }
+
+            if (M5kwR2JPqD.DataLoggerData != null)
+                HandleDataloggerData();
 
             if (M5kwR2JPqD.MonitorState != MonitorState.running || M5kwR2JPqD.FreezeMonitor)
                 return;
