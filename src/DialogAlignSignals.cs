@@ -31,7 +31,12 @@ namespace MonCtrlLib
             labelPosition2 = new Label { Location = new Point(110, 44), AutoSize = true };
             buttonPosition1.Click += (s, e) => monitorControl.SelectAlignmentPosition1();
             buttonPosition2.Click += (s, e) => monitorControl.SelectAlignmentPosition2();
-            buttonAlign.Click += (s, e) => monitorControl.Align();
+            buttonAlign.Click += (s, e) =>
+            {
+                // aligned: the alignment ends and the dialog closes as on Cancel
+                monitorControl.Align();
+                monitorControl.AlignCancelled();
+            };
             buttonCancel.Click += (s, e) => monitorControl.AlignCancelled();
             FormClosing += (s, e) =>
             {

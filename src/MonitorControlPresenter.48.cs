@@ -53,6 +53,10 @@ namespace MonCtrlLib
                     break;
             }
 
+            // a recording not yet in a file: all its signals
+            if (M5kwR2JPqD.FilesOnMonitor.Count == 0)
+                lastSample = M5kwR2JPqD.Signals.Count - 1;
+
             // save filenames
             oldFileList = new List<string>(M5kwR2JPqD.FilesOnMonitor);
 
@@ -60,6 +64,7 @@ namespace MonCtrlLib
             P0eVDWeQiH(tempFile, firstSample, lastSample, numSamples);
 
             M5kwR2JPqD.FreezeMonitor = true;
+            CloseFiles();
             TKFVcf59kF(tempFile);
             c43wBlxPJP.File.Delete(tempFile);
 
@@ -140,6 +145,7 @@ namespace MonCtrlLib
                     string what = mon.ReadString();
 
                     if (what == SanitizeResultFiles(13654)
+                        || what == "XYZ0" || what == "XYZ1"
                         || what == SanitizeResultFiles(13194)
                         || what == SanitizeResultFiles(13562)
                         || what == SanitizeResultFiles(13382)
@@ -147,9 +153,9 @@ namespace MonCtrlLib
                         || what == SanitizeResultFiles(13750)
                         || what == SanitizeResultFiles(13466))
                     {
-                        size = mon.ReadInt32();
-                        DateTime.FromBinary(mon.ReadInt64());
                         mon.ReadInt32();
+                        DateTime.FromBinary(mon.ReadInt64());
+                        size = mon.ReadInt32();
                     }
                     else
                     {

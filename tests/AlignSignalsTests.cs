@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Forms;
+using MonCtrlExample;
+using Application = System.Windows.Forms.Application;
+using Xunit;
+
+namespace MonCtrlLib.Tests
+{
+	/// <summary>
+	/// Aligning the signals through the example's window: the Align button opens the align dialog,
+	/// the left cursor is placed and taken as position 1 and position 2 with the dialog's buttons,
+	/// then Align shifts the data by the samples between them, Cancel leaves them.
+	/// </summary>
+	public class AlignSignalsTests : TestLayoutFolder
+	{
+		private const int Samples = 100;
+		private const double InvalidValue = 9.87654321e+09;
+
+		[Fact]
+		public void AligningTwoPositionsOfAnOpenFile_ShiftsTheDataByTheirDistance()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "k5-" + Guid.NewGuid().ToString("N") + ".mon");
+			using (var form = ShowForm())
+			using (new FileDialogAnswerer(form, path))
+			{
+				var recorded = Record(form);
+				form.Monitor.ToolboxButtonSaveFile.PerformClick();
+				form.Monitor.ToolboxButtonOpenFile.PerformClick();
+				Assert.Equal(MonitorMode.FileData, form.Model.MonitorMode);
+
+				var dialog = PickPositions(form, 60, 70);
+				Click(dialog, "Align");
+
+				var model = form.Model;
+				int shift = (int)(1e6 * (model.AlignmentPosition2 - model.AlignmentPosition1) / model.MonitorSettings.SampleInterval);
+				Assert.InRange(shift, 10, 30);
+				Assert.Equal(recorded.Length, model.Signals.Count);
+				for (int j = 0; j < recorded.Length; j++)
+				{
+					Assert.All(model.DataBuffer[j].Take(shift), v => Assert.Equal(InvalidValue, v));
+					Assert.Equal(recorded[j].Take(Samples - shift), model.DataBuffer[j].Skip(shift).Take(Samples - shift));
+				}
+				Assert.False(dialog.Visible);
+				Assert.False(model.AlignmentRunning);
+				form.Close();
+			}
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void CancellingTheAlignment_LeavesTheRecordingAsItWas()
+		{
+			using (var form = ShowForm())
+			{
+				var recorded = Record(form);
+
+				var dialog = PickPositions(form, 40, 70);
+				Click(dialog, "Cancel");
+
+				for (int j = 0; j < recorded.Length; j++)
+				{
+					Assert.Equal(recorded[j], form.Model.DataBuffer[j].Take(Samples));
+				}
+				Assert.False(dialog.Visible);
+				Assert.False(form.Model.AlignmentRunning);
+				Assert.Empty(form.Model.FilesOnMonitor);
+				form.Close();
+			}
+		}
+
+		private static MonitorForm ShowForm()
+		{
+			var form = new MonitorForm();
+			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>A stopped recording of the drive's signals: signal j holds j * 1000 + sample number.</summary>
+		private static double[][] Record(MonitorForm form)
+		{
+			var model = form.Model;
+			var recorded = new double[model.Signals.Count][];
+			model.DataBuffer = new double[model.MaxNumberOfSignals][];
+			for (int j = 0; j < model.Signals.Count; j++)
+			{
+				recorded[j] = Enumerable.Range(0, Samples).Select(i => j * 1000.0 + i).ToArray();
+				model.DataBuffer[j] = new double[form.Monitor.DataBufferLength];
+				recorded[j].CopyTo(model.DataBuffer[j], 0);
+			}
+			model.DataBufferFillIndex = Samples;
+			model.NumberOfFiles = 0;
+			model.MonitorState = MonitorState.stopped;
+			form.Monitor.ToolboxButtonSaveFile.Enabled = true;
+			return recorded;
+		}
+
+		/// <summary>Opens the align dialog and takes the left cursor at the two percentages of the chart.</summary>
+		private static Form PickPositions(MonitorForm form, double percent1, double percent2)
+		{
+			form.Monitor.ToolboxAlignSignals.PerformClick();
+			Application.DoEvents();
+			var dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "DialogAlignSignals" && f.Visible);
+			form.Model.CursorLeftPercent = percent1;
+			Click(dialog, "Position 1");
+			form.Model.CursorLeftPercent = percent2;
+			Click(dialog, "Position 2");
+			return dialog;
+		}
+
+		private static void Click(Form dialog, string text)
+		{
+			dialog.Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
+			Application.DoEvents();
+		}
+
+		/// <summary>Types the path into the file dialogs and presses their Save/Open/OK button.</summary>
+		private sealed class FileDialogAnswerer : IDisposable
+		{
+			private readonly Timer timer = new Timer { Interval = 100 };
+
+			public FileDialogAnswerer(Form main, string path)
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible && f.Modal).ToList())
+					{
+						var controls = All(form).ToList();
+						var fileName = controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+						if (fileName != null)
+						{
+							fileName.Text = path;
+						}
+						controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open" || b.Text == "OK")?.PerformClick();
+					}
+				};
+				timer.Start();
+			}
+
+			public void Dispose()
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+
+			private static IEnumerable<Control> All(Control parent)
+			{
+				foreach (Control child in parent.Controls)
+				{
+					yield return child;
+					foreach (var grandChild in All(child))
+					{
+						yield return grandChild;
+					}
+				}
+			}
+		}
+	}
+}
