@@ -182,6 +182,7 @@ namespace MonCtrlLib
             fill_combo_line_style();
             fill_combo_line_width();
             fill_combo_color();
+            fill_combo_search();
             InitLegend();
             Start();
             PrivateRepaint(true);

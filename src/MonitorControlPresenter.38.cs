@@ -59,7 +59,7 @@ namespace MonCtrlLib
                 // number of samples per pixel of the signal panel
                 double samplesPerPixel = StepSize();
 
-                int samplesRightOfCursor = (int)((VnowwtT27x.SignalPanel.Width - 1 - DcVOSxvlrZ())
+                int samplesRightOfCursor = (int)((VnowwtT27x.ChartCtrl.Width - 1 - DcVOSxvlrZ())
                     * samplesPerPixel);
 
                 // data index below the cursor
@@ -71,7 +71,7 @@ namespace MonCtrlLib
 
                 // data index of left hand side of view port
                 int viewStart = M5kwR2JPqD.BufferLength - 1
-                    - (int)(samplesPerPixel * VnowwtT27x.SignalPanel.Width);
+                    - (int)(samplesPerPixel * VnowwtT27x.ChartCtrl.Width);
                 if (viewStart < 0)
                     viewStart = 0;
 
@@ -91,9 +91,9 @@ namespace MonCtrlLib
                         if (previous == NoDataValue)
                             previous = value;
 
-                        if (IsLevelCrossing(previous, value, dLevel, trigger))
+                        if (IsLevelCrossing(value, previous, dLevel, trigger))
                         {
-                            int position = (int)((index - viewStart) / samplesPerPixel);
+                            int position = (int)((index + 1 - viewStart) / samplesPerPixel);
                             if (position != M5kwR2JPqD.CursorPosition)
                             {
                                 //found match, exit
@@ -111,12 +111,12 @@ namespace MonCtrlLib
                     if (scrollBar.Value + scrollStep < maxScrollValue)
                     {
                         scrollBar.Value = scrollBar.Value + scrollStep;
-                        SetCursorPosition(VnowwtT27x.SignalPanel.Width);
+                        SetCursorPosition(VnowwtT27x.ChartCtrl.Width);
                     }
                     else if (scrollBar.Value != maxScrollValue)
                     {
                         scrollBar.Value = maxScrollValue;
-                        SetCursorPosition(VnowwtT27x.SignalPanel.Width);
+                        SetCursorPosition(VnowwtT27x.ChartCtrl.Width);
                     }
                     else
                     {

@@ -76,7 +76,6 @@ namespace MonCtrlLib
 
             if (VnowwtT27x.ComboSearchMode.Visible && VnowwtT27x.ComboSearchMode.SelectedIndex == 0)
             {
-                VnowwtT27x.ComboSearchMode.SelectedIndex = 1;
                 if (M5kwR2JPqD.MonitorState == MonitorState.running)
                 {
                     M5kwR2JPqD.MonitorState = MonitorState.paused;
@@ -89,7 +88,16 @@ namespace MonCtrlLib
                 }
             }
 
+            SetTimeScrollRange();
+            SearchDataDialog.Show();
             SearchData(direction, M5kwR2JPqD.ActiveSignal, searchMin, VnowwtT27x.ComboSearchMode.SelectedIndex);
+            SearchDataDialog.Hide();
+            VnowwtT27x.ChartCtrl.Invalidate();
+            UpdateCursorLabels();
+            if (DcVOSxvlrZ() < 0 && !M5kwR2JPqD.AbortSearching)
+            {
+                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Search"), GetLangString("Error_Title"), new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
+            }
 
             VnowwtT27x.ButtonSearchNext.Enabled = true;
             VnowwtT27x.ButtonSearchPrevious.Enabled = true;

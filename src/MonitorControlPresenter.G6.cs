@@ -36,6 +36,30 @@ namespace MonCtrlLib
         private double GetScrollStep() => VnowwtT27x.HScrollBar.LargeChange;
 
         /// <summary>
+        /// Lets the time scroll bar reach the whole recording before a search: a page is a little
+        /// less than the samples the chart shows, so the search's pages overlap.
+        /// </summary>
+        private void SetTimeScrollRange()
+        {
+            ScrollBar scrollBar = VnowwtT27x.HScrollBar;
+            int visible = (int)(StepSize() * VnowwtT27x.ChartCtrl.Width);
+            int page = Math.Max(1, visible - 2);
+            scrollBar.Maximum = Math.Max(0, GetTotalNumberOfSamples() - visible) + page - 1;
+            scrollBar.LargeChange = page;
+        }
+
+        /// <summary>
+        /// Fills the search condition box: the level crossed upwards, downwards or either way
+        /// (the trigger of IsLevelCrossing is the selected index).
+        /// </summary>
+        private void fill_combo_search()
+        {
+            VnowwtT27x.ComboBoxSearch.Items.Clear();
+            VnowwtT27x.ComboBoxSearch.Items.AddRange(new object[] { GetLangString("Rising"), GetLangString("Falling"), GetLangString("Rising or falling") });
+            VnowwtT27x.ComboBoxSearch.SelectedIndex = 0;
+        }
+
+        /// <summary>
         /// Writes the minimum, maximum and alarm limits of every signal into the legend columns
         /// 5, 6, 11 and 12, from which the in-place edit boxes take their text.
         /// </summary>
