@@ -15,6 +15,7 @@ using Core.Lib.UserControls.MessageWindowServices;
 using System;
 using System.IO;
 using System.IO.Abstractions;
+using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
@@ -182,18 +183,18 @@ namespace MonCtrlLib
                             {
                                 double x0;
                                 double x1;
-                                // Without visible samples the whole graph is covered, from zero to
-                                // the measurement time; otherwise the times at the left and right edges
-                                // of the chart are used.
-                                if (!dialogExportGraph.RadioButtonVisibleSamples.Checked)
+                                // Visible samples cover the whole graph, from zero to the measurement
+                                // time (WriteCSVFile keeps to the part on the chart); between cursors
+                                // the times at the left and right cursors are used.
+                                if (dialogExportGraph.RadioButtonVisibleSamples.Checked)
                                 {
                                     x0 = 0;
                                     x1 = _monitorContrl.GetMeasurementTimeInSeconds();
                                 }
                                 else
                                 {
-                                    x0 = TimeAtPosition(0);
-                                    x1 = TimeAtPosition(_monitorContrl.ChartCtrl.Width);
+                                    x0 = TimeAtPosition(DcVOSxvlrZ());
+                                    x1 = TimeAtPosition(OtUOTtSWiZ());
                                 }
 
                                 // Negative bounds are clamped to zero, so From -2 and To 5 export
@@ -254,6 +255,7 @@ namespace MonCtrlLib
         /// seconds followed by one field for each signal in _model.Signals. Any exception is logged
         /// and reported in a dialog that includes the exception text, and the method then returns
         /// normally.
+        /// A line after the comment names the columns: the time and each signal.
         /// </summary>
         public void ExportFile(string sourceFile, string destFile, string comment)
         {
@@ -262,6 +264,7 @@ namespace MonCtrlLib
                 using (StreamWriter file = (StreamWriter)_fileSystem.File.CreateText(destFile))
                 {
                     file.WriteLine(comment);
+                    file.WriteLine(Properties.Resources.Time + string.Concat(_model.Signals.Select(s => "," + s.Name)));
 
                     string[] tempFile = null;
 
@@ -306,7 +309,7 @@ namespace MonCtrlLib
                         // block.
                         count = binReader.ReadInt32();
 
-                        // This Int64 and the Int32 after the two signal counts are read only to
+                        // This Int64 and the Double after the two signal counts are read only to
                         // advance the stream.
                         binReader.ReadInt64();
 
@@ -314,7 +317,7 @@ namespace MonCtrlLib
 
                         nOfExtSignals = binReader.ReadInt32();
 
-                        binReader.ReadInt32();
+                        binReader.ReadDouble();
 
                         // Each signal descriptor is read and thrown away; only its length matters
                         // for reaching the sample block.
@@ -326,13 +329,12 @@ namespace MonCtrlLib
 
                             binReader.ReadString(); // description
                             binReader.ReadInt32(); // nOfbits
-                            binReader.ReadString(); // convert a2d function name
-                            binReader.ReadInt32(); // pairedDeviceID
+                            binReader.ReadSingle(); // line width
+                            binReader.ReadBoolean(); // shown
+                            binReader.ReadBoolean(); // scaled
                             binReader.ReadDouble(); // gain
                             binReader.ReadDouble(); // offset
-                            binReader.ReadDouble(); // min
-                            binReader.ReadDouble(); // max
-                            binReader.ReadDouble();
+                            binReader.ReadBoolean(); // auto scale
                             binReader.ReadString(); // units
 
                             // Headers from MonCtrl12 and MonCtrl10 carry an extra list per signal:
@@ -363,11 +365,9 @@ namespace MonCtrlLib
                             binReader.ReadString(); // description
                             binReader.ReadString(); // units
                             binReader.ReadInt32(); // NOfbits
-                            binReader.ReadDouble(); // gain
-                            binReader.ReadDouble(); // offset
-                            binReader.ReadDouble(); // min
-                            binReader.ReadDouble(); // max
-                            binReader.ReadDouble(); // nextValue
+                            binReader.ReadSingle(); // line width
+                            binReader.ReadBoolean(); // shown
+                            binReader.ReadBoolean(); // scaled
                         }
 
                         // The sample block holds count values for one signal and then count values

@@ -30,7 +30,8 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
             {
                 WriteHeader(file, header);
 
-                int sampleCount = (int)(1e6 * (alignEnd - alignStart) / M5kwR2JPqD.MonitorSettings.SampleInterval);
+                // the samples from alignStart to alignEnd, both included: the newest one is at alignEnd
+                int sampleCount = (int)(1e6 * (alignEnd - alignStart) / M5kwR2JPqD.MonitorSettings.SampleInterval) + 1;
                 int index = M5kwR2JPqD.DisplayBufferFillIndex - sampleCount;
                 if (index < 0)
                     index += M5kwR2JPqD.DisplayBufferLen;

@@ -12,15 +12,16 @@ namespace MonCtrlLib
     public partial class MonitorControlPresenter
     {
         /// <summary>
-        /// Keys of the monitor file headers that the export accepts.
+        /// Keys of the monitor file headers that the export accepts; MonCtrl12 and MonCtrl10 are the
+        /// headers the file writer (SaveFile) writes, for a Pro and for an Entry edition.
         /// </summary>
         private static class ApplicationName
         {
             internal const string MonCtrl38 = "MonCtrl38";
             internal const string MonCtrl30 = "MonCtrl30";
             internal const string MonCtrl16 = "MonCtrl16";
-            internal const string MonCtrl12 = "MonCtrl12";
-            internal const string MonCtrl10 = "MonCtrl10";
+            internal const string MonCtrl12 = "XYZ1";
+            internal const string MonCtrl10 = "XYZ0";
             internal const string MonCtrl08 = "MonCtrl08";
             internal const string MonCtrl07 = "MonCtrl07";
         }

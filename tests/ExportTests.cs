@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Forms;
+using Core.Lib.UserControls.MessageWindowServices;
+using MonCtrlExample;
+using Application = System.Windows.Forms.Application;
+using Xunit;
+
+namespace MonCtrlLib.Tests
+{
+	/// <summary>
+	/// The Export button through the example's window: the export dialog is answered (a sample
+	/// choice clicked, a comment typed, OK pressed), then the save dialog (the path typed, Save
+	/// pressed), and the comma-separated file is read back.
+	/// </summary>
+	public class ExportTests : TestLayoutFolder
+	{
+		private const int Samples = 100;
+
+		[Fact]
+		public void ExportAllSamples_WritesEveryRecordedSampleOfEverySignal()
+		{
+			string path = NewPath();
+			using (var form = new MonitorForm())
+			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.OK;
+				form.Show();
+				Application.DoEvents();
+				var recorded = Record(form);
+
+				Export(form, "radioButtonAllSamples", path);
+
+				string[] lines = File.ReadAllLines(path);
+				var signals = form.Model.Signals;
+				Assert.Equal("k4 comment", lines[0]);
+				Assert.Equal(new[] { "Time" }.Concat(signals.Select(s => s.Name)), lines[1].Split(','));
+				Assert.Equal(Samples, lines.Length - 2);
+				double sampleTime = form.Model.MonitorSettings.SampleInterval / 1e6;
+				for (int k = 0; k < Samples; k++)
+				{
+					string[] fields = lines[k + 2].Split(',');
+					Assert.Equal(signals.Count + 1, fields.Length);
+					Assert.Equal(k * sampleTime, Number(fields[0]), 6);
+					for (int j = 0; j < signals.Count; j++)
+					{
+						// the value rounded to the signal's decimals
+						double tolerance = 0.5 * Math.Pow(10, -Math.Max(0, signals[j].NumberOfDecimals)) + 1e-9;
+						Assert.InRange(Number(fields[j + 1]), recorded[j][k] - tolerance, recorded[j][k] + tolerance);
+					}
+				}
+				Assert.DoesNotContain(form.MessageWindowService.Shown, d => d.Key == DialogType.OK || d.Key == DialogType.Error);
+				form.Close();
+			}
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void ExportBetweenCursors_WritesTheChartSamplesFromTheLeftToTheRightCursor()
+		{
+			string path = NewPath();
+			using (MonitorForm form = ChartNavigationTests.ShowRecording())
+			{
+				MonitorControlModel model = form.Model;
+				model.CursorLeftPercent = 25;
+				model.CursorRightPercent = 75;
+
+				Export(form, "radioButtonBetweenCursors", path);
+
+				// the chart shows the last TimeScaleLength seconds; signal 0 is a ramp whose value is
+				// its sample number
+				int width = form.Monitor.ChartCtrl.Width;
+				double sampleTime = model.MonitorSettings.SampleInterval / 1e6;
+				double newest = sampleTime * (model.DisplayBufferDataCounter - 1);
+				double span = model.MonCtrlStyle.TimeScaleLength;
+				double t1 = newest - span * (width - Math.Round(width / 4.0)) / width;
+				double t2 = newest - span * (width - Math.Round(3 * width / 4.0)) / width;
+				var rows = File.ReadAllLines(path).SkipWhile(l => !l.StartsWith("Time;")).Skip(1)
+					.Where(l => l.Length > 0).Select(l => l.Split(';')).ToList();
+				Assert.NotEmpty(rows);
+				Assert.InRange(Number(rows.First()[0]), t1 - 1e-5, t1 + sampleTime);
+				Assert.InRange(Number(rows.Last()[0]), t2 - sampleTime, t2 + 1e-5);
+				Assert.All(rows, r => Assert.Equal(Math.Round(Number(r[0]) / sampleTime), Number(r[1]), 6));
+				Assert.All(rows, r => Assert.Equal(model.Signals.Count + 1, r.Length));
+				form.Close();
+			}
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void ExportWhileRunning_PausesTheMonitorAndSetsItRunningAgain()
+		{
+			string path = NewPath();
+			using (var form = new MonitorForm())
+			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
+				form.Show();
+				Application.DoEvents();
+				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+				DateTime end = DateTime.Now.AddSeconds(8);
+				while (form.Model.DisplayBufferDataCounter < 20 && DateTime.Now < end)
+				{
+					Application.DoEvents();
+					Thread.Sleep(20);
+				}
+
+				MonitorState whileSaving = Export(form, "radioButtonVisibleSamples", path);
+
+				Assert.Equal(MonitorState.paused, whileSaving);
+				Assert.Equal(MonitorState.running, form.Model.MonitorState);
+				Assert.Contains(File.ReadAllLines(path), l => l.StartsWith("Time;" + form.Model.Signals[0].Name));
+				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
+				form.Close();
+			}
+			File.Delete(path);
+		}
+
+		private static string NewPath() => Path.Combine(Path.GetTempPath(), "k4-" + Guid.NewGuid().ToString("N") + ".csv");
+
+		private static double Number(string text) => double.Parse(text, CultureInfo.CurrentCulture);
+
+		/// <summary>
+		/// Leaves the model as a stopped recording leaves it: the samples in the data buffer, no
+		/// buffer file yet. Returns the samples of each signal.
+		/// </summary>
+		private static double[][] Record(MonitorForm form)
+		{
+			var model = form.Model;
+			var recorded = new double[model.Signals.Count][];
+			model.DataBuffer = new double[model.MaxNumberOfSignals][];
+			for (int j = 0; j < model.Signals.Count; j++)
+			{
+				recorded[j] = Enumerable.Range(0, Samples).Select(i => j * 100.0 + Math.Sin(i / 7.0) * (j + 1)).ToArray();
+				model.DataBuffer[j] = new double[form.Monitor.DataBufferLength];
+				recorded[j].CopyTo(model.DataBuffer[j], 0);
+			}
+			model.DataBufferFillIndex = Samples;
+			model.NumberOfFiles = 0;
+			model.MonitorState = MonitorState.stopped;
+			return recorded;
+		}
+
+		/// <summary>
+		/// Clicks Export and answers its modal windows as a person would: in the export dialog the
+		/// sample choice is clicked, a comment typed and OK pressed; in the save dialog the path is
+		/// typed and Save pressed. Returns the monitor state seen while the save dialog was open.
+		/// </summary>
+		private static MonitorState Export(MonitorForm main, string sampleChoice, string path)
+		{
+			MonitorState whileSaving = MonitorState.idle;
+			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+					{
+						if (form == main || !form.Visible || !form.Modal)
+						{
+							continue;
+						}
+						var controls = All(form).ToList();
+						var choice = controls.OfType<RadioButton>().FirstOrDefault(r => r.Name == sampleChoice);
+						if (choice != null)
+						{
+							choice.Checked = true;
+							controls.OfType<TextBox>().First().Text = "k4 comment";
+							controls.OfType<Button>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
+							continue;
+						}
+						var fileName = controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+						if (fileName != null)
+						{
+							whileSaving = main.Model.MonitorState;
+							fileName.Text = path;
+						}
+						controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "OK")?.PerformClick();
+					}
+				};
+				timer.Start();
+				main.Monitor.ToolboxButtonExport.PerformClick();
+				timer.Stop();
+			}
+			return whileSaving;
+		}
+
+		private static IEnumerable<Control> All(Control parent)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				yield return child;
+				foreach (var grandChild in All(child))
+				{
+					yield return grandChild;
+				}
+			}
+		}
+	}
+}
