@@ -810,6 +810,8 @@ namespace MonCtrlLib
             this.splitCtrl.MouseLeave += new System.EventHandler(this.splitCtrl_MouseLeave);
             this.listViewLegend.Dock = System.Windows.Forms.DockStyle.Top;
             this.listViewLegend.Height = 120;
+            // InitLegend (P.30) makes the legend's columns: the cursor values in VALUE_1-4 (P.35 columns 7-10)
+            this.listViewLegend.Columns.Clear();
             // 
             // toolbox: the buttons in one row, the active signal and the search row after them
             // 

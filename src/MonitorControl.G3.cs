@@ -17,6 +17,8 @@ namespace MonCtrlLib
 
 		/// <summary>The per-signal check boxes and labels are placed on the legend rows.</summary>
 		internal ListView panelChannels => listViewLegend;
-		internal ListView panelStatistic => listViewLegend;
+
+		/// <summary>The max/mid/min labels of the signals beside the chart (placed by vertScaleRight_Paint, P.21).</summary>
+		internal PictureBox panelStatistic => vertScaleRight;
 	}
 }

@@ -284,7 +284,7 @@ namespace MonCtrlLib
             d = DateTime.Now;
             
             //Save file as dump directory + year + / + month + / + day + / + hour + / + minute + / + second 
-            SS = string.Concat(new string[] { DumpDirectoryPath, d.Year.ToString(),Strings.BackSlash, 
+            SS = string.Concat(new string[] { Path.Combine(DumpDirectoryPath, d.Year.ToString()),Strings.BackSlash, 
                                                                           d.Month.ToString(Strings.ValueFormatter), Strings.BackSlash, 
                                                                           d.Day.ToString(Strings.ValueFormatter), Strings.BackSlash, 
                                                                           d.Hour.ToString(Strings.ValueFormatter), Strings.BackSlash,

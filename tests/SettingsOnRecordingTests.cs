@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Forms;
+using MonCtrlExample;
+using Application = System.Windows.Forms.Application;
+using Xunit;
+
+namespace MonCtrlLib.Tests
+{
+	/// <summary>
+	/// The monitor settings dialog's sample interval and temporary path, set through the dialog's own
+	/// controls, are used by the next recording started with the Start button.
+	/// </summary>
+	public class SettingsOnRecordingTests : TestLayoutFolder
+	{
+		[Fact]
+		public void SampleIntervalAndTemporaryPathOfTheDialog_AreUsedByTheNextRecording()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "k8-settings-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			using (var form = new MonitorForm())
+			{
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
+				form.Show();
+				Application.DoEvents();
+
+				var timer = new System.Windows.Forms.Timer { Interval = 100 };
+				var before = Application.OpenForms.Cast<Form>().ToList();
+				timer.Tick += (s, e) =>
+				{
+					Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible);
+					if (dialog == null)
+					{
+						return;
+					}
+					timer.Dispose();
+					((CheckBox)dialog.Controls.Find("checkBoxInterval", true).Single()).Checked = false;
+					((ComboBox)dialog.Controls.Find("comboBoxInterval", true).Single()).SelectedItem = 10;
+					dialog.Controls.Find("PathForPaths", true).Single().Text = folder;
+					((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+				};
+				timer.Start();
+				form.Monitor.ToolboxButtonMonitorConfiguration.PerformClick();
+
+				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+				DateTime end = DateTime.Now.AddSeconds(8);
+				while (form.Model.DataBufferFillIndex < 50 && DateTime.Now < end)
+				{
+					Application.DoEvents();
+					Thread.Sleep(20);
+				}
+				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
+
+				// the drive samples every 10 ms, the recording's time axis counts 10 ms per sample
+				Assert.Equal(10u, form.Server.CycleTime);
+				Assert.Equal(form.Model.DataBufferFillIndex * 0.01, form.Monitor.GetMeasurementTimeInSeconds(), 6);
+				// the recording's temporary folder is made under the chosen path
+				string chosen = form.Model.MonitorSettings.PathOfTemporaryFiles;
+				Assert.StartsWith(folder, chosen);
+				Assert.StartsWith(chosen, form.Model.TemporaryFilePath);
+				Assert.True(Directory.Exists(form.Model.TemporaryFilePath));
+				form.Close();
+				Directory.Delete(chosen, true);
+			}
+			if (Directory.Exists(folder))
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+	}
+}
