@@ -788,14 +788,19 @@ namespace MonCtrlLib
             this.hScrollBar.Dock = System.Windows.Forms.DockStyle.Bottom;
             panelChart.Dock = System.Windows.Forms.DockStyle.Fill;
             panelChart.Controls.Add(this.chartCtrl);
+            // the vertical scales are as high as the chart (docked last = innermost)
+            panelChart.Controls.Add(this.vertScaleLeft);
+            panelChart.Controls.Add(this.vertScaleRight);
+            panelChart.Controls.Add(this.vScrollBar);
+            // the time scale spans the chart's width (the vertical scales widen to their labels)
+            System.EventHandler alignScaleX = (sender, e) => this.panelScaleX.Padding = new System.Windows.Forms.Padding(this.chartCtrl.Left, 0, panelChart.ClientSize.Width - this.chartCtrl.Right, 0);
+            this.chartCtrl.SizeChanged += alignScaleX;
+            this.chartCtrl.LocationChanged += alignScaleX;
             // the cursor strip sizes itself to the chart when it paints: its panel keeps the place
             panelCursor.Dock = System.Windows.Forms.DockStyle.Top;
             panelCursor.Height = 40;
             panelCursor.Controls.Add(this.cursorCtrl);
             panelChart.Controls.Add(panelCursor);
-            panelChart.Controls.Add(this.vertScaleLeft);
-            panelChart.Controls.Add(this.vertScaleRight);
-            panelChart.Controls.Add(this.vScrollBar);
             panelChart.Controls.Add(this.panelScaleX);
             panelChart.Controls.Add(this.hScrollBar);
             // the legend lies above the chart: the splitter below it drags its height (P.40)

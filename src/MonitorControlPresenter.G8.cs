@@ -35,7 +35,8 @@ namespace MonCtrlLib
 
         /// <summary>
         /// The paint timer of the view (20 ms): carries out a search asked for by the search
-        /// buttons (1 forwards, 2 backwards) and redraws the chart and the scales while data arrive.
+        /// buttons (1 forwards, 2 backwards), redraws the chart and the scales while data arrive,
+        /// and lays the control out again once the size reported by the host stays.
         /// </summary>
         public void PaintTimer_Tick(object sender, EventArgs e)
         {
@@ -47,6 +48,13 @@ namespace MonCtrlLib
                 bool backwards = M5kwR2JPqD.AskedToSearch == 2;
                 M5kwR2JPqD.AskedToSearch = 0;
                 SearchFromLevel(backwards);
+            }
+
+            // the host reported a new size (HostSizeChanged): the layout follows once the size stays
+            if (M5kwR2JPqD.SizeChanging > 0 && --M5kwR2JPqD.SizeChanging == 0)
+            {
+                MonitorControl_Resize(this, EventArgs.Empty);
+                VnowwtT27x.Invalidate(true);
             }
 
             if (M5kwR2JPqD.MonitorState != MonitorState.running || M5kwR2JPqD.FreezeMonitor)

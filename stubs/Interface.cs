@@ -46,7 +46,7 @@ namespace Core.Lib.Interface
 
 		bool ClearItemsFromMonitoring();
 
-		/// <summary>Pauses sampling; no samples are delivered until ResumePollingItems.</summary>
+		/// <summary>Stops polling the items' values (not the monitoring samples) until ResumePollingItems.</summary>
 		void StopPollingItems();
 
 		void ResumePollingItems();

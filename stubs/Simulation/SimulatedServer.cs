@@ -62,6 +62,9 @@ namespace Core.Lib.Simulation
 
 		public bool IsMonitoring { get { lock (sync) { return monitoring; } } }
 
+		/// <summary>False between StopPollingItems and ResumePollingItems (monitoring samples go on).</summary>
+		public bool IsPolling { get { lock (sync) { return !pollingStopped; } } }
+
 		/// <summary>The monitored items in sample set order.</summary>
 		public IReadOnlyList<string> MonitoredItems { get { lock (sync) { return items.ToList(); } } }
 
@@ -223,7 +226,6 @@ namespace Core.Lib.Simulation
 			lock (sync)
 			{
 				pollingStopped = false;
-				nextSample = FirstInstantFrom(Clock());
 			}
 		}
 
@@ -255,7 +257,7 @@ namespace Core.Lib.Simulation
 
 			lock (sync)
 			{
-				if (!monitoring || pollingStopped || itemSources.Count == 0)
+				if (!monitoring || itemSources.Count == 0)
 				{
 					return 0;
 				}
