@@ -37,7 +37,8 @@ namespace MonCtrlLib
         /// <summary>
         /// The paint timer of the view (20 ms): carries out a search asked for by the search
         /// buttons (1 forwards, 2 backwards), shows the datalogger data a host handed in
-        /// (ShowDataloggerData) and redraws the chart and the scales while data arrive.
+        /// (ShowDataloggerData), redraws the chart and the scales while data arrive, and lays the
+        /// control out again once the size reported by the host stays.
         /// </summary>
         public void PaintTimer_Tick(object sender, EventArgs e)
         {
@@ -53,6 +54,13 @@ namespace MonCtrlLib
 
             if (M5kwR2JPqD.DataLoggerData != null)
                 HandleDataloggerData();
+
+            // the host reported a new size (HostSizeChanged): the layout follows once the size stays
+            if (M5kwR2JPqD.SizeChanging > 0 && --M5kwR2JPqD.SizeChanging == 0)
+            {
+                MonitorControl_Resize(this, EventArgs.Empty);
+                VnowwtT27x.Invalidate(true);
+            }
 
             if (M5kwR2JPqD.MonitorState != MonitorState.running || M5kwR2JPqD.FreezeMonitor)
                 return;
