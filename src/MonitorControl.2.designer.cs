@@ -810,6 +810,9 @@ namespace MonCtrlLib
             this.splitCtrl.MouseLeave += new System.EventHandler(this.splitCtrl_MouseLeave);
             this.listViewLegend.Dock = System.Windows.Forms.DockStyle.Top;
             this.listViewLegend.Height = 120;
+            // the legend's columns are the presenter's 13 (InitLegend, P.30): name, pen, show, mask, scale, minimum,
+            // maximum, the four cursor read-outs and the alarm limits
+            this.listViewLegend.Columns.Clear();
             // 
             // toolbox: the buttons in one row, the active signal and the search row after them
             // 

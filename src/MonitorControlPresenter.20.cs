@@ -155,6 +155,7 @@ namespace MonCtrlLib
         OpenLegend(true);
         VnowwtT27x.listViewLegend.Refresh();
         VnowwtT27x.signalPanel.Refresh();
+        UpdateCursorLabels();
       }
       catch (Exception ex)
       {

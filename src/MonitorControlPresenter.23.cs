@@ -39,7 +39,7 @@ namespace MonCtrlLib
             ArithmeticSignalsDialog.UpdateSignals();
             if (ArithmeticSignalsDialog.ShowDialog() == DialogResult.OK)
             {
-                ResetTraceBuffers();
+                ApplyOperatorSelection();
                 this.FetchDataIntoDisplayBuffer(-1);
             }
 

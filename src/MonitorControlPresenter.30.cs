@@ -202,6 +202,7 @@ namespace MonCtrlLib
 
             this.VnowwtT27x.lvLegend.Items.AddRange(newTempView);
             UpdateSignalLists();
+            FillParametersBoxes();
 
         }
 

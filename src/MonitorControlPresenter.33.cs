@@ -126,6 +126,8 @@ namespace MonCtrlLib
                     contextMenu.MenuItems.Add("Hexadecimal", new EventHandler(HexaFormat));
                     contextMenu.MenuItems.Add("Binary", new EventHandler(BinaryFormat));
                     contextMenu.MenuItems.Add("Float", new EventHandler(FloatFormat));
+                    contextMenu.MenuItems.Add("-");
+                    contextMenu.MenuItems.Add("Delete signal", new EventHandler(DeleteSignal));
 
                     UserDisplayFormat dispFormat = M5kwR2JPqD.Signals[sIndex].UserDisplayFormat;
 

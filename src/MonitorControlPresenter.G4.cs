@@ -28,6 +28,21 @@ namespace MonCtrlLib
         private int GetNeedlePosition() => OtUOTtSWiZ();
 
         /// <summary>
+        /// Takes the arithmetic signals of the dialog (P.23): sizes the trace buffers for them and
+        /// shows each on its range MinValue..MaxValue, as a reset zoom does (DialogZoom.ResetZoom);
+        /// no other part sets their ranges, so they were drawn on 0..1.
+        /// </summary>
+        private void ApplyOperatorSelection()
+        {
+            ResetTraceBuffers();
+            for (int i = 0; i < M5kwR2JPqD.ArithmeticSignals.Count; i++)
+            {
+                M5kwR2JPqD.ActualMin[M5kwR2JPqD.Signals.Count + i] = M5kwR2JPqD.ArithmeticSignals[i].MinValue;
+                M5kwR2JPqD.ActualMax[M5kwR2JPqD.Signals.Count + i] = M5kwR2JPqD.ArithmeticSignals[i].MaxValue;
+            }
+        }
+
+        /// <summary>
         /// Repaints the time scale, both Y scales and the chart after a Y scale changed its width.
         /// </summary>
         private void RefreshScales()

@@ -74,17 +74,23 @@ namespace MonCtrlLib
             legend.Invalidate();
         }
 
+        /// <summary>
+        /// Shows a changed pen or display format of a signal: the legend's limits and cursor values,
+        /// the read-outs beside the chart, the scale and the chart.
+        /// </summary>
         private void SetSignalColor()
         {
             if (VnowwtT27x == null)
                 return;
 
+            FillParametersBoxes();
             if (M5kwR2JPqD.LabelY1 != null)
             {
                 PrivateRepaint(true);
-                UpdateMonitorControlView();
+                UpdateCursorLabels();
             }
             VnowwtT27x.ListViewLegend.Invalidate();
+            VnowwtT27x.VertScaleLeft.Invalidate();
             VnowwtT27x.ChartCtrl.Invalidate();
         }
 
