@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class ChangeDriveTests
+	public class ChangeDriveTests : TestLayoutFolder
 	{
 		[Fact]
 		public void ChangeDrive_MovesTheSignalsToTheSecondDriveAndTellsTheHost()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class ChartSettingsTests
+	public class ChartSettingsTests : TestLayoutFolder
 	{
 		[Fact]
 		public void ChartSettingsDialog_OkGivesBackgroundAndGridColourToTheChartStyle()

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class MonitorSettingsTests
+	public class MonitorSettingsTests : TestLayoutFolder
 	{
 		[Fact]
 		public void MonitorSettingsDialog_OkGivesSampleIntervalAndTemporaryPathToTheModel()
