@@ -25,7 +25,7 @@ namespace MonCtrlLib.Tests
 		{
 			string path = Path.Combine(Path.GetTempPath(), "k5-" + Guid.NewGuid().ToString("N") + ".mon");
 			using (var form = ShowForm())
-			using (new FileDialogAnswerer(form, path))
+			using (new FileDialogAnswerer(form, () => path))
 			{
 				var recorded = Record(form);
 				form.Monitor.ToolboxButtonSaveFile.PerformClick();
@@ -117,48 +117,6 @@ namespace MonCtrlLib.Tests
 		{
 			dialog.Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
 			Application.DoEvents();
-		}
-
-		/// <summary>Types the path into the file dialogs and presses their Save/Open/OK button.</summary>
-		private sealed class FileDialogAnswerer : IDisposable
-		{
-			private readonly Timer timer = new Timer { Interval = 100 };
-
-			public FileDialogAnswerer(Form main, string path)
-			{
-				timer.Tick += (s, e) =>
-				{
-					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible && f.Modal).ToList())
-					{
-						var controls = All(form).ToList();
-						var fileName = controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-						if (fileName != null)
-						{
-							fileName.Text = path;
-						}
-						controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open" || b.Text == "OK")?.PerformClick();
-					}
-				};
-				timer.Start();
-			}
-
-			public void Dispose()
-			{
-				timer.Stop();
-				timer.Dispose();
-			}
-
-			private static IEnumerable<Control> All(Control parent)
-			{
-				foreach (Control child in parent.Controls)
-				{
-					yield return child;
-					foreach (var grandChild in All(child))
-					{
-						yield return grandChild;
-					}
-				}
-			}
 		}
 	}
 }

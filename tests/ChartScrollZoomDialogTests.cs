@@ -13,9 +13,6 @@ namespace MonCtrlLib.Tests
 	/// </summary>
 	public class ChartScrollZoomDialogTests : TestLayoutFolder
 	{
-		private static void Raise(Control control, string method, EventArgs e) =>
-			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
-
 		[Fact]
 		public void ZoomDialog_AndScrollBar_ChangeTheShownWindow_ResetZoomReturnsWithoutMessage()
 		{

@@ -20,17 +20,6 @@ namespace MonCtrlLib.Tests
 		private const int Samples = 200;
 		private const uint Interval_us = 10000;
 
-		private static bool PumpUntil(Func<bool> condition, int milliseconds = 5000)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-			while (!condition() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-			return condition();
-		}
-
 		private static MonitorForm ShowForm(MessageBoxResult answer)
 		{
 			var form = new MonitorForm();

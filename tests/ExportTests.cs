@@ -186,17 +186,5 @@ namespace MonCtrlLib.Tests
 			}
 			return whileSaving;
 		}
-
-		private static IEnumerable<Control> All(Control parent)
-		{
-			foreach (Control child in parent.Controls)
-			{
-				yield return child;
-				foreach (var grandChild in All(child))
-				{
-					yield return grandChild;
-				}
-			}
-		}
 	}
 }

@@ -30,11 +30,6 @@ namespace MonCtrlLib.Tests
 			}
 		}
 
-		private static void Raise(Control control, string method, EventArgs e)
-		{
-			control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
-		}
-
 		[Fact]
 		public void HideControls_CollapsesToTheMiniToolboxAndShowControlsBringsThemBack()
 		{

@@ -23,9 +23,6 @@ namespace MonCtrlLib.Tests
 			return form;
 		}
 
-		private static void Raise(Control control, string method, EventArgs e) =>
-			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
-
 		[Fact]
 		public void SignalPanelCombos_ChangeColourStyleWidthAndVisibilityOfTheChosenSignal()
 		{

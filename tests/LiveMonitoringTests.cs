@@ -23,17 +23,6 @@ namespace MonCtrlLib.Tests
 			return form;
 		}
 
-		private static bool PumpUntil(Func<bool> condition, int milliseconds = 8000)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-			while (!condition() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-			return condition();
-		}
-
 		[Fact]
 		public void Start_ReadingThreadPutsTheDriveSamplesIntoTheModelBuffers()
 		{

@@ -147,55 +147,5 @@ namespace MonCtrlLib.Tests
 
 		private static string Describe(ISignal s) =>
 			string.Join("|", s.Name, s.Group, s.Unit, s.MinValue, s.MaxValue, s.SignalPen.Color.ToArgb(), s.SignalPen.DashStyle, s.SignalPen.Width);
-
-		/// <summary>
-		/// Answers the modal windows the presenter opens while the test waits in a click: types the
-		/// path into a file dialog and presses its Save/Open button, presses OK of a message box.
-		/// </summary>
-		private sealed class FileDialogAnswerer : IDisposable
-		{
-			private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-
-			public FileDialogAnswerer(Form main, Func<string> path)
-			{
-				timer.Tick += (s, e) =>
-				{
-					foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-					{
-						if (form == main || !form.Visible || !form.Modal)
-						{
-							continue;
-						}
-						var controls = All(form).ToList();
-						var fileName = controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-						var button = controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open" || b.Text == "OK");
-						if (fileName != null)
-						{
-							fileName.Text = path();
-						}
-						button?.PerformClick();
-					}
-				};
-				timer.Start();
-			}
-
-			public void Dispose()
-			{
-				timer.Stop();
-				timer.Dispose();
-			}
-
-			private static IEnumerable<Control> All(Control parent)
-			{
-				foreach (Control child in parent.Controls)
-				{
-					yield return child;
-					foreach (var grandChild in All(child))
-					{
-						yield return grandChild;
-					}
-				}
-			}
-		}
 	}
 }

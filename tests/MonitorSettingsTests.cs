@@ -73,38 +73,5 @@ namespace MonCtrlLib.Tests
 		}
 
 		private static Control Find(Form dialog, string name) => dialog.Controls.Find(name, true).Single();
-
-		/// <summary>Runs the action on the next form that opens (the button's modal dialog).</summary>
-		private static void OnDialog(Action<Form> action)
-		{
-			var before = Application.OpenForms.Cast<Form>().ToList();
-			var timer = new System.Windows.Forms.Timer { Interval = 100 };
-			int ticks = 0;
-			timer.Tick += (s, e) =>
-			{
-				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible);
-				if (dialog == null && ++ticks < 50)
-				{
-					return;
-				}
-				timer.Dispose();
-				if (dialog == null)
-				{
-					return;
-				}
-				try
-				{
-					action(dialog);
-				}
-				finally
-				{
-					if (dialog.Visible)
-					{
-						dialog.Close();
-					}
-				}
-			};
-			timer.Start();
-		}
 	}
 }

@@ -18,17 +18,6 @@ namespace MonCtrlLib.Tests
 	{
 		private const double NoData = 9.87654321e+09;
 
-		private static bool PumpUntil(Func<bool> condition, int milliseconds = 8000)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-			while (!condition() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-			return condition();
-		}
-
 		private static double Time(ListViewItem row) => double.Parse(row.SubItems[0].Text, CultureInfo.CurrentCulture);
 
 		[Fact]

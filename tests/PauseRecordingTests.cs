@@ -12,17 +12,6 @@ namespace MonCtrlLib.Tests
 	{
 		private const double NoData = 9.87654321e+09;
 
-		private static bool PumpUntil(Func<bool> condition, int milliseconds = 8000)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-			while (!condition() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-			return condition();
-		}
-
 		[Fact]
 		public void Pause_FreezesTheDisplayWhileTheDriveSamplesAreStillRecorded_ResumeShowsThem()
 		{

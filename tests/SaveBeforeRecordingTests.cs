@@ -80,17 +80,5 @@ namespace MonCtrlLib.Tests
 			}
 			File.Delete(path);
 		}
-
-		private static IEnumerable<Control> All(Control parent)
-		{
-			foreach (Control child in parent.Controls)
-			{
-				yield return child;
-				foreach (var grandChild in All(child))
-				{
-					yield return grandChild;
-				}
-			}
-		}
 	}
 }
