@@ -62,9 +62,29 @@ namespace MonCtrlLib
         }
 
         /// <summary>
-        /// Recomputes the Y ranges shown on the scales.
+        /// Shows every signal in its own range, from its minimum to its maximum (as a reset of the
+        /// zoom does), or fitted to the measured values when auto scale is on.
         /// </summary>
-        private void UpdateAxes() => UpdateActualRanges();
+        private void UpdateAxes()
+        {
+            if (M5kwR2JPqD.AutoScale)
+            {
+                UpdateActualRanges();
+                return;
+            }
+
+            for (int n = 0; n < M5kwR2JPqD.Signals.Count; n++)
+            {
+                M5kwR2JPqD.ActualMin[n] = M5kwR2JPqD.Signals[n].MinValue;
+                M5kwR2JPqD.ActualMax[n] = M5kwR2JPqD.Signals[n].MaxValue;
+            }
+
+            for (int i = 0; i < M5kwR2JPqD.ArithmeticSignals.Count; i++)
+            {
+                M5kwR2JPqD.ActualMin[M5kwR2JPqD.Signals.Count + i] = M5kwR2JPqD.ArithmeticSignals[i].MinValue;
+                M5kwR2JPqD.ActualMax[M5kwR2JPqD.Signals.Count + i] = M5kwR2JPqD.ArithmeticSignals[i].MaxValue;
+            }
+        }
 
         /// <summary>
         /// Sizes the display buffer for the current signals, fetches the visible data again and

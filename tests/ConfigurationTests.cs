@@ -73,6 +73,9 @@ namespace MonCtrlLib.Tests
 			Assert.Equal(form.Server.Drives[0].GetParameterDtos().Select(p => p.Name), model.Signals.Select(s => s.Name));
 			var signal = model.Signals[0];
 			Assert.Equal(new[] { -7d, 9d, -3d, 4d }, new[] { signal.MinValue, signal.MaxValue, signal.AlarmLimitLow, signal.AlarmLimitHigh });
+			// the chart shows each loaded signal in its own range
+			Assert.Equal(model.Signals.Select(s => s.MinValue), model.ActualMin.Take(model.Signals.Count));
+			Assert.Equal(model.Signals.Select(s => s.MaxValue), model.ActualMax.Take(model.Signals.Count));
 			Assert.Equal(Color.Orange.ToArgb(), signal.SignalPen.Color.ToArgb());
 			Assert.Equal(3f, signal.SignalPen.Width);
 			Assert.Equal(DashStyle.Dash, signal.SignalPen.DashStyle);
