@@ -78,14 +78,22 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (M5kwR2JPqD.SignalListForm != null)
+            if (refreshingSignalList)
             {
-                M5kwR2JPqD.SignalListForm.Dispose();
+                // the open window is filled again (paint timer)
+                M5kwR2JPqD.SignalListForm.ListViewSignals.Clear();
             }
-            M5kwR2JPqD.SignalListForm = new NumericSignalList();
-            M5kwR2JPqD.SignalListForm.Show();
-            M5kwR2JPqD.SignalListForm.Cursor = Cursors.WaitCursor;
-            Cursor.Position = new System.Drawing.Point(M5kwR2JPqD.SignalListForm.Left + M5kwR2JPqD.SignalListForm.Width / 2, M5kwR2JPqD.SignalListForm.Top + M5kwR2JPqD.SignalListForm.Height / 2);
+            else
+            {
+                if (M5kwR2JPqD.SignalListForm != null)
+                {
+                    M5kwR2JPqD.SignalListForm.Dispose();
+                }
+                M5kwR2JPqD.SignalListForm = new NumericSignalList();
+                M5kwR2JPqD.SignalListForm.Show();
+                M5kwR2JPqD.SignalListForm.Cursor = Cursors.WaitCursor;
+                Cursor.Position = new System.Drawing.Point(M5kwR2JPqD.SignalListForm.Left + M5kwR2JPqD.SignalListForm.Width / 2, M5kwR2JPqD.SignalListForm.Top + M5kwR2JPqD.SignalListForm.Height / 2);
+            }
 
             System.Windows.Forms.ListView v = (System.Windows.Forms.ListView)M5kwR2JPqD.SignalListForm.ListViewSignals;
             M5kwR2JPqD.SignalListForm.Text = Translator.Translate("");

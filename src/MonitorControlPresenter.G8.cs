@@ -37,8 +37,9 @@ namespace MonCtrlLib
         /// <summary>
         /// The paint timer of the view (20 ms): carries out a search asked for by the search
         /// buttons (1 forwards, 2 backwards), shows the datalogger data a host handed in
-        /// (ShowDataloggerData), redraws the chart and the scales while data arrive, and lays the
-        /// control out again once the size reported by the host stays.
+        /// (ShowDataloggerData), redraws the chart and the scales and fills an open signal list
+        /// again while data arrive, and lays the control out again once the size reported by the
+        /// host stays.
         /// </summary>
         public void PaintTimer_Tick(object sender, EventArgs e)
         {
@@ -71,7 +72,29 @@ namespace MonCtrlLib
             VnowwtT27x.HorzScale?.Invalidate();
             VnowwtT27x.VertScaleLeft?.Invalidate();
             VnowwtT27x.VertScaleRight?.Invalidate();
+
+            // an open signal list follows the recording: filled again for each new sample
+            NumericSignalList list = M5kwR2JPqD.NumericSignals;
+            if (list != null && !list.IsDisposed && list.Visible && signalListCounter != M5kwR2JPqD.DisplayBufferDataCounter)
+            {
+                signalListCounter = M5kwR2JPqD.DisplayBufferDataCounter;
+                refreshingSignalList = true;
+                try
+                {
+                    toolboxButtonSignalList_Click(this, EventArgs.Empty);
+                }
+                finally
+                {
+                    refreshingSignalList = false;
+                }
+            }
         }
+
+        /// <summary>Set while the paint timer fills the open signal list again (toolboxButtonSignalList_Click).</summary>
+        private bool refreshingSignalList;
+
+        /// <summary>The sample counter at which the paint timer last filled the signal list.</summary>
+        private int signalListCounter;
 
         /// <summary>Culture of the numbers written by the export.</summary>
         private CultureInfo GetCultureInfo() => CultureInfo.CurrentCulture;

@@ -71,5 +71,54 @@ namespace MonCtrlLib.Tests
 				form.Close();
 			}
 		}
+		[Fact]
+		public void OpenSignalList_FollowsTheRecording_WithTheValuesOfTheKnownSignals()
+		{
+			using (var form = new MonitorForm())
+			{
+				DateTime start = new DateTime(2026, 1, 1, 12, 0, 0);
+				DateTime now = start;
+				form.Server.Clock = () => now;
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
+				form.Show();
+				Application.DoEvents();
+				MonitorControlModel model = form.Model;
+
+				// the drive samples at known instants: the first one is the start
+				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+				now = start.AddMilliseconds(40 * form.Server.CycleTime);
+				Assert.True(PumpUntil(() => model.DisplayBufferDataCounter == 41));
+				form.Monitor.ToolboxButtonSignalList.PerformClick();
+				NumericSignalList list = model.NumericSignals;
+				ListView view = list.ListViewSignals;
+				Assert.Equal(2.0, Time(view.Items[0]), 6);
+
+				// the recording goes on: the open window shows the new samples, newest first
+				now = start.AddMilliseconds(80 * form.Server.CycleTime);
+				Assert.True(PumpUntil(() => view.Items.Count > 0 && Math.Abs(Time(view.Items[0]) - 4.0) < 1e-6));
+				Assert.Same(list, model.NumericSignals);
+				Assert.Equal(model.Signals.Select(s => s.Name), view.Columns.Cast<ColumnHeader>().Skip(1).Select(c => c.Text));
+				var drive = form.Server.Drives[0];
+				foreach (string name in new[] { "SpeedActual", "MotorCurrent", "Position" })
+				{
+					int s = model.Signals.FindIndex(signal => signal.Name == name);
+					for (int r = 0; r < 3; r++)
+					{
+						ListViewItem row = view.Items[r];
+						double known = drive.Parameters.First(p => p.Name == name).ValueAt(start.AddSeconds(Time(row)));
+						Assert.Equal(model.Signals[s].GetValueAsString(known), row.SubItems[s + 1].Text);
+					}
+				}
+
+				// closed by its window: the recording goes on without it
+				list.Close();
+				now = start.AddMilliseconds(100 * form.Server.CycleTime);
+				Assert.True(PumpUntil(() => model.DisplayBufferDataCounter == 101));
+				Assert.True(list.IsDisposed);
+				Assert.Same(list, model.NumericSignals);
+				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
+				form.Close();
+			}
+		}
 	}
 }
