@@ -24,7 +24,7 @@ namespace MonCtrlLib.Tests
 		public void AligningTwoPositionsOfAnOpenFile_ShiftsTheDataByTheirDistance()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "k5-" + Guid.NewGuid().ToString("N") + ".mon");
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			using (new FileDialogAnswerer(form, () => path))
 			{
 				var recorded = Record(form);
@@ -54,7 +54,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void CancellingTheAlignment_LeavesTheRecordingAsItWas()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
 				var recorded = Record(form);
 
@@ -72,33 +72,8 @@ namespace MonCtrlLib.Tests
 			}
 		}
 
-		private static MonitorForm ShowForm()
-		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
 		/// <summary>A stopped recording of the drive's signals: signal j holds j * 1000 + sample number.</summary>
-		private static double[][] Record(MonitorForm form)
-		{
-			var model = form.Model;
-			var recorded = new double[model.Signals.Count][];
-			model.DataBuffer = new double[model.MaxNumberOfSignals][];
-			for (int j = 0; j < model.Signals.Count; j++)
-			{
-				recorded[j] = Enumerable.Range(0, Samples).Select(i => j * 1000.0 + i).ToArray();
-				model.DataBuffer[j] = new double[form.Monitor.DataBufferLength];
-				recorded[j].CopyTo(model.DataBuffer[j], 0);
-			}
-			model.DataBufferFillIndex = Samples;
-			model.NumberOfFiles = 0;
-			model.MonitorState = MonitorState.stopped;
-			form.Monitor.ToolboxButtonSaveFile.Enabled = true;
-			return recorded;
-		}
+		private static double[][] Record(MonitorForm form) => Record(form, Samples, (j, i) => j * 1000.0 + i);
 
 		/// <summary>Opens the align dialog and takes the left cursor at the two percentages of the chart.</summary>
 		private static Form PickPositions(MonitorForm form, double percent1, double percent2)

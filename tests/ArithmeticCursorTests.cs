@@ -22,11 +22,8 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void SumAndProductAtTheLeftCursor_AreTheSumAndProductOfTheirOperandsThere()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-				form.Show();
-				Application.DoEvents();
 				MonitorControl monitor = form.Monitor;
 				MonitorControlModel model = form.Model;
 				int n = model.Signals.Count;
@@ -71,11 +68,7 @@ namespace MonCtrlLib.Tests
 				}
 
 				monitor.ToolboxButtonStartMonitor.PerformClick();
-				for (int i = 0; i < 100 && model.DisplayBufferDataCounter < 40; i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(50);
-				}
+				PumpUntil(() => model.DisplayBufferDataCounter >= 40, 5000);
 				monitor.ToolboxButtonPauseMonitor.PerformClick();
 				Application.DoEvents();
 

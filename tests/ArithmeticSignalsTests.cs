@@ -15,11 +15,8 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void SumAndProductOfTwoSignals_AreComputedForEverySampleWhileMonitoring()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-				form.Show();
-				Application.DoEvents();
 				var monitor = form.Monitor;
 
 				// the dialog is modal: fill it in from a timer while it is shown
@@ -59,11 +56,7 @@ namespace MonCtrlLib.Tests
 				Assert.Equal(form.Model.Signals.Count + 2, monitor.ListViewLegend.Items.Count);
 
 				monitor.ToolboxButtonStartMonitor.PerformClick();
-				for (int i = 0; i < 100 && form.Model.DisplayBufferDataCounter < 6; i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(50);
-				}
+				PumpUntil(() => form.Model.DisplayBufferDataCounter >= 6, 5000);
 
 				double[,] buffer = form.Model.DisplayBuffer;
 				int n = form.Model.Signals.Count;

@@ -14,11 +14,8 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void ChangeDrive_MovesTheSignalsToTheSecondDriveAndTellsTheHost()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-				form.Show();
-				Application.DoEvents();
 				var names = form.Model.Signals.Select(s => s.FaceName).ToList();
 				var drive2 = form.Server.Drives[1];
 				var nodesSeenByHost = new List<int>();
@@ -47,11 +44,8 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void DrivesReconnected_DropsTheSignalsOfTheDriveThatIsGone()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-				form.Show();
-				Application.DoEvents();
 				var drive2Parameters = form.Server.Drives[1].GetParameterDtos().Take(2).ToList();
 				form.Monitor.AddParameters(form.Server.Drives[0].GetParameterDtos().Take(3)
 					.Concat(drive2Parameters).Cast<Core.Lib.BaseClass.ParameterBaseDTO>().ToList());

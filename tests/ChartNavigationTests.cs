@@ -16,10 +16,7 @@ namespace MonCtrlLib.Tests
 	{
 		internal static MonitorForm ShowRecording()
 		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.OK;
-			form.Show();
-			Application.DoEvents();
+			var form = ShowForm(MessageBoxResult.OK);
 
 			MonitorControlModel model = form.Model;
 			int signals = model.Signals.Count;

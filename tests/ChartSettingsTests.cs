@@ -15,11 +15,8 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void ChartSettingsDialog_OkGivesBackgroundAndGridColourToTheChartStyle()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-				form.Show();
-				Application.DoEvents();
 
 				EditStyleAndClose(form, DialogResult.OK);
 
@@ -32,11 +29,8 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void ChartSettingsDialog_CancelKeepsTheChartStyle()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-				form.Show();
-				Application.DoEvents();
 				Color background = form.Model.MonCtrlStyle.ChartBackGroundColor;
 				Color grid = form.Model.MonCtrlStyle.HorizontalGridPen.Color;
 

@@ -27,14 +27,8 @@ namespace MonCtrlLib.Tests
 
 		private static MonitorForm ShowForm()
 		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-			form.Show();
-			for (int i = 0; i < 100 && form.Model.Signals.Count == 0; i++)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(10);
-			}
+			var form = ShowForm(MessageBoxResult.Yes);
+			PumpUntil(() => form.Model.Signals.Count > 0, 1000);
 			return form;
 		}
 

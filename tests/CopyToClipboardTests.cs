@@ -26,11 +26,7 @@ namespace MonCtrlLib.Tests
 				Assert.True(form.Monitor.ToolboxButtonCopyToClipboard.Enabled);
 
 				form.Monitor.ToolboxButtonCopyToClipboard.PerformClick();
-				for (int i = 0; i < 50 && !Clipboard.ContainsImage(); i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(20);
-				}
+				PumpUntil(() => Clipboard.ContainsImage(), 1000);
 
 				Assert.True(Clipboard.ContainsImage());
 				// Mono's X11 clipboard does not hand images back; where it does, the image has the control's size.

@@ -20,15 +20,6 @@ namespace MonCtrlLib.Tests
 		private const int Samples = 200;
 		private const uint Interval_us = 10000;
 
-		private static MonitorForm ShowForm(MessageBoxResult answer)
-		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => answer;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
 		/// <summary>Hands in two recorded signals of the drive: a ramp (its sample number) and a sine.</summary>
 		private static bool HandIn(MonitorForm form, int signals, out double[][] samples)
 		{

@@ -15,11 +15,8 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void AddParameters_ListsTheDriveSignalsInModelLegendAndCombos()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-				form.Show();
-				Application.DoEvents();
 
 				var parameters = form.Server.Drives[0].GetParameterDtos();
 				var signalNames = form.Model.Signals.Select(s => s.FaceName).ToList();

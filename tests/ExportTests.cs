@@ -26,11 +26,8 @@ namespace MonCtrlLib.Tests
 		public void ExportAllSamples_WritesEveryRecordedSampleOfEverySignal()
 		{
 			string path = NewPath();
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.OK))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.OK;
-				form.Show();
-				Application.DoEvents();
 				var recorded = Record(form);
 
 				Export(form, "radioButtonAllSamples", path);
@@ -95,18 +92,10 @@ namespace MonCtrlLib.Tests
 		public void ExportWhileRunning_PausesTheMonitorAndSetsItRunningAgain()
 		{
 			string path = NewPath();
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
-				form.Show();
-				Application.DoEvents();
 				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
-				DateTime end = DateTime.Now.AddSeconds(8);
-				while (form.Model.DisplayBufferDataCounter < 20 && DateTime.Now < end)
-				{
-					Application.DoEvents();
-					Thread.Sleep(20);
-				}
+				PumpUntil(() => form.Model.DisplayBufferDataCounter >= 20);
 
 				MonitorState whileSaving = Export(form, "radioButtonVisibleSamples", path);
 
@@ -123,26 +112,8 @@ namespace MonCtrlLib.Tests
 
 		private static double Number(string text) => double.Parse(text, CultureInfo.CurrentCulture);
 
-		/// <summary>
-		/// Leaves the model as a stopped recording leaves it: the samples in the data buffer, no
-		/// buffer file yet. Returns the samples of each signal.
-		/// </summary>
-		private static double[][] Record(MonitorForm form)
-		{
-			var model = form.Model;
-			var recorded = new double[model.Signals.Count][];
-			model.DataBuffer = new double[model.MaxNumberOfSignals][];
-			for (int j = 0; j < model.Signals.Count; j++)
-			{
-				recorded[j] = Enumerable.Range(0, Samples).Select(i => j * 100.0 + Math.Sin(i / 7.0) * (j + 1)).ToArray();
-				model.DataBuffer[j] = new double[form.Monitor.DataBufferLength];
-				recorded[j].CopyTo(model.DataBuffer[j], 0);
-			}
-			model.DataBufferFillIndex = Samples;
-			model.NumberOfFiles = 0;
-			model.MonitorState = MonitorState.stopped;
-			return recorded;
-		}
+		/// <summary>A stopped recording (see the base's Record): signal j holds j * 100 plus a sine.</summary>
+		private static double[][] Record(MonitorForm form) => Record(form, Samples, (j, i) => j * 100.0 + Math.Sin(i / 7.0) * (j + 1));
 
 		/// <summary>
 		/// Clicks Export and answers its modal windows as a person would: in the export dialog the

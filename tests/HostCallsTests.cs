@@ -14,15 +14,6 @@ namespace MonCtrlLib.Tests
 {
 	public class HostCallsTests : TestLayoutFolder
 	{
-		private static MonitorForm ShowForm()
-		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
 		private static IArithmeticSignal NewArithmeticSignal(MonitorForm form, string name, ISignal a, ISignal b)
 		{
 			Type type = typeof(MonitorControl).Assembly.GetType("MonCtrlLib.ArithmeticSignal");
@@ -37,7 +28,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void AddSignalButton_AddsTheHostSelectionKeepsArithmeticSignalsOfRemainingOperandsAndRefusesExcess()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
 				var drive = form.Server.Drives[0].GetParameterDtos();
 				var signals = form.Model.Signals;
@@ -77,7 +68,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void CanClose_WhileMonitoringAsksAndStopsOnlyOnYes_TranslationsAndLockApply()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
 				form.Monitor.ChangeTranslations(new Dictionary<string, string> { { "MsgCaptionConfirmClose", "Schliessen?" } });
 				form.Monitor.MonitorState = MonitorState.running;
@@ -107,7 +98,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void AddParameter_OnFileData_AnsweredNo_KeepsTheSignals_YesTellsTheHost()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
 				var updates = new List<MonitorMode>();
 				form.Monitor.MonitorUpdated += (sender, e) => updates.Add(e.Mode);

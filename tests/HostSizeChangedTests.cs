@@ -18,20 +18,12 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void HostSizeChanged_TheLayoutFollowsOnceTheSizeStays()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
-				form.Show();
-				Application.DoEvents();
 
 				form.ClientSize = new Size(800, 500);   // the host calls HostSizeChanged
 				Assert.True(form.Model.SizeChanging > 0);
-				DateTime end = DateTime.Now.AddSeconds(4);
-				while (form.Model.SizeChanging > 0 && DateTime.Now < end)
-				{
-					Application.DoEvents();
-					Thread.Sleep(20);
-				}
+				PumpUntil(() => form.Model.SizeChanging == 0, 4000);
 				Assert.Equal(0, form.Model.SizeChanging);
 
 				// chart, time scale and vertical scale fit the new size and each other

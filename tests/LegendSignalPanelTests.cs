@@ -14,19 +14,10 @@ namespace MonCtrlLib.Tests
 {
 	public class LegendSignalPanelTests : TestLayoutFolder
 	{
-		private static MonitorForm ShowForm()
-		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
 		[Fact]
 		public void SignalPanelCombos_ChangeColourStyleWidthAndVisibilityOfTheChosenSignal()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
 				var monitor = form.Monitor;
 				monitor.ComboSignal.SelectedIndex = 1;
@@ -51,7 +42,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void AlarmHighOutsideTheSignalRange_IsRefusedWithItsMessage()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
 				var monitor = form.Monitor;
 				form.Model.SelectedSignal = 1;
@@ -73,7 +64,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void LegendMaskColumnOfABitSignal_OpensTheMaskDialogAndStoresTheChosenMask()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
 				var monitor = form.Monitor;
 				int bitSignal = form.Model.Signals.FindIndex(s => s.BitNames != null && s.BitNames.Count > 0);

@@ -14,19 +14,10 @@ namespace MonCtrlLib.Tests
 	{
 		private const double NoData = 9.87654321e+09;
 
-		private static MonitorForm ShowForm()
-		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
 		[Fact]
 		public void Start_ReadingThreadPutsTheDriveSamplesIntoTheModelBuffers()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
 				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
 				Assert.Equal(MonitorState.running, form.Model.MonitorState);
@@ -61,7 +52,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void PauseFreezesTheDisplay_ResumeAndStopKeepTheRecordedCurves()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
 				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
 				Assert.True(PumpUntil(() => form.Model.DisplayBufferDataCounter >= 20));
@@ -93,7 +84,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void Start_WithNoSignal_IsRefused()
 		{
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
 				form.Model.Signals.Clear();
 				form.Monitor.AddParameters(new List<ParameterBaseDTO>());

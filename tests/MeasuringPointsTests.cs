@@ -18,20 +18,12 @@ namespace MonCtrlLib.Tests
 	{
 		private static MonitorForm ShowStoppedRecording()
 		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
-			form.Show();
-			Application.DoEvents();
+			var form = ShowForm(MessageBoxResult.No);
 			// values are offered for sample intervals below 33 ms (UpdateToolbarStates)
 			form.Model.MonitorSettings.UseAutoInterval = false;
 			form.Model.MonitorSettings.SampleInterval = 20000;
 			form.Monitor.ToolboxButtonStartMonitor.PerformClick();
-			DateTime end = DateTime.Now.AddSeconds(8);
-			while (form.Model.DataBufferFillIndex < 60 && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
+			PumpUntil(() => form.Model.DataBufferFillIndex >= 60);
 			form.Monitor.ToolboxButtonStopMonitor.PerformClick();
 			Application.DoEvents();
 			return form;

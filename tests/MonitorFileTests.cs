@@ -25,7 +25,7 @@ namespace MonCtrlLib.Tests
 		public void SaveButton_WritesTheRecordingThatTheOpenButtonReadsBack()
 		{
 			string path = NewPath();
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			using (new FileDialogAnswerer(form, () => path))
 			{
 				var recorded = Record(form);
@@ -52,7 +52,7 @@ namespace MonCtrlLib.Tests
 		public void OpenMonitorFile_ShowsTheFileSignalsInLegendAndChartBuffer()
 		{
 			string path = NewPath();
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			using (new FileDialogAnswerer(form, () => path))
 			{
 				var recorded = Record(form);
@@ -76,7 +76,7 @@ namespace MonCtrlLib.Tests
 		public void SaveToAPathThatCannotBeWritten_ShowsTheError()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "j3-no-such-folder-" + Guid.NewGuid().ToString("N"), "data.mon");
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			using (new FileDialogAnswerer(form, () => path))
 			{
 				Record(form);
@@ -99,7 +99,7 @@ namespace MonCtrlLib.Tests
 				writer.Write("no monitor file");
 				writer.Write(12345);
 			}
-			using (var form = ShowForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			using (new FileDialogAnswerer(form, () => path))
 			{
 				form.Monitor.ToolboxButtonOpenFile.PerformClick();
@@ -114,36 +114,8 @@ namespace MonCtrlLib.Tests
 
 		private static string NewPath() => Path.Combine(Path.GetTempPath(), "j3-" + Guid.NewGuid().ToString("N") + ".mon");
 
-		private static MonitorForm ShowForm()
-		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
-		/// <summary>
-		/// Leaves the model as a stopped recording of the drive's signals leaves it: the samples in
-		/// the data buffer, no buffer file yet. Returns the samples of each signal.
-		/// </summary>
-		private static double[][] Record(MonitorForm form)
-		{
-			var model = form.Model;
-			var recorded = new double[model.Signals.Count][];
-			model.DataBuffer = new double[model.MaxNumberOfSignals][];
-			for (int j = 0; j < model.Signals.Count; j++)
-			{
-				recorded[j] = Enumerable.Range(0, Samples).Select(i => j * 100.0 + Math.Sin(i / 7.0) * (j + 1)).ToArray();
-				model.DataBuffer[j] = new double[form.Monitor.DataBufferLength];
-				recorded[j].CopyTo(model.DataBuffer[j], 0);
-			}
-			model.DataBufferFillIndex = Samples;
-			model.NumberOfFiles = 0;
-			model.MonitorState = MonitorState.stopped;
-			form.Monitor.ToolboxButtonSaveFile.Enabled = true;
-			return recorded;
-		}
+		/// <summary>A stopped recording (see the base's Record): signal j holds j * 100 plus a sine.</summary>
+		private static double[][] Record(MonitorForm form) => Record(form, Samples, (j, i) => j * 100.0 + Math.Sin(i / 7.0) * (j + 1));
 
 		private static string Describe(ISignal s) =>
 			string.Join("|", s.Name, s.Group, s.Unit, s.MinValue, s.MaxValue, s.SignalPen.Color.ToArgb(), s.SignalPen.DashStyle, s.SignalPen.Width);

@@ -18,11 +18,8 @@ namespace MonCtrlLib.Tests
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "MonCtrlSettingsTest");
 			Directory.CreateDirectory(folder);
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.Yes))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.Yes;
-				form.Show();
-				Application.DoEvents();
 
 				bool shown = false;
 				OnDialog(dialog =>
@@ -47,11 +44,8 @@ namespace MonCtrlLib.Tests
 		public void MonitorSettingsDialog_RefusesAPathThatIsNotWritable()
 		{
 			string missing = Path.Combine(Path.GetTempPath(), "MonCtrlSettingsTest", "missing", "deeper");
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.OK))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.OK;
-				form.Show();
-				Application.DoEvents();
 				string pathBefore = form.Model.MonitorSettings.PathOfTemporaryFiles;
 				int dialogsBefore = form.MessageWindowService.Shown.Count;
 

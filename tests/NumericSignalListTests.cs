@@ -23,11 +23,8 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void SignalListButton_ListsTheNewestSamplesOfEachSignal_AndFollowsTheRecording()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
-				form.Show();
-				Application.DoEvents();
 				MonitorControlModel model = form.Model;
 
 				form.Monitor.ToolboxButtonStartMonitor.PerformClick();

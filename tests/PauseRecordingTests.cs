@@ -15,11 +15,8 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void Pause_FreezesTheDisplayWhileTheDriveSamplesAreStillRecorded_ResumeShowsThem()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
-				form.Show();
-				Application.DoEvents();
 				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
 				Assert.True(PumpUntil(() => form.Model.DisplayBufferDataCounter >= 20));
 

@@ -22,10 +22,7 @@ namespace MonCtrlLib.Tests
 
 		private static MonitorForm ShowRecording()
 		{
-			var form = new MonitorForm();
-			form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.OK;
-			form.Show();
-			Application.DoEvents();
+			var form = ShowForm(MessageBoxResult.OK);
 
 			MonitorControlModel model = form.Model;
 			model.DisplayBuffer = new double[model.Signals.Count, model.DisplayBufferLen];

@@ -21,11 +21,8 @@ namespace MonCtrlLib.Tests
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "k8-settings-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
-				form.Show();
-				Application.DoEvents();
 
 				var timer = new System.Windows.Forms.Timer { Interval = 100 };
 				var before = Application.OpenForms.Cast<Form>().ToList();
@@ -46,12 +43,7 @@ namespace MonCtrlLib.Tests
 				form.Monitor.ToolboxButtonMonitorConfiguration.PerformClick();
 
 				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
-				DateTime end = DateTime.Now.AddSeconds(8);
-				while (form.Model.DataBufferFillIndex < 50 && DateTime.Now < end)
-				{
-					Application.DoEvents();
-					Thread.Sleep(20);
-				}
+				PumpUntil(() => form.Model.DataBufferFillIndex >= 50);
 				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
 
 				// the drive samples every 10 ms, the recording's time axis counts 10 ms per sample

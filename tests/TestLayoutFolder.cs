@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Core.Lib.Utils;
+using MonCtrlExample;
+using MessageBoxResult = System.Windows.MessageBoxResult;
 
 namespace MonCtrlLib.Tests
 {
@@ -22,6 +24,38 @@ namespace MonCtrlLib.Tests
 			string folder = Path.Combine(Path.GetTempPath(), "MonCtrlTests-" + System.Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			ApplicationFoldersProvider.Instance.ComposerDocuments = folder;
+		}
+
+		/// <summary>Shows the example's window; every message box it opens gets the answer.</summary>
+		protected static MonitorForm ShowForm(MessageBoxResult answer)
+		{
+			var form = new MonitorForm();
+			form.MessageWindowService.Responder = (type, configuration) => answer;
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>
+		/// Leaves the model as a stopped recording leaves it: sample i of signal j, value(j, i), in
+		/// the data buffer, no buffer file yet, Save enabled. Returns the samples of each signal.
+		/// </summary>
+		protected static double[][] Record(MonitorForm form, int samples, Func<int, int, double> value)
+		{
+			var model = form.Model;
+			var recorded = new double[model.Signals.Count][];
+			model.DataBuffer = new double[model.MaxNumberOfSignals][];
+			for (int j = 0; j < model.Signals.Count; j++)
+			{
+				recorded[j] = Enumerable.Range(0, samples).Select(i => value(j, i)).ToArray();
+				model.DataBuffer[j] = new double[form.Monitor.DataBufferLength];
+				recorded[j].CopyTo(model.DataBuffer[j], 0);
+			}
+			model.DataBufferFillIndex = samples;
+			model.NumberOfFiles = 0;
+			model.MonitorState = MonitorState.stopped;
+			form.Monitor.ToolboxButtonSaveFile.Enabled = true;
+			return recorded;
 		}
 
 		/// <summary>Runs the action on the next form that opens (the button's modal dialog).</summary>
