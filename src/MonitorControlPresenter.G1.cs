@@ -36,12 +36,12 @@ namespace MonCtrlLib
 		}
 
 		/// <summary>
-		/// Asks the data reading loop (MonitorDataLoop) to end.
+		/// Clears the query: the drive no longer monitors (the data reading loop goes on).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void StopDataReading()
 		{
-			_model.StopDataReadingThread = true;
+			OPCServer?.StopMonitoring(null);
 		}
 
 		/// <summary>

@@ -62,5 +62,37 @@ namespace MonCtrlLib.Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void DrivesReconnected_WhileRecording_EndsTheMonitoring_StopThenStartRecordsTheRemainingSignal()
+		{
+			using (var form = ShowForm(MessageBoxResult.No))
+			{
+				var parameter = form.Server.Drives[1].Parameters[0];
+				form.Monitor.AddParameters(form.Server.Drives[0].GetParameterDtos().Take(2)
+					.Concat(form.Server.Drives[1].GetParameterDtos().Take(1)).Cast<Core.Lib.BaseClass.ParameterBaseDTO>().ToList());
+				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+				Assert.True(PumpUntil(() => form.Model.DataBufferFillIndex >= 10));
+
+				Assert.True(form.Server.RemoveDrive(form.Server.Drives[0].Name));
+				form.Monitor.DrivesReconnected();
+				Assert.False(form.Server.IsMonitoring);
+				Assert.Single(form.Model.Signals);
+
+				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
+				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+				Assert.True(PumpUntil(() => form.Model.DataBufferFillIndex >= 20));
+				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
+
+				// the recorded values are the remaining drive's values at its sampling instants
+				long step = form.Server.CycleTime * TimeSpan.TicksPerMillisecond;
+				long now = DateTime.Now.Ticks / step * step;
+				var driveValues = new HashSet<double>(Enumerable.Range(0, 1200).Select(k => parameter.ValueAt(new DateTime(now - k * step))));
+				var recorded = form.Model.DataBuffer[0].Take(form.Model.DataBufferFillIndex).Where(v => v != 9.87654321e+09).ToList();
+				Assert.True(recorded.Distinct().Count() > 2);
+				Assert.All(recorded, v => Assert.Contains(v, driveValues));
+				form.Close();
+			}
+		}
 	}
 }
