@@ -39,6 +39,7 @@ namespace MonCtrlExample
 			Monitor.OPCServer = Server;
 			Monitor.DriveOfSignals = Server.GetDrives()[0];
 			Monitor.LaunchDialog = SelectParameters;
+			Monitor.ToolboxButtonChangeDrive.Visible = true;
 			// The control sets up its buffers and restores the default layout when it is loaded: the
 			// drive's signals come after that, unless the layout brought signals.
 			Shown += (s, e) =>

@@ -841,20 +841,35 @@ namespace MonCtrlLib
                 this.labelActiveSignal, this.comboActiveSignal, this.labelSearch,
                 this.comboBoxSearch, this.textBoxLevel, this.toolboxButtonSearchBackwards, this.toolboxButtonSearchForwards,
                 this.checkBoxDisablePolling };
-            int toolboxX = 0;
             foreach (System.Windows.Forms.Control control in toolbox)
             {
-                control.Location = new System.Drawing.Point(toolboxX, control is System.Windows.Forms.Button ? 0 : 4);
+                control.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
                 if (control is System.Windows.Forms.Button)
                 {
                     control.Size = new System.Drawing.Size(28, 28);
                 }
-                toolboxX += control.Width + 1;
                 this.panelToolbox.Controls.Add(control);
             }
-            // the close legend button takes the place of the open legend button (P.41 AdjustSplitResult)
-            this.toolboxButtonCloseLegend.Bounds = this.toolboxButtonOpenLegend.Bounds;
             this.panelToolbox.Controls.Add(this.toolboxButtonCloseLegend);
+            // the row is placed at each width of the toolbox; where it is full it goes on below, and the toolbox is
+            // as high as its rows (P.41 AdjustSplitResult gives it the height of one row)
+            this.panelToolbox.Resize += (sender, e) =>
+            {
+                int toolboxX = 0, toolboxY = 0;
+                foreach (System.Windows.Forms.Control control in toolbox)
+                {
+                    if (toolboxX > 0 && toolboxX + control.Width > this.panelToolbox.ClientSize.Width)
+                    {
+                        toolboxX = 0;
+                        toolboxY += 30;
+                    }
+                    control.Location = new System.Drawing.Point(toolboxX, toolboxY + (control is System.Windows.Forms.Button ? 0 : 4));
+                    toolboxX += control.Width + 1;
+                }
+                // the close legend button takes the place of the open legend button (P.41 AdjustSplitResult)
+                this.toolboxButtonCloseLegend.Bounds = this.toolboxButtonOpenLegend.Bounds;
+                this.panelToolbox.Height = System.Math.Max(this.panelToolbox.Height, toolboxY + 30);
+            };
             // An empty label keeps a width: a control of no size can not be drawn under Mono.
             foreach (System.Windows.Forms.Label label in new[] { this.labelActiveSignal, this.labelSearch, this.labelTitle,
                 this.labelScaleXUnit })
