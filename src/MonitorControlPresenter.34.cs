@@ -225,7 +225,7 @@ namespace MonCtrlLib
                 i++;
             }
 
-            this.ResetTraceBuffers();
+            this.RedrawSignals();
             this.VnowwtT27x.ChartCtrl.Refresh();
             this.VnowwtT27x.ListViewLegend.Refresh();
             this.VnowwtT27x.VertScaleLeft.Refresh();

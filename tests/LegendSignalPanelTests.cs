@@ -40,6 +40,29 @@ namespace MonCtrlLib.Tests
 		}
 
 		[Fact]
+		public void HidingAndShowingARecordedSignal_KeepsTheRecordedCurvesOfAllSignals()
+		{
+			using (var form = ShowForm(MessageBoxResult.Yes))
+			{
+				var monitor = form.Monitor;
+				var recorded = Record(form, 50, (j, i) => j * 1000.0 + i);
+				monitor.FetchDataIntoDisplayBuffer(-1);
+				Func<int, double[]> shown = j => Enumerable.Range(0, 50).Select(i => form.Model.DisplayBuffer[j, i]).ToArray();
+				monitor.ComboSignal.SelectedIndex = 1;
+				Application.DoEvents();
+
+				monitor.CheckBoxSignalVisible.Checked = false;
+				Assert.False(form.Model.CheckBoxShowSignal[1].Checked);
+				Assert.Equal(recorded[0], shown(0));
+
+				monitor.CheckBoxSignalVisible.Checked = true;
+				Assert.Equal(recorded[0], shown(0));
+				Assert.Equal(recorded[1], shown(1));
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void AlarmHighOutsideTheSignalRange_IsRefusedWithItsMessage()
 		{
 			using (var form = ShowForm(MessageBoxResult.Yes))
