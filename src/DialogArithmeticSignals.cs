@@ -295,6 +295,10 @@ namespace MonCtrlLib
         /// </param>
         private void Cancel(object sender, EventArgs e)
         {
+            //Drop the changes: the next showing lists the signals of the monitor control.
+            arithmeticSignals.Clear();
+            SignalsChanged = false;
+
             //Set result.
             DialogResult = DialogResult.Cancel;
 

@@ -73,5 +73,36 @@ namespace MonCtrlLib.Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void CancelledSignal_IsNotListedAgainNorKeptByOk()
+		{
+			using (var form = ShowForm(MessageBoxResult.Yes))
+			{
+				var button = form.Monitor.ToolboxButtonArithmeticSignals;
+				Action<Form, string, string> add = (dialog, name, close) =>
+				{
+					dialog.Controls.Find("textName", true)[0].Text = name;
+					((Button)dialog.Controls.Find("buttonAdd", true)[0]).PerformClick();
+					((Button)dialog.Controls.Find(close, true)[0]).PerformClick();
+				};
+				OnDialog(dialog => add(dialog, "Sum", "buttonOk"));
+				button.PerformClick();
+				OnDialog(dialog => add(dialog, "Diff", "buttonCancel"));
+				button.PerformClick();
+				Assert.Equal(new[] { "Sum" }, form.Model.ArithmeticSignals.Select(a => a.Name));
+
+				string[] listed = null;
+				OnDialog(dialog =>
+				{
+					listed = ((ListView)dialog.Controls.Find("listViewSignals", true)[0]).Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
+					((Button)dialog.Controls.Find("buttonOk", true)[0]).PerformClick();
+				});
+				button.PerformClick();
+				Assert.Equal(new[] { "Sum" }, listed);
+				Assert.Equal(new[] { "Sum" }, form.Model.ArithmeticSignals.Select(a => a.Name));
+				form.Close();
+			}
+		}
 	}
 }
