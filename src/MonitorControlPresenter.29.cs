@@ -189,7 +189,6 @@ namespace MonCtrlLib
                                 if (!this.M5kwR2JPqD.FilesOnMonitor.Contains(OpenFileDialog.FileName))
                                 {
                                     StopTimerOnlineData();
-                                    ClearCharts();
                                     this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
                                     AddNextFile(OpenFileDialog.FileName);
                                 }

@@ -124,7 +124,7 @@ namespace MonCtrlLib
                     binaryReader.ReadInt64();
                     int num2 = binaryReader.ReadInt32();
                     int num3 = binaryReader.ReadInt32();
-                    binaryReader.ReadDouble();
+                    M5kwR2JPqD.MonitorSettings.SampleInterval = (int)binaryReader.ReadDouble();
                     signal_num = num2;
                     if (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count + num2 + num3 > M5kwR2JPqD.MaxNumberOfSignals)
                     {

@@ -54,6 +54,7 @@ namespace MonCtrlLib
             M5kwR2JPqD.NumberOfMeasurements = GetTotalNumberOfSamples();
             M5kwR2JPqD.MonitorMode = MonitorMode.FileData;
             ResetTraceBuffers();
+            UpdateAxes();
             FetchDataIntoDisplayBuffer(-1);
             InitLegend();
             OpenLegend(true);

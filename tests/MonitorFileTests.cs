@@ -73,6 +73,45 @@ namespace MonCtrlLib.Tests
 		}
 
 		[Fact]
+		public void OpenAFileThenAddAnother_ShowsBothOnTheirOwnRangesAtTheFileInterval()
+		{
+			string pathA = NewPath(), pathB = NewPath(), path = pathA;
+			using (var form = ShowForm(MessageBoxResult.Yes))
+			using (new FileDialogAnswerer(form, () => path))
+			{
+				var model = form.Model;
+				var recordedA = Record(form);
+				var rangesA = model.Signals.Select(s => new[] { s.MinValue, s.MaxValue }).ToList();
+				form.Monitor.ToolboxButtonSaveFile.PerformClick();
+				model.Signals.RemoveRange(2, model.Signals.Count - 2);
+				(model.Signals[0].MinValue, model.Signals[0].MaxValue, model.Signals[1].MinValue, model.Signals[1].MaxValue) = (-10, 160, -5, 5);
+				model.MonitorSettings.SampleInterval = 20000;
+				Record(form);
+				path = pathB;
+				form.Monitor.ToolboxButtonSaveFile.PerformClick();
+				model.MonitorSettings.SampleInterval = 50000;
+
+				form.Monitor.OpenMonitorFile();
+				Assert.Equal(new[] { -10d, 160d, -5d, 5d }, new[] { model.ActualMin[0], model.ActualMax[0], model.ActualMin[1], model.ActualMax[1] });
+				Assert.Equal(20000, model.MonitorSettings.SampleInterval);
+
+				path = pathA;
+				form.Monitor.OpenMonitorFile();
+
+				Assert.Equal(2 + recordedA.Length, model.Signals.Count);
+				for (int j = 0; j < recordedA.Length; j++)
+				{
+					Assert.Equal(rangesA[j], new[] { model.ActualMin[2 + j], model.ActualMax[2 + j] });
+					Assert.Equal(recordedA[j], model.DataBuffer[2 + j].Take(Samples).ToArray());
+				}
+				Assert.Equal(50000, model.MonitorSettings.SampleInterval);
+				form.Close();
+			}
+			File.Delete(pathA);
+			File.Delete(pathB);
+		}
+
+		[Fact]
 		public void SaveToAPathThatCannotBeWritten_ShowsTheError()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "j3-no-such-folder-" + Guid.NewGuid().ToString("N"), "data.mon");
