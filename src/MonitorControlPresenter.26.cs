@@ -75,7 +75,6 @@ namespace MonCtrlLib
                 {
                     continue;
                 }
-                cNewSignalAdded.SignalPen.Color = NextChannelColor(M5kwR2JPqD.Signals.Count);
             }
 
             var signalsChanged = false;

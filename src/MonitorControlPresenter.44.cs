@@ -84,7 +84,6 @@ namespace MonCtrlLib
                 bool exceededByNum = CheckAndDisplayExcessSignalsAddition();
                 if (exceededByNum) break;
                 var addParameter = AddParameter(parameterDTO, true);
-                if (addParameter != null) addParameter.SignalPen.Color = GetNewColor(_model.Signals.Count);
             }
             _view.PanelActiveSignal.Invalidate();
             UpdateToolbarStates();
@@ -188,6 +187,11 @@ namespace MonCtrlLib
             _model.TriggerSettings.StartCondition = StartStopCondition.byHand;
             _model.TriggerSettings.StopCondition = StartStopCondition.byHand;
             _model.MonitorState = MonitorState.idle;
+            signal.SignalPen.Color = GetNewColor(_model.Signals.Count);
+            _view.PanelActiveSignal.Invalidate();
+            UpdateToolbarStates();
+            InitLegend();
+            OpenLegend(true);
 
             if (saveConfiguration) SaveDefaultConfiguration(true);
             return signal;

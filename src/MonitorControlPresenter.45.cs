@@ -43,6 +43,7 @@ namespace MonCtrlLib
             InitLegend();
             OpenLegend(true);
             SetSignalColor();
+            UpdateToolbarStates();
         }
 
         protected bool CheckAndDisplayExcessSignalsAddition()

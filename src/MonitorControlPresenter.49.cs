@@ -58,7 +58,6 @@ namespace MonCtrlLib
 
 		for (int num4 = 0; num4 < M5kwR2JPqD.Signals.Count; num4++)
 		{
-			M5kwR2JPqD.Signals[num4].SignalPen.Color = NextChannelColor(num4 + 1);
 			M5kwR2JPqD.CheckBoxShowSignal[num4].Checked = true;
 		}
 
@@ -136,6 +135,8 @@ namespace MonCtrlLib
 			M5kwR2JPqD.DataLoggerData = null;
 			M5kwR2JPqD.IsLoadingLoggerData = false;
 			M5kwR2JPqD.IsUpdateSuspended = false;
+			InitLegend();
+			UpdateToolbarStates();
 		}
 	}
     }

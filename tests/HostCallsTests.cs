@@ -96,6 +96,26 @@ namespace MonCtrlLib.Tests
 		}
 
 		[Fact]
+		public void AddParameter_Alone_ShowsTheSignalInLegendCombosColourAndToolbar_AsAddParameters()
+		{
+			using (var form = ShowForm(MessageBoxResult.Yes))
+			{
+				System.Drawing.Color first = form.Model.Signals[0].SignalPen.Color;
+				form.Monitor.SetSignals(new List<ISignal>());
+				Assert.False(form.Monitor.ToolboxButtonStartMonitor.Enabled);
+
+				ParameterDTO parameter = form.Server.Drives[1].GetParameterDtos()[0];
+				ISignal signal = form.Monitor.AddParameter(parameter, false);
+				Assert.Equal(new[] { signal.FaceName }, form.Monitor.ListViewLegend.Items.Cast<ListViewItem>().Select(i => i.Text));
+				Assert.Single(form.Monitor.ComboSignal.Items);
+				Assert.Single(form.Monitor.ComboActiveSignal.Items);
+				Assert.Equal(first, signal.SignalPen.Color);
+				Assert.True(form.Monitor.ToolboxButtonStartMonitor.Enabled);
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void AddParameter_OnFileData_AnsweredNo_KeepsTheSignals_YesTellsTheHost()
 		{
 			using (var form = ShowForm(MessageBoxResult.Yes))
