@@ -157,7 +157,8 @@ namespace MonCtrlLib
             VnowwtT27x.MiniToolboxButtonPauseMonitor.Enabled = VnowwtT27x.PauseButton.Enabled;
             VnowwtT27x.MiniToolboxButtonStopMonitor.Enabled = VnowwtT27x.StopButton.Enabled;
             VnowwtT27x.ToolboxButtonSaveFile.Enabled = M5kwR2JPqD.MonitorMode != MonitorMode.OnLineData && M5kwR2JPqD.NumberOfFiles > 0
-                || M5kwR2JPqD.MonitorState == MonitorState.stopped && M5kwR2JPqD.FilesOnMonitor.Count() == 0;
+                || M5kwR2JPqD.MonitorState == MonitorState.stopped && M5kwR2JPqD.FilesOnMonitor.Count() == 0
+                || M5kwR2JPqD.MonitorMode == MonitorMode.LoggerData && !M5kwR2JPqD.LoggerDataSaved;
             VnowwtT27x.MonitorConfigurationButton.Enabled = (M5kwR2JPqD.MonitorState == MonitorState.idle || M5kwR2JPqD.MonitorState == MonitorState.stopped)
                 && ComposerVersion != ComposerVersion.Entry;
 

@@ -77,11 +77,11 @@ namespace MonCtrlLib
                     bool _deleteSourceFile = false;
 
                     // For a source export with no file on the monitor, a stopped or simulated
-                    // monitor has its current data saved to a new temporary file, which is marked
-                    // for deletion once the export ends.
+                    // monitor, or datalogger data, have the current data saved to a new temporary
+                    // file, which is marked for deletion once the export ends.
                     if (dialogExportGraph.RadioButtonAllSamples.Checked && string.IsNullOrEmpty(_sourceFile))
                     {
-                        if (_model.MonitorState == MonitorState.stopped || IsDemoOrOffline && string.IsNullOrEmpty(_sourceFile))
+                        if (_model.MonitorState == MonitorState.stopped || _model.MonitorMode == MonitorMode.LoggerData || IsDemoOrOffline && string.IsNullOrEmpty(_sourceFile))
                         {
                             _sourceFile = _fileSystem.Path.GetTempFileName();
 
@@ -175,9 +175,10 @@ namespace MonCtrlLib
 
                             // The dialog's source choice exports the binary source as text;
                             // otherwise a time range of the displayed graph is exported.
+                            bool exported;
                             if (dialogExportGraph.RadioButtonAllSamples.Checked)
                             {
-                                ExportFile(_sourceFile, saveFileDialog.FileName, dialogExportGraph.TextBoxComment.Text.Trim());
+                                exported = ExportFile(_sourceFile, saveFileDialog.FileName, dialogExportGraph.TextBoxComment.Text.Trim());
                             }
                             else
                             {
@@ -204,23 +205,26 @@ namespace MonCtrlLib
                                 if (x1 < 0.0)
                                     x1 = 0.0;
 
-                                WriteCSVFile(saveFileDialog.FileName, x0, x1, dialogExportGraph.TextBoxComment.Text.Trim());
+                                exported = WriteCSVFile(saveFileDialog.FileName, x0, x1, dialogExportGraph.TextBoxComment.Text.Trim());
                             }
 
-                            // The destination path is logged and shown after either export;
-                            // ExportFile reports its own failures and does not throw, so this
-                            // message follows in both cases.
-                            _logger.Log(Localization.MonitorExportGraphTo + " " + saveFileDialog.FileName);
+                            // The destination path is logged and shown after an export that
+                            // succeeded; ExportFile and WriteCSVFile show their own failures and
+                            // return false.
+                            if (exported)
+                            {
+                                _logger.Log(Localization.MonitorExportGraphTo + " " + saveFileDialog.FileName);
 
-                            var _ = _messageWindowService.ShowDialog(
-                                        DialogType.None,
-                                        new DialogConfiguration(
-                                            saveFileDialog.FileName,
-                                            Localization.MonitorExportGraphTo,
-                                            new Guid("95BC25B4-0463-4595-8FAA-C32825487DD3"),
-                                            MessageBoxButton.OK
-                                        )
-                                    );
+                                var _ = _messageWindowService.ShowDialog(
+                                            DialogType.None,
+                                            new DialogConfiguration(
+                                                saveFileDialog.FileName,
+                                                Localization.MonitorExportGraphTo,
+                                                new Guid("95BC25B4-0463-4595-8FAA-C32825487DD3"),
+                                                MessageBoxButton.OK
+                                            )
+                                        );
+                            }
                         }
                     }
                     finally
@@ -254,10 +258,10 @@ namespace MonCtrlLib
         /// Writes the comment as the first line, then one comma-separated row per sample: a time in
         /// seconds followed by one field for each signal in _model.Signals. Any exception is logged
         /// and reported in a dialog that includes the exception text, and the method then returns
-        /// normally.
+        /// false.
         /// A line after the comment names the columns: the time and each signal.
         /// </summary>
-        public void ExportFile(string sourceFile, string destFile, string comment)
+        public bool ExportFile(string sourceFile, string destFile, string comment)
         {
             try
             {
@@ -302,7 +306,7 @@ namespace MonCtrlLib
                                                 MessageBoxButton.OK
                                             )
                                         );
-                                return;
+                                return false;
                         }
 
                         // count is the number of doubles stored for each signal in the sample
@@ -481,7 +485,9 @@ namespace MonCtrlLib
                             MessageBoxButton.OK
                         )
                     );
+                return false;
             }
+            return true;
         }
     }
 }

@@ -12,10 +12,10 @@ namespace MonCtrlLib;
 
 public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
 {
-    private void WriteCSVFile(string fileName, double minTime, double maxTime, string header)
+    private bool WriteCSVFile(string fileName, double minTime, double maxTime, string header)
     {
         if (VnowwtT27x == null)
-            return;
+            return false;
 
         double alignStart = PositionToTime(0d);
         double alignEnd = PositionToTime(VnowwtT27x.ChartCtrl.Width);
@@ -90,7 +90,9 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
             GdSwGeEhmU.Error(Resources.ExportError + ": Error in WriteCSVFile : " + excp.ToString());
             wj1wIKuZ2c.ShowDialog(DialogType.Error, 
                 new DialogConfiguration(Resources.ExportError + Resources.IoException + Resources.FileNotLocked + ": " + excp.ToString(), "MonitorControl", new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, ContentDisplayMethod.ListItem, null, null), null, null);
+            return false;
         }
+        return true;
     }
 
     private void WriteHeader(StreamWriter file, string header)

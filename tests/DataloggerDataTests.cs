@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows;
@@ -60,6 +62,35 @@ namespace MonCtrlLib.Tests
 				Assert.Null(model.DataLoggerData);
 				form.Close();
 			}
+		}
+
+		[Fact]
+		public void DataloggerData_SaveIsOffered_AndExportOfAllSamplesWritesThem()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "k27-" + Guid.NewGuid().ToString("N") + ".csv");
+			using (MonitorForm form = ShowForm(MessageBoxResult.No))
+			{
+				Assert.True(HandIn(form, 2, out double[][] samples));
+				Assert.True(PumpUntil(() => form.Model.MonitorMode == MonitorMode.LoggerData));
+				Assert.True(form.Monitor.ToolboxButtonSaveFile.Enabled);
+
+				ExportTests.Export(form, "radioButtonAllSamples", path);
+
+				var rows = File.ReadAllLines(path).Skip(2).Select(l => l.Split(',').Select(f => double.Parse(f, CultureInfo.CurrentCulture)).ToArray()).ToList();
+				Assert.Equal(Samples, rows.Count);
+				for (int i = 0; i < Samples; i++)
+				{
+					Assert.Equal(i * Interval_us / 1e6, rows[i][0], 6);
+					for (int s = 0; s < samples.Length; s++)
+					{
+						// the value rounded to the signal's decimals
+						Assert.Equal(samples[s][i], rows[i][s + 1], 0.5 * Math.Pow(10, -Math.Max(0, form.Model.Signals[s].NumberOfDecimals)) + 1e-9);
+					}
+				}
+				Assert.DoesNotContain(form.MessageWindowService.Shown, d => d.Key == DialogType.OK || d.Key == DialogType.Error);
+				form.Close();
+			}
+			File.Delete(path);
 		}
 
 		[Fact]

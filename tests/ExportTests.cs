@@ -120,7 +120,7 @@ namespace MonCtrlLib.Tests
 		/// sample choice is clicked, a comment typed and OK pressed; in the save dialog the path is
 		/// typed and Save pressed. Returns the monitor state seen while the save dialog was open.
 		/// </summary>
-		private static MonitorState Export(MonitorForm main, string sampleChoice, string path)
+		internal static MonitorState Export(MonitorForm main, string sampleChoice, string path)
 		{
 			MonitorState whileSaving = MonitorState.idle;
 			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
