@@ -30,9 +30,9 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
             {
                 WriteHeader(file, header);
 
-                // the samples from alignStart to alignEnd, both included: the newest one is at alignEnd
+                // the samples from alignStart to alignEnd, both included: the newest one, at alignEnd, is at DisplayBufferFillIndex
                 int sampleCount = (int)(1e6 * (alignEnd - alignStart) / M5kwR2JPqD.MonitorSettings.SampleInterval) + 1;
-                int index = M5kwR2JPqD.DisplayBufferFillIndex - sampleCount;
+                int index = M5kwR2JPqD.DisplayBufferFillIndex - sampleCount + 1;
                 if (index < 0)
                     index += M5kwR2JPqD.DisplayBufferLen;
 

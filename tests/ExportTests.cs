@@ -57,22 +57,29 @@ namespace MonCtrlLib.Tests
 		}
 
 		[Fact]
-		public void ExportBetweenCursors_WritesTheChartSamplesFromTheLeftToTheRightCursor()
+		public void ExportBetweenCursors_WritesTheRecordedSamplesFromTheLeftToTheRightCursor()
 		{
 			string path = NewPath();
-			using (MonitorForm form = ChartNavigationTests.ShowRecording())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
+				// a recording of 15 s on the drive's clock: the first sample is at the start
 				MonitorControlModel model = form.Model;
+				DateTime start = new DateTime(2026, 1, 1, 12, 0, 0);
+				DateTime now = start;
+				form.Server.Clock = () => now;
+				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+				now = start.AddMilliseconds(300 * form.Server.CycleTime);
+				Assert.True(PumpUntil(() => model.DataBufferFillIndex == 301));
+				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
 				model.CursorLeftPercent = 25;
 				model.CursorRightPercent = 75;
 
 				Export(form, "radioButtonBetweenCursors", path);
 
-				// the chart shows the last TimeScaleLength seconds; signal 0 is a ramp whose value is
-				// its sample number
+				// the chart shows the last TimeScaleLength seconds
 				int width = form.Monitor.ChartCtrl.Width;
 				double sampleTime = model.MonitorSettings.SampleInterval / 1e6;
-				double newest = sampleTime * (model.DisplayBufferDataCounter - 1);
+				double newest = sampleTime * 300;
 				double span = model.MonCtrlStyle.TimeScaleLength;
 				double t1 = newest - span * (width - Math.Round(width / 4.0)) / width;
 				double t2 = newest - span * (width - Math.Round(3 * width / 4.0)) / width;
@@ -81,8 +88,9 @@ namespace MonCtrlLib.Tests
 				Assert.NotEmpty(rows);
 				Assert.InRange(Number(rows.First()[0]), t1 - 1e-5, t1 + sampleTime);
 				Assert.InRange(Number(rows.Last()[0]), t2 - sampleTime, t2 + 1e-5);
-				Assert.All(rows, r => Assert.Equal(Math.Round(Number(r[0]) / sampleTime), Number(r[1]), 6));
-				Assert.All(rows, r => Assert.Equal(model.Signals.Count + 1, r.Length));
+				// each row: the drive's values at its time
+				var parameters = form.Server.Drives[0].Parameters;
+				Assert.All(rows, r => Assert.Equal(model.Signals.Select(s => s.GetValueAsString(parameters.First(p => p.Name == s.Name).ValueAt(start.AddSeconds(Number(r[0]))))), r.Skip(1)));
 				form.Close();
 			}
 			File.Delete(path);
