@@ -320,9 +320,9 @@ namespace MonCtrlLib
 
         bool CheckPath()
         {
-            if (!PathForPaths.Text.EndsWith("\\"))
+            if (!PathForPaths.Text.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                PathForPaths.Text = PathForPaths.Text + "\\";
+                PathForPaths.Text = PathForPaths.Text + Path.DirectorySeparatorChar;
             }
 
             try

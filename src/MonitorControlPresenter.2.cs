@@ -284,11 +284,11 @@ namespace MonCtrlLib
             d = DateTime.Now;
             
             //Save file as dump directory + year + / + month + / + day + / + hour + / + minute + / + second 
-            SS = string.Concat(new string[] { Path.Combine(DumpDirectoryPath, d.Year.ToString()),Strings.BackSlash, 
-                                                                          d.Month.ToString(Strings.ValueFormatter), Strings.BackSlash, 
-                                                                          d.Day.ToString(Strings.ValueFormatter), Strings.BackSlash, 
-                                                                          d.Hour.ToString(Strings.ValueFormatter), Strings.BackSlash,
-                                                                          d.Minute.ToString(Strings.ValueFormatter),Strings.BackSlash, 
+            SS = Path.Combine(new string[] { DumpDirectoryPath, d.Year.ToString(),
+                                                                          d.Month.ToString(Strings.ValueFormatter),
+                                                                          d.Day.ToString(Strings.ValueFormatter),
+                                                                          d.Hour.ToString(Strings.ValueFormatter),
+                                                                          d.Minute.ToString(Strings.ValueFormatter),
                                                                           d.Second.ToString(Strings.ValueFormatter)});
             while (c43wBlxPJP.Directory.Exists(SS))
             {

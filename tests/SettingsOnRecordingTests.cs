@@ -49,10 +49,10 @@ namespace MonCtrlLib.Tests
 				// the drive samples every 10 ms, the recording's time axis counts 10 ms per sample
 				Assert.Equal(10u, form.Server.CycleTime);
 				Assert.Equal(form.Model.DataBufferFillIndex * 0.01, form.Monitor.GetMeasurementTimeInSeconds(), 6);
-				// the recording's temporary folder is made under the chosen path
+				// the recording's temporary folder is made in the chosen folder: year/month/day/hour/minute/second
 				string chosen = form.Model.MonitorSettings.PathOfTemporaryFiles;
-				Assert.StartsWith(folder, chosen);
-				Assert.StartsWith(chosen, form.Model.TemporaryFilePath);
+				Assert.Equal(folder + Path.DirectorySeparatorChar, chosen);
+				Assert.Equal(folder, Path.GetFullPath(Path.Combine(form.Model.TemporaryFilePath, "../../../../../..")));
 				Assert.True(Directory.Exists(form.Model.TemporaryFilePath));
 				form.Close();
 				Directory.Delete(chosen, true);
