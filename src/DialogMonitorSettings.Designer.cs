@@ -634,6 +634,8 @@ namespace MonCtrlLib
             if (_monitorSettings.StartTime < DateTime.Now)
             {
                 _monitorSettings.StartTime = DateTime.Now;
+
+                _monitorSettings.StartCondition = StartStopCondition.byHand;
             }
 
             dateTimePickerStart.Value = _monitorSettings.StartTime;

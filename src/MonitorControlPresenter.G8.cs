@@ -39,7 +39,8 @@ namespace MonCtrlLib
         /// buttons (1 forwards, 2 backwards), shows the datalogger data a host handed in
         /// (ShowDataloggerData), redraws the chart and the scales and fills an open signal list
         /// again while data arrive, and lays the control out again once the size reported by the
-        /// host stays.
+        /// host stays; starts and stops a recording by the start time and the measurement duration of
+        /// the monitor settings.
         /// </summary>
         public void PaintTimer_Tick(object sender, EventArgs e)
         {
@@ -61,6 +62,20 @@ namespace MonCtrlLib
             {
                 MonitorControl_Resize(this, EventArgs.Empty);
                 VnowwtT27x.Invalidate(true);
+            }
+
+            // start at the start time, stop after the measurement duration; each condition then goes back to "by hand"
+            object settings = M5kwR2JPqD.MonitorSettings;
+            if (MonitorStart(settings) == StartStopCondition.byTime && zeitVergleichen(DateTime.Now, MonitorStartTime(settings)))
+            {
+                SetzeMonitoringCondition(settings, StartStopCondition.byHand);
+                toolboxButtonStartMonitor_Click(this, EventArgs.Empty);
+            }
+            if (M5kwR2JPqD.MonitorState == MonitorState.running && MonitorKonfigStop(settings) == StartStopCondition.byTime
+                && zeitVergleichen(DateTime.Now, M5kwR2JPqD.StartTime.AddSeconds(MonitorKonfigMessdauerInSekunden(settings))))
+            {
+                SetzeMonitorCondition(settings, StartStopCondition.byHand);
+                toolboxButtonStopMonitor_Click(this, EventArgs.Empty);
             }
 
             if (M5kwR2JPqD.MonitorState != MonitorState.running || M5kwR2JPqD.FreezeMonitor)

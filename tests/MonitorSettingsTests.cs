@@ -66,6 +66,46 @@ namespace MonCtrlLib.Tests
 			}
 		}
 
+		[Fact]
+		public void StartByTime_StartsTheRecordingAtTheStartTimeAndGoesBackToByHand()
+		{
+			using (var form = ShowForm(MessageBoxResult.No))
+			{
+				DateTime start = DateTime.Now.AddSeconds(2);
+				OnDialog(dialog =>
+				{
+					((RadioButton)Find(dialog, "radioButtonStartByTime")).Checked = true;
+					((DateTimePicker)Find(dialog, "dateTimePickerStart")).Value = start;
+					((Button)Find(dialog, "buttonOK")).PerformClick();
+				});
+				form.Monitor.ToolboxButtonMonitorConfiguration.PerformClick();
+				Assert.Equal(StartStopCondition.byTime, form.Model.MonitorSettings.StartCondition);
+
+				Assert.True(PumpUntil(() => form.Model.MonitorState == MonitorState.running));
+				Assert.True(form.Model.StartTime >= form.Model.MonitorSettings.StartTime);
+				Assert.Equal(StartStopCondition.byHand, form.Model.MonitorSettings.StartCondition);
+				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void StopByTime_StopsTheRecordingAfterTheDurationAndGoesBackToByHand()
+		{
+			using (var form = ShowForm(MessageBoxResult.No))
+			{
+				form.Model.MonitorSettings.StopCondition = StartStopCondition.byTime;
+				form.Model.MonitorSettings.MeasurementDurationInSeconds = 1;
+				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+				Assert.Equal(MonitorState.running, form.Model.MonitorState);
+
+				Assert.True(PumpUntil(() => form.Model.MonitorState == MonitorState.stopped));
+				Assert.True(DateTime.Now >= form.Model.StartTime.AddSeconds(1));
+				Assert.Equal(StartStopCondition.byHand, form.Model.MonitorSettings.StopCondition);
+				form.Close();
+			}
+		}
+
 		private static Control Find(Form dialog, string name) => dialog.Controls.Find(name, true).Single();
 	}
 }
