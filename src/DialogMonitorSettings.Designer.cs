@@ -320,9 +320,9 @@ namespace MonCtrlLib
 
         bool CheckPath()
         {
-            if (!PathForPaths.Text.EndsWith("\\"))
+            if (!PathForPaths.Text.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                PathForPaths.Text = PathForPaths.Text + "\\";
+                PathForPaths.Text = PathForPaths.Text + Path.DirectorySeparatorChar;
             }
 
             try
@@ -634,6 +634,8 @@ namespace MonCtrlLib
             if (_monitorSettings.StartTime < DateTime.Now)
             {
                 _monitorSettings.StartTime = DateTime.Now;
+
+                _monitorSettings.StartCondition = StartStopCondition.byHand;
             }
 
             dateTimePickerStart.Value = _monitorSettings.StartTime;
