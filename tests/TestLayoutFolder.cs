@@ -24,6 +24,9 @@ namespace MonCtrlLib.Tests
 			string folder = Path.Combine(Path.GetTempPath(), "MonCtrlTests-" + System.Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			ApplicationFoldersProvider.Instance.ComposerDocuments = folder;
+			// Mono's file dialogs go back to the last folder, or to the desktop where that folder (a deleted
+			// recording folder) is gone: a desktop that does not exist either stops them with a message
+			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
 		}
 
 		/// <summary>Shows the example's window; every message box it opens gets the answer.</summary>
