@@ -192,6 +192,7 @@ namespace MonCtrlLib
 
             MonitorCtrl.FetchDataIntoDisplayBuffer(-1);
             MonitorCtrl.ChartCtrl.Invalidate();
+            MonitorCtrl.HorzScale.Invalidate();
         }
 
         private void OnComboBox_ZoomY_VisibleChanged(object sender, EventArgs e)

@@ -49,8 +49,8 @@ namespace MonCtrlLib
 			double[,] buffer = M5kwR2JPqD.DisplayBuffer;
 			int length = M5kwR2JPqD.DisplayBufferLen;
 			int signalCount = M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count;
-			// the newest sample at the right edge; the horizontal zoom factor stretches the samples to the left
-			double zoomX = ZoomDialog.ZoomFactorX;
+			// the newest sample at the right edge, StepSize samples a pixel to the left, as the time scale counts them
+			double samplesPerPixel = StepSize();
 
 			// Note: "for loop" with "int" instead "foreach" on "int array" used for optimal performance
 			for (var i = 0; buffer != null && length > 1 && i < signalCount && i <= buffer.GetUpperBound(0) && i < M5kwR2JPqD.ActualMin.Length; i++)
@@ -99,7 +99,7 @@ namespace MonCtrlLib
 						signalMin = value;
 
 					double y = virtualHeight - virtualHeight * (value - min) / (max - min) - top;
-					double x = width - 1 - (length - 1 - m) * (width - 1) * zoomX / (length - 1);
+					double x = width - 1 - (length - 1 - m) / samplesPerPixel;
 					Point p = new Point((int)Math.Max(-32000.0, x), (int)Math.Max(-32000.0, Math.Min(32000.0, y)));  // pixel offset of current data point
 
 					// draw continuous line from point to point, from the left edge on

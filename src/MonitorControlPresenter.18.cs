@@ -73,6 +73,7 @@ namespace MonCtrlLib
 
             this.VnowwtT27x.ChartControl.Refresh();
             this.VnowwtT27x.ScaleControl.Refresh();
+            this.VnowwtT27x.VertScaleRight.Refresh();
         }
 
         public void chartCtrl_SizeChanged(object sender, EventArgs e)

@@ -206,6 +206,7 @@ namespace MonCtrlLib
                     _view.HScrollBar.Value = 0;
                 }
                 _view.Chart.Refresh();
+                RefreshScales();
             }
 
             if (e.Button == MouseButtons.Right && _monitor.RightMouseDownPosition != _monitor.UnsetRightPosition)

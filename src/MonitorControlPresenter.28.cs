@@ -99,9 +99,9 @@ namespace MonCtrlLib
             M5kwR2JPqD.SignalListForm.Text = Translator.Translate("");
 
             v.Columns.Add(Translator.Translate("SigName"), 70, HorizontalAlignment.Left);
-            for (int idx = 0; idx < M5kwR2JPqD.Signals.Count; idx++)
+            for (int idx = 0; idx < M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count; idx++)
             {
-                v.Columns.Add(M5kwR2JPqD.Signals[idx].Name, 100, HorizontalAlignment.Left);
+                v.Columns.Add(idx < M5kwR2JPqD.Signals.Count ? M5kwR2JPqD.Signals[idx].Name : M5kwR2JPqD.ArithmeticSignals[idx - M5kwR2JPqD.Signals.Count].Name, 100, HorizontalAlignment.Left);
             }
 
             VnowwtT27x.toolboxButtonSignalList.Enabled = false;
@@ -153,7 +153,7 @@ namespace MonCtrlLib
                     break;
                 }
 
-                for (int sig = 0; sig < M5kwR2JPqD.Signals.Count; sig++)
+                for (int sig = 0; sig < M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count; sig++)
                 {
                     if (sig > M5kwR2JPqD.DisplayBuffer.GetUpperBound(0))
                     {
@@ -167,7 +167,7 @@ namespace MonCtrlLib
                     }
                     else
                     {
-                        itms[row].SubItems[sig + 1].Text = M5kwR2JPqD.Signals[sig].GetValueAsString(value);
+                        itms[row].SubItems[sig + 1].Text = sig < M5kwR2JPqD.Signals.Count ? M5kwR2JPqD.Signals[sig].GetValueAsString(value) : M5kwR2JPqD.ArithmeticSignals[sig - M5kwR2JPqD.Signals.Count].GetValueAsString(value);
                     }
                 }
 

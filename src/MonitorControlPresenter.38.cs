@@ -55,6 +55,8 @@ namespace MonCtrlLib
 
                 ScrollBar scrollBar = VnowwtT27x.HScrollBar;
                 double[,] data = M5kwR2JPqD.DisplayBuffer;
+                // the display buffer is a ring: index 0 is its oldest sample, BufferLength - 1 the newest (DisplayBufferFillIndex)
+                double Sample(int index) => data[iSignal, (M5kwR2JPqD.DisplayBufferFillIndex + 1 + index) % M5kwR2JPqD.BufferLength];
 
                 // number of samples per pixel of the signal panel
                 double samplesPerPixel = StepSize();
@@ -66,8 +68,8 @@ namespace MonCtrlLib
                 int cursorIndex = M5kwR2JPqD.BufferLength - 1 - samplesRightOfCursor;
                 if (cursorIndex < 1)
                     cursorIndex = 1;
-                if (cursorIndex >= M5kwR2JPqD.DisplayBufferDataCounter)
-                    cursorIndex = M5kwR2JPqD.DisplayBufferDataCounter - 1;
+                if (cursorIndex >= M5kwR2JPqD.BufferLength)
+                    cursorIndex = M5kwR2JPqD.BufferLength - 1;
 
                 // data index of left hand side of view port
                 int viewStart = M5kwR2JPqD.BufferLength - 1
@@ -77,14 +79,14 @@ namespace MonCtrlLib
 
                 if (backwards)
                 {
-                    double previous = data[iSignal, cursorIndex];
+                    double previous = Sample(cursorIndex);
 
                     for (int index = cursorIndex - 1; index > viewStart; index--)
                     {
                         if (index > data.GetUpperBound(1))
                             continue;
 
-                        double value = data[iSignal, index];
+                        double value = Sample(index);
                         if (value == OverflowValue || value == NoDataValue)
                             continue;
 
@@ -115,8 +117,8 @@ namespace MonCtrlLib
                     }
                     else if (scrollBar.Value != maxScrollValue)
                     {
+                        SetCursorPosition((int)((maxScrollValue - scrollBar.Value) / samplesPerPixel));
                         scrollBar.Value = maxScrollValue;
-                        SetCursorPosition(VnowwtT27x.ChartCtrl.Width);
                     }
                     else
                     {
@@ -132,14 +134,14 @@ namespace MonCtrlLib
                 }
                 else
                 {
-                    double previous = data[iSignal, cursorIndex];
+                    double previous = Sample(cursorIndex);
 
                     for (int index = cursorIndex + 1; index < M5kwR2JPqD.BufferLength; index++)
                     {
                         if (index > data.GetUpperBound(1))
                             continue;
 
-                        double value = data[iSignal, index];
+                        double value = Sample(index);
                         if (value == OverflowValue || value == NoDataValue)
                             continue;
 
@@ -169,7 +171,7 @@ namespace MonCtrlLib
                     }
                     else if (scrollBar.Value >= 2)
                     {
-                        SetCursorPosition(0);
+                        SetCursorPosition(VnowwtT27x.ChartCtrl.Width - (int)(scrollBar.Value / samplesPerPixel));
                         scrollBar.Value = 0;
                     }
                     else

@@ -75,9 +75,9 @@ namespace MonCtrlLib
 
             // an open signal list follows the recording: filled again for each new sample
             NumericSignalList list = M5kwR2JPqD.NumericSignals;
-            if (list != null && !list.IsDisposed && list.Visible && signalListCounter != M5kwR2JPqD.DisplayBufferDataCounter)
+            if (list != null && !list.IsDisposed && list.Visible && signalListCounter != M5kwR2JPqD.DisplayBufferFillIndex)
             {
-                signalListCounter = M5kwR2JPqD.DisplayBufferDataCounter;
+                signalListCounter = M5kwR2JPqD.DisplayBufferFillIndex;
                 refreshingSignalList = true;
                 try
                 {
@@ -93,7 +93,7 @@ namespace MonCtrlLib
         /// <summary>Set while the paint timer fills the open signal list again (toolboxButtonSignalList_Click).</summary>
         private bool refreshingSignalList;
 
-        /// <summary>The sample counter at which the paint timer last filled the signal list.</summary>
+        /// <summary>The display buffer's fill index at which the paint timer last filled the signal list.</summary>
         private int signalListCounter;
 
         /// <summary>Culture of the numbers written by the export.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows;
@@ -79,6 +80,54 @@ namespace MonCtrlLib.Tests
 				Search(form, "5005", view.ToolboxButtonSearchForwards);
 				Assert.Equal("y1 = 5014.0", view.LabelSignalY1.Text);
 				Assert.Equal(0, SearchErrors(form));
+				form.Close();
+			}
+		}
+
+		/// <summary>The time of the left cursor, from its read-out "t1 = time : value".</summary>
+		private static double CursorTime(MonitorControl view) =>
+			double.Parse(view.LabelLeftCursor2.Text.Split('=', ':')[1], CultureInfo.CurrentCulture);
+
+		[Fact]
+		public void AfterALiveRecording_TheSearchLandsOnTheDrivesCrossings_ForwardsAndBackToTheStart()
+		{
+			using (var form = new MonitorForm())
+			{
+				// a recording of 300 samples at known instants, more than the display buffer holds: it stops as a ring
+				DateTime start = new DateTime(2026, 1, 1, 12, 0, 0);
+				DateTime now = start;
+				form.Server.Clock = () => now;
+				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
+				form.Show();
+				Application.DoEvents();
+				MonitorControl view = form.Monitor;
+				view.ToolboxButtonStartMonitor.PerformClick();
+				now = start.AddMilliseconds(299 * form.Server.CycleTime);
+				Assert.True(PumpUntil(() => form.Model.DataBufferFillIndex == 300));
+				view.ToolboxButtonStopMonitor.PerformClick();
+
+				// the times of the samples where the position ramp rises above 200
+				var position = form.Server.Drives[0].Parameters.First(p => p.Name == "Position");
+				Func<int, double> value = k => Math.Round(position.ValueAt(start.AddMilliseconds(k * form.Server.CycleTime)));
+				double interval = form.Server.CycleTime / 1000.0;
+				double[] crossings = Enumerable.Range(1, 299).Where(k => value(k - 1) <= 200 && value(k) > 200).Select(k => k * interval).ToArray();
+
+				ComboBox active = view.ComboActiveSignal;
+				active.SelectedIndex = Enumerable.Range(0, active.Items.Count).First(i => active.Items[i].ToString().Contains("Position"));
+				double cursor = CursorTime(view);
+				Search(form, "200", view.ToolboxButtonSearchForwards);
+				int next = Array.FindIndex(crossings, t => t > cursor);
+				Assert.InRange(CursorTime(view) - crossings[next], -interval / 2, interval / 2);
+
+				// backwards to the first crossing, scrolling to the start of the recording
+				for (int i = next - 1; i >= 0; i--)
+				{
+					Search(form, "200", view.ToolboxButtonSearchBackwards);
+					Assert.InRange(CursorTime(view) - crossings[i], -interval / 2, interval / 2);
+				}
+				Assert.Equal(0, SearchErrors(form));
+				Search(form, "200", view.ToolboxButtonSearchBackwards);
+				Assert.Equal(1, SearchErrors(form));
 				form.Close();
 			}
 		}
