@@ -252,6 +252,7 @@ namespace MonCtrlLib
             this.textBoxMaxValue.Name = "textBoxMaxValue";
             this.textBoxMaxValue.Size = new System.Drawing.Size(160, 20);
             this.textBoxMaxValue.TabIndex = 2;
+            this.textBoxMaxValue.Visible = false;
             this.textBoxMaxValue.Leave += new System.EventHandler(this.textBoxMaxValue_Leave);
             this.textBoxMaxValue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxMaxValue_KeyPress);
             // 
@@ -262,6 +263,7 @@ namespace MonCtrlLib
             this.textBoxMinValue.Name = "textBoxMinValue";
             this.textBoxMinValue.Size = new System.Drawing.Size(160, 20);
             this.textBoxMinValue.TabIndex = 4;
+            this.textBoxMinValue.Visible = false;
             this.textBoxMinValue.Leave += new System.EventHandler(this.textBoxMinValue_Leave);
             this.textBoxMinValue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxMinValue_KeyPress);
             // 
@@ -281,6 +283,7 @@ namespace MonCtrlLib
             this.textBoxAlarmHigh.Name = "textBoxAlarmHigh";
             this.textBoxAlarmHigh.Size = new System.Drawing.Size(72, 20);
             this.textBoxAlarmHigh.TabIndex = 9;
+            this.textBoxAlarmHigh.Visible = false;
             this.textBoxAlarmHigh.Leave += new System.EventHandler(this.textBoxAlarmHigh_Leave);
             this.textBoxAlarmHigh.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxAlarmHigh_KeyPress);
             // 
@@ -291,6 +294,7 @@ namespace MonCtrlLib
             this.textBoxAlarmLow.Name = "textBoxAlarmLow";
             this.textBoxAlarmLow.Size = new System.Drawing.Size(79, 20);
             this.textBoxAlarmLow.TabIndex = 7;
+            this.textBoxAlarmLow.Visible = false;
             this.textBoxAlarmLow.Leave += new System.EventHandler(this.textBoxAlarmLow_Leave);
             this.textBoxAlarmLow.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxAlarmLow_KeyPress);
             // 

@@ -103,6 +103,7 @@ namespace MonCtrlLib
                 M5kwR2JPqD.PC_list_checkBox[i].Checked = true;
                 M5kwR2JPqD.PC_list_checkBox[i].Parent = VnowwtT27x.panelChannels;
                 M5kwR2JPqD.PC_list_checkBox[i].CheckedChanged += checkBoxSignal_CheckedChanged;
+                M5kwR2JPqD.PC_list_checkBox[i].AutoSize = true;
 
                 M5kwR2JPqD.PC_list_selectBox[i] = new CheckBox
                 {

@@ -37,6 +37,7 @@ namespace MonCtrlLib
                 return;
             }
 
+            this.PrivateRepaint(false);
             this.VnowwtT27x.ListViewLegend.BackColor = this.MonCtrlStyle.LegendBackGroundColor;
 
             // Bitmap ·  ×à

@@ -68,7 +68,7 @@ namespace MonCtrlLib
 
                     if (row == M5kwR2JPqD.SelectedIndex)
                     {
-                        if (panel.Top < 20 || panel.Top >= listView.Height)
+                        if (panel.Top < 10 || panel.Top >= listView.Height)
                         {
                             VnowwtT27x.Column5Control.Visible = false;
                             VnowwtT27x.Column6Control.Visible = false;
@@ -166,6 +166,27 @@ namespace MonCtrlLib
                             M5kwR2JPqD.Column10Controls[row].Visible = panel.Top >= 10;
                             break;
                     }
+                }
+            }
+
+            // Mono stacks a control brought to the front under the list view's own item area; adding one
+            // of the placed controls again stacks them all above it.
+            listView.Controls.Remove(M5kwR2JPqD.Column7Controls[0]);
+            listView.Controls.Add(M5kwR2JPqD.Column7Controls[0]);
+
+            // Mono also draws the list view's scroll bars inside its client area, under the placed controls: a
+            // control reaching into them is sent to the back and brought to the front again (a control already
+            // in front is not moved), which puts it under them and the item area, as .NET leaves them out.
+            Rectangle items = new Rectangle(0, 0, listView.ClientSize.Width - System.Windows.Forms.SystemInformation.VerticalScrollBarWidth,
+                listView.ClientSize.Height - System.Windows.Forms.SystemInformation.HorizontalScrollBarHeight);
+            var placedControls = new System.Windows.Forms.Control[listView.Controls.Count];
+            listView.Controls.CopyTo(placedControls, 0);
+            foreach (var placed in placedControls)
+            {
+                if (placed.Visible && !items.Contains(placed.Bounds))
+                {
+                    placed.SendToBack();
+                    placed.BringToFront();
                 }
             }
         }

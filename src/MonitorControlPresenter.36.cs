@@ -34,7 +34,7 @@ namespace MonCtrlLib
                 {
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
                     {
-                        this.monitorControl.TextBoxLowAlarmValue.Hide();
+                        this.textBoxAlarmLow_Leave(sender, e);
                     }
 
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Escape)
@@ -130,7 +130,7 @@ namespace MonCtrlLib
                 {
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
                     {
-                        this.monitorControl.TextBoxHighAlarmValue.Hide();
+                        this.textBoxAlarmHigh_Leave(sender, e);
                     }
 
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Escape)
@@ -226,7 +226,7 @@ namespace MonCtrlLib
                 {
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
                     {
-                        this.monitorControl.TextBoxMaxValue.Hide();
+                        this.textBoxMaxValue_Leave(sender, e);
                     }
 
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Escape)

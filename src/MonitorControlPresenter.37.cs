@@ -26,7 +26,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
         if (e.KeyChar == '\r')
         {
-            VnowwtT27x.TextBoxMinValue.Hide();
+            textBoxMinValue_Leave(sender, e);
         }
 
         if (e.KeyChar == 27)

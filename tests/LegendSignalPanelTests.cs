@@ -62,6 +62,27 @@ namespace MonCtrlLib.Tests
 		}
 
 		[Fact]
+		public void MaxValueTypedInTheLegendBox_IsAppliedByEnter()
+		{
+			using (var form = ShowForm(MessageBoxResult.Yes))
+			{
+				var monitor = form.Monitor;
+				Rectangle cell = monitor.ListViewLegend.Items[1].SubItems[6].Bounds;
+				Raise(monitor.ListViewLegend, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0));
+				Application.DoEvents();
+				Assert.True(monitor.TextBoxMaxValue.Visible);
+				Assert.Equal(cell.Location, monitor.TextBoxMaxValue.Location);
+
+				monitor.TextBoxMaxValue.Text = "50";
+				Raise(monitor.TextBoxMaxValue, "OnKeyPress", new KeyPressEventArgs('\r'));
+				Assert.Equal(50, form.Model.Signals[1].MaxValue);
+				Assert.False(monitor.TextBoxMaxValue.Visible);
+				Assert.Empty(form.MessageWindowService.Shown);
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void LegendMaskColumnOfABitSignal_OpensTheMaskDialogAndStoresTheChosenMask()
 		{
 			using (var form = ShowForm(MessageBoxResult.Yes))
