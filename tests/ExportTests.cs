@@ -64,13 +64,7 @@ namespace MonCtrlLib.Tests
 			{
 				// a recording of 15 s on the drive's clock: the first sample is at the start
 				MonitorControlModel model = form.Model;
-				DateTime start = new DateTime(2026, 1, 1, 12, 0, 0);
-				DateTime now = start;
-				form.Server.Clock = () => now;
-				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
-				now = start.AddMilliseconds(300 * form.Server.CycleTime);
-				Assert.True(PumpUntil(() => model.DataBufferFillIndex == 301));
-				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
+				DateTime start = RecordOnTheDrive(form, 300);
 				model.CursorLeftPercent = 25;
 				model.CursorRightPercent = 75;
 

@@ -91,20 +91,11 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void AfterALiveRecording_TheSearchLandsOnTheDrivesCrossings_ForwardsAndBackToTheStart()
 		{
-			using (var form = new MonitorForm())
+			using (var form = ShowForm(MessageBoxResult.No))
 			{
 				// a recording of 300 samples at known instants, more than the display buffer holds: it stops as a ring
-				DateTime start = new DateTime(2026, 1, 1, 12, 0, 0);
-				DateTime now = start;
-				form.Server.Clock = () => now;
-				form.MessageWindowService.Responder = (type, configuration) => MessageBoxResult.No;
-				form.Show();
-				Application.DoEvents();
+				DateTime start = RecordOnTheDrive(form, 299);
 				MonitorControl view = form.Monitor;
-				view.ToolboxButtonStartMonitor.PerformClick();
-				now = start.AddMilliseconds(299 * form.Server.CycleTime);
-				Assert.True(PumpUntil(() => form.Model.DataBufferFillIndex == 300));
-				view.ToolboxButtonStopMonitor.PerformClick();
 
 				// the times of the samples where the position ramp rises above 200
 				var position = form.Server.Drives[0].Parameters.First(p => p.Name == "Position");

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Core.Lib.Utils;
 using MonCtrlExample;
 using MessageBoxResult = System.Windows.MessageBoxResult;
+using Xunit;
 
 namespace MonCtrlLib.Tests
 {
@@ -59,6 +60,22 @@ namespace MonCtrlLib.Tests
 			model.MonitorState = MonitorState.stopped;
 			form.Monitor.ToolboxButtonSaveFile.Enabled = true;
 			return recorded;
+		}
+
+		/// <summary>
+		/// Records on the drive's clock, from Start until the sample of the given cycle (the first
+		/// sample is at the start), then Stop. Returns the start.
+		/// </summary>
+		protected static DateTime RecordOnTheDrive(MonitorForm form, int cycles)
+		{
+			DateTime start = new DateTime(2026, 1, 1, 12, 0, 0);
+			DateTime now = start;
+			form.Server.Clock = () => now;
+			form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+			now = start.AddMilliseconds(cycles * form.Server.CycleTime);
+			Assert.True(PumpUntil(() => form.Model.DataBufferFillIndex == cycles + 1));
+			form.Monitor.ToolboxButtonStopMonitor.PerformClick();
+			return start;
 		}
 
 		/// <summary>Runs the action on the next form that opens (the button's modal dialog).</summary>
