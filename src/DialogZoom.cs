@@ -55,8 +55,8 @@ namespace MonCtrlLib
                 "300%",
                 "400%"});
 
-            comboBox_ZoomX.SelectedIndex = 0;
-            comboBox_ZoomY.SelectedIndex = 0;
+            comboBox_ZoomX.SelectedIndex = 5;
+            comboBox_ZoomY.SelectedIndex = 5;
         }
 
         public ComboBox ComboZoomY { get => comboBox_ZoomY; }
@@ -140,7 +140,9 @@ namespace MonCtrlLib
             MonitorCtrl.ShowMeasuringPoints = false;
             MonitorCtrl.ShowMeasuringPointValues = false;
 
-            Invalidate();
+            MonitorCtrl.ChartCtrl.Invalidate();
+            MonitorCtrl.VertScaleLeft.Invalidate();
+            MonitorCtrl.VertScaleRight.Invalidate();
         }
 
         private void OnButtonOK_Click(object sender, EventArgs e)

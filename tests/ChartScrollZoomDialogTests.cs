@@ -25,6 +25,7 @@ namespace MonCtrlLib.Tests
 				monitor.ToolboxButtonZoom.PerformClick();
 				Application.DoEvents();
 				Assert.Same(monitor, model.DialogZoom.MonitorCtrl);
+				Assert.Equal("100%", model.DialogZoom.ComboZoomY.Text);
 				model.DialogZoom.ComboZoomY.Text = "300%";
 				Assert.Equal(3d, model.DialogZoom.ZoomFactorY);
 				Assert.Equal(3 * monitor.ChartCtrl.Height, monitor.VScrollBar.Maximum);
