@@ -469,7 +469,7 @@ namespace MonCtrlLib
                 if (_monitorSettings.StartCondition == StartStopCondition.byTime
                     && _monitorSettings.StopCondition == StartStopCondition.byTime)
                 {
-                    requiredDiskSpace = _monitorSettings.MeasurementDurationInSeconds / tmpSeconds
+                    requiredDiskSpace = (double)_monitorSettings.MeasurementDurationInSeconds / tmpSeconds
                         * numberOfSignals
                         * _monitorControl.GetTemporaryFileSizeMB();
 
@@ -482,7 +482,7 @@ namespace MonCtrlLib
                 }
 
                 if (_monitorSettings.GetFreeDiskSpaceForTemporaryFilesMB()
-                    < _monitorControl.MonitorSettings.MinimumFreeDiskSpace + requiredDiskSpace)
+                    < _monitorSettings.MinimumFreeDiskSpace + requiredDiskSpace)
                 {
                     tmpString += " "
                         + MonitorControl.GetLangString("MsgNotEnoughDiskSpace")
@@ -630,6 +630,12 @@ namespace MonCtrlLib
             PathForPaths.Text = _monitorSettings.PathOfTemporaryFiles;
 
             textBoxMinFreeDiskSpace.Text = _monitorSettings.MinimumFreeDiskSpace.ToString();
+
+            HourTextBox.Text = (_monitorControl.MonitorSettings.MeasurementDurationInSeconds / 3600).ToString();
+
+            MinuteTextBox.Text = (_monitorControl.MonitorSettings.MeasurementDurationInSeconds % 3600 / 60).ToString();
+
+            _monitorSettings.MeasurementDurationInSeconds = _monitorControl.MonitorSettings.MeasurementDurationInSeconds;
 
             if (_monitorSettings.StartTime < DateTime.Now)
             {
