@@ -462,7 +462,7 @@ namespace MonCtrlLib
                 }
 
                 var content = string.Empty;
-                using (StreamReader sr = new StreamReader(sFileName))
+                using (StreamReader sr = new StreamReader(this._fileSystem.File.OpenRead(sFileName)))
                 {
                     content = sr.ReadToEnd();
                 }
@@ -515,7 +515,7 @@ namespace MonCtrlLib
             try
             {
                 IMonitorConfiguration cfg = this.GetMonitorConfiguration(model);
-                using (StreamWriter sw = new StreamWriter(fileName))
+                using (StreamWriter sw = new StreamWriter(this._fileSystem.File.Create(fileName)))
                 {
                     sw.Write(cfg.ToString());
                 }
