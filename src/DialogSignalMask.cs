@@ -341,6 +341,10 @@ namespace MonCtrlLib {
             chkBit13.Checked = true;
             chkBit14.Checked = true;
             chkBit15.Checked = true;
+            // 16-bit signals use only the lower 16 bits: their upper bit boxes are disabled and stay as they are
+            if (!chkBit16.Enabled) {
+                return;
+            }
             chkBit16.Checked = true;
             chkBit17.Checked = true;
             chkBit18.Checked = true;
