@@ -513,14 +513,12 @@ namespace MonCtrlLib
 			if (ParameterDto != null)
 			{
 				return (ParameterDto.Channel << 16) +
-				       (DriveNode << 12) +
 				       (Group << 8) +
 				       Index;
 			}
 			else
 			{
-				return (DriveNode << 12) +
-				       (Group << 8) +
+				return (Group << 8) +
 				       Index;
 			}
 		}
