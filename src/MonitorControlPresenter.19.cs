@@ -204,6 +204,7 @@ namespace MonCtrlLib
                 if (_monitor.MonitorMode == MonitorMode.OnLineData && state == MonitorState.running)
                 {
                     _view.HScrollBar.Value = 0;
+                    _monitor.State = state;
                 }
                 _view.Chart.Refresh();
                 RefreshScales();

@@ -77,5 +77,28 @@ namespace MonCtrlLib.Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void DraggingOnTheChartWhileMonitoring_ZoomsAndKeepsMonitoringTheNewestSamples()
+		{
+			using (MonitorForm form = ShowForm(MessageBoxResult.OK))
+			{
+				PictureBox chart = form.Monitor.ChartCtrl;
+				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+				Assert.True(PumpUntil(() => form.Model.DataBufferFillIndex >= 20));
+
+				// a quarter of the height, the time window stays on the newest samples
+				int x = chart.Width / 2, y1 = chart.Height / 4, y2 = y1 + chart.Height / 4;
+				form.Presenter.chartCtrl_MouseDown(chart, new MouseEventArgs(MouseButtons.Left, 1, x, y1, 0));
+				form.Presenter.chartCtrl_MouseMove(chart, new MouseEventArgs(MouseButtons.Left, 0, x, y2, 0));
+				form.Presenter.chartCtrl_MouseUp(chart, new MouseEventArgs(MouseButtons.Left, 1, x, y2, 0));
+
+				Assert.InRange(form.Model.DialogZoom.ZoomFactorY, 3.5, 4.5);
+				Assert.Equal(0, form.Monitor.HScrollBar.Value);
+				Assert.Equal(MonitorState.running, form.Model.MonitorState);
+				form.Monitor.ToolboxButtonStopMonitor.PerformClick();
+				form.Close();
+			}
+		}
 	}
 }
