@@ -169,7 +169,7 @@ namespace MonCtrlLib
                         scrollBar.Value = scrollBar.Value - scrollStep;
                         SetCursorPosition(0);
                     }
-                    else if (scrollBar.Value >= 2)
+                    else if (scrollBar.Value > 0)
                     {
                         SetCursorPosition(VnowwtT27x.ChartCtrl.Width - (int)(scrollBar.Value / samplesPerPixel));
                         scrollBar.Value = 0;

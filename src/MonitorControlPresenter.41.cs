@@ -64,7 +64,7 @@ namespace MonCtrlLib {
 			monitorControl.ToolboxButtonOpenLegend.Visible = !open;
 			monitorControl.ToolboxButtonCloseLegend.Visible = open;
 			monitorControl.LegendPanel.Visible = open;
-			monitorControl.LegendSplitter.Visible = true;
+			monitorControl.LegendSplitter.Visible = open;
 
 			if (open && monitorControl.LegendPanel.Width < 20) {
 				monitorControl.LegendPanel.Width = 42;
