@@ -285,6 +285,7 @@ namespace MonCtrlLib
             }
 
             NativeMethods.timeEndPeriod(tc.wPeriodMin);
+            NativeMethods.CloseHandle(hEvent);
             PLCOE8m2ig(false);
         }
         #endregion

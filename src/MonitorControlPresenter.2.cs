@@ -292,7 +292,7 @@ namespace MonCtrlLib
                                                                           d.Second.ToString(Strings.ValueFormatter)});
             while (c43wBlxPJP.Directory.Exists(SS))
             {
-                SS = string.Concat(SS, Strings.BackSlash);
+                SS = string.Concat(SS, "_");
             }
             try
             {

@@ -127,7 +127,10 @@ namespace MonCtrlLib
                 return;
 
             if (M5kwR2JPqD.IsBusy)
+            {
+                VnowwtT27x.Cursor = Cursors.Default;
                 return;
+            }
 
             ZoomDialog.ResetZoom();
 

@@ -224,7 +224,7 @@ namespace MonCtrlLib
                 }
 
                 // Определение уровня опроса
-                if (CurrentNPValue == CurrentValue && CurrentTLValue < CurrentValue)
+                if ((CurrentNPValue == CurrentValue || (CurrentNPValue > CurrentValue && CurrentTLValue == 0)) && CurrentTLValue < CurrentValue)
                 {
                     LevelConfigIndex = NumberOfLevel;
                     LowerTimeLevel = CurrentValue / CurrentNPValue;

@@ -79,16 +79,18 @@ namespace MonCtrlLib {
                                 + "Description: "
                                 + exception.Message);
                     }
-                    using (var fileStream = new FileStream(filePath, FileMode.Create)) {
-                        using (var sw = new BinaryWriter(fileStream)) {
-                            for (var i = 0; i < M5kwR2JPqD.SaveItemList[signalKind].Count; i++) {
-                                sw.Write(M5kwR2JPqD.SaveItemList[signalKind][i]);
+                    lock (M5kwR2JPqD.DatabufferLock) {
+                        using (var fileStream = new FileStream(filePath, FileMode.Create)) {
+                            using (var sw = new BinaryWriter(fileStream)) {
+                                for (var i = 0; i < M5kwR2JPqD.SaveItemList[signalKind].Count; i++) {
+                                    sw.Write(M5kwR2JPqD.SaveItemList[signalKind][i]);
+                                }
                             }
                         }
-                    }
 
-                    // 保存データベースをクリアする
-                    M5kwR2JPqD.SaveItemList[signalKind].Clear();
+                        // 保存データベースをクリアする
+                        M5kwR2JPqD.SaveItemList[signalKind].Clear();
+                    }
                 }
                 M5kwR2JPqD.FileSerialNumber += 1;
             }

@@ -30,8 +30,7 @@ namespace MonCtrlLib
 			internal const string ErrorString = "ErrorString";
 			internal const string FileNotFoundError = "FileNotFoundError";
 
-			// not texts: the folder separator and the two-digit format of the temporary folder names
-			internal const string BackSlash = @"\";
+			// not a text: the two-digit format of the temporary folder names
 			internal const string ValueFormatter = "00";
 		}
 

@@ -115,5 +115,24 @@ namespace MonCtrlLib
 
 			return waitHandle.WaitOne((int)milliseconds) ? 0u : 0x102u;
 		}
+
+		/// <summary>
+		/// Closes a handle that CreateEvent returned.
+		/// </summary>
+		internal static bool CloseHandle(IntPtr handle)
+		{
+			EventWaitHandle waitHandle;
+			lock (events)
+			{
+				if (!events.TryGetValue(handle, out waitHandle))
+				{
+					return false;
+				}
+				events.Remove(handle);
+			}
+
+			waitHandle.Dispose();
+			return true;
+		}
 	}
 }

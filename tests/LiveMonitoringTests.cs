@@ -97,5 +97,22 @@ namespace MonCtrlLib.Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void Start_FailedOnTheServer_StaysIdle()
+		{
+			using (var form = ShowForm(MessageBoxResult.No))
+			{
+				// the signals' drive is gone: the server does not know the items to monitor
+				Assert.True(form.Server.RemoveDrive(form.Server.Drives[0].Name));
+				form.Monitor.ToolboxButtonStartMonitor.PerformClick();
+				Application.DoEvents();
+
+				Assert.Equal(MonitorState.idle, form.Model.MonitorState);
+				Assert.False(form.Server.IsMonitoring);
+				Assert.True(form.Monitor.ToolboxButtonStartMonitor.Enabled);
+				form.Close();
+			}
+		}
 	}
 }
