@@ -138,9 +138,11 @@ namespace MonCtrlLib
                 this.FetchDataIntoDisplayBuffer(-1);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                this.GdSwGeEhmU.Error(ex.ToString());
+                this.wj1wIKuZ2c.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.Error, new Core.Lib.UserControls.MessageWindowServices.DialogConfiguration(ex.Message, "Open Log Files",
+                    Guid.NewGuid(), MessageBoxButton.OK));
             }
 
             this.InitLegend();

@@ -133,6 +133,8 @@ namespace MonCtrlLib
                             // paused above.
                             if (saveFileDialog.FileName.EnglishCompare(string.Empty) == 0)
                             {
+                                if (_deleteSourceFile)
+                                    _fileSystem.File.Delete(_sourceFile);
                                 if (restart)
                                 {
                                     _model.MonitorState = MonitorState.running;
@@ -162,6 +164,8 @@ namespace MonCtrlLib
                                             MessageBoxButton.OK
                                         )
                                     );
+                                    if (_deleteSourceFile)
+                                        _fileSystem.File.Delete(_sourceFile);
                                     if (restart)
                                     {
                                         _model.MonitorState = MonitorState.running;
@@ -233,7 +237,7 @@ namespace MonCtrlLib
                     }
 
                     // The temporary source is deleted only when this method created it, and only
-                    // after the save dialog has been disposed.
+                    // after the save dialog has been disposed or on an early exit above.
                     if (_deleteSourceFile)
                         _fileSystem.File.Delete(_sourceFile);
 
@@ -263,14 +267,14 @@ namespace MonCtrlLib
         /// </summary>
         public bool ExportFile(string sourceFile, string destFile, string comment)
         {
+            string[] tempFile = null;
+            BinaryReader[] signalsFile = null;
             try
             {
                 using (StreamWriter file = (StreamWriter)_fileSystem.File.CreateText(destFile))
                 {
                     file.WriteLine(comment);
                     file.WriteLine(Properties.Resources.Time + string.Concat(_model.Signals.Select(s => "," + s.Name)));
-
-                    string[] tempFile = null;
 
                     int count;
                     int nOfSignals;
@@ -397,7 +401,7 @@ namespace MonCtrlLib
 
                     // One reader per temporary file stays open for the whole row loop, and each
                     // reader advances one double per row.
-                    BinaryReader[] signalsFile = new BinaryReader[tempFile.Length];
+                    signalsFile = new BinaryReader[tempFile.Length];
                     for (int n = 0; n < _model.Signals.Count; n++)
                     {
                         signalsFile[n] = new BinaryReader(_fileSystem.File.Open(tempFile[n], FileMode.Open, FileAccess.Read));
@@ -475,6 +479,13 @@ namespace MonCtrlLib
             {
                 // Errors anywhere in the export end here, including a source that cannot be opened
                 // or a stream that ends before all expected values are read.
+                // The readers and temporary files made so far are released.
+                for (int n = 0; tempFile != null && n < tempFile.Length; n++)
+                {
+                    signalsFile?[n]?.Dispose();
+                    if (tempFile[n] != null)
+                        _fileSystem.File.Delete(tempFile[n]);
+                }
                 _logger.Log(Localization.ExportError + " " + ex.ToString());
                 var _ = _messageWindowService.ShowDialog(
                         DialogType.OK,

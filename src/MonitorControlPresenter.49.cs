@@ -98,6 +98,7 @@ namespace MonCtrlLib
 			double num2 = M5kwR2JPqD.DataLoggerData.samplesets.SampleSet[0].Samples.Length * (long)M5kwR2JPqD.DataLoggerData.sampleInterval_us;
 			double num3 = ((DataloggerConfiguration)M5kwR2JPqD.DataLoggerData.conf).PreTriggerSamples * M5kwR2JPqD.DataLoggerData.sampleInterval_us;
 			M5kwR2JPqD.MonitorSettings.MeasurementDurationInSeconds = (int)((num2 - num3) / 1000000.0);
+			num = num2 / 1000000.0;
 		}
 		else
 		{

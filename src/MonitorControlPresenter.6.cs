@@ -82,7 +82,7 @@ namespace MonCtrlLib
                 endIndex = GetTotalNumberOfSamples() - 1 - VnowwtT27x.HScrollBar.Value;
             else
                 endIndex = GetTotalNumberOfSamples() - 1;
-            if (endIndex <= 0)
+            if (endIndex < 0)
                 return;
 
             int beginIndex = endIndex - M5kwR2JPqD.DisplayBufferLen + 1;
@@ -216,6 +216,7 @@ namespace MonCtrlLib
             }
             catch (Exception ex)
             {
+                reader?.Close();
                 GdSwGeEhmU.Log(TryGetText("Reading monitor data failed.") + "\nDetails: " + ex.Message);
                 wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(string.Concat(new string[] { GetText("Reading monitor data failed."), "\n", TryGetText("This error will now close application."), "\nDetails: ", ex.Message }), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000004"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
             }

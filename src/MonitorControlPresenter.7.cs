@@ -181,15 +181,15 @@ namespace MonCtrlLib
             }
 
             // the filename must contain at least 17 symbols
-            if (path.Length - path.IndexOf(@"\") < 17)
+            if (path.Length - path.LastIndexOf(@"\") < 17)
             {
                 return false;
             }
 
             // take only the filename
-            int filenameIndex = path.IndexOf(@"\") + 1;
+            int filenameIndex = path.LastIndexOf(@"\") + 1;
 
-            while (filenameIndex < path.Length)
+            while (filenameIndex < path.Length && path[filenameIndex] != '.')
             {
                 char digitChar = path[filenameIndex];
                 switch (digitChar)

@@ -20,9 +20,9 @@ namespace MonCtrlLib
             M5kwR2JPqD.FileSavingException = null;
             if (c43wBlxPJP.DriveInfo.New(fileName).AvailableFreeSpace / (1024d * 1024d) - GetTotalSizeOfTemporaryFilesMB() < 100d)
             {
-                GdSwGeEhmU.Error(string.Concat(new string[] { Translate("File "), "", Translate(""), "", M5kwR2JPqD.SaveFileName }));
+                GdSwGeEhmU.Error(string.Concat(new string[] { Translate("File "), "", Translate(""), "", fileName }));
                 wj1wIKuZ2c.ShowDialog(DialogType.Error,
-                    new DialogConfiguration(string.Concat(Translate(""), "", M5kwR2JPqD.SaveFileName, ""), Translate("File "),
+                    new DialogConfiguration(string.Concat(Translate(""), "", fileName, ""), Translate("File "),
                         new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null),
                     null, null);
                 return false;
