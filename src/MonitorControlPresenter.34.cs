@@ -42,7 +42,7 @@ namespace MonCtrlLib
 
             // Bitmap ·  ×à
             Rectangle rect = e.Bounds;
-            using (Bitmap bmp = new Bitmap(rect.Width, rect.Height))
+            using (Bitmap bmp = new Bitmap(Math.Max(rect.Width, 1), rect.Height))
             {
                 TextFormatFlags flags = TextFormatFlags.Default;
 

@@ -106,6 +106,24 @@ namespace MonCtrlLib.Tests
 		}
 
 		[Fact]
+		public void LegendColumnDraggedToZeroWidth_IsDrawnWithoutError()
+		{
+			using (var form = ShowForm(MessageBoxResult.Yes))
+			{
+				Exception error = null;
+				ThreadExceptionEventHandler handler = (s, e) => error = e.Exception;
+				Application.ThreadException += handler;
+				form.Monitor.ListViewLegend.Columns[3].Width = 0;
+				form.Monitor.ListViewLegend.Refresh();
+				Application.DoEvents();
+				Application.ThreadException -= handler;
+
+				Assert.Null(error);
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void LegendMaskColumnOfABitSignal_OpensTheMaskDialogAndStoresTheChosenMask()
 		{
 			using (var form = ShowForm(MessageBoxResult.Yes))
