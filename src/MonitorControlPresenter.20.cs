@@ -43,6 +43,7 @@ namespace MonCtrlLib
         {
           Pen p = new Pen(MonCtrlStyle.TimeScaleLinePen.Color);
           e.Graphics.DrawLine(p, start, end);
+          p.Dispose();
         }
 
         double tv = PixelToTime(start.X);

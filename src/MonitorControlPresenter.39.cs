@@ -122,7 +122,10 @@ namespace MonCtrlLib
             }
 
             Bitmap bitmap = new Bitmap(VnowwtT27x.Width, VnowwtT27x.Height);
-            System.Drawing.Graphics.FromImage(bitmap).CopyFromScreen(VnowwtT27x.PointToScreen(new System.Drawing.Point(0, 0)), new System.Drawing.Point(0, 0), new System.Drawing.Size(VnowwtT27x.Width, VnowwtT27x.Height));
+            using (System.Drawing.Graphics screen = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                screen.CopyFromScreen(VnowwtT27x.PointToScreen(new System.Drawing.Point(0, 0)), new System.Drawing.Point(0, 0), new System.Drawing.Size(VnowwtT27x.Width, VnowwtT27x.Height));
+            }
             if (CopyBitmapToClipboard(bitmap))
             {
                 return;

@@ -79,7 +79,7 @@ namespace MonCtrlLib
                               {
                                    p1 = this.tbimage.GetPixel(j, i);
                                    g = (int)(p1.R * 0.3 + p1.G * 0.59 + p1.B * 0.11);
-                                   this.tbimage.SetPixel(j, i, Color.FromArgb(g, g, g));
+                                   this.tbimage.SetPixel(j, i, Color.FromArgb(p1.A, g, g, g));
                               }
                          }
                     }
@@ -118,6 +118,17 @@ namespace MonCtrlLib
                }
 
                p.Dispose();
+          }
+
+          protected override void OnBackgroundImageChanged(EventArgs e)
+          {
+               if (this.tbimage != null)
+               {
+                    this.tbimage.Dispose();
+                    this.tbimage = null;
+               }
+
+               base.OnBackgroundImageChanged(e);
           }
 
           protected override void Dispose(bool disposing)
