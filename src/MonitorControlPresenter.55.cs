@@ -566,9 +566,10 @@ namespace MonCtrlLib
             }
             else
             {
-                // The level is a fraction of the signal range: level 0.5 on a 0..10 range gives 5,
-                // which is then scaled by pixelSignalScale and shifted by shiftSignalScale.
-                double temp = (adaptee.PrfMeas.trigger.Level * (adaptee.PrfMeas.currentSignal.max_range_Value - adaptee.PrfMeas.currentSignal.min_range_Value) + adaptee.PrfMeas.currentSignal.min_range_Value) * pixelSignalScale - shiftSignalScale;
+                // The level is a fraction of the signal range: level 0.5 on a 0..10 range gives 5 above
+                // the minimum, which is then scaled by pixelSignalScale, shifted by shiftSignalScale and
+                // measured up from chartBottom, as the value labels are.
+                double temp = chartBottom - (adaptee.PrfMeas.trigger.Level * (adaptee.PrfMeas.currentSignal.max_range_Value - adaptee.PrfMeas.currentSignal.min_range_Value) * pixelSignalScale - shiftSignalScale);
                 buffer.DrawLine(style.TriggerPen, leftBorder, (int)temp, rigtBorder, (int)temp);
             }
         }
@@ -671,6 +672,7 @@ namespace MonCtrlLib
                     {
                         buffer.DrawRectangle(rectPen, rect);
                     }
+                    buffer.DrawString(text_X + "\n" + text_Y, style.CursorTextFont, new SolidBrush(rectColor), rect);
                     #endregion
                 }
             }
@@ -698,7 +700,7 @@ namespace MonCtrlLib
                     }
                     CursorValY = yPos - 50;
 
-                    buffer.DrawString("",
+                    buffer.DrawString(text_U,
                                                                                     style.CursorTextFont,
                                                                                     new SolidBrush(style.MeasuringValueTextColor),
                                                                                     CursorValX, CursorValY);
@@ -760,9 +762,9 @@ namespace MonCtrlLib
             buffer.DrawRectangle(new Pen(style.ChartBackGroundColor), leftBorder, topBorder, (chartRight - leftBorder), bottomBorder);
 
             count = 0;
-            // Steps across the plot in (int)pixelTimeScale pixels and draws a vertical grid line
-            // every HorizontalGridLines-th step.
-            for (int i = leftBorder; i < chartRight; i += (int)pixelTimeScale, count++)
+            // Steps across the plot in (int)pixelTimeScale pixels, at least 1, and draws a vertical
+            // grid line every HorizontalGridLines-th step.
+            for (int i = leftBorder; i < chartRight; i += Math.Max(1, (int)pixelTimeScale), count++)
             {
                 if ((count % style.HorizontalGridLines) == 0)
                 {
@@ -783,10 +785,9 @@ namespace MonCtrlLib
 
             #endregion
 
-            // Label step in signal units: one grid spacing converted to units, subtracted from the
-            // range maximum; for range 0..100, chartHeight 400, no shift and 10 lines it is 100 -
-            // 40 * 0.25 = 90.
-            double verticalLineValueOffset = adaptee.PrfMeas.currentSignal.max_range_Value - (double)((chartHeight - shiftSignalScale) / avg_num_of_lines) * ((double)(adaptee.PrfMeas.currentSignal.max_range_Value - adaptee.PrfMeas.currentSignal.min_range_Value) / (double)chartHeight);
+            // Label step in signal units: one grid spacing converted to units; for range 0..100,
+            // chartHeight 400, no shift and 10 lines it is 40 * 0.25 = 10.
+            double verticalLineValueOffset = (double)((chartHeight - shiftSignalScale) / avg_num_of_lines) * ((double)(adaptee.PrfMeas.currentSignal.max_range_Value - adaptee.PrfMeas.currentSignal.min_range_Value) / (double)chartHeight);
 
             // In paused mode the computed step is replaced by a fixed step, chosen from comparing
             // the step with the range maximum.
@@ -800,7 +801,7 @@ namespace MonCtrlLib
                     verticalLineValueOffset_max = -verticalLineValueOffset_max;
                 }
 
-                if (Math.Abs(verticalLineValueOffset_max) - 0.1 > Math.Abs(verticalLineValueOffset_min) && Math.Abs(verticalLineValueOffset_max) + 0.1 < Math.Abs(verticalLineValueOffset_min))
+                if (Math.Abs(verticalLineValueOffset_max) - 0.1 > Math.Abs(verticalLineValueOffset_min) || Math.Abs(verticalLineValueOffset_max) + 0.1 < Math.Abs(verticalLineValueOffset_min))
                 {
                     verticalLineValueOffset = 10.0;
                 }
@@ -913,13 +914,11 @@ namespace MonCtrlLib
             // Draw triggering line
             if (adaptee.PrfMeas.trigger.bTriggering == true)
             {
-                // The trigger line is drawn before the frame and background of the time scale.
+                // The trigger line is drawn before the frame of the time scale.
                 DrawTriggering();
             }
             // Draw the frame of the chart.
             buffer.DrawRectangle(style.TimeScaleLinePen, leftBorder - 2, topBorder - 2, (chartRight - leftBorder) + 4, bottomBorder + 3);
-            // Draw the whole background of the chart.
-            buffer.FillRectangle(new SolidBrush(style.TimeScaleBackgroundColor), leftBorder - 1, topBorder - 1, chartRight - leftBorder, bottomBorder);
 
 
             //calculate the width of a vertical line
@@ -935,7 +934,7 @@ namespace MonCtrlLib
 
             int stringOffset = (int)(verticalLineTimeOffset * pixelTimeScale);
             // Every VerticalGridLines-th step gets a label of count * step, e.g. 5 * 9999 = 49995.
-            for (int i = leftBorder; i < chartRight; i += (int)pixelTimeScale, ++count)
+            for (int i = leftBorder; i < chartRight; i += Math.Max(1, (int)pixelTimeScale), ++count)
             {
                 if (((count) % (int)style.VerticalGridLines) == 0)
                 {
@@ -1002,14 +1001,17 @@ namespace MonCtrlLib
         #region OnPaint
 
         /// <param name="en">Event arguments</param>
-        public void OnPaint(PaintEventArgs en, Graphics Grf, Bitmap DoubleBuffer, Bitmap ChartImg, Bitmap YScaleImg, Bitmap XScaleImg)
+        public void OnPaint(PaintEventArgs en, ref Graphics Grf, ref Bitmap DoubleBuffer, Bitmap ChartImg, Bitmap YScaleImg, ref Bitmap XScaleImg)
         {
 
             // A fresh bitmap the size of the plot area plus 15 pixels is made on each paint; every
             // Draw helper below writes into it through buffer.
             Bitmap ChartImgTmp = new Bitmap((ChartRight - LeftBorder) + 15, ChartBottom - TopBorder);
             Graphics GrfTmp = Graphics.FromImage(ChartImgTmp);
+            buffer?.Dispose();
             buffer = GrfTmp;
+            // Draw the whole background of the chart.
+            buffer.FillRectangle(new SolidBrush(style.TimeScaleBackgroundColor), leftBorder - 1, topBorder - 1, chartRight - leftBorder, bottomBorder);
 
             PrfMeas Prf = adaptee.PrfMeas;
             SignalHandler Sh;
@@ -1076,6 +1078,7 @@ namespace MonCtrlLib
                 buffer.FillEllipse(
                     alarmBrush,
                     new Rectangle(chartRight - 9, topBorder + 7, 6, 6));
+                alarmBrush.Dispose();
             }
 
             // The scales are drawn after the curves, and the cursors, zoom box and tooltip after
@@ -1114,7 +1117,7 @@ namespace MonCtrlLib
 
             Color c = Color.WhiteSmoke;
             SolidBrush b = new SolidBrush(c);
-            coordGraphics.FillRectangle(b, BaseX, BaseY, Theight, YScaleImg.Width);
+            coordGraphics.FillRectangle(b, BaseX, BaseY - Theight, YScaleImg.Width, Theight);
             CordY = chartTop;
 
 
@@ -1124,7 +1127,10 @@ namespace MonCtrlLib
                                                     style.YScaleFont, new SolidBrush(style.YScaleBackgroundColor), 10, CordY);
 
 
-            buffer.DrawImage(ChartImgTmp, LeftBorder, TopBorder);
+            using (Graphics chartGraphics = Graphics.FromImage(ChartImg))
+            {
+                chartGraphics.DrawImage(ChartImgTmp, LeftBorder, TopBorder);
+            }
 
             // From here on buffer points at the Y-scale graphics until the next OnPaint retargets
             // it.
@@ -1142,6 +1148,7 @@ namespace MonCtrlLib
             Graphics XScaleGrf = Graphics.FromImage(XScaleImg);
             XScaleGrf.Clear(style.TimeScaleBackgroundColor);
 
+            b.Dispose();
             b = new SolidBrush(style.ChartBackGroundColor);
             XScaleGrf.FillRectangle(b, LeftBorder, TopBorder - 4, ChartWidth, YScaleHeight - 23);
 
@@ -1230,6 +1237,12 @@ namespace MonCtrlLib
             {
                 Grf.DrawImage(ChartImgTmp, LeftBorder - 2, TopBorder - 2);
             }
+
+            b.Dispose();
+            whitePen.Dispose();
+            XScaleGrf.Dispose();
+            GrfTmp.Dispose();
+            ChartImgTmp.Dispose();
         }
 
         #endregion
@@ -1262,8 +1275,8 @@ namespace MonCtrlLib
             // The width is clamped to at least 1 sample so the division below never works with
             // zero or a negative width.
             ChartWidth = Math.Max(1, adaptee.CurWidthOnRight - adaptee.CurWidthOnLeft);
-            // Samples per pixel: a window of 1000 samples over 500 pixels gives 2.0.
-            PixelTimeScale = (double)ChartWidth / (double)(ChartRight - LeftBorder);
+            // Pixels per sample: a window of 1000 samples over 500 pixels gives 0.5.
+            PixelTimeScale = (double)(ChartRight - LeftBorder) / (double)ChartWidth;
 
             if (adaptee.AutoScale)
             {
