@@ -10,9 +10,9 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LeadingFileConvertingThread()
         {
-            using (var r = new BinaryReader(c43wBlxPJP.File.Open(M5kwR2JPqD.NameOfFileToConvert, FileMode.Open, FileAccess.Read)))
+            using (var r = new BinaryReader(_fileSystem.File.Open(_model.NameOfFileToConvert, FileMode.Open, FileAccess.Read)))
             {
-                using (var w = new BinaryWriter(c43wBlxPJP.File.Open(M5kwR2JPqD.NameOfConvertedFile, FileMode.Create)))
+                using (var w = new BinaryWriter(_fileSystem.File.Open(_model.NameOfConvertedFile, FileMode.Create)))
                 {
                     #region Header
 
@@ -37,11 +37,11 @@ namespace MonCtrlLib
                     var numOfTriggers = r.ReadInt32();
                     var multiplier = r.ReadInt32();
 
-                    w.Write(numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto);
+                    w.Write(numOfSamples * multiplier / _model.LevelToConvertInto);
                     w.Write(startTime);
                     w.Write(numOfChannels);
                     w.Write(numOfTriggers);
-                    w.Write(M5kwR2JPqD.LevelToConvertInto);
+                    w.Write(_model.LevelToConvertInto);
 
                     #endregion
 
@@ -112,13 +112,13 @@ namespace MonCtrlLib
                                 w.Write(r.ReadDouble());
                                 written++;
 
-                                for (var k = 1; k < multiplier / M5kwR2JPqD.LevelToConvertInto; k++)
+                                for (var k = 1; k < multiplier / _model.LevelToConvertInto; k++)
                                 {
                                     w.Write(1.122334455667789e+17);
                                     written++;
                                 }
 
-                                TpZwM7BROv().ReportProgress((int)(100d * ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * numOfChannels)));
+                                GetFileWorker().ReportProgress((int)(100d * ((numOfSamples * multiplier / _model.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / _model.LevelToConvertInto) * numOfChannels)));
                             }
                         }
 
@@ -129,21 +129,21 @@ namespace MonCtrlLib
                             w.Write(r.ReadDouble());
                             written++;
 
-                            for (var k = 1; k < multiplier / M5kwR2JPqD.LevelToConvertInto; k++)
+                            for (var k = 1; k < multiplier / _model.LevelToConvertInto; k++)
                             {
                                 w.Write(1.122334455667789e+17);
                                 written++;
 
-                                TpZwM7BROv().ReportProgress((int)(100d * ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * numOfChannels)));
+                                GetFileWorker().ReportProgress((int)(100d * ((numOfSamples * multiplier / _model.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / _model.LevelToConvertInto) * numOfChannels)));
                             }
                         }
 
-                        while (written < (numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto))
+                        while (written < (numOfSamples * multiplier / _model.LevelToConvertInto))
                         {
                             w.Write(1.122334455667789e+17);
                             written++;
 
-                            TpZwM7BROv().ReportProgress((int)(100d * ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / M5kwR2JPqD.LevelToConvertInto) * numOfChannels)));
+                            GetFileWorker().ReportProgress((int)(100d * ((numOfSamples * multiplier / _model.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / _model.LevelToConvertInto) * numOfChannels)));
                         }
                     }
 
@@ -155,7 +155,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void FileConvertingThread()
         {
-            M5kwR2JPqD.FileConvertingException = null;
+            _model.FileConvertingException = null;
 
             try
             {
@@ -163,15 +163,15 @@ namespace MonCtrlLib
             }
             catch (ThreadAbortException)
             {
-                GdSwGeEhmU.Error(SWmwgar0k3DMIT9jQYS(15438));
+                _logger.Error(SWmwgar0k3DMIT9jQYS(15438));
 
                 return;
             }
             catch (Exception e)
             {
-                GdSwGeEhmU.Error(SWmwgar0k3DMIT9jQYS(15544) + M5kwR2JPqD.NameOfFileToConvert + SWmwgar0k3DMIT9jQYS(10138) + e);
+                _logger.Error(SWmwgar0k3DMIT9jQYS(15544) + _model.NameOfFileToConvert + SWmwgar0k3DMIT9jQYS(10138) + e);
 
-                M5kwR2JPqD.FileConvertingException = e;
+                _model.FileConvertingException = e;
             }
 
             Thread.Sleep(3000);

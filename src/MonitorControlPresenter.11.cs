@@ -19,19 +19,19 @@ namespace MonCtrlLib
 
             if (!new FileInfo(fileName).Exists)
             {
-                GdSwGeEhmU.Info(Constants.FileCantLocatedLazyInitDataExpression + Constants.CollonColonExpression + fileName);
-                wj1wIKuZ2c.ShowDialog(DialogType.Error,
+                _logger.Info(Constants.FileCantLocatedLazyInitDataExpression + Constants.CollonColonExpression + fileName);
+                _messageWindowService.ShowDialog(DialogType.Error,
                     new DialogConfiguration(Constants.FileCantLocatedLazyInitDataExpression + Constants.CollonColonExpression + fileName,
                     Constants.ErrorCaption, new Guid(Constants.FileNotFoundDialogGuid), MessageBoxButton.OK));
                 return false;
             }
 
             var convertedSizeMB = GetFileSizeMB(fileName) * sampleRate / MonitorSettings.SampleInterval;
-            var remainingSpaceMB = (int)(MonitorSetting.GetFreeDiskSpaceMB(c43wBlxPJP.Path.GetPathRoot(c43wBlxPJP.Path.GetFullPath(targetFolder))) - convertedSizeMB);
+            var remainingSpaceMB = (int)(MonitorSetting.GetFreeDiskSpaceMB(_fileSystem.Path.GetPathRoot(_fileSystem.Path.GetFullPath(targetFolder))) - convertedSizeMB);
             if (remainingSpaceMB < 10)
             {
-                GdSwGeEhmU.Info(Constants.NotEnoughDiskSpaceCaption + Constants.NewLineExpression + Constants.NotEnoughDiskSpaceMessage);
-                wj1wIKuZ2c.ShowDialog(DialogType.Error,
+                _logger.Info(Constants.NotEnoughDiskSpaceCaption + Constants.NewLineExpression + Constants.NotEnoughDiskSpaceMessage);
+                _messageWindowService.ShowDialog(DialogType.Error,
                     new DialogConfiguration(Constants.NotEnoughDiskSpaceMessage, Constants.NotEnoughDiskSpaceCaption,
                     new Guid(Constants.NotEnoughDiskSpaceDialogGuid), MessageBoxButton.OK));
                 return false;
@@ -39,19 +39,19 @@ namespace MonCtrlLib
 
             if (remainingSpaceMB < 100)
             {
-                wj1wIKuZ2c.ShowDialog(DialogType.Warning,
+                _messageWindowService.ShowDialog(DialogType.Warning,
                     new DialogConfiguration(Constants.LowDiskSpaceMessage + Constants.SpaceExpression +
                     remainingSpaceMB.ToString() + Constants.SpaceExpression +
                     Constants.MegaByteUnit + Constants.CommaExpression + Constants.ContinueQuestion,
                     Constants.LowDiskSpaceCaption, new Guid(Constants.LowDiskSpaceDialogGuid), MessageBoxButton.YesNo));
-                if (wj1wIKuZ2c.Result == MessageBoxResult.No)
+                if (_messageWindowService.Result == MessageBoxResult.No)
                 {
                     return false;
                 }
             }
 
-            M5kwR2JPqD.NameOfFileToConvert = fileName;
-            M5kwR2JPqD.NameOfConvertedFile = targetFolder;
+            _model.NameOfFileToConvert = fileName;
+            _model.NameOfConvertedFile = targetFolder;
             GetProgressWindow().IsIndeterminate = true;
             GetProgressWindow().Message = Constants.ConvertingData;
             GetProgressWindow().Run(new ThreadStart(FileConvertingThread));
@@ -60,26 +60,26 @@ namespace MonCtrlLib
                 return false;
             }
 
-            if (M5kwR2JPqD.ConvertingException != null)
+            if (_model.ConvertingException != null)
             {
-                GdSwGeEhmU.Info(Constants.ConvertingFailedMessage + Constants.CollonColonExpression + M5kwR2JPqD.ConvertingException?.Message);
-                wj1wIKuZ2c.ShowDialog(DialogType.Error,
+                _logger.Info(Constants.ConvertingFailedMessage + Constants.CollonColonExpression + _model.ConvertingException?.Message);
+                _messageWindowService.ShowDialog(DialogType.Error,
                     new DialogConfiguration(Constants.ConvertingFailedMessage + Constants.DoubleNewLineExpression +
-                    Constants.ErrorDetailExpression + Constants.CollonColonExpression + M5kwR2JPqD.ConvertingException.Message,
+                    Constants.ErrorDetailExpression + Constants.CollonColonExpression + _model.ConvertingException.Message,
                     Constants.ErrorCaption, new Guid(Constants.ConvertingFailedDialogGuid), MessageBoxButton.OK));
                 return false;
             }
 
-            if (!c43wBlxPJP.File.Exists(M5kwR2JPqD.NameOfConvertedFile) || c43wBlxPJP.FileInfo.New(M5kwR2JPqD.NameOfConvertedFile).Length == 0)
+            if (!_fileSystem.File.Exists(_model.NameOfConvertedFile) || _fileSystem.FileInfo.New(_model.NameOfConvertedFile).Length == 0)
             {
-                GdSwGeEhmU.Info(Constants.ConvertingResultErrorMessage);
-                wj1wIKuZ2c.ShowDialog(DialogType.Error,
+                _logger.Info(Constants.ConvertingResultErrorMessage);
+                _messageWindowService.ShowDialog(DialogType.Error,
                     new DialogConfiguration(Constants.ConvertingResultErrorMessage, Constants.ErrorCaption,
                     new Guid(Constants.ConvertingResultErrorDialogGuid), MessageBoxButton.OK));
                 return false;
             }
 
-            M5kwR2JPqD.MonitorState = MonitorState.idle;
+            _model.MonitorState = MonitorState.idle;
             return true;
         }
 
@@ -87,31 +87,31 @@ namespace MonCtrlLib
         {
             get
             {
-                if (M5kwR2JPqD.LoadedNumberofSignals < 0d)
+                if (_model.LoadedNumberofSignals < 0d)
                 {
                     return -1;
                 }
-                if (M5kwR2JPqD.LoadedNumberofSignals > 100d)
+                if (_model.LoadedNumberofSignals > 100d)
                 {
-                    if (VnowwtT27x == null)
+                    if (monitorControl == null)
                     {
                         return -1;
                     }
-                    return VnowwtT27x.PlotPanel.Width + 1;
+                    return monitorControl.PlotPanel.Width + 1;
                 }
-                if (VnowwtT27x == null)
+                if (monitorControl == null)
                 {
                     return -1;
                 }
-                return (int)(M5kwR2JPqD.LoadedNumberofSignals * (VnowwtT27x.PlotPanel.Width / 100d));
+                return (int)(_model.LoadedNumberofSignals * (monitorControl.PlotPanel.Width / 100d));
             }
             set
             {
-                if (VnowwtT27x == null)
+                if (monitorControl == null)
                 {
                     return;
                 }
-                M5kwR2JPqD.LoadedNumberofSignals = 100d * value / VnowwtT27x.PlotPanel.Width;
+                _model.LoadedNumberofSignals = 100d * value / monitorControl.PlotPanel.Width;
             }
         }
 
@@ -119,129 +119,129 @@ namespace MonCtrlLib
         {
             get
             {
-                if (M5kwR2JPqD.DownsampledNumberofSignals < 0d)
+                if (_model.DownsampledNumberofSignals < 0d)
                 {
                     return -1;
                 }
-                if (M5kwR2JPqD.DownsampledNumberofSignals > 100d)
+                if (_model.DownsampledNumberofSignals > 100d)
                 {
-                    if (VnowwtT27x == null)
+                    if (monitorControl == null)
                     {
                         return -1;
                     }
-                    return VnowwtT27x.PlotPanel.Width + 1;
+                    return monitorControl.PlotPanel.Width + 1;
                 }
-                if (VnowwtT27x == null)
+                if (monitorControl == null)
                 {
                     return -1;
                 }
-                return (int)(M5kwR2JPqD.DownsampledNumberofSignals * (VnowwtT27x.PlotPanel.Width / 100d));
+                return (int)(_model.DownsampledNumberofSignals * (monitorControl.PlotPanel.Width / 100d));
             }
             set
             {
-                if (VnowwtT27x == null)
+                if (monitorControl == null)
                 {
                     return;
                 }
-                M5kwR2JPqD.DownsampledNumberofSignals = 100d * value / VnowwtT27x.PlotPanel.Width;
+                _model.DownsampledNumberofSignals = 100d * value / monitorControl.PlotPanel.Width;
             }
         }
 
         public List<ISignal> Signals
         {
-            get { return M5kwR2JPqD.Signals; }
-            set { M5kwR2JPqD.Signals = value; }
+            get { return _model.Signals; }
+            set { _model.Signals = value; }
         }
 
         public List<IArithmeticSignal> ArithmeticSignals
         {
-            get { return M5kwR2JPqD.ArithmeticSignals; }
-            set { M5kwR2JPqD.ArithmeticSignals = value; }
+            get { return _model.ArithmeticSignals; }
+            set { _model.ArithmeticSignals = value; }
         }
 
         private void UpdateFileNameLabel()
         {
             string text;
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData && M5kwR2JPqD.UseMonitorLogger)
+            if (_model.MonitorMode == MonitorMode.OnLineData && _model.UseMonitorLogger)
             {
                 text = Constants.LoggerModeText;
             }
-            else if (M5kwR2JPqD.MonitorMode == MonitorMode.LoggerData)
+            else if (_model.MonitorMode == MonitorMode.LoggerData)
             {
                 text = Constants.LoggerDataModeText;
             }
             else
             {
                 text = Constants.FilesOnMonitorText + Constants.OpenBracket;
-                for (var index = 0; index < M5kwR2JPqD.FilesOnMonitor.Count; index++)
+                for (var index = 0; index < _model.FilesOnMonitor.Count; index++)
                 {
                     if (index > 0)
                     {
                         text += Constants.SpaceExpression;
                     }
 
-                    text += c43wBlxPJP.Path.GetFileName(M5kwR2JPqD.FilesOnMonitor[index]);
+                    text += _fileSystem.Path.GetFileName(_model.FilesOnMonitor[index]);
                 }
 
                 text += Constants.CloseBracket;
             }
 
-            if (text != VnowwtT27x.FileNameLabel.Text)
+            if (text != monitorControl.FileNameLabel.Text)
             {
-                VnowwtT27x.FileNameLabel.Text = text;
-                VnowwtT27x.FileNameLabel.Refresh();
+                monitorControl.FileNameLabel.Text = text;
+                monitorControl.FileNameLabel.Refresh();
             }
         }
 
-        public IMonCtrlStyle MonCtrlStyle => M5kwR2JPqD.MonCtrlStyle;
+        public IMonCtrlStyle MonCtrlStyle => _model.MonCtrlStyle;
 
         public IMonitorSetting MonitorSettings
         {
-            get { return (IMonitorSetting)M5kwR2JPqD.MonitorSettings; }
+            get { return (IMonitorSetting)_model.MonitorSettings; }
             set
             {
-                M5kwR2JPqD.MonitorSettings = value;
-                VnowwtT27x?.Invalidate(true);
+                _model.MonitorSettings = value;
+                monitorControl?.Invalidate(true);
             }
         }
 
-        private bool SignalsFromDevice
+        private bool StopDataReadingThread
         {
             get
             {
-                PTcwtlpw6X.WaitOne();
-                var signalsFromDevice = M5kwR2JPqD.StopDataReadingThread;
-                PTcwtlpw6X.ReleaseMutex();
+                _m.WaitOne();
+                var signalsFromDevice = _model.StopDataReadingThread;
+                _m.ReleaseMutex();
                 return signalsFromDevice;
             }
             set
             {
-                PTcwtlpw6X.WaitOne();
-                M5kwR2JPqD.StopDataReadingThread = value;
-                PTcwtlpw6X.ReleaseMutex();
+                _m.WaitOne();
+                _model.StopDataReadingThread = value;
+                _m.ReleaseMutex();
             }
         }
 
-        public int MaxNumberOfSignals => M5kwR2JPqD.MaxNumberOfSignals;
+        public int MaxNumberOfSignals => _model.MaxNumberOfSignals;
 
         private Cursor HandCursor
         {
             get
             {
-                if (M5kwR2JPqD.HandCursor == null)
+                if (_model.HandCursor == null)
                 {
                     // the pan cursor of the resources
                     {
-                        M5kwR2JPqD.HandCursor = Properties.Resources.cursor_pan;
+                        _model.HandCursor = Properties.Resources.cursor_pan;
                     }
                 }
 
-                return M5kwR2JPqD.HandCursor;
+                return _model.HandCursor;
             }
         }
     }

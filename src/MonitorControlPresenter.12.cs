@@ -27,158 +27,158 @@ namespace MonCtrlLib
         {
             int i;
 
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.IsInitialized)
+            if (_model.IsInitialized)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.PanCursor == null)
+            if (_model.PanCursor == null)
             {
-                M5kwR2JPqD.PanCursor = Properties.Resources.cursor_pan;
+                _model.PanCursor = Properties.Resources.cursor_pan;
             }
 
-            M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+            _model.MonitorMode = MonitorMode.OnLineData;
 
-            M5kwR2JPqD.Samples = new MonitorSampleList();
+            _model.Samples = new MonitorSampleList();
 
             // 基本参数设置
-            M5kwR2JPqD.FilePath = "";
-            M5kwR2JPqD.PointNoZooming = new Point(-1, -1);
-            M5kwR2JPqD.PointZoomStart = M5kwR2JPqD.PointNoZooming;
-            M5kwR2JPqD.PointZooming = M5kwR2JPqD.PointNoZooming;
-            M5kwR2JPqD.PointZoomEnd = M5kwR2JPqD.PointNoZooming;
-            M5kwR2JPqD.PointNoMoving = new Point(-1, -1);
-            M5kwR2JPqD.PointMovingStart = M5kwR2JPqD.PointNoMoving;
-            M5kwR2JPqD.PointMovingEnd = M5kwR2JPqD.PointNoMoving;
+            _model.FilePath = "";
+            _model.PointNoZooming = new Point(-1, -1);
+            _model.PointZoomStart = _model.PointNoZooming;
+            _model.PointZooming = _model.PointNoZooming;
+            _model.PointZoomEnd = _model.PointNoZooming;
+            _model.PointNoMoving = new Point(-1, -1);
+            _model.PointMovingStart = _model.PointNoMoving;
+            _model.PointMovingEnd = _model.PointNoMoving;
 
-            VnowwtT27x.SetStyle(ControlStyles.UserPaint, true);
-            VnowwtT27x.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
-            VnowwtT27x.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
-            VnowwtT27x.SetStyle(ControlStyles.ResizeRedraw, true);
+            monitorControl.SetStyle(ControlStyles.UserPaint, true);
+            monitorControl.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            monitorControl.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            monitorControl.SetStyle(ControlStyles.ResizeRedraw, true);
 
-            VnowwtT27x.horzScale.BorderStyle = BorderStyle.None;
-            VnowwtT27x.chartCtrl.BorderStyle = BorderStyle.Fixed3D;
-            VnowwtT27x.vertScaleLeft.BorderStyle = BorderStyle.None;
-            VnowwtT27x.vertScaleRight.BorderStyle = BorderStyle.None;
-            VnowwtT27x.hScrollBar.Value = 0;
-            VnowwtT27x.vScrollBar.Value = 0;
+            monitorControl.horzScale.BorderStyle = BorderStyle.None;
+            monitorControl.chartCtrl.BorderStyle = BorderStyle.Fixed3D;
+            monitorControl.vertScaleLeft.BorderStyle = BorderStyle.None;
+            monitorControl.vertScaleRight.BorderStyle = BorderStyle.None;
+            monitorControl.hScrollBar.Value = 0;
+            monitorControl.vScrollBar.Value = 0;
 
             // 布置数据显示空间
-            M5kwR2JPqD.PC_list_checkBox = new CheckBox[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_selectBox = new CheckBox[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_channelNumber = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_signalName = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_value = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_unit = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_format = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_maxValue = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_minValue = new Label[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_height = new double[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_change = new double[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_rate = new double[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_average = new double[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_checkBox = new CheckBox[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
-            M5kwR2JPqD.PC_list_selectBox = new CheckBox[M5kwR2JPqD.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_checkBox = new CheckBox[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_selectBox = new CheckBox[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_channelNumber = new Label[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_signalName = new Label[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_value = new Label[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_unit = new Label[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_format = new Label[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_maxValue = new Label[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_minValue = new Label[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_height = new double[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_change = new double[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_rate = new double[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_average = new double[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_checkBox = new CheckBox[_model.CURRENT_CHANNEL_NUMBER];
+            _model.PC_list_selectBox = new CheckBox[_model.CURRENT_CHANNEL_NUMBER];
 
             // 数据列表的行内容
-            for (i = 0; i < M5kwR2JPqD.CURRENT_CHANNEL_NUMBER; i++)
+            for (i = 0; i < _model.CURRENT_CHANNEL_NUMBER; i++)
             {
-                M5kwR2JPqD.PC_list_checkBox[i] = new CheckBox
+                _model.PC_list_checkBox[i] = new CheckBox
                 {
                     Text = (i + 1).ToString()
                 };
-                M5kwR2JPqD.PC_list_checkBox[i].Top = -30;
-                M5kwR2JPqD.PC_list_checkBox[i].Left = 14;
-                M5kwR2JPqD.PC_list_checkBox[i].Height = 14;
-                M5kwR2JPqD.PC_list_checkBox[i].Checked = true;
-                M5kwR2JPqD.PC_list_checkBox[i].Parent = VnowwtT27x.panelChannels;
-                M5kwR2JPqD.PC_list_checkBox[i].CheckedChanged += checkBoxSignal_CheckedChanged;
-                M5kwR2JPqD.PC_list_checkBox[i].AutoSize = true;
+                _model.PC_list_checkBox[i].Top = -30;
+                _model.PC_list_checkBox[i].Left = 14;
+                _model.PC_list_checkBox[i].Height = 14;
+                _model.PC_list_checkBox[i].Checked = true;
+                _model.PC_list_checkBox[i].Parent = monitorControl.panelChannels;
+                _model.PC_list_checkBox[i].CheckedChanged += checkBoxSignal_CheckedChanged;
+                _model.PC_list_checkBox[i].AutoSize = true;
 
-                M5kwR2JPqD.PC_list_selectBox[i] = new CheckBox
+                _model.PC_list_selectBox[i] = new CheckBox
                 {
                     Text = (i + 1).ToString()
                 };
-                M5kwR2JPqD.PC_list_selectBox[i].Top = -30;
-                M5kwR2JPqD.PC_list_selectBox[i].Left = 14;
-                M5kwR2JPqD.PC_list_selectBox[i].Height = 14;
-                M5kwR2JPqD.PC_list_selectBox[i].Checked = true;
-                M5kwR2JPqD.PC_list_selectBox[i].Parent = VnowwtT27x.panelChannels;
-                M5kwR2JPqD.PC_list_selectBox[i].CheckedChanged += control_Changed;
-                M5kwR2JPqD.PC_list_selectBox[i].AutoSize = true;
+                _model.PC_list_selectBox[i].Top = -30;
+                _model.PC_list_selectBox[i].Left = 14;
+                _model.PC_list_selectBox[i].Height = 14;
+                _model.PC_list_selectBox[i].Checked = true;
+                _model.PC_list_selectBox[i].Parent = monitorControl.panelChannels;
+                _model.PC_list_selectBox[i].CheckedChanged += control_Changed;
+                _model.PC_list_selectBox[i].AutoSize = true;
 
-                M5kwR2JPqD.PC_list_channelNumber[i] = new Label
+                _model.PC_list_channelNumber[i] = new Label
                 {
-                    Parent = VnowwtT27x.panelChannels,
+                    Parent = monitorControl.panelChannels,
                     TextAlign = ContentAlignment.MiddleCenter
                 };
-                M5kwR2JPqD.PC_list_channelNumber[i].MouseDown += ChannelLabel_MouseDown;
+                _model.PC_list_channelNumber[i].MouseDown += ChannelLabel_MouseDown;
 
-                M5kwR2JPqD.PC_list_signalName[i] = new Label
+                _model.PC_list_signalName[i] = new Label
                 {
-                    Parent = VnowwtT27x.panelChannels,
+                    Parent = monitorControl.panelChannels,
                     TextAlign = ContentAlignment.MiddleCenter
                 };
-                M5kwR2JPqD.PC_list_signalName[i].MouseDown += ChannelLabel_MouseDown;
+                _model.PC_list_signalName[i].MouseDown += ChannelLabel_MouseDown;
 
-                M5kwR2JPqD.PC_list_value[i] = new Label
+                _model.PC_list_value[i] = new Label
                 {
-                    Parent = VnowwtT27x.panelChannels,
+                    Parent = monitorControl.panelChannels,
                     TextAlign = ContentAlignment.MiddleCenter
                 };
-                M5kwR2JPqD.PC_list_value[i].MouseDown += ChannelLabel_MouseDown;
+                _model.PC_list_value[i].MouseDown += ChannelLabel_MouseDown;
 
-                M5kwR2JPqD.PC_list_unit[i] = new Label
+                _model.PC_list_unit[i] = new Label
                 {
-                    Parent = VnowwtT27x.panelChannels,
+                    Parent = monitorControl.panelChannels,
                     TextAlign = ContentAlignment.MiddleCenter
                 };
-                M5kwR2JPqD.PC_list_unit[i].MouseDown += ChannelLabel_MouseDown;
+                _model.PC_list_unit[i].MouseDown += ChannelLabel_MouseDown;
 
-                M5kwR2JPqD.PC_list_format[i] = new Label
+                _model.PC_list_format[i] = new Label
                 {
-                    Parent = VnowwtT27x.panelStatistic,
+                    Parent = monitorControl.panelStatistic,
                     TextAlign = ContentAlignment.MiddleLeft
                 };
 
-                M5kwR2JPqD.PC_list_maxValue[i] = new Label
+                _model.PC_list_maxValue[i] = new Label
                 {
-                    Parent = VnowwtT27x.panelStatistic,
+                    Parent = monitorControl.panelStatistic,
                     TextAlign = ContentAlignment.MiddleLeft
                 };
 
-                M5kwR2JPqD.PC_list_minValue[i] = new Label
+                _model.PC_list_minValue[i] = new Label
                 {
-                    Parent = VnowwtT27x.panelStatistic,
+                    Parent = monitorControl.panelStatistic,
                     TextAlign = ContentAlignment.MiddleLeft
                 };
 
-                M5kwR2JPqD.PC_list_height[i] = 0d;
-                M5kwR2JPqD.PC_list_change[i] = 0d;
-                M5kwR2JPqD.PC_list_height[i] = 0d;
-                M5kwR2JPqD.PC_list_change[i] = 0d;
-                M5kwR2JPqD.PC_list_rate[i] = 0d;
-                M5kwR2JPqD.PC_list_average[i] = 0d;
-                M5kwR2JPqD.PC_list_rate[i] = 0d;
-                M5kwR2JPqD.PC_list_average[i] = 0d;
+                _model.PC_list_height[i] = 0d;
+                _model.PC_list_change[i] = 0d;
+                _model.PC_list_height[i] = 0d;
+                _model.PC_list_change[i] = 0d;
+                _model.PC_list_rate[i] = 0d;
+                _model.PC_list_average[i] = 0d;
+                _model.PC_list_rate[i] = 0d;
+                _model.PC_list_average[i] = 0d;
             }
 
-            VnowwtT27x.checkBoxSignalVisible.Checked = true;
+            monitorControl.checkBoxSignalVisible.Checked = true;
 
-            M5kwR2JPqD.TitleLabel.BackColor = Color.Transparent;
-            M5kwR2JPqD.TitleLabel.Font = new Font("", 10f, FontStyle.Bold);
-            M5kwR2JPqD.TitleLabel.TextAlign = ContentAlignment.MiddleLeft;
-            M5kwR2JPqD.TitleLabel.BringToFront();
+            _model.TitleLabel.BackColor = Color.Transparent;
+            _model.TitleLabel.Font = new Font("", 10f, FontStyle.Bold);
+            _model.TitleLabel.TextAlign = ContentAlignment.MiddleLeft;
+            _model.TitleLabel.BringToFront();
 
             fill_combo_line_style();
             fill_combo_line_width();
@@ -191,27 +191,27 @@ namespace MonCtrlLib
             // ------------ 设置自定义监控和数据统计的监听事件
             var thread = new Thread(MonitorDataLoop);
             thread.Priority = ThreadPriority.Normal;
-            M5kwR2JPqD.DataReadingThread = thread;
+            _model.DataReadingThread = thread;
 
-            VnowwtT27x.labelScaleXUnit.Text = GetLangString("");
+            monitorControl.labelScaleXUnit.Text = GetLangString("");
 
-            if (M5kwR2JPqD.ComposerVersion == ComposerVersion.Pro)
+            if (_model.ComposerVersion == ComposerVersion.Pro)
             {
-                M5kwR2JPqD.UseMonitorLogger = OnLoadDataLoggerProperties();
+                _model.UseMonitorLogger = OnLoadDataLoggerProperties();
             }
             else
             {
-                M5kwR2JPqD.UseMonitorLogger = false;
+                _model.UseMonitorLogger = false;
             }
 
-            M5kwR2JPqD.DataReadingThread.Start();
-            M5kwR2JPqD.IsInitialized = true;
+            _model.DataReadingThread.Start();
+            _model.IsInitialized = true;
 
-            ZoomDialog.MonitorCtrl = VnowwtT27x;
+            ZoomDialog.MonitorCtrl = monitorControl;
             ZoomDialog.Show();
             ZoomDialog.Hide();
 
-            VnowwtT27x.paintTimer.Enabled = true;
+            monitorControl.paintTimer.Enabled = true;
 
             ReadDefaultConfiguration();
         }
@@ -258,10 +258,10 @@ namespace MonCtrlLib
                 }
             }
 
-            M5kwR2JPqD.DataLogger = cur_drive.GetDataLogger();
+            _model.DataLogger = cur_drive.GetDataLogger();
 
             // 如果没有采集器
-            if (M5kwR2JPqD.DataLogger == null)
+            if (_model.DataLogger == null)
             {
                 return OPCServer.InitMonitoringBuffers(0u);
             }

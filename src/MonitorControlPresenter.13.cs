@@ -9,53 +9,53 @@ namespace MonCtrlLib
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void Start()
     {
-      if (VnowwtT27x == null)
+      if (monitorControl == null)
       {
         return;
       }
 
-      M5kwR2JPqD.ToolTip.AutoPopDelay = 5000;
-      M5kwR2JPqD.ToolTip.InitialDelay = 1000;
-      M5kwR2JPqD.ToolTip.ReshowDelay = 500;
-      M5kwR2JPqD.ToolTip.ShowAlways = true;
-      M5kwR2JPqD.ToolTip.RemoveAll();
+      _model.ToolTip.AutoPopDelay = 5000;
+      _model.ToolTip.InitialDelay = 1000;
+      _model.ToolTip.ReshowDelay = 500;
+      _model.ToolTip.ShowAlways = true;
+      _model.ToolTip.RemoveAll();
 
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonOpenFile, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonAutoScale, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonSignalList, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboActiveSignal, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboLineWidth, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboLineStyle, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonZoom, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.miniToolboxButtonResetZoom, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonResetZoom, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonPauseMonitor, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonSearchBackwards, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonSearchForwards, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonOpenLegend, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonCloseLegend, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonStopMonitor, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonSaveFile, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonMonitorConfiguration, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonChartConfiguration, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonShowMeasuringPoints, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonShowValues, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.comboSignal, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonArithmeticSignals, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonChangeDrive, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonCopyToClipboard, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonExport, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonAddSignal, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonStartMonitor, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.miniToolboxButtonStartMonitor, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.miniToolboxButtonPauseMonitor, "".Translate());
-      M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.miniToolboxButtonStopMonitor, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonOpenFile, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonAutoScale, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonSignalList, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.comboActiveSignal, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.comboLineWidth, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.comboLineStyle, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonZoom, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.miniToolboxButtonResetZoom, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonResetZoom, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonPauseMonitor, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonSearchBackwards, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonSearchForwards, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonOpenLegend, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonCloseLegend, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonStopMonitor, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonSaveFile, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonMonitorConfiguration, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonChartConfiguration, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonShowMeasuringPoints, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonShowValues, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.comboSignal, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonArithmeticSignals, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonChangeDrive, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonCopyToClipboard, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonExport, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonAddSignal, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.toolboxButtonStartMonitor, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.miniToolboxButtonStartMonitor, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.miniToolboxButtonPauseMonitor, "".Translate());
+      _model.ToolTip.SetToolTip(monitorControl.miniToolboxButtonStopMonitor, "".Translate());
     }
     
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void MonitorControl_Paint(Object sender, PaintEventArgs e)
     {
-      if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsLocked)
+      if (monitorControl == null || _disposed || _model.IsLocked)
       {
         return;
       }
@@ -65,67 +65,67 @@ namespace MonCtrlLib
         return;
       }
 
-      if (M5kwR2JPqD.BackgroundBrush == null)
+      if (_model.BackgroundBrush == null)
       {
-        M5kwR2JPqD.BackgroundBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
+        _model.BackgroundBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
       }
 
       e.Graphics.FillRectangle
       (
-        M5kwR2JPqD.BackgroundBrush,
+        _model.BackgroundBrush,
         0,
         0,
-        VnowwtT27x.Width,
-        VnowwtT27x.Height
+        monitorControl.Width,
+        monitorControl.Height
       );
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void panelToolbox_Click(Object sender, EventArgs e)
     {
-      if (VnowwtT27x == null)
+      if (monitorControl == null)
       {
         return;
       }
 
-      if (hG8wK8s3FD || M5kwR2JPqD.IsLocked)
+      if (_disposed || _model.IsLocked)
       {
         return;
       }
 
-      VnowwtT27x.panelToolbox.Focus();
+      monitorControl.panelToolbox.Focus();
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void panelMonitorControls_Click(Object sender, EventArgs e)
     {
-      if (VnowwtT27x == null)
+      if (monitorControl == null)
       {
         return;
       }
 
-      if (hG8wK8s3FD || M5kwR2JPqD.IsLocked)
+      if (_disposed || _model.IsLocked)
       {
         return;
       }
 
-      VnowwtT27x.panelMonitorControls.Focus();
+      monitorControl.panelMonitorControls.Focus();
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void panelActiveSignal_Click(Object sender, EventArgs e)
     {
-      if (VnowwtT27x == null)
+      if (monitorControl == null)
       {
         return;
       }
 
-      if (hG8wK8s3FD || M5kwR2JPqD.IsLocked)
+      if (_disposed || _model.IsLocked)
       {
         return;
       }
 
-      VnowwtT27x.panelActiveSignal.Focus();
+      monitorControl.panelActiveSignal.Focus();
     }
 
 
@@ -133,24 +133,24 @@ namespace MonCtrlLib
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void MonitorControl_MouseDown(Object sender, MouseEventArgs e)
     {
-      if (hG8wK8s3FD)
+      if (_disposed)
       {
         return;
       }
 
-      if (M5kwR2JPqD.IsLocked)
+      if (_model.IsLocked)
       {
         return;
       }
-      VnowwtT27x.panelMonitorControls.Focus();
+      monitorControl.panelMonitorControls.Focus();
     }
 
     public int XAxisLength
     {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-      get => M5kwR2JPqD.XAxisLength;
+      get => _model.XAxisLength;
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-      set => M5kwR2JPqD.XAxisLength = value;
+      set => _model.XAxisLength = value;
     }
   }
 }

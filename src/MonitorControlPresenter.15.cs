@@ -7,40 +7,40 @@ namespace MonCtrlLib
   {
     public double[] ActualMin
     {
-      get { return M5kwR2JPqD.ActualMin; }
-      set { M5kwR2JPqD.ActualMin = value; }
+      get { return _model.ActualMin; }
+      set { _model.ActualMin = value; }
     }
 
     public double[] ActualMax
     {
-      get { return M5kwR2JPqD.ActualMax; }
-      set { M5kwR2JPqD.ActualMax = value; }
+      get { return _model.ActualMax; }
+      set { _model.ActualMax = value; }
     }
 
     public bool ShowMeasuringPoints
     {
-      get { return M5kwR2JPqD.ShowMeasuringPoints; }
-      set { M5kwR2JPqD.ShowMeasuringPoints = value; }
+      get { return _model.ShowMeasuringPoints; }
+      set { _model.ShowMeasuringPoints = value; }
     }
 
     public bool ShowMeasuringPointValues
     {
-      get { return M5kwR2JPqD.ShowMeasuringPointValues; }
-      set { M5kwR2JPqD.ShowMeasuringPointValues = value; }
+      get { return _model.ShowMeasuringPointValues; }
+      set { _model.ShowMeasuringPointValues = value; }
     }
 
     private double StepSize()
     {
-      if (VnowwtT27x == null)
+      if (monitorControl == null)
         return 1;
 
-      return 1e6 * MonCtrlStyle.TimeScaleLength / (M5kwR2JPqD.Acquisition.SampleInterval *
-        ZoomDialog.ZoomFactorX * VnowwtT27x.ClientArea.Width);
+      return 1e6 * MonCtrlStyle.TimeScaleLength / (_model.Acquisition.SampleInterval *
+        ZoomDialog.ZoomFactorX * monitorControl.ClientArea.Width);
     }
 
     private double StepSizeOversampling()
     {
-      return 1e6 * MonCtrlStyle.TimeScaleLength / (M5kwR2JPqD.Acquisition.SampleInterval *
+      return 1e6 * MonCtrlStyle.TimeScaleLength / (_model.Acquisition.SampleInterval *
         ZoomDialog.ZoomFactorX);
     }
 
@@ -54,15 +54,15 @@ namespace MonCtrlLib
              top,
              bottom;
 
-      if (VnowwtT27x == null)
+      if (monitorControl == null)
         return 0;
 
-      if (M5kwR2JPqD.Signals.Count == 0)
+      if (_model.Signals.Count == 0)
         return 0;
 
-      o = ZoomDialog.ZoomFactorY * VnowwtT27x.ClientArea.Height;
+      o = ZoomDialog.ZoomFactorY * monitorControl.ClientArea.Height;
       s = ActualMax[c] - ActualMin[c];
-      x = VnowwtT27x.VScrollBar.Value;
+      x = monitorControl.VScrollBar.Value;
       y = ActualMin[c];
       max = ActualMax[c];
 
@@ -79,8 +79,8 @@ namespace MonCtrlLib
           y = bottom;
       }
 
-      return y + (max - y) * (VnowwtT27x.ClientArea.Height - e) /
-        VnowwtT27x.ClientArea.Height;
+      return y + (max - y) * (monitorControl.ClientArea.Height - e) /
+        monitorControl.ClientArea.Height;
     }
 
     private double TimeAtPositionFloor(double c)
@@ -90,17 +90,17 @@ namespace MonCtrlLib
 
       e = TimeAtPosition(c);
 
-      if (M5kwR2JPqD.Acquisition.SampleInterval % 1000000 == 0)
+      if (_model.Acquisition.SampleInterval % 1000000 == 0)
         o = 0;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 100000 == 0)
+      else if (_model.Acquisition.SampleInterval % 100000 == 0)
         o = 10;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 10000 == 0)
+      else if (_model.Acquisition.SampleInterval % 10000 == 0)
         o = 100;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 1000 == 0)
+      else if (_model.Acquisition.SampleInterval % 1000 == 0)
         o = 1000;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 100 == 0)
+      else if (_model.Acquisition.SampleInterval % 100 == 0)
         o = 10000;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 10 == 0)
+      else if (_model.Acquisition.SampleInterval % 10 == 0)
         o = 100000;
       else
         o = 1000000;
@@ -123,17 +123,17 @@ namespace MonCtrlLib
 
       e = TimeAtPosition(c);
 
-      if (M5kwR2JPqD.Acquisition.SampleInterval % 1000000 == 0)
+      if (_model.Acquisition.SampleInterval % 1000000 == 0)
         o = 0;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 100000 == 0)
+      else if (_model.Acquisition.SampleInterval % 100000 == 0)
         o = 10;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 10000 == 0)
+      else if (_model.Acquisition.SampleInterval % 10000 == 0)
         o = 100;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 1000 == 0)
+      else if (_model.Acquisition.SampleInterval % 1000 == 0)
         o = 1000;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 100 == 0)
+      else if (_model.Acquisition.SampleInterval % 100 == 0)
         o = 10000;
-      else if (M5kwR2JPqD.Acquisition.SampleInterval % 10 == 0)
+      else if (_model.Acquisition.SampleInterval % 10 == 0)
         o = 100000;
       else
         o = 1000000;
@@ -156,21 +156,21 @@ namespace MonCtrlLib
              s,
              x;
 
-      if (VnowwtT27x == null)
+      if (monitorControl == null)
         return 0;
 
       e = 0;
 
-      if (VnowwtT27x.HScrollBar.Enabled)
-        e = VnowwtT27x.HScrollBar.Value;
+      if (monitorControl.HScrollBar.Enabled)
+        e = monitorControl.HScrollBar.Value;
 
       o = 1e6;
       s = GetTotalNumberOfSamples();
       x = MonCtrlStyle.TimeScaleLength;
 
-      return M5kwR2JPqD.Acquisition.SampleInterval * (s - 1 - e) / o -
-        (VnowwtT27x.ClientArea.Width - c) * x /
-        (VnowwtT27x.ClientArea.Width * ZoomDialog.ZoomFactorX);
+      return _model.Acquisition.SampleInterval * (s - 1 - e) / o -
+        (monitorControl.ClientArea.Width - c) * x /
+        (monitorControl.ClientArea.Width * ZoomDialog.ZoomFactorX);
     }
 
     private void UpdateActualRanges()
@@ -178,17 +178,17 @@ namespace MonCtrlLib
       int c;
       double e;
 
-      for (c = 0; c < M5kwR2JPqD.MaxNumberOfSignals && c < M5kwR2JPqD.Signals.Count; c++)
+      for (c = 0; c < _model.MaxNumberOfSignals && c < _model.Signals.Count; c++)
       {
-        if (M5kwR2JPqD.MeasuredMin[c] > M5kwR2JPqD.MeasuredMax[c])
+        if (_model.MeasuredMin[c] > _model.MeasuredMax[c])
           UpdateMeasuredRange(c);
 
-        if (M5kwR2JPqD.MeasuredMin[c] > M5kwR2JPqD.MeasuredMax[c])
+        if (_model.MeasuredMin[c] > _model.MeasuredMax[c])
           continue;
 
-        e = M5kwR2JPqD.MeasuredMax[c] - M5kwR2JPqD.MeasuredMin[c];
-        ActualMin[c] = M5kwR2JPqD.MeasuredMin[c] - 0.01 * e;
-        ActualMax[c] = M5kwR2JPqD.MeasuredMax[c] + 0.01 * e;
+        e = _model.MeasuredMax[c] - _model.MeasuredMin[c];
+        ActualMin[c] = _model.MeasuredMin[c] - 0.01 * e;
+        ActualMax[c] = _model.MeasuredMax[c] + 0.01 * e;
 
         e = ActualMax[c] - ActualMin[c];
 
@@ -205,25 +205,25 @@ namespace MonCtrlLib
       int e,
           o;
 
-      if (M5kwR2JPqD.DisplayBufferDataCounter == 0)
+      if (_model.DisplayBufferDataCounter == 0)
         return;
 
-      M5kwR2JPqD.MeasuredMin[c] = 9.99999e9;
-      M5kwR2JPqD.MeasuredMax[c] = -9.99999e9;
+      _model.MeasuredMin[c] = 9.99999e9;
+      _model.MeasuredMax[c] = -9.99999e9;
 
-      o = M5kwR2JPqD.DisplayBufferFillIndex - 1;
-      e = M5kwR2JPqD.DisplayBufferDataCounter;
+      o = _model.DisplayBufferFillIndex - 1;
+      e = _model.DisplayBufferDataCounter;
 
       while (e > 0)
       {
         if (o < 0)
-          o = M5kwR2JPqD.DisplayBufferLen - 1;
+          o = _model.DisplayBufferLen - 1;
 
-        if (M5kwR2JPqD.Buffer[c, o] > M5kwR2JPqD.MeasuredMax[c])
-          M5kwR2JPqD.MeasuredMax[c] = M5kwR2JPqD.Buffer[c, o];
+        if (_model.Buffer[c, o] > _model.MeasuredMax[c])
+          _model.MeasuredMax[c] = _model.Buffer[c, o];
 
-        if (M5kwR2JPqD.Buffer[c, o] < M5kwR2JPqD.MeasuredMin[c])
-          M5kwR2JPqD.MeasuredMin[c] = M5kwR2JPqD.Buffer[c, o];
+        if (_model.Buffer[c, o] < _model.MeasuredMin[c])
+          _model.MeasuredMin[c] = _model.Buffer[c, o];
 
         o--;
         e--;
@@ -283,8 +283,8 @@ namespace MonCtrlLib
     {
       int e;
 
-      for (e = 0; e < M5kwR2JPqD.Signals.Count; e++)
-        if (M5kwR2JPqD.Signals[e].Pen.Color == c)
+      for (e = 0; e < _model.Signals.Count; e++)
+        if (_model.Signals[e].Pen.Color == c)
           return true;
 
       return false;

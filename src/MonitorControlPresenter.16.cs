@@ -42,11 +42,11 @@ namespace MonCtrlLib
             #region Variable initialization
 
             PerformanceMeasure performanceMeasure = new PerformanceMeasure();
-            int msInterval = M5kwR2JPqD.MonitorSettings.SampleInterval;
+            int msInterval = _model.MonitorSettings.SampleInterval;
             long Querycounter = 0;
-            cmdLineup = new ushort[M5kwR2JPqD.MaxSignals];
-            uint[] rawData = new uint[M5kwR2JPqD.MaxSignals];
-            double[] rSignalData = new double[M5kwR2JPqD.MaxSignals];
+            cmdLineup = new ushort[_model.MaxSignals];
+            uint[] rawData = new uint[_model.MaxSignals];
+            double[] rSignalData = new double[_model.MaxSignals];
 
             #endregion
 
@@ -58,30 +58,30 @@ namespace MonCtrlLib
             {
                 // Samples are delivered by the Composer Data Server
                 long lastSlot = 0;
-                while (!XQMOQZCb7L())
+                while (!IsStopRequested())
                 {
                     if (PauseDataReading)
                     {
                         Thread.Sleep(100);
                         continue;
                     }
-                    if (M5kwR2JPqD.IsDemoOrOffLine || OPCServer == null)
+                    if (_model.IsDemoOrOffLine || OPCServer == null)
                     {
                         Thread.Sleep(100);
                         // the host sets OPCServer and IsDemoOrOffLine once the server is connected
                         continue;
                     }
-                    if (XQMOQZCb7L())
+                    if (IsStopRequested())
                     {
                         break;
                     }
 
-                    bool collecting = M5kwR2JPqD.Signals.Count > 0
-                        && (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused);
+                    bool collecting = _model.Signals.Count > 0
+                        && (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused);
 
                     MonitorSampleList monitorSampleList = new MonitorSampleList(); // Samples from Composer Data Server
                     OPCServer.GetMonitoringSamples(ref monitorSampleList);
-                    M5kwR2JPqD.Samples = monitorSampleList;
+                    _model.Samples = monitorSampleList;
 
                     if (collecting)
                     {
@@ -94,7 +94,7 @@ namespace MonCtrlLib
 
                             // Latest timestamp of all signals holding data
                             long sampleSetTimestamp = 0;
-                            for (int s = 0; s < container.SampleSet.Length && s < M5kwR2JPqD.Signals.Count; s++)
+                            for (int s = 0; s < container.SampleSet.Length && s < _model.Signals.Count; s++)
                             {
                                 if (!container.SampleSet[s].NoData && container.SampleSet[s].TimeStamps > sampleSetTimestamp)
                                 {
@@ -108,11 +108,11 @@ namespace MonCtrlLib
 
                             if (Querycounter == 0)
                             {
-                                lastSlot = sampleSetTimestamp / (10 * M5kwR2JPqD.MonitorSettings.SampleInterval);
+                                lastSlot = sampleSetTimestamp / (10 * _model.MonitorSettings.SampleInterval);
                             }
-                            long currentSlot = sampleSetTimestamp / (10 * M5kwR2JPqD.MonitorSettings.SampleInterval);
+                            long currentSlot = sampleSetTimestamp / (10 * _model.MonitorSettings.SampleInterval);
 
-                            for (int i = 0; i < container.SampleSet.Length && i < M5kwR2JPqD.Signals.Count; i++)
+                            for (int i = 0; i < container.SampleSet.Length && i < _model.Signals.Count; i++)
                             {
                                 rSignalData[i] = InvalidSignalValue;
                             }
@@ -121,17 +121,17 @@ namespace MonCtrlLib
                             while (lastSlot < currentSlot - 1)
                             {
                                 lastSlot++;
-                                if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+                                if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
                                 {
-                                    MTNV41YJ0w(rSignalData, M5kwR2JPqD.Signals.Count, false);
-                                    JmCVLl37LF(rSignalData, M5kwR2JPqD.Signals.Count);
+                                    savePeriodicalyMonitoredData(rSignalData, _model.Signals.Count, false);
+                                    SignalArithmeticCalculation(rSignalData, _model.Signals.Count);
                                     Querycounter++;
                                 }
                             }
                             lastSlot++;
 
                             bool hasNewData = false;
-                            for (int i = 0; i < container.SampleSet.Length && i < M5kwR2JPqD.Signals.Count; i++)
+                            for (int i = 0; i < container.SampleSet.Length && i < _model.Signals.Count; i++)
                             {
                                 if (container.SampleSet[i].NoData)
                                 {
@@ -145,11 +145,11 @@ namespace MonCtrlLib
                                 }
                             }
 
-                            if ((M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+                            if ((_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
                                 && (hasNewData || Querycounter > 0))
                             {
-                                MTNV41YJ0w(rSignalData, M5kwR2JPqD.Signals.Count, false);
-                                JmCVLl37LF(rSignalData, M5kwR2JPqD.Signals.Count);
+                                savePeriodicalyMonitoredData(rSignalData, _model.Signals.Count, false);
+                                SignalArithmeticCalculation(rSignalData, _model.Signals.Count);
                                 Querycounter++;
                             }
                         }
@@ -165,14 +165,14 @@ namespace MonCtrlLib
             else
             {
                 // Main loop: Read the Program variables with a predefined interval until signalled to end
-                while (!XQMOQZCb7L())
+                while (!IsStopRequested())
                 {
                     // Wait for the next interval
-                    while (performanceMeasure.GetElapsedTime() < (Querycounter + 1) * M5kwR2JPqD.MonitorSettings.SampleInterval / 1000d && !XQMOQZCb7L())
+                    while (performanceMeasure.GetElapsedTime() < (Querycounter + 1) * _model.MonitorSettings.SampleInterval / 1000d && !IsStopRequested())
                     {
-                        if (msInterval != M5kwR2JPqD.MonitorSettings.SampleInterval)
+                        if (msInterval != _model.MonitorSettings.SampleInterval)
                         {
-                            msInterval = M5kwR2JPqD.MonitorSettings.SampleInterval;
+                            msInterval = _model.MonitorSettings.SampleInterval;
                             performanceMeasure.Reset();
                             Querycounter = 0;
                         }
@@ -181,40 +181,40 @@ namespace MonCtrlLib
                     Querycounter++;
 
                     // Missed intervals are passed on as invalid values
-                    while (performanceMeasure.GetElapsedTime() > (Querycounter + 1) * M5kwR2JPqD.MonitorSettings.SampleInterval / 1000d && !XQMOQZCb7L())
+                    while (performanceMeasure.GetElapsedTime() > (Querycounter + 1) * _model.MonitorSettings.SampleInterval / 1000d && !IsStopRequested())
                     {
                         Querycounter++;
-                        for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                        for (int i = 0; i < _model.Signals.Count; i++)
                         {
                             rSignalData[i] = InvalidSignalValue;
                         }
-                        if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+                        if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
                         {
-                            MTNV41YJ0w(rSignalData, M5kwR2JPqD.Signals.Count, false);
-                            JmCVLl37LF(rSignalData, M5kwR2JPqD.Signals.Count);
+                            savePeriodicalyMonitoredData(rSignalData, _model.Signals.Count, false);
+                            SignalArithmeticCalculation(rSignalData, _model.Signals.Count);
                         }
                     }
 
-                    if (XQMOQZCb7L())
+                    if (IsStopRequested())
                     {
                         break;
                     }
-                    if (M5kwR2JPqD.Signals.Count <= 0)
+                    if (_model.Signals.Count <= 0)
                     {
                         continue;
                     }
 
                     #region  Read data in cmdLineup and parse it signalwise to fulfill Signals-Interface
-                    if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+                    if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
                     {
-                        for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                        for (int i = 0; i < _model.Signals.Count; i++)
                         {
                             rSignalData[i] = InvalidSignalValue;
                         }
 
                         List<bool> cmdItemIndexReadCompleted = new List<bool>();
                         bool allItemsRead = true;
-                        for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                        for (int i = 0; i < _model.Signals.Count; i++)
                         {
                             cmdItemIndexReadCompleted.Add(false);
                             allItemsRead = false;
@@ -223,7 +223,7 @@ namespace MonCtrlLib
                         // Signals of the same group are read with one request
                         while (!allItemsRead)
                         {
-                            for (int i = 0; i < M5kwR2JPqD.MaxSignals; i++)
+                            for (int i = 0; i < _model.MaxSignals; i++)
                             {
                                 cmdLineup[i] = 0;
                             }
@@ -240,22 +240,22 @@ namespace MonCtrlLib
                                 {
                                     groupIndex = i;
                                 }
-                                if (M5kwR2JPqD.Signals[groupIndex].AppParameterDto.Area == M5kwR2JPqD.Signals[i].AppParameterDto.Area)
+                                if (_model.Signals[groupIndex].AppParameterDto.Area == _model.Signals[i].AppParameterDto.Area)
                                 {
                                     cmdItemIndexReadCompleted[i] = true;
-                                    cmdLineup[cmdLineupLen] = (ushort)M5kwR2JPqD.Signals[i].AppParameterDto.Offset;
+                                    cmdLineup[cmdLineupLen] = (ushort)_model.Signals[i].AppParameterDto.Offset;
                                     cmdLineupLen++;
                                 }
                             }
 
-                            if (OPCServer.ReadVariables(M5kwR2JPqD.Signals[groupIndex].AppParameterDto.Area, (uint)M5kwR2JPqD.Signals[groupIndex].DriveNode, cmdLineupLen, cmdLineup, rawData) == 0)
+                            if (OPCServer.ReadVariables(_model.Signals[groupIndex].AppParameterDto.Area, (uint)_model.Signals[groupIndex].DriveNode, cmdLineupLen, cmdLineup, rawData) == 0)
                             {
                                 int rawIndex = 0;
-                                for (int i = 0; i < M5kwR2JPqD.Signals.Count && rawIndex < cmdLineupLen; i++)
+                                for (int i = 0; i < _model.Signals.Count && rawIndex < cmdLineupLen; i++)
                                 {
-                                    if (M5kwR2JPqD.Signals[i].AppParameterDto.Area == M5kwR2JPqD.Signals[groupIndex].AppParameterDto.Area)
+                                    if (_model.Signals[i].AppParameterDto.Area == _model.Signals[groupIndex].AppParameterDto.Area)
                                     {
-                                        rSignalData[i] = M5kwR2JPqD.Signals[i].ConvertRawValueToReal(rawData[rawIndex]);
+                                        rSignalData[i] = _model.Signals[i].ConvertRawValueToReal(rawData[rawIndex]);
                                         rawIndex++;
                                     }
                                 }
@@ -275,18 +275,18 @@ namespace MonCtrlLib
 
                     NativeMethods.SwitchToThread();
 
-                    if (M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData
-                        && (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused))
+                    if (_model.MonitorMode == MonitorMode.OnLineData
+                        && (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused))
                     {
-                        MTNV41YJ0w(rSignalData, M5kwR2JPqD.Signals.Count, false);
-                        JmCVLl37LF(rSignalData, M5kwR2JPqD.Signals.Count);
+                        savePeriodicalyMonitoredData(rSignalData, _model.Signals.Count, false);
+                        SignalArithmeticCalculation(rSignalData, _model.Signals.Count);
                     }
                 }
             }
 
             NativeMethods.timeEndPeriod(tc.wPeriodMin);
             NativeMethods.CloseHandle(hEvent);
-            PLCOE8m2ig(false);
+            SetUpdateThreadRunning(false);
         }
         #endregion
     }

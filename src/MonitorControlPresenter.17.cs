@@ -18,14 +18,14 @@ namespace MonCtrlLib
 
 		public void chartCtrl_Paint(object sender, PaintEventArgs e)
 		{
-			if (VnowwtT27x == null || hG8wK8s3FD || e == null)
+			if (monitorControl == null || _disposed || e == null)
 				return;
 
 			// refresh canvas
-			IMonCtrlStyle style = M5kwR2JPqD.MonCtrlStyle;
+			IMonCtrlStyle style = _model.MonCtrlStyle;
 			Graphics graphics = e.Graphics;
-			int width = VnowwtT27x.chartCtrl.Width;
-			int height = VnowwtT27x.chartCtrl.Height;
+			int width = monitorControl.chartCtrl.Width;
+			int height = monitorControl.chartCtrl.Height;
 			using (SolidBrush background = new SolidBrush(style.ChartBackGroundColor))
 			{
 				graphics.FillRectangle(background, 0, 0, width, height);
@@ -44,31 +44,31 @@ namespace MonCtrlLib
 			}
 
 			// the vertical scroll bar spans the zoomed height of the chart, its value is the part above the view
-			int virtualHeight = Math.Max(height, VnowwtT27x.VScrollBar.Maximum);
-			int top = VnowwtT27x.VScrollBar.Value;
-			double[,] buffer = M5kwR2JPqD.DisplayBuffer;
-			int length = M5kwR2JPqD.DisplayBufferLen;
-			int signalCount = M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count;
+			int virtualHeight = Math.Max(height, monitorControl.VScrollBar.Maximum);
+			int top = monitorControl.VScrollBar.Value;
+			double[,] buffer = _model.DisplayBuffer;
+			int length = _model.DisplayBufferLen;
+			int signalCount = _model.Signals.Count + _model.ArithmeticSignals.Count;
 			// the newest sample at the right edge, StepSize samples a pixel to the left, as the time scale counts them
 			double samplesPerPixel = StepSize();
 
 			// Note: "for loop" with "int" instead "foreach" on "int array" used for optimal performance
-			for (var i = 0; buffer != null && length > 1 && i < signalCount && i <= buffer.GetUpperBound(0) && i < M5kwR2JPqD.ActualMin.Length; i++)
+			for (var i = 0; buffer != null && length > 1 && i < signalCount && i <= buffer.GetUpperBound(0) && i < _model.ActualMin.Length; i++)
 			{
-				if (M5kwR2JPqD.CheckBoxShowSignal != null && i < M5kwR2JPqD.CheckBoxShowSignal.Length && !M5kwR2JPqD.CheckBoxShowSignal[i].Checked)
+				if (_model.CheckBoxShowSignal != null && i < _model.CheckBoxShowSignal.Length && !_model.CheckBoxShowSignal[i].Checked)
 					continue;
 
 				// set pen color to signal color.
 				Pen pen;
-				if (i < M5kwR2JPqD.Signals.Count)
-					pen = M5kwR2JPqD.Signals[i].SignalPen.Pen;
+				if (i < _model.Signals.Count)
+					pen = _model.Signals[i].SignalPen.Pen;
 				else
-					pen = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].SignalPen.Pen;
-				if (i == M5kwR2JPqD.AlarmedSignal)
+					pen = _model.ArithmeticSignals[i - _model.Signals.Count].SignalPen.Pen;
+				if (i == _model.AlarmedSignal)
 					pen = style.AlarmedSignalPen.Pen;
 
-				double min = M5kwR2JPqD.ActualMin[i];
-				double max = M5kwR2JPqD.ActualMax[i];
+				double min = _model.ActualMin[i];
+				double max = _model.ActualMax[i];
 				if (max - min < 0.1)
 				{
 					max = min + 1;
@@ -86,7 +86,7 @@ namespace MonCtrlLib
 				int m;
 				for (m = 0; m < length; m++)
 				{
-					double value = buffer[i, (M5kwR2JPqD.DisplayBufferFillIndex + 1 + m) % length];
+					double value = buffer[i, (_model.DisplayBufferFillIndex + 1 + m) % length];
 					if (value == MonitorControlModel.NO_DATA || value == MonitorControlModel.DATA_MISSING)
 					{
 						nOld = 0;
@@ -109,7 +109,7 @@ namespace MonCtrlLib
 					}
 
 					//mark the measuring points of the active trace and their values
-					if (i == M5kwR2JPqD.ActiveSignal && M5kwR2JPqD.ShowMeasuringPoints && p.X >= lastMarkX + 5)
+					if (i == _model.ActiveSignal && _model.ShowMeasuringPoints && p.X >= lastMarkX + 5)
 					{
 						using (Pen markerPen = new Pen(style.MeasuringValueMarkColor))
 						{
@@ -117,11 +117,11 @@ namespace MonCtrlLib
 						}
 						lastMarkX = p.X;
 
-						if (M5kwR2JPqD.ShowMeasuringPointValues && p.X >= lastValueX + 50)
+						if (_model.ShowMeasuringPointValues && p.X >= lastValueX + 50)
 						{
-							string valueText = i < M5kwR2JPqD.Signals.Count
-								? M5kwR2JPqD.Signals[i].GetValueAsString(value)
-								: M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetValueAsString(value);
+							string valueText = i < _model.Signals.Count
+								? _model.Signals[i].GetValueAsString(value)
+								: _model.ArithmeticSignals[i - _model.Signals.Count].GetValueAsString(value);
 							using (SolidBrush brush = new SolidBrush(style.MeasuringValueTextColor))
 							{
 								graphics.DrawString(valueText, style.MeasuringValueTextFont, brush, p.X + 3, p.Y - style.MeasuringValueTextFont.Height);
@@ -139,24 +139,24 @@ namespace MonCtrlLib
 				// extremes of the shown samples
 				if (signalMin <= signalMax)
 				{
-					M5kwR2JPqD.SignalMin[i] = signalMin;
-					M5kwR2JPqD.SignalMax[i] = signalMax;
+					_model.SignalMin[i] = signalMin;
+					_model.SignalMax[i] = signalMax;
 				}
 			}     // draw next signal
 
 			//paint the limit lines, only for signals
-			int active = M5kwR2JPqD.ActiveSignal;
-			if (active >= 0 && active < M5kwR2JPqD.Signals.Count && active < M5kwR2JPqD.ActualMin.Length
-				&& M5kwR2JPqD.Signals[active].AlarmLimitHigh > M5kwR2JPqD.Signals[active].AlarmLimitLow)
+			int active = _model.ActiveSignal;
+			if (active >= 0 && active < _model.Signals.Count && active < _model.ActualMin.Length
+				&& _model.Signals[active].AlarmLimitHigh > _model.Signals[active].AlarmLimitLow)
 			{
-				double min = M5kwR2JPqD.ActualMin[active];
-				double max = M5kwR2JPqD.ActualMax[active];
+				double min = _model.ActualMin[active];
+				double max = _model.ActualMax[active];
 				if (max - min < 0.1)
 				{
 					max = min + 1;
 				}
 
-				foreach (double limit in new[] { M5kwR2JPqD.Signals[active].AlarmLimitLow, M5kwR2JPqD.Signals[active].AlarmLimitHigh })
+				foreach (double limit in new[] { _model.Signals[active].AlarmLimitLow, _model.Signals[active].AlarmLimitHigh })
 				{
 					int y = (int)Math.Max(-32000.0, Math.Min(32000.0, virtualHeight - virtualHeight * (limit - min) / (max - min) - top));
 					graphics.DrawLine(style.AlarmedSignalPen.Pen, 0, y, width, y);
@@ -164,23 +164,23 @@ namespace MonCtrlLib
 			}
 
 			// cursor lines
-			if (M5kwR2JPqD.CursorLeftPercent >= 0)
+			if (_model.CursorLeftPercent >= 0)
 			{
-				int x = (int)(M5kwR2JPqD.CursorLeftPercent * (width - 1) / 100);
+				int x = (int)(_model.CursorLeftPercent * (width - 1) / 100);
 				graphics.DrawLine(style.CursorPen1.Pen, x, 0, x, height);
 			}
 
-			if (M5kwR2JPqD.CursorRightPercent >= 0)
+			if (_model.CursorRightPercent >= 0)
 			{
-				int x = (int)(M5kwR2JPqD.CursorRightPercent * (width - 1) / 100);
+				int x = (int)(_model.CursorRightPercent * (width - 1) / 100);
 				graphics.DrawLine(style.CursorPen2.Pen, x, 0, x, height);
 			}
 
 			// rectangle of the zoom selection being drawn with the left mouse button
-			if (M5kwR2JPqD.PointZoomStart != M5kwR2JPqD.PointNoZooming && M5kwR2JPqD.PointZooming != M5kwR2JPqD.PointNoZooming)
+			if (_model.PointZoomStart != _model.PointNoZooming && _model.PointZooming != _model.PointNoZooming)
 			{
-				Point start = M5kwR2JPqD.PointZoomStart;
-				Point end = M5kwR2JPqD.PointZooming;
+				Point start = _model.PointZoomStart;
+				Point end = _model.PointZooming;
 				using (Pen zoomPen = new Pen(style.CursorPen1.Color))
 				{
 					zoomPen.DashStyle = DashStyle.Dot;

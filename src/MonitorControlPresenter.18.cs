@@ -9,115 +9,115 @@ namespace MonCtrlLib
     {
         public void hScrollBar_Scroll(object sender, ScrollEventArgs e)
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.hG8wK8s3FD || this.M5kwR2JPqD.IsBusy)
+            if (this._disposed || this._model.IsBusy)
             {
                 return;
             }
 
-            if (this.VnowwtT27x.HScrollBar.Value == 0 && this.M5kwR2JPqD.MonitorState == MonitorState.paused)
+            if (this.monitorControl.HScrollBar.Value == 0 && this._model.MonitorState == MonitorState.paused)
             {
-                this.M5kwR2JPqD.MonitorState = MonitorState.running;
+                this._model.MonitorState = MonitorState.running;
             }
 
             this.FetchDataIntoDisplayBuffer(-1);
-            this.VnowwtT27x.ChartControl.Refresh();
-            this.VnowwtT27x.ScaleControl.Refresh();
+            this.monitorControl.ChartControl.Refresh();
+            this.monitorControl.ScaleControl.Refresh();
         }
 
         public void hScrollBar_ValueChanged(object sender, EventArgs e)
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.hG8wK8s3FD || this.M5kwR2JPqD.IsBusy)
+            if (this._disposed || this._model.IsBusy)
             {
                 return;
             }
 
-            if (this.VnowwtT27x.HScrollBar.Value == 0)
+            if (this.monitorControl.HScrollBar.Value == 0)
             {
-                this.M5kwR2JPqD.FineScrollX = 0.0;
-                if (this.M5kwR2JPqD.MonitorState == MonitorState.paused)
+                this._model.FineScrollX = 0.0;
+                if (this._model.MonitorState == MonitorState.paused)
                 {
-                    this.M5kwR2JPqD.MonitorState = MonitorState.running;
+                    this._model.MonitorState = MonitorState.running;
                 }
             }
-            else if (this.M5kwR2JPqD.MonitorState == MonitorState.running)
+            else if (this._model.MonitorState == MonitorState.running)
             {
-                this.M5kwR2JPqD.MonitorState = MonitorState.paused;
+                this._model.MonitorState = MonitorState.paused;
             }
 
             this.FetchDataIntoDisplayBuffer(-1);
-            this.VnowwtT27x.ChartControl.Refresh();
-            this.VnowwtT27x.HorzScale.Refresh();
+            this.monitorControl.ChartControl.Refresh();
+            this.monitorControl.HorzScale.Refresh();
         }
 
         public void vScrollBar_ValueChanged(object sender, EventArgs e)
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.hG8wK8s3FD || this.M5kwR2JPqD.IsBusy)
+            if (this._disposed || this._model.IsBusy)
             {
                 return;
             }
 
-            this.VnowwtT27x.ChartControl.Refresh();
-            this.VnowwtT27x.ScaleControl.Refresh();
-            this.VnowwtT27x.VertScaleRight.Refresh();
+            this.monitorControl.ChartControl.Refresh();
+            this.monitorControl.ScaleControl.Refresh();
+            this.monitorControl.VertScaleRight.Refresh();
         }
 
         public void chartCtrl_SizeChanged(object sender, EventArgs e)
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.hG8wK8s3FD || this.M5kwR2JPqD.IsBusy)
+            if (this._disposed || this._model.IsBusy)
             {
                 return;
             }
 
-            var chart = this.VnowwtT27x.ChartControl;
-            var vScrollBar = this.VnowwtT27x.VScrollBar;
+            var chart = this.monitorControl.ChartControl;
+            var vScrollBar = this.monitorControl.VScrollBar;
 
-            if (this.M5kwR2JPqD.LastChartHeight == 0)
+            if (this._model.LastChartHeight == 0)
             {
-                this.M5kwR2JPqD.LastChartHeight = chart.Height;
+                this._model.LastChartHeight = chart.Height;
             }
 
-            if (this.M5kwR2JPqD.LastChartHeight == chart.Height)
+            if (this._model.LastChartHeight == chart.Height)
             {
                 return;
             }
 
-            int maximum = chart.Height * vScrollBar.Maximum / this.M5kwR2JPqD.LastChartHeight;
-            int value = chart.Height * vScrollBar.Value / this.M5kwR2JPqD.LastChartHeight;
+            int maximum = chart.Height * vScrollBar.Maximum / this._model.LastChartHeight;
+            int value = chart.Height * vScrollBar.Value / this._model.LastChartHeight;
             vScrollBar.Value = 0;
             vScrollBar.Maximum = maximum;
             vScrollBar.Value = value;
             chart.Refresh();
-            this.M5kwR2JPqD.LastChartHeight = chart.Height;
+            this._model.LastChartHeight = chart.Height;
         }
 
         public void chartCtrl_MouseDown(object sender, MouseEventArgs e)
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.hG8wK8s3FD || this.M5kwR2JPqD.IsBusy)
+            if (this._disposed || this._model.IsBusy)
             {
                 return;
             }
@@ -127,33 +127,33 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (e.Button == MouseButtons.Left && this.M5kwR2JPqD.Signals.Count > 0)
+            if (e.Button == MouseButtons.Left && this._model.Signals.Count > 0)
             {
-                this.M5kwR2JPqD.SelectionStart = e.Location;
-                this.M5kwR2JPqD.SelectionEnd = this.M5kwR2JPqD.NoSelectionPoint;
-                this.M5kwR2JPqD.LastSelectionEnd = this.M5kwR2JPqD.NoSelectionPoint;
+                this._model.SelectionStart = e.Location;
+                this._model.SelectionEnd = this._model.NoSelectionPoint;
+                this._model.LastSelectionEnd = this._model.NoSelectionPoint;
             }
 
-            if (e.Button == MouseButtons.Right && this.VnowwtT27x.HScrollBar.Enabled)
+            if (e.Button == MouseButtons.Right && this.monitorControl.HScrollBar.Enabled)
             {
-                this.M5kwR2JPqD.DragStart = e.Location;
-                this.M5kwR2JPqD.DragCurrent = this.M5kwR2JPqD.NoDragPoint;
-                this.M5kwR2JPqD.DragOffsetX = 0.0;
-                this.M5kwR2JPqD.DragOffsetY = 0.0;
-                this.VnowwtT27x.ChartControl.Cursor = this.M5kwR2JPqD.PanCursor;
+                this._model.DragStart = e.Location;
+                this._model.DragCurrent = this._model.NoDragPoint;
+                this._model.DragOffsetX = 0.0;
+                this._model.DragOffsetY = 0.0;
+                this.monitorControl.ChartControl.Cursor = this._model.PanCursor;
             }
 
-            this.VnowwtT27x.ChartControl.Focus();
+            this.monitorControl.ChartControl.Focus();
         }
 
         public void chartCtrl_MouseMove(object sender, MouseEventArgs e)
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.hG8wK8s3FD || this.M5kwR2JPqD.IsBusy)
+            if (this._disposed || this._model.IsBusy)
             {
                 return;
             }
@@ -163,25 +163,25 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (e.Button == MouseButtons.Left && this.M5kwR2JPqD.SelectionStart != this.M5kwR2JPqD.NoSelectionPoint)
+            if (e.Button == MouseButtons.Left && this._model.SelectionStart != this._model.NoSelectionPoint)
             {
-                this.M5kwR2JPqD.SelectionEnd = e.Location;
-                this.VnowwtT27x.ChartControl.Refresh();
-                this.VnowwtT27x.ScaleControl.Refresh();
+                this._model.SelectionEnd = e.Location;
+                this.monitorControl.ChartControl.Refresh();
+                this.monitorControl.ScaleControl.Refresh();
             }
 
-            if (e.Button == MouseButtons.Right && this.M5kwR2JPqD.DragStart != this.M5kwR2JPqD.NoDragPoint)
+            if (e.Button == MouseButtons.Right && this._model.DragStart != this._model.NoDragPoint)
             {
-                var chart = this.VnowwtT27x.ChartControl;
-                var hScrollBar = this.VnowwtT27x.HScrollBar;
-                var vScrollBar = this.VnowwtT27x.VScrollBar;
+                var chart = this.monitorControl.ChartControl;
+                var hScrollBar = this.monitorControl.HScrollBar;
+                var vScrollBar = this.monitorControl.VScrollBar;
 
-                this.M5kwR2JPqD.DragCurrent = e.Location;
+                this._model.DragCurrent = e.Location;
                 double unitsPerPixel = this.GetScrollUnitsPerPixel();
 
-                this.M5kwR2JPqD.DragOffsetX = this.M5kwR2JPqD.DragOffsetX + hScrollBar.Value + unitsPerPixel * (this.M5kwR2JPqD.DragCurrent.X - this.M5kwR2JPqD.DragStart.X);
-                int newHorizontalValue = (int)this.M5kwR2JPqD.DragOffsetX;
-                this.M5kwR2JPqD.DragOffsetX -= newHorizontalValue;
+                this._model.DragOffsetX = this._model.DragOffsetX + hScrollBar.Value + unitsPerPixel * (this._model.DragCurrent.X - this._model.DragStart.X);
+                int newHorizontalValue = (int)this._model.DragOffsetX;
+                this._model.DragOffsetX -= newHorizontalValue;
                 if (newHorizontalValue < 0)
                 {
                     newHorizontalValue = 0;
@@ -194,46 +194,46 @@ namespace MonCtrlLib
 
                 int oldHorizontalValue = hScrollBar.Value;
                 hScrollBar.Value = newHorizontalValue;
-                this.M5kwR2JPqD.FineScrollX = this.M5kwR2JPqD.FineScrollX + this.M5kwR2JPqD.DragStart.X - this.M5kwR2JPqD.DragCurrent.X;
+                this._model.FineScrollX = this._model.FineScrollX + this._model.DragStart.X - this._model.DragCurrent.X;
 
                 while (oldHorizontalValue > newHorizontalValue)
                 {
-                    this.M5kwR2JPqD.FineScrollX -= 1.0 / unitsPerPixel;
+                    this._model.FineScrollX -= 1.0 / unitsPerPixel;
                     --oldHorizontalValue;
                 }
 
                 while (oldHorizontalValue < newHorizontalValue)
                 {
-                    this.M5kwR2JPqD.FineScrollX += 1.0 / unitsPerPixel;
+                    this._model.FineScrollX += 1.0 / unitsPerPixel;
                     ++oldHorizontalValue;
                 }
 
-                while (this.M5kwR2JPqD.FineScrollX > 1.0 / unitsPerPixel)
+                while (this._model.FineScrollX > 1.0 / unitsPerPixel)
                 {
-                    this.M5kwR2JPqD.FineScrollX -= 1.0 / unitsPerPixel;
+                    this._model.FineScrollX -= 1.0 / unitsPerPixel;
                     if (hScrollBar.Value > 0)
                     {
                         hScrollBar.Value = hScrollBar.Value - 1;
                     }
                 }
 
-                while (this.M5kwR2JPqD.FineScrollX < -1.0 / unitsPerPixel)
+                while (this._model.FineScrollX < -1.0 / unitsPerPixel)
                 {
-                    this.M5kwR2JPqD.FineScrollX += 1.0 / unitsPerPixel;
+                    this._model.FineScrollX += 1.0 / unitsPerPixel;
                     if (hScrollBar.Value < hScrollBar.Maximum - hScrollBar.LargeChange + hScrollBar.SmallChange)
                     {
                         hScrollBar.Value = hScrollBar.Value + 1;
                     }
                 }
 
-                if (hScrollBar.Value >= hScrollBar.Maximum - hScrollBar.LargeChange + hScrollBar.SmallChange && this.M5kwR2JPqD.FineScrollX < 0.0)
+                if (hScrollBar.Value >= hScrollBar.Maximum - hScrollBar.LargeChange + hScrollBar.SmallChange && this._model.FineScrollX < 0.0)
                 {
-                    this.M5kwR2JPqD.FineScrollX = 0.0;
+                    this._model.FineScrollX = 0.0;
                 }
 
-                this.M5kwR2JPqD.DragOffsetY = this.M5kwR2JPqD.DragOffsetY + vScrollBar.Value + (this.M5kwR2JPqD.DragStart.Y - this.M5kwR2JPqD.DragCurrent.Y);
-                int newVerticalValue = (int)this.M5kwR2JPqD.DragOffsetY;
-                this.M5kwR2JPqD.DragOffsetY -= newVerticalValue;
+                this._model.DragOffsetY = this._model.DragOffsetY + vScrollBar.Value + (this._model.DragStart.Y - this._model.DragCurrent.Y);
+                int newVerticalValue = (int)this._model.DragOffsetY;
+                this._model.DragOffsetY -= newVerticalValue;
                 if (newVerticalValue < 0)
                 {
                     newVerticalValue = 0;
@@ -245,9 +245,9 @@ namespace MonCtrlLib
                 }
 
                 vScrollBar.Value = newVerticalValue;
-                this.M5kwR2JPqD.DragStart = this.M5kwR2JPqD.DragCurrent;
+                this._model.DragStart = this._model.DragCurrent;
                 chart.Refresh();
-                this.VnowwtT27x.ScaleControl.Refresh();
+                this.monitorControl.ScaleControl.Refresh();
             }
         }
     }

@@ -24,7 +24,7 @@ namespace MonCtrlLib
             {
                 return;
             }
-            if (_monitor.IsLocked)
+            if (_model.IsLocked)
             {
                 return;
             }
@@ -33,68 +33,68 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (e.Button == MouseButtons.Left && _monitor.LeftMouseDownPosition != _monitor.UnsetLeftPosition)
+            if (e.Button == MouseButtons.Left && _model.LeftMouseDownPosition != _model.UnsetLeftPosition)
             {
-                _monitor.PointZooming = _monitor.UnsetLeftPosition;
-                _monitor.LeftMouseUpPosition = e.Location;
+                _model.PointZooming = _model.UnsetLeftPosition;
+                _model.LeftMouseUpPosition = e.Location;
 
-                Point up = _monitor.LeftMouseUpPosition;
-                Point down = _monitor.LeftMouseDownPosition;
+                Point up = _model.LeftMouseUpPosition;
+                Point down = _model.LeftMouseDownPosition;
                 if (up.Y - down.Y > -MinDragDistance && up.Y - down.Y < MinDragDistance
                     && up.X - down.X > -MinDragDistance && up.X - down.X < MinDragDistance)
                 {
                     // Too small for a selection: treat as a plain click
-                    _monitor.LeftMouseDownPosition = _monitor.UnsetLeftPosition;
-                    _monitor.LeftMouseUpPosition = _monitor.UnsetLeftPosition;
+                    _model.LeftMouseDownPosition = _model.UnsetLeftPosition;
+                    _model.LeftMouseUpPosition = _model.UnsetLeftPosition;
                     _view.Chart.Refresh();
                     return;
                 }
 
                 // Keep the selection inside the chart
-                if (_monitor.LeftMouseUpPosition.Y > _view.Chart.Height)
+                if (_model.LeftMouseUpPosition.Y > _view.Chart.Height)
                 {
-                    _monitor.LeftMouseUpPosition = new Point(_monitor.LeftMouseUpPosition.X, _view.Chart.Height);
+                    _model.LeftMouseUpPosition = new Point(_model.LeftMouseUpPosition.X, _view.Chart.Height);
                 }
-                if (_monitor.LeftMouseUpPosition.Y < 0)
+                if (_model.LeftMouseUpPosition.Y < 0)
                 {
-                    _monitor.LeftMouseUpPosition = new Point(_monitor.LeftMouseUpPosition.X, 0);
+                    _model.LeftMouseUpPosition = new Point(_model.LeftMouseUpPosition.X, 0);
                 }
-                if (_monitor.LeftMouseUpPosition.X < 0)
+                if (_model.LeftMouseUpPosition.X < 0)
                 {
-                    _monitor.LeftMouseUpPosition = new Point(0, _monitor.LeftMouseUpPosition.Y);
+                    _model.LeftMouseUpPosition = new Point(0, _model.LeftMouseUpPosition.Y);
                 }
-                if (_monitor.LeftMouseUpPosition.X > _view.Chart.Width)
+                if (_model.LeftMouseUpPosition.X > _view.Chart.Width)
                 {
-                    _monitor.LeftMouseUpPosition = new Point(_view.Chart.Width, _monitor.LeftMouseUpPosition.Y);
+                    _model.LeftMouseUpPosition = new Point(_view.Chart.Width, _model.LeftMouseUpPosition.Y);
                 }
 
-                MonitorState state = _monitor.State;
-                if (_monitor.State == MonitorState.running)
+                MonitorState state = _model.State;
+                if (_model.State == MonitorState.running)
                 {
-                    _monitor.State = MonitorState.paused;
+                    _model.State = MonitorState.paused;
                 }
 
                 // Horizontal zoom
-                if (_monitor.LeftMouseUpPosition.X != _monitor.LeftMouseDownPosition.X)
+                if (_model.LeftMouseUpPosition.X != _model.LeftMouseDownPosition.X)
                 {
-                    if (_monitor.LeftMouseUpPosition.X < _monitor.LeftMouseDownPosition.X)
+                    if (_model.LeftMouseUpPosition.X < _model.LeftMouseDownPosition.X)
                     {
-                        Point swap = _monitor.LeftMouseUpPosition;
-                        _monitor.LeftMouseUpPosition = _monitor.LeftMouseDownPosition;
-                        _monitor.LeftMouseDownPosition = swap;
+                        Point swap = _model.LeftMouseUpPosition;
+                        _model.LeftMouseUpPosition = _model.LeftMouseDownPosition;
+                        _model.LeftMouseDownPosition = swap;
                     }
 
                     double horizontalFactor = (double)_view.Chart.Width
-                        / (_monitor.LeftMouseUpPosition.X - _monitor.LeftMouseDownPosition.X);
+                        / (_model.LeftMouseUpPosition.X - _model.LeftMouseDownPosition.X);
                     if (horizontalFactor * ZoomDialog.ZoomFactorX > 1000d)
                     {
                         horizontalFactor = 1000d / ZoomDialog.ZoomFactorX;
                     }
-                    double selectionEndTime = PixelToTime(_monitor.LeftMouseUpPosition.X);
+                    double selectionEndTime = PixelToTime(_model.LeftMouseUpPosition.X);
                     ZoomDialog.ZoomFactorX = ZoomDialog.ZoomFactorX * horizontalFactor;
 
                     double visibleLength = GetVisibleLength();
-                    double scrollMaximum = _monitor.DisplayBufferDataCounter - visibleLength + _view.HScrollBar.LargeChange;
+                    double scrollMaximum = _model.DisplayBufferDataCounter - visibleLength + _view.HScrollBar.LargeChange;
                     if (scrollMaximum < 0d)
                     {
                         scrollMaximum = 2d;
@@ -137,17 +137,17 @@ namespace MonCtrlLib
                 }
 
                 // Vertical zoom
-                if (_monitor.LeftMouseUpPosition.Y != _monitor.LeftMouseDownPosition.Y)
+                if (_model.LeftMouseUpPosition.Y != _model.LeftMouseDownPosition.Y)
                 {
-                    if (_monitor.LeftMouseUpPosition.Y < _monitor.LeftMouseDownPosition.Y)
+                    if (_model.LeftMouseUpPosition.Y < _model.LeftMouseDownPosition.Y)
                     {
-                        Point swap = _monitor.LeftMouseUpPosition;
-                        _monitor.LeftMouseUpPosition = _monitor.LeftMouseDownPosition;
-                        _monitor.LeftMouseDownPosition = swap;
+                        Point swap = _model.LeftMouseUpPosition;
+                        _model.LeftMouseUpPosition = _model.LeftMouseDownPosition;
+                        _model.LeftMouseDownPosition = swap;
                     }
 
                     double verticalFactor = (double)_view.Chart.Height
-                        / (_monitor.LeftMouseUpPosition.Y - _monitor.LeftMouseDownPosition.Y);
+                        / (_model.LeftMouseUpPosition.Y - _model.LeftMouseDownPosition.Y);
                     if (verticalFactor * ZoomDialog.ZoomFactorY > 1000d)
                     {
                         verticalFactor = 1000d / ZoomDialog.ZoomFactorY;
@@ -155,14 +155,14 @@ namespace MonCtrlLib
                     _view.VScrollBar.Minimum = 0;
                     _view.VScrollBar.Maximum = (int)(verticalFactor * ZoomDialog.ZoomFactorY * _view.Chart.Height);
 
-                    if (_monitor.LeftMouseDownPosition.Y > _monitor.LeftMouseUpPosition.Y)
+                    if (_model.LeftMouseDownPosition.Y > _model.LeftMouseUpPosition.Y)
                     {
-                        int upY = _monitor.LeftMouseUpPosition.Y;
-                        _monitor.LeftMouseUpPosition = new Point(_monitor.LeftMouseUpPosition.X, _monitor.LeftMouseDownPosition.Y);
-                        _monitor.LeftMouseDownPosition = new Point(_monitor.LeftMouseDownPosition.X, upY);
+                        int upY = _model.LeftMouseUpPosition.Y;
+                        _model.LeftMouseUpPosition = new Point(_model.LeftMouseUpPosition.X, _model.LeftMouseDownPosition.Y);
+                        _model.LeftMouseDownPosition = new Point(_model.LeftMouseDownPosition.X, upY);
                     }
 
-                    double selectionTopValue = PixelToValue(_monitor.SelectedChannel, _monitor.LeftMouseDownPosition.Y);
+                    double selectionTopValue = PixelToValue(_model.SelectedChannel, _model.LeftMouseDownPosition.Y);
                     ZoomDialog.ZoomFactorY = ZoomDialog.ZoomFactorY * verticalFactor;
 
                     // Scroll in ever finer steps until the top edge shows the top of the selection
@@ -170,7 +170,7 @@ namespace MonCtrlLib
                     while (step > 1)
                     {
                         step /= 10;
-                        while (PixelToValue(_monitor.SelectedChannel, 0d) > selectionTopValue
+                        while (PixelToValue(_model.SelectedChannel, 0d) > selectionTopValue
                                && _view.VScrollBar.Value < _view.VScrollBar.Maximum)
                         {
                             if (_view.VScrollBar.Value + step <= _view.VScrollBar.Maximum)
@@ -182,7 +182,7 @@ namespace MonCtrlLib
                                 _view.VScrollBar.Value = _view.VScrollBar.Maximum;
                             }
                         }
-                        while (PixelToValue(_monitor.SelectedChannel, 0d) < selectionTopValue
+                        while (PixelToValue(_model.SelectedChannel, 0d) < selectionTopValue
                                && _view.VScrollBar.Value > 0)
                         {
                             if (_view.VScrollBar.Value - step >= 0)
@@ -198,26 +198,26 @@ namespace MonCtrlLib
                     ZoomDialog.ZoomFactorY = ZoomDialog.ZoomFactorY;
                 }
 
-                _monitor.LeftMouseDownPosition = _monitor.UnsetLeftPosition;
-                _monitor.LeftMouseUpPosition = _monitor.UnsetLeftPosition;
+                _model.LeftMouseDownPosition = _model.UnsetLeftPosition;
+                _model.LeftMouseUpPosition = _model.UnsetLeftPosition;
 
-                if (_monitor.MonitorMode == MonitorMode.OnLineData && state == MonitorState.running)
+                if (_model.MonitorMode == MonitorMode.OnLineData && state == MonitorState.running)
                 {
                     _view.HScrollBar.Value = 0;
-                    _monitor.State = state;
+                    _model.State = state;
                 }
                 _view.Chart.Refresh();
                 RefreshScales();
             }
 
-            if (e.Button == MouseButtons.Right && _monitor.RightMouseDownPosition != _monitor.UnsetRightPosition)
+            if (e.Button == MouseButtons.Right && _model.RightMouseDownPosition != _model.UnsetRightPosition)
             {
-                _monitor.RightMouseUpPosition = e.Location;
+                _model.RightMouseUpPosition = e.Location;
 
                 // Pan sideways
                 double scrollPerPixel = GetScrollUnitsPerPixel();
                 int scrollValue = (int)(_view.HScrollBar.Value
-                    + scrollPerPixel * (_monitor.RightMouseUpPosition.X - _monitor.RightMouseDownPosition.X));
+                    + scrollPerPixel * (_model.RightMouseUpPosition.X - _model.RightMouseDownPosition.X));
                 if (scrollValue < 0)
                 {
                     scrollValue = 0;
@@ -229,10 +229,10 @@ namespace MonCtrlLib
                 _view.HScrollBar.Value = scrollValue;
 
                 // Pan vertically, keeping the fraction of a pixel in the model
-                _monitor.VerticalOffset = _monitor.VerticalOffset + _view.VScrollBar.Value
-                    + (_monitor.RightMouseDownPosition.Y - _monitor.RightMouseUpPosition.Y);
-                scrollValue = (int)_monitor.VerticalOffset;
-                _monitor.VerticalOffset = _monitor.VerticalOffset - scrollValue;
+                _model.VerticalOffset = _model.VerticalOffset + _view.VScrollBar.Value
+                    + (_model.RightMouseDownPosition.Y - _model.RightMouseUpPosition.Y);
+                scrollValue = (int)_model.VerticalOffset;
+                _model.VerticalOffset = _model.VerticalOffset - scrollValue;
                 if (scrollValue < 0)
                 {
                     scrollValue = 0;
@@ -243,8 +243,8 @@ namespace MonCtrlLib
                 }
                 _view.VScrollBar.Value = scrollValue;
 
-                _monitor.RightMouseDownPosition = _monitor.UnsetRightPosition;
-                _monitor.RightMouseUpPosition = _monitor.UnsetRightPosition;
+                _model.RightMouseDownPosition = _model.UnsetRightPosition;
+                _model.RightMouseUpPosition = _model.UnsetRightPosition;
                 _view.Chart.Refresh();
             }
 

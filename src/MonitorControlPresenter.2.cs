@@ -20,21 +20,21 @@ namespace MonCtrlLib
             bool signalRemoved = false, searchAgain = true;
             int i, j;
 
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
             /// Checking the composer version is pro or not
-            if (M5kwR2JPqD.ComposerVersion == ComposerVersion.Pro)
+            if (_model.ComposerVersion == ComposerVersion.Pro)
             {
-                if (M5kwR2JPqD.TraceState == MonitorState.running || M5kwR2JPqD.TraceState == MonitorState.paused)
+                if (_model.TraceState == MonitorState.running || _model.TraceState == MonitorState.paused)
                 {
                     /// Write data onto log file
-                    GdSwGeEhmU.Error(Strings.ErrorInvalidParameters + Strings.LogMonitorParameters + Strings.ErrorInformationHeaderText);
+                    _logger.Error(Strings.ErrorInvalidParameters + Strings.LogMonitorParameters + Strings.ErrorInformationHeaderText);
 
                     /// Pop up message for invalid data
-                    wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Strings.ErrorInformationHeaderText, Strings.ErrorInvalidParameters, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null));
+                    _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(Strings.ErrorInformationHeaderText, Strings.ErrorInvalidParameters, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null));
 
                     /// Clearing the the query
                     StopDataReading();
@@ -45,45 +45,45 @@ namespace MonCtrlLib
             {
                 searchAgain = false;
 
-                for (i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                for (i = 0; i < _model.Signals.Count; i++)
                 {
                     /// Signal still available on the server
-                    if (OPCServer.GetDrive(M5kwR2JPqD.Signals[i].Channel, M5kwR2JPqD.Signals[i].Node) != null)
+                    if (OPCServer.GetDrive(_model.Signals[i].Channel, _model.Signals[i].Node) != null)
                     {
                         continue;
                     }
 
                     if (this.ComposerVersion == ComposerVersion.Entry)
                     {
-                        if (M5kwR2JPqD.TraceState == MonitorState.running || M5kwR2JPqD.TraceState == MonitorState.paused)
+                        if (_model.TraceState == MonitorState.running || _model.TraceState == MonitorState.paused)
                         {
                             /// Write data onto log file
-                            GdSwGeEhmU.Error(Strings.ErrorInvalidParameters + Strings.LogMonitorParameters + Strings.ErrorInformationHeaderText);
+                            _logger.Error(Strings.ErrorInvalidParameters + Strings.LogMonitorParameters + Strings.ErrorInformationHeaderText);
 
                             /// Pop up message for invalid data
-                            wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(Strings.ErrorInformationHeaderText, Strings.ErrorInvalidParameters, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null));
+                            _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(Strings.ErrorInformationHeaderText, Strings.ErrorInvalidParameters, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null));
 
                             /// Clearing the the query
                             StopDataReading();
                         }
                     }
 
-                    if (M5kwR2JPqD.TraceState == MonitorState.stopped)
+                    if (_model.TraceState == MonitorState.stopped)
                     {
-                        M5kwR2JPqD.TraceState = MonitorState.idle;
+                        _model.TraceState = MonitorState.idle;
                     }
 
-                    M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                    _model.MonitorMode = MonitorMode.OnLineData;
 
                     /// Remove the signal which is not available anymore
-                    M5kwR2JPqD.Signals.RemoveAt(i);
+                    _model.Signals.RemoveAt(i);
                     signalRemoved = true;
 
                     /// Shift the node indexes of the remaining signals and arithmetic signals
-                    for (j = i; j < M5kwR2JPqD.CheckBoxShowSignal.Length - 1; j++)
+                    for (j = i; j < _model.CheckBoxShowSignal.Length - 1; j++)
                     {
-                        M5kwR2JPqD.CheckBoxShowSignal[j].Checked = M5kwR2JPqD.CheckBoxShowSignal[j + 1].Checked;
-                        M5kwR2JPqD.CheckBoxScaleValue[j].Checked = M5kwR2JPqD.CheckBoxScaleValue[j + 1].Checked;
+                        _model.CheckBoxShowSignal[j].Checked = _model.CheckBoxShowSignal[j + 1].Checked;
+                        _model.CheckBoxScaleValue[j].Checked = _model.CheckBoxScaleValue[j + 1].Checked;
                     }
 
                     searchAgain = true;
@@ -98,11 +98,11 @@ namespace MonCtrlLib
 
             /// Release the trace memory
             ResetTraceBuffers();
-            M5kwR2JPqD.ArithmeticSignals.Clear();
+            _model.ArithmeticSignals.Clear();
             UpdateSignalLists();
-            dF5Os0bAk2();
+            ReadyForDisplay();
 
-            VnowwtT27x.PanelActiveSignal.Invalidate();
+            monitorControl.PanelActiveSignal.Invalidate();
 
             /// Configure the signals and arithmetic signals again
             InitLegend();
@@ -120,7 +120,7 @@ namespace MonCtrlLib
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (M5kwR2JPqD.ComposerVersion == ComposerVersion.Entry)
+                if (_model.ComposerVersion == ComposerVersion.Entry)
                 {
                     return 80 * 6 * 60;
                 }
@@ -142,7 +142,7 @@ namespace MonCtrlLib
             double FileSize = 0;
 
             TotalReccordedSize = 0.782 * DataBufferLength / 100000;
-            sFile = GetTemporaryFilePath(M5kwR2JPqD.TemporaryFilePath, 0, 0);
+            sFile = GetTemporaryFilePath(_model.TemporaryFilePath, 0, 0);
             FileSize = GetFileSizeMB(sFile);
             if (FileSize < 0.001)
             {
@@ -170,7 +170,7 @@ namespace MonCtrlLib
             catch (Exception ex)
             {
                 /// Write data onto log file
-                GdSwGeEhmU.Error(Strings.LogMonitorParameters + Strings.LogFileSize + sFile + Strings.LogExceptionOccurred + ex.ToString());
+                _logger.Error(Strings.LogMonitorParameters + Strings.LogFileSize + sFile + Strings.LogExceptionOccurred + ex.ToString());
                 fileSize = 0.0;
             }
             return fileSize;
@@ -184,7 +184,7 @@ namespace MonCtrlLib
         public double GetTotalSizeOfTemporaryFilesMB()
         {
             /// Calculating and finding the total size of temporary files
-            return M5kwR2JPqD.Signals.Count * (M5kwR2JPqD.NumberOfFiles + 1) * GetTemporaryFileSizeMB();
+            return _model.Signals.Count * (_model.NumberOfFiles + 1) * GetTemporaryFileSizeMB();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -193,21 +193,21 @@ namespace MonCtrlLib
             int t = 0, i;
 
             /// Setting seconds and milliseconds to 0
-            M5kwR2JPqD.DisplayBufferFillIndex = 0;
-            M5kwR2JPqD.DisplayBufferDataCounter = 0;
+            _model.DisplayBufferFillIndex = 0;
+            _model.DisplayBufferDataCounter = 0;
 
             /// Frame time depends on the style frame time and the time range of the control
-            M5kwR2JPqD.DisplayBufferLen = 30 + 1000000 * this.MonCtrlStyle.TimeScaleLength / M5kwR2JPqD.MonitorSettings.SampleInterval;
+            _model.DisplayBufferLen = 30 + 1000000 * this.MonCtrlStyle.TimeScaleLength / _model.MonitorSettings.SampleInterval;
 
             /// Creates XY array for storing signal parameters
-            M5kwR2JPqD.TraceValues = new double[M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count, M5kwR2JPqD.DisplayBufferLen];
+            _model.TraceValues = new double[_model.Signals.Count + _model.ArithmeticSignals.Count, _model.DisplayBufferLen];
 
-            for (t = 0; t <= M5kwR2JPqD.TraceValues.GetUpperBound(0); t++)
+            for (t = 0; t <= _model.TraceValues.GetUpperBound(0); t++)
             {
-                for (i = 0; i <= M5kwR2JPqD.TraceValues.GetUpperBound(1); i++)
+                for (i = 0; i <= _model.TraceValues.GetUpperBound(1); i++)
                 {
                     /// Marking every value as not recorded
-                    M5kwR2JPqD.TraceValues[t, i] = 9.87654321e+09;
+                    _model.TraceValues[t, i] = 9.87654321e+09;
                 }
             }
         }
@@ -216,41 +216,41 @@ namespace MonCtrlLib
         {
             int x, i, j;
 
-            if (M5kwR2JPqD.SaveItemList != null)
+            if (_model.SaveItemList != null)
             {
-                M5kwR2JPqD.SaveItemList.Clear();
+                _model.SaveItemList.Clear();
             }
             else
             {
-                M5kwR2JPqD.SaveItemList = new List<List<double>>();
+                _model.SaveItemList = new List<List<double>>();
             }
 
             /// Save item list initializing with nsignal as a list of double to store measured values for offline process
-            for (j = 0; j < M5kwR2JPqD.Signals.Count; j++)
+            for (j = 0; j < _model.Signals.Count; j++)
             {
-                M5kwR2JPqD.SaveItemList.Add(new List<double>());
+                _model.SaveItemList.Add(new List<double>());
             }
 
-            M5kwR2JPqD.DataBufferFillIndex = 0;
-            M5kwR2JPqD.SaveBuffers = new double[M5kwR2JPqD.MaxNumberOfSignals][];
-            M5kwR2JPqD.NumberOfFiles = 0;
+            _model.DataBufferFillIndex = 0;
+            _model.SaveBuffers = new double[_model.MaxNumberOfSignals][];
+            _model.NumberOfFiles = 0;
 
-            for (i = 0; i < M5kwR2JPqD.MaxNumberOfSignals; i++)
+            for (i = 0; i < _model.MaxNumberOfSignals; i++)
             {
-                if (i < M5kwR2JPqD.Signals.Count)
+                if (i < _model.Signals.Count)
                 {
                     /// Each signal saves its values into its own buffer
-                    M5kwR2JPqD.SaveBuffers[i] = new double[DataBufferLength];
+                    _model.SaveBuffers[i] = new double[DataBufferLength];
 
                     for (x = 0; x < DataBufferLength; x++)
                     {
                         /// Each value for per signal
-                        M5kwR2JPqD.SaveBuffers[i][x] = 9.87654321e+09;
+                        _model.SaveBuffers[i][x] = 9.87654321e+09;
                     }
                 }
                 else
                 {
-                    M5kwR2JPqD.SaveBuffers[i] = null;
+                    _model.SaveBuffers[i] = null;
                 }
             }
         }
@@ -264,15 +264,15 @@ namespace MonCtrlLib
             try
             {
                 /// This is gives path for saving everything in Local Computer
-                c43wBlxPJP.Directory.CreateDirectory(DumpDirectoryPath);
+                _fileSystem.Directory.CreateDirectory(DumpDirectoryPath);
             }
             catch (Exception ex)
             {
                 /// Write data onto log file
-                GdSwGeEhmU.Error(Strings.LogMonitorParameters + Strings.LogFilePathCreate + DumpDirectoryPath + Strings.LogExceptionOccurred + ex.ToString());
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Strings.LogCaption, ':', DumpDirectoryPath), Strings.InfoFileNotCreated, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK));
+                _logger.Error(Strings.LogMonitorParameters + Strings.LogFilePathCreate + DumpDirectoryPath + Strings.LogExceptionOccurred + ex.ToString());
+                _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Strings.LogCaption, ':', DumpDirectoryPath), Strings.InfoFileNotCreated, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK));
             }
-            M5kwR2JPqD.TemporaryFilePath = CreateTemporaryFilePath();
+            _model.TemporaryFilePath = CreateTemporaryFilePath();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -290,21 +290,21 @@ namespace MonCtrlLib
                                                                           d.Hour.ToString(Strings.ValueFormatter),
                                                                           d.Minute.ToString(Strings.ValueFormatter),
                                                                           d.Second.ToString(Strings.ValueFormatter)});
-            while (c43wBlxPJP.Directory.Exists(SS))
+            while (_fileSystem.Directory.Exists(SS))
             {
                 SS = string.Concat(SS, "_");
             }
             try
             {
-                c43wBlxPJP.Directory.CreateDirectory(SS);
+                _fileSystem.Directory.CreateDirectory(SS);
             }
             catch (Exception ex)
             {
                 /// Write data onto log file
-                GdSwGeEhmU.Error(Strings.LogMonitorParameters + Strings.LogFilePathCreate + DumpDirectoryPath + Strings.LogExceptionOccurred + ex.ToString());
+                _logger.Error(Strings.LogMonitorParameters + Strings.LogFilePathCreate + DumpDirectoryPath + Strings.LogExceptionOccurred + ex.ToString());
 
                 /// Cannot create the file folder pop up message 
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Strings.LogCaption, ':', DumpDirectoryPath), Strings.InfoFileNotCreated, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK));
+                _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Strings.LogCaption, ':', DumpDirectoryPath), Strings.InfoFileNotCreated, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK));
             }
             return SS;
         }
@@ -314,22 +314,22 @@ namespace MonCtrlLib
         private void DeleteTemporaryFolder()
         {
             /// If all signal file path is empty
-            if (string.IsNullOrEmpty(M5kwR2JPqD.TemporaryFilePath))
+            if (string.IsNullOrEmpty(_model.TemporaryFilePath))
             {
                 return;
             }
             try
             {
                 /// Delete allsignal file which available at the path
-                if (c43wBlxPJP.Directory.Exists(M5kwR2JPqD.TemporaryFilePath))
+                if (_fileSystem.Directory.Exists(_model.TemporaryFilePath))
                 {
-                    c43wBlxPJP.Directory.Delete(M5kwR2JPqD.TemporaryFilePath, true);
+                    _fileSystem.Directory.Delete(_model.TemporaryFilePath, true);
                 }
             }
             catch (Exception ex)
             {
                 /// Write data onto log file
-                GdSwGeEhmU.Error(Strings.LogMonitorParameters + Strings.LogTemporaryFilesDelete + M5kwR2JPqD.TemporaryFilePath + Strings.LogExceptionOccurred + ex.ToString());
+                _logger.Error(Strings.LogMonitorParameters + Strings.LogTemporaryFilesDelete + _model.TemporaryFilePath + Strings.LogExceptionOccurred + ex.ToString());
             }
         }
 
@@ -341,7 +341,7 @@ namespace MonCtrlLib
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return M5kwR2JPqD.MonitorSettings.PathOfTemporaryFiles;
+                return _model.MonitorSettings.PathOfTemporaryFiles;
             }
         }
     }

@@ -18,14 +18,14 @@ namespace MonCtrlLib
     /// <param name="e">Information about the event.</param>
     public void horzScale_Paint(object sender, PaintEventArgs e)
     {
-      if (VnowwtT27x == null) return;
+      if (monitorControl == null) return;
       if (e == null) return;
-      if (hG8wK8s3FD) return;
-      if (M5kwR2JPqD.IsBusy) return;
-      if (M5kwR2JPqD.Signals.Count == 0) return;
-      if (M5kwR2JPqD.FreezeMonitor) return;
+      if (_disposed) return;
+      if (_model.IsBusy) return;
+      if (_model.Signals.Count == 0) return;
+      if (_model.FreezeMonitor) return;
 
-      Rectangle barRect = new Rectangle(0, 0, VnowwtT27x.horzScale.Width + 1, VnowwtT27x.horzScale.Height);
+      Rectangle barRect = new Rectangle(0, 0, monitorControl.horzScale.Width + 1, monitorControl.horzScale.Height);
       using (SolidBrush background = new SolidBrush(MonCtrlStyle.TimeScaleBackgroundColor))
       {
         e.Graphics.FillRectangle(background, barRect);
@@ -36,8 +36,8 @@ namespace MonCtrlLib
 
       for (int position = 0; position <= numTicks; position++)
       {
-        Point start = new Point(position * (VnowwtT27x.horzScale.Width - 1) / numTicks, VnowwtT27x.horzScale.Height);
-        Point end = new Point(position * (VnowwtT27x.horzScale.Width - 1) / numTicks, 0);
+        Point start = new Point(position * (monitorControl.horzScale.Width - 1) / numTicks, monitorControl.horzScale.Height);
+        Point end = new Point(position * (monitorControl.horzScale.Width - 1) / numTicks, 0);
 
         if (position > 0)
         {
@@ -48,17 +48,17 @@ namespace MonCtrlLib
 
         double tv = PixelToTime(start.X);
         string tvStr;
-        if (M5kwR2JPqD.HorzDivSize % 1000000 == 0)
+        if (_model.HorzDivSize % 1000000 == 0)
           tvStr = tv.ToString("F0", CultureInfo.InvariantCulture);
-        else if (M5kwR2JPqD.HorzDivSize % 100000 == 0)
+        else if (_model.HorzDivSize % 100000 == 0)
           tvStr = tv.ToString("F1", CultureInfo.InvariantCulture);
-        else if (M5kwR2JPqD.HorzDivSize % 10000 == 0)
+        else if (_model.HorzDivSize % 10000 == 0)
           tvStr = tv.ToString("F2", CultureInfo.InvariantCulture);
-        else if (M5kwR2JPqD.HorzDivSize % 1000 == 0)
+        else if (_model.HorzDivSize % 1000 == 0)
           tvStr = tv.ToString("F3", CultureInfo.InvariantCulture);
-        else if (M5kwR2JPqD.HorzDivSize % 100 == 0)
+        else if (_model.HorzDivSize % 100 == 0)
           tvStr = tv.ToString("F4", CultureInfo.InvariantCulture);
-        else if (M5kwR2JPqD.HorzDivSize % 10 == 0)
+        else if (_model.HorzDivSize % 10 == 0)
           tvStr = tv.ToString("F5", CultureInfo.InvariantCulture);
         else
           tvStr = tv.ToString("F6", CultureInfo.InvariantCulture);
@@ -89,42 +89,42 @@ namespace MonCtrlLib
     /// <param name="e">Information about the event.</param>
     public void horzScale_MouseDown(object sender, MouseEventArgs e)
     {
-      if (VnowwtT27x == null) return;
-      if (hG8wK8s3FD) return;
-      if (M5kwR2JPqD.IsBusy) return;
-      VnowwtT27x.horzScale.Invalidate();
+      if (monitorControl == null) return;
+      if (_disposed) return;
+      if (_model.IsBusy) return;
+      monitorControl.horzScale.Invalidate();
     }
 
     private void FillActiveSignalCombo()
     {
-      if (VnowwtT27x == null) return;
+      if (monitorControl == null) return;
 
       int activeIndex = 0;
-      VnowwtT27x.comboActiveSignal.Items.Clear();
-      for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+      monitorControl.comboActiveSignal.Items.Clear();
+      for (int i = 0; i < _model.Signals.Count; i++)
       {
-        if (!M5kwR2JPqD.CheckBoxShowSignal[i].Checked) continue;
+        if (!_model.CheckBoxShowSignal[i].Checked) continue;
 
-        VnowwtT27x.comboActiveSignal.Items.Add(new KeyValuePair<string, string>(i.ToString(),
-          "m" + i + M5kwR2JPqD.Signals[i].FaceName));
+        monitorControl.comboActiveSignal.Items.Add(new KeyValuePair<string, string>(i.ToString(),
+          "m" + i + _model.Signals[i].FaceName));
         activeIndex = i;
-        if (i == M5kwR2JPqD.ActiveSignalIndex)
-          VnowwtT27x.comboActiveSignal.SelectedIndex = VnowwtT27x.comboActiveSignal.Items.Count - 1;
+        if (i == _model.ActiveSignalIndex)
+          monitorControl.comboActiveSignal.SelectedIndex = monitorControl.comboActiveSignal.Items.Count - 1;
       }
-      for (int i = 0; i < M5kwR2JPqD.ArithmeticSignals.Count; i++)
+      for (int i = 0; i < _model.ArithmeticSignals.Count; i++)
       {
-        if (!M5kwR2JPqD.CheckBoxShowSignal[M5kwR2JPqD.Signals.Count + i].Checked) continue;
+        if (!_model.CheckBoxShowSignal[_model.Signals.Count + i].Checked) continue;
 
-        VnowwtT27x.comboActiveSignal.Items.Add(new KeyValuePair<string, string>((M5kwR2JPqD.Signals.Count + i).ToString(),
-          "m" + (M5kwR2JPqD.Signals.Count + i) + M5kwR2JPqD.ArithmeticSignals[i].Name));
-        activeIndex = M5kwR2JPqD.Signals.Count + i;
-        if (M5kwR2JPqD.Signals.Count + i == M5kwR2JPqD.ActiveSignalIndex)
-          VnowwtT27x.comboActiveSignal.SelectedIndex = VnowwtT27x.comboActiveSignal.Items.Count - 1;
+        monitorControl.comboActiveSignal.Items.Add(new KeyValuePair<string, string>((_model.Signals.Count + i).ToString(),
+          "m" + (_model.Signals.Count + i) + _model.ArithmeticSignals[i].Name));
+        activeIndex = _model.Signals.Count + i;
+        if (_model.Signals.Count + i == _model.ActiveSignalIndex)
+          monitorControl.comboActiveSignal.SelectedIndex = monitorControl.comboActiveSignal.Items.Count - 1;
       }
-      if (VnowwtT27x.comboActiveSignal.Items.Count == 1)
+      if (monitorControl.comboActiveSignal.Items.Count == 1)
       {
-        M5kwR2JPqD.ActiveSignalIndex = activeIndex;
-        VnowwtT27x.comboActiveSignal.SelectedIndex = 0;
+        _model.ActiveSignalIndex = activeIndex;
+        monitorControl.comboActiveSignal.SelectedIndex = 0;
       }
     }
 
@@ -135,32 +135,32 @@ namespace MonCtrlLib
     /// <param name="e">Information about the event.</param>
     public void comboActiveSignal_SelectedIndexChanged(object sender, EventArgs e)
     {
-      if (VnowwtT27x == null) return;
-      if (hG8wK8s3FD) return;
-      if (M5kwR2JPqD.IsBusy) return;
+      if (monitorControl == null) return;
+      if (_disposed) return;
+      if (_model.IsBusy) return;
 
       try
       {
-        string selected = ((KeyValuePair<string, string>)VnowwtT27x.comboActiveSignal.SelectedItem).Key;
-        M5kwR2JPqD.ActiveSignalIndex = Int32.Parse(selected);
+        string selected = ((KeyValuePair<string, string>)monitorControl.comboActiveSignal.SelectedItem).Key;
+        _model.ActiveSignalIndex = Int32.Parse(selected);
       }
       catch (Exception)
       {
-        M5kwR2JPqD.ActiveSignalIndex = 0;
+        _model.ActiveSignalIndex = 0;
       }
 
       try
       {
-        VnowwtT27x.vertScaleLeft.Refresh();
-        VnowwtT27x.chartCtrl.Refresh();
+        monitorControl.vertScaleLeft.Refresh();
+        monitorControl.chartCtrl.Refresh();
         OpenLegend(true);
-        VnowwtT27x.listViewLegend.Refresh();
-        VnowwtT27x.signalPanel.Refresh();
+        monitorControl.listViewLegend.Refresh();
+        monitorControl.signalPanel.Refresh();
         UpdateCursorLabels();
       }
       catch (Exception ex)
       {
-        GdSwGeEhmU.Error("Failed to update selected signal: " + ex.ToString());
+        _logger.Error("Failed to update selected signal: " + ex.ToString());
       }
     }
   }

@@ -12,24 +12,24 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void vertScaleLeft_Paint(object sender, PaintEventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            if (M5kwR2JPqD.IsLocked)
+            if (_model.IsLocked)
                 return;
 
             if (e == null)
                 return;
 
-            if (M5kwR2JPqD.FreezeMonitor)
+            if (_model.FreezeMonitor)
                 return;
 
-            VnowwtT27x.VertScaleLeft.BackColor = MonCtrlStyle.YScaleBackgroundColor;
+            monitorControl.VertScaleLeft.BackColor = MonCtrlStyle.YScaleBackgroundColor;
 
-            if (M5kwR2JPqD.Signals.Count == 0)
+            if (_model.Signals.Count == 0)
                 return;
 
             int xLines = 4;
@@ -39,11 +39,11 @@ namespace MonCtrlLib
 
             Color seriesColour;
 
-            if (M5kwR2JPqD.Current < M5kwR2JPqD.Signals.Count)
+            if (_model.Current < _model.Signals.Count)
             {
                 try
                 {
-                    seriesColour = M5kwR2JPqD.Signals[M5kwR2JPqD.Current].SignalPen.Color;
+                    seriesColour = _model.Signals[_model.Current].SignalPen.Color;
                 }
                 catch
                 {
@@ -52,12 +52,12 @@ namespace MonCtrlLib
             }
             else
             {
-                if (M5kwR2JPqD.Current >= M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count)
+                if (_model.Current >= _model.Signals.Count + _model.ArithmeticSignals.Count)
                     return;
 
                 try
                 {
-                    seriesColour = M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.Current - M5kwR2JPqD.Signals.Count].SignalPen.Color;
+                    seriesColour = _model.ArithmeticSignals[_model.Current - _model.Signals.Count].SignalPen.Color;
                 }
                 catch
                 {
@@ -82,19 +82,19 @@ namespace MonCtrlLib
                                 continue;
                         }
 
-                        Point ptText = new Point(VnowwtT27x.VertScaleLeft.Width, i * VnowwtT27x.VertScaleLeft.Height / xLines);
+                        Point ptText = new Point(monitorControl.VertScaleLeft.Width, i * monitorControl.VertScaleLeft.Height / xLines);
 
-                        Double dblval = (Double)(i * VnowwtT27x.VertScaleLeft.Height) / xLines;
+                        Double dblval = (Double)(i * monitorControl.VertScaleLeft.Height) / xLines;
 
-                        double val = CalculateYDrawPoints(M5kwR2JPqD.Current, dblval);
+                        double val = CalculateYDrawPoints(_model.Current, dblval);
 
                         string sVal;
 
-                        if (M5kwR2JPqD.Current < M5kwR2JPqD.Signals.Count)
+                        if (_model.Current < _model.Signals.Count)
                         {
                             try
                             {
-                                sVal = M5kwR2JPqD.Signals[M5kwR2JPqD.Current].GetValueAsString(val);
+                                sVal = _model.Signals[_model.Current].GetValueAsString(val);
                             }
                             catch
                             {
@@ -105,7 +105,7 @@ namespace MonCtrlLib
                         {
                             try
                             {
-                                sVal = M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.Current - M5kwR2JPqD.Signals.Count].GetValueAsString(val);
+                                sVal = _model.ArithmeticSignals[_model.Current - _model.Signals.Count].GetValueAsString(val);
                             }
                             catch
                             {
@@ -140,16 +140,16 @@ namespace MonCtrlLib
                     }
                 }
 
-                if (maxWidth > VnowwtT27x.VertScaleLeft.Width)
+                if (maxWidth > monitorControl.VertScaleLeft.Width)
                 {
-                    VnowwtT27x.VertScaleLeft.Width = maxWidth;
+                    monitorControl.VertScaleLeft.Width = maxWidth;
                     RefreshScales();
                     return;
                 }
 
-                if (VnowwtT27x.VertScaleLeft.Width - maxWidth > 10)
+                if (monitorControl.VertScaleLeft.Width - maxWidth > 10)
                 {
-                    VnowwtT27x.VertScaleLeft.Width = maxWidth;
+                    monitorControl.VertScaleLeft.Width = maxWidth;
                     RefreshScales();
                 }
             }
@@ -163,45 +163,45 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void vertScaleLeft_MouseDown(object sender, MouseEventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            if (M5kwR2JPqD.IsLocked)
+            if (_model.IsLocked)
                 return;
 
-            VnowwtT27x.VertScaleLeft.Invalidate();
+            monitorControl.VertScaleLeft.Invalidate();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void vertScaleRight_Paint(object sender, PaintEventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
             if (e == null)
                 return;
 
-            if (M5kwR2JPqD.FreezeMonitor)
+            if (_model.FreezeMonitor)
                 return;
 
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            if (M5kwR2JPqD.IsLocked)
+            if (_model.IsLocked)
                 return;
 
-            VnowwtT27x.VertScaleRight.BackColor = MonCtrlStyle.YScaleBackgroundColor;
+            monitorControl.VertScaleRight.BackColor = MonCtrlStyle.YScaleBackgroundColor;
 
             int calcRows = 0;
 
-            for (int i = 0; i < M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count; i++)
+            for (int i = 0; i < _model.Signals.Count + _model.ArithmeticSignals.Count; i++)
             {
                 try
                 {
-                    if (M5kwR2JPqD.CheckBoxShowSignal[i].Checked)
+                    if (_model.CheckBoxShowSignal[i].Checked)
                         calcRows++;
                 }
                 catch
@@ -212,7 +212,7 @@ namespace MonCtrlLib
             int yMaxLen = 14;
 
             if (calcRows > 0)
-                yMaxLen = (VnowwtT27x.VertScaleRight.Height - 10) / (3 * calcRows);
+                yMaxLen = (monitorControl.VertScaleRight.Height - 10) / (3 * calcRows);
 
             if (yMaxLen > 14)
                 yMaxLen = 14;
@@ -220,13 +220,13 @@ namespace MonCtrlLib
             int lastWidth = 30;
             int x = 0;
 
-            for (int i = 0; i < M5kwR2JPqD.MaxNumberOfSignals; i++)
+            for (int i = 0; i < _model.MaxNumberOfSignals; i++)
             {
                 try
                 {
-                    var maxText = M5kwR2JPqD.LabelMax[i];
-                    var midText = M5kwR2JPqD.LabelAvg[i];
-                    var minText = M5kwR2JPqD.LabelMin[i];
+                    var maxText = _model.LabelMax[i];
+                    var midText = _model.LabelAvg[i];
+                    var minText = _model.LabelMin[i];
 
                     maxText.Height = yMaxLen;
                     maxText.Left = 2;
@@ -234,13 +234,13 @@ namespace MonCtrlLib
 
                     minText.Height = yMaxLen;
                     minText.Left = 2;
-                    minText.Top = VnowwtT27x.VertScaleRight.Height - 2 - calcRows * minText.Height + x * minText.Height;
+                    minText.Top = monitorControl.VertScaleRight.Height - 2 - calcRows * minText.Height + x * minText.Height;
 
                     midText.Height = yMaxLen;
                     midText.Left = 2;
-                    midText.Top = VnowwtT27x.VertScaleRight.Height / 2 - calcRows * midText.Height / 2 + x * midText.Height;
+                    midText.Top = monitorControl.VertScaleRight.Height / 2 - calcRows * midText.Height / 2 + x * midText.Height;
 
-                    if (i >= M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count || !M5kwR2JPqD.CheckBoxShowSignal[i].Checked)
+                    if (i >= _model.Signals.Count + _model.ArithmeticSignals.Count || !_model.CheckBoxShowSignal[i].Checked)
                     {
                         minText.Width = 10;
                         maxText.Width = 10;
@@ -255,28 +255,28 @@ namespace MonCtrlLib
                     minText.Visible = true;
                     midText.Visible = true;
 
-                    double minPos = CalculateYDrawPoints(i, VnowwtT27x.ChartCtrl.Height);
+                    double minPos = CalculateYDrawPoints(i, monitorControl.ChartCtrl.Height);
                     double maxPos = CalculateYDrawPoints(i, 0);
 
-                    if (i < M5kwR2JPqD.Signals.Count)
+                    if (i < _model.Signals.Count)
                     {
-                        maxText.ForeColor = M5kwR2JPqD.Signals[i].SignalPen.Color;
-                        minText.ForeColor = M5kwR2JPqD.Signals[i].SignalPen.Color;
-                        midText.ForeColor = M5kwR2JPqD.Signals[i].SignalPen.Color;
+                        maxText.ForeColor = _model.Signals[i].SignalPen.Color;
+                        minText.ForeColor = _model.Signals[i].SignalPen.Color;
+                        midText.ForeColor = _model.Signals[i].SignalPen.Color;
 
-                        minText.Text = M5kwR2JPqD.Signals[i].GetValueAsString(minPos);
-                        maxText.Text = M5kwR2JPqD.Signals[i].GetValueAsString(maxPos);
-                        midText.Text = M5kwR2JPqD.Signals[i].GetValueAsString((minPos + maxPos) / 2);
+                        minText.Text = _model.Signals[i].GetValueAsString(minPos);
+                        maxText.Text = _model.Signals[i].GetValueAsString(maxPos);
+                        midText.Text = _model.Signals[i].GetValueAsString((minPos + maxPos) / 2);
                     }
                     else
                     {
-                        maxText.ForeColor = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].SignalPen.Color;
-                        minText.ForeColor = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].SignalPen.Color;
-                        midText.ForeColor = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].SignalPen.Color;
+                        maxText.ForeColor = _model.ArithmeticSignals[i - _model.Signals.Count].SignalPen.Color;
+                        minText.ForeColor = _model.ArithmeticSignals[i - _model.Signals.Count].SignalPen.Color;
+                        midText.ForeColor = _model.ArithmeticSignals[i - _model.Signals.Count].SignalPen.Color;
 
-                        minText.Text = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetValueAsString(minPos);
-                        maxText.Text = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetValueAsString(maxPos);
-                        midText.Text = M5kwR2JPqD.ArithmeticSignals[i - M5kwR2JPqD.Signals.Count].GetValueAsString((minPos + maxPos) / 2);
+                        minText.Text = _model.ArithmeticSignals[i - _model.Signals.Count].GetValueAsString(minPos);
+                        maxText.Text = _model.ArithmeticSignals[i - _model.Signals.Count].GetValueAsString(maxPos);
+                        midText.Text = _model.ArithmeticSignals[i - _model.Signals.Count].GetValueAsString((minPos + maxPos) / 2);
                     }
 
                     minText.Width = (int)e.Graphics.MeasureString(minText.Text, minText.Font).Width + 10;
@@ -299,16 +299,16 @@ namespace MonCtrlLib
                 }
             }
 
-            if (VnowwtT27x.VertScaleRight.Width < lastWidth)
+            if (monitorControl.VertScaleRight.Width < lastWidth)
             {
-                VnowwtT27x.VertScaleRight.Width = lastWidth;
+                monitorControl.VertScaleRight.Width = lastWidth;
                 RefreshScales();
                 return;
             }
 
-            if (VnowwtT27x.VertScaleRight.Width - lastWidth > 10)
+            if (monitorControl.VertScaleRight.Width - lastWidth > 10)
             {
-                VnowwtT27x.VertScaleRight.Width = lastWidth;
+                monitorControl.VertScaleRight.Width = lastWidth;
                 RefreshScales();
             }
         }

@@ -8,37 +8,37 @@ namespace MonCtrlLib
     {
         public void vertScaleRight_MouseDown(object sender, MouseEventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.IsInvertedColours())
+            if (_model.IsInvertedColours())
             {
                 return;
             }
 
-            VnowwtT27x.VertScaleRight.Focus();
+            monitorControl.VertScaleRight.Focus();
         }
 
         public void cursorCtrl_Paint(object sender, PaintEventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.IsInvertedColours())
+            if (_model.IsInvertedColours())
             {
                 return;
             }
@@ -48,30 +48,30 @@ namespace MonCtrlLib
                 return;
             }
 
-            VnowwtT27x.CursorCtrl.Width = VnowwtT27x.SceneCtrl.Width + M5kwR2JPqD.GetLeftMargin() + M5kwR2JPqD.GetRightMargin();
-            VnowwtT27x.CursorCtrl.Left = VnowwtT27x.SceneCtrl.Left - M5kwR2JPqD.GetLeftMargin();
+            monitorControl.CursorCtrl.Width = monitorControl.SceneCtrl.Width + _model.GetLeftMargin() + _model.GetRightMargin();
+            monitorControl.CursorCtrl.Left = monitorControl.SceneCtrl.Left - _model.GetLeftMargin();
 
-            if (VnowwtT27x.CursorCtrl.Height != 3 + VnowwtT27x.labelLeftCursor.Height + VnowwtT27x.labelLeftCursor2.Height)
+            if (monitorControl.CursorCtrl.Height != 3 + monitorControl.labelLeftCursor.Height + monitorControl.labelLeftCursor2.Height)
             {
-                VnowwtT27x.CursorCtrl.Height = 3 + VnowwtT27x.labelLeftCursor.Height + VnowwtT27x.labelLeftCursor2.Height;
+                monitorControl.CursorCtrl.Height = 3 + monitorControl.labelLeftCursor.Height + monitorControl.labelLeftCursor2.Height;
             }
 
             // Change the background colour
-            VnowwtT27x.CursorCtrl.BackColor = this.MonCtrlStyle.CursorControlBackgroundColor;
+            monitorControl.CursorCtrl.BackColor = this.MonCtrlStyle.CursorControlBackgroundColor;
 
             Pen borderPen = new Pen(this.MonCtrlStyle.CursorControlRectColor);
-            e.Graphics.DrawRectangle(borderPen, 0, 0, VnowwtT27x.CursorCtrl.Width - 1, VnowwtT27x.CursorCtrl.Height - 1);
+            e.Graphics.DrawRectangle(borderPen, 0, 0, monitorControl.CursorCtrl.Width - 1, monitorControl.CursorCtrl.Height - 1);
             borderPen.Dispose();
 
             Point[] arrow = new Point[3];
             Pen pen = new Pen(Color.Black);
 
             // Draw the cursor itself
-            arrow[0] = new Point(M5kwR2JPqD.GetLeftMargin() + DcVOSxvlrZ(), VnowwtT27x.CursorCtrl.Height);
-            arrow[1] = new Point(M5kwR2JPqD.GetLeftMargin() + DcVOSxvlrZ() - 5, VnowwtT27x.CursorCtrl.Height - 12);
-            arrow[2] = new Point(M5kwR2JPqD.GetLeftMargin() + DcVOSxvlrZ() + 5, VnowwtT27x.CursorCtrl.Height - 12);
+            arrow[0] = new Point(_model.GetLeftMargin() + GetLeftCursorPosition(), monitorControl.CursorCtrl.Height);
+            arrow[1] = new Point(_model.GetLeftMargin() + GetLeftCursorPosition() - 5, monitorControl.CursorCtrl.Height - 12);
+            arrow[2] = new Point(_model.GetLeftMargin() + GetLeftCursorPosition() + 5, monitorControl.CursorCtrl.Height - 12);
             e.Graphics.DrawPolygon(pen, arrow);
-            if (M5kwR2JPqD.GetMouseOnCursorCtrl() == 1)
+            if (_model.GetMouseOnCursorCtrl() == 1)
             {
                 Brush highlightBrush = new SolidBrush(this.MonCtrlStyle.CursorActiveHandleColor);
                 e.Graphics.FillPolygon(highlightBrush, arrow);
@@ -84,12 +84,12 @@ namespace MonCtrlLib
                 brush.Dispose();
             }
 
-            arrow[0] = new Point(M5kwR2JPqD.GetLeftMargin() + OtUOTtSWiZ(), VnowwtT27x.CursorCtrl.Height);
-            arrow[1] = new Point(M5kwR2JPqD.GetLeftMargin() + OtUOTtSWiZ() - 5, VnowwtT27x.CursorCtrl.Height - 12);
-            arrow[2] = new Point(M5kwR2JPqD.GetLeftMargin() + OtUOTtSWiZ() + 5, VnowwtT27x.CursorCtrl.Height - 12);
+            arrow[0] = new Point(_model.GetLeftMargin() + GetRightCursorPosition(), monitorControl.CursorCtrl.Height);
+            arrow[1] = new Point(_model.GetLeftMargin() + GetRightCursorPosition() - 5, monitorControl.CursorCtrl.Height - 12);
+            arrow[2] = new Point(_model.GetLeftMargin() + GetRightCursorPosition() + 5, monitorControl.CursorCtrl.Height - 12);
             e.Graphics.DrawPolygon(pen, arrow);
             pen.Dispose();
-            if (M5kwR2JPqD.GetMouseOnCursorCtrl() == 2)
+            if (_model.GetMouseOnCursorCtrl() == 2)
             {
                 Brush highlightBrush = new SolidBrush(this.MonCtrlStyle.CursorActiveHandleColor);
                 e.Graphics.FillPolygon(highlightBrush, arrow);
@@ -104,63 +104,63 @@ namespace MonCtrlLib
 
         public void cursorCtrl_MouseDown(object sender, MouseEventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.IsInvertedColours())
+            if (_model.IsInvertedColours())
             {
                 return;
             }
 
-            if (M5kwR2JPqD.GetMouseOnCursorCtrl() > 0)
+            if (_model.GetMouseOnCursorCtrl() > 0)
             {
-                VnowwtT27x.CursorCtrl.Capture = true;
+                monitorControl.CursorCtrl.Capture = true;
             }
 
-            VnowwtT27x.CursorCtrl.Invalidate();
+            monitorControl.CursorCtrl.Invalidate();
         }
 
         public void cursorCtrl_MouseLeave(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.IsInvertedColours())
+            if (_model.IsInvertedColours())
             {
                 return;
             }
 
-            M5kwR2JPqD.SetMouseOnCursorCtrl(0);
-            VnowwtT27x.CursorCtrl.Invalidate();
+            _model.SetMouseOnCursorCtrl(0);
+            monitorControl.CursorCtrl.Invalidate();
         }
 
         public void cursorCtrl_MouseMove(object sender, MouseEventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.IsInvertedColours())
+            if (_model.IsInvertedColours())
             {
                 return;
             }
@@ -170,90 +170,90 @@ namespace MonCtrlLib
                 return;
             }
 
-            Point mousePosition = VnowwtT27x.SceneCtrl.PointToClient(VnowwtT27x.CursorCtrl.PointToScreen(e.Location));
+            Point mousePosition = monitorControl.SceneCtrl.PointToClient(monitorControl.CursorCtrl.PointToScreen(e.Location));
 
             if (e.Button != MouseButtons.Left)
             {
-                if (Math.Abs(mousePosition.X - OtUOTtSWiZ()) < 6)
+                if (Math.Abs(mousePosition.X - GetRightCursorPosition()) < 6)
                 {
-                    M5kwR2JPqD.SetMouseOnCursorCtrl(2);
-                    VnowwtT27x.CursorCtrl.Cursor = Cursors.SizeWE;
+                    _model.SetMouseOnCursorCtrl(2);
+                    monitorControl.CursorCtrl.Cursor = Cursors.SizeWE;
                 }
-                else if (Math.Abs(mousePosition.X - DcVOSxvlrZ()) < 6)
+                else if (Math.Abs(mousePosition.X - GetLeftCursorPosition()) < 6)
                 {
-                    M5kwR2JPqD.SetMouseOnCursorCtrl(1);
-                    VnowwtT27x.CursorCtrl.Cursor = Cursors.SizeWE;
+                    _model.SetMouseOnCursorCtrl(1);
+                    monitorControl.CursorCtrl.Cursor = Cursors.SizeWE;
                 }
                 else
                 {
-                    M5kwR2JPqD.SetMouseOnCursorCtrl(0);
-                    VnowwtT27x.CursorCtrl.Cursor = Cursors.Arrow;
+                    _model.SetMouseOnCursorCtrl(0);
+                    monitorControl.CursorCtrl.Cursor = Cursors.Arrow;
                 }
             }
 
-            if (e.Button == MouseButtons.Left && M5kwR2JPqD.GetMouseOnCursorCtrl() != 0)
+            if (e.Button == MouseButtons.Left && _model.GetMouseOnCursorCtrl() != 0)
             {
-                if (M5kwR2JPqD.GetMouseOnCursorCtrl() == 1)
+                if (_model.GetMouseOnCursorCtrl() == 1)
                 {
-                    CeGO3o0y2M(mousePosition.X);
-                    if (DcVOSxvlrZ() < 0 || DcVOSxvlrZ() >= VnowwtT27x.SceneCtrl.Width)
+                    SetLeftCursorPosition(mousePosition.X);
+                    if (GetLeftCursorPosition() < 0 || GetLeftCursorPosition() >= monitorControl.SceneCtrl.Width)
                     {
-                        CeGO3o0y2M(-1);
+                        SetLeftCursorPosition(-1);
                     }
 
-                    if (DcVOSxvlrZ() > OtUOTtSWiZ())
+                    if (GetLeftCursorPosition() > GetRightCursorPosition())
                     {
-                        CeGO3o0y2M(OtUOTtSWiZ() - 1);
+                        SetLeftCursorPosition(GetRightCursorPosition() - 1);
                     }
                 }
 
-                if (M5kwR2JPqD.GetMouseOnCursorCtrl() == 2)
+                if (_model.GetMouseOnCursorCtrl() == 2)
                 {
-                    id9O9lqqFG(mousePosition.X);
-                    if (OtUOTtSWiZ() < 0 || OtUOTtSWiZ() >= VnowwtT27x.SceneCtrl.Width)
+                    SetRightCursorPosition(mousePosition.X);
+                    if (GetRightCursorPosition() < 0 || GetRightCursorPosition() >= monitorControl.SceneCtrl.Width)
                     {
-                        id9O9lqqFG(VnowwtT27x.SceneCtrl.Width);
+                        SetRightCursorPosition(monitorControl.SceneCtrl.Width);
                     }
 
-                    if (DcVOSxvlrZ() > OtUOTtSWiZ())
+                    if (GetLeftCursorPosition() > GetRightCursorPosition())
                     {
-                        id9O9lqqFG(DcVOSxvlrZ() + 1);
+                        SetRightCursorPosition(GetLeftCursorPosition() + 1);
                     }
                 }
 
                 UpdateCursorLabels();
             }
 
-            if (M5kwR2JPqD.GetMouseOnCursorCtrl() == 0)
+            if (_model.GetMouseOnCursorCtrl() == 0)
             {
-                VnowwtT27x.CursorCtrl.Cursor = Cursors.Default;
+                monitorControl.CursorCtrl.Cursor = Cursors.Default;
             }
 
-            VnowwtT27x.CursorCtrl.Invalidate();
-            VnowwtT27x.SceneCtrl.Invalidate();
+            monitorControl.CursorCtrl.Invalidate();
+            monitorControl.SceneCtrl.Invalidate();
         }
 
         public void cursorCtrl_MouseUp(object sender, MouseEventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.IsInvertedColours())
+            if (_model.IsInvertedColours())
             {
                 return;
             }
 
-            VnowwtT27x.CursorCtrl.Cursor = Cursors.Default;
-            VnowwtT27x.CursorCtrl.Capture = false;
-            M5kwR2JPqD.SetMouseOnCursorCtrl(0);
-            VnowwtT27x.CursorCtrl.Invalidate();
+            monitorControl.CursorCtrl.Cursor = Cursors.Default;
+            monitorControl.CursorCtrl.Capture = false;
+            _model.SetMouseOnCursorCtrl(0);
+            monitorControl.CursorCtrl.Invalidate();
         }
     }
 }

@@ -14,8 +14,8 @@ namespace MonCtrlLib
         #region Class Variables & Properties
         public IDeviceDrive DriveOfSignals
         {
-            get { return model.DriveOfSignals; }
-            set { model.DriveOfSignals = value; }
+            get { return _model.DriveOfSignals; }
+            set { _model.DriveOfSignals = value; }
         }
         #endregion
 
@@ -27,13 +27,13 @@ namespace MonCtrlLib
         /// <param name="e">Arguements associated with the tool button clicked event</param>
         public void toolboxButtonArithmeticSignals_Click(object sender, EventArgs e)
         {
-            if (view == null)
+            if (monitorControl == null)
                 return;
 
-            if (_isShownInitially || model.MonitorState == MonitorState.running)
+            if (_disposed || _model.MonitorState == MonitorState.running)
                 return;
 
-            if (!view.ToolboxButtonArithmeticSignals.Enabled)
+            if (!monitorControl.ToolboxButtonArithmeticSignals.Enabled)
                 return;
 
             ArithmeticSignalsDialog.UpdateSignals();
@@ -43,7 +43,7 @@ namespace MonCtrlLib
                 this.FetchDataIntoDisplayBuffer(-1);
             }
 
-            view.ChartCtrl.Invalidate();
+            monitorControl.ChartCtrl.Invalidate();
             InitLegend();
         }
 
@@ -55,47 +55,47 @@ namespace MonCtrlLib
             string buf;
             DateTime time;
 
-            if (view == null)
+            if (monitorControl == null)
                 return;
 
-            view.CursorNameLabel.Font = view.Font;
-            view.CursorValueLabel.Font = view.Font;
-            view.NeedleNameLabel.Font = view.Font;
-            view.NeedleValueLabel.Font = view.Font;
+            monitorControl.CursorNameLabel.Font = monitorControl.Font;
+            monitorControl.CursorValueLabel.Font = monitorControl.Font;
+            monitorControl.NeedleNameLabel.Font = monitorControl.Font;
+            monitorControl.NeedleValueLabel.Font = monitorControl.Font;
 
             // first cursor
-            cursorTime = TimeAtPosition(DcVOSxvlrZ());
-            if (DcVOSxvlrZ() < 0)
+            cursorTime = TimeAtPosition(GetLeftCursorPosition());
+            if (GetLeftCursorPosition() < 0)
             {
-                view.CursorNameLabel.Visible = false;
-                view.CursorValueLabel.Visible = false;
+                monitorControl.CursorNameLabel.Visible = false;
+                monitorControl.CursorValueLabel.Visible = false;
             }
             else
             {
-                if (forceRefresh || cursorTime != model.OldSecondsLeft || DcVOSxvlrZ() != model.OldCursorLeft)
+                if (forceRefresh || cursorTime != _model.OldSecondsLeft || GetLeftCursorPosition() != _model.OldCursorLeft)
                 {
                     buf = "";
-                    if (model.Signals.Count > 0)
+                    if (_model.Signals.Count > 0)
                     {
-                        if (model.SelectedSignalIndex < model.Signals.Count)
-                            buf = model.Signals[model.SelectedSignalIndex].Name;
+                        if (_model.SelectedSignalIndex < _model.Signals.Count)
+                            buf = _model.Signals[_model.SelectedSignalIndex].Name;
                         else
-                            buf = model.ArithmeticSignals[model.SelectedSignalIndex - model.Signals.Count].Name;
-                        time = model.StartTime.AddSeconds(cursorTime);
+                            buf = _model.ArithmeticSignals[_model.SelectedSignalIndex - _model.Signals.Count].Name;
+                        time = _model.StartTime.AddSeconds(cursorTime);
                         buf = buf + " " + time.ToShortDateString() + " " + time.ToLongTimeString();
                     }
-                    view.CursorNameLabel.Text = buf;
-                    view.CursorNameLabel.Top = 0;
-                    view.CursorNameLabel.Visible = true;
-                    view.CursorNameLabel.BackColor = SystemColors.Info;
-                    view.CursorNameLabel.BorderStyle = BorderStyle.None;
+                    monitorControl.CursorNameLabel.Text = buf;
+                    monitorControl.CursorNameLabel.Top = 0;
+                    monitorControl.CursorNameLabel.Visible = true;
+                    monitorControl.CursorNameLabel.BackColor = SystemColors.Info;
+                    monitorControl.CursorNameLabel.BorderStyle = BorderStyle.None;
 
-                    view.CursorValueLabel.Top = view.CursorNameLabel.Height;
-                    view.CursorValueLabel.Visible = true;
-                    view.CursorValueLabel.BackColor = SystemColors.Info;
-                    view.CursorValueLabel.BorderStyle = BorderStyle.None;
+                    monitorControl.CursorValueLabel.Top = monitorControl.CursorNameLabel.Height;
+                    monitorControl.CursorValueLabel.Visible = true;
+                    monitorControl.CursorValueLabel.BackColor = SystemColors.Info;
+                    monitorControl.CursorValueLabel.BorderStyle = BorderStyle.None;
 
-                    resolution = Convert.ToInt32(model.MonitorSettings.SampleInterval);
+                    resolution = Convert.ToInt32(_model.MonitorSettings.SampleInterval);
                     buf = "t1 = ";
                     if (resolution % 1000000 == 0)
                         buf += cursorTime.ToString();
@@ -111,54 +111,54 @@ namespace MonCtrlLib
                         buf += cursorTime.ToString("0.00000");
                     else
                         buf += cursorTime.ToString("0.000000");
-                    buf = buf + " : " + model.LabelY1[model.SelectedSignalIndex].Text;
-                    view.CursorValueLabel.Text = buf;
+                    buf = buf + " : " + _model.LabelY1[_model.SelectedSignalIndex].Text;
+                    monitorControl.CursorValueLabel.Text = buf;
                 }
 
-                if (view.CursorNameLabel.Width > view.CursorValueLabel.Width)
-                    left = model.ChartLeft + DcVOSxvlrZ() - 10 - view.CursorNameLabel.Width;
+                if (monitorControl.CursorNameLabel.Width > monitorControl.CursorValueLabel.Width)
+                    left = _model.ChartLeft + GetLeftCursorPosition() - 10 - monitorControl.CursorNameLabel.Width;
                 else
-                    left = model.ChartLeft + DcVOSxvlrZ() - 10 - view.CursorValueLabel.Width;
+                    left = _model.ChartLeft + GetLeftCursorPosition() - 10 - monitorControl.CursorValueLabel.Width;
                 if (left < 0)
                     left = 0;
-                view.CursorNameLabel.Left = left;
-                view.CursorValueLabel.Left = left;
+                monitorControl.CursorNameLabel.Left = left;
+                monitorControl.CursorValueLabel.Left = left;
             }
 
             // second cursor
-            needleTime = TimeAtPosition(GetNeedlePosition());
-            if (GetNeedlePosition() >= view.ChartCtrl.Width)
+            needleTime = TimeAtPosition(GetRightCursorPosition());
+            if (GetRightCursorPosition() >= monitorControl.ChartCtrl.Width)
             {
-                view.NeedleNameLabel.Visible = false;
-                view.NeedleValueLabel.Visible = false;
+                monitorControl.NeedleNameLabel.Visible = false;
+                monitorControl.NeedleValueLabel.Visible = false;
             }
             else
             {
-                if (forceRefresh || needleTime != model.OldSecondsRight || cursorTime != model.OldSecondsLeft
-                    || DcVOSxvlrZ() != model.OldCursorLeft || GetNeedlePosition() != model.OldCursorRight)
+                if (forceRefresh || needleTime != _model.OldSecondsRight || cursorTime != _model.OldSecondsLeft
+                    || GetLeftCursorPosition() != _model.OldCursorLeft || GetRightCursorPosition() != _model.OldCursorRight)
                 {
                     buf = "";
-                    if (model.Signals.Count > 0)
+                    if (_model.Signals.Count > 0)
                     {
-                        if (model.SelectedSignalIndex < model.Signals.Count)
-                            buf = model.Signals[model.SelectedSignalIndex].Name;
+                        if (_model.SelectedSignalIndex < _model.Signals.Count)
+                            buf = _model.Signals[_model.SelectedSignalIndex].Name;
                         else
-                            buf = model.ArithmeticSignals[model.SelectedSignalIndex - model.Signals.Count].Name;
-                        time = model.StartTime.AddSeconds(needleTime);
+                            buf = _model.ArithmeticSignals[_model.SelectedSignalIndex - _model.Signals.Count].Name;
+                        time = _model.StartTime.AddSeconds(needleTime);
                         buf = buf + " " + time.ToShortDateString() + " " + time.ToLongTimeString();
                     }
-                    view.NeedleNameLabel.Text = buf;
-                    view.NeedleNameLabel.Top = 0;
-                    view.NeedleNameLabel.Visible = true;
-                    view.NeedleNameLabel.BackColor = SystemColors.Info;
-                    view.NeedleNameLabel.BorderStyle = BorderStyle.None;
+                    monitorControl.NeedleNameLabel.Text = buf;
+                    monitorControl.NeedleNameLabel.Top = 0;
+                    monitorControl.NeedleNameLabel.Visible = true;
+                    monitorControl.NeedleNameLabel.BackColor = SystemColors.Info;
+                    monitorControl.NeedleNameLabel.BorderStyle = BorderStyle.None;
 
-                    view.NeedleValueLabel.Top = view.NeedleNameLabel.Height;
-                    view.NeedleValueLabel.Visible = true;
-                    view.NeedleValueLabel.BackColor = SystemColors.Info;
-                    view.NeedleValueLabel.BorderStyle = BorderStyle.None;
+                    monitorControl.NeedleValueLabel.Top = monitorControl.NeedleNameLabel.Height;
+                    monitorControl.NeedleValueLabel.Visible = true;
+                    monitorControl.NeedleValueLabel.BackColor = SystemColors.Info;
+                    monitorControl.NeedleValueLabel.BorderStyle = BorderStyle.None;
 
-                    resolution = Convert.ToInt32(model.MonitorSettings.SampleInterval);
+                    resolution = Convert.ToInt32(_model.MonitorSettings.SampleInterval);
                     buf = "t2 = ";
                     if (resolution % 1000000 == 0)
                         buf += needleTime.ToString();
@@ -174,27 +174,27 @@ namespace MonCtrlLib
                         buf += needleTime.ToString("0.00000");
                     else
                         buf += needleTime.ToString("0.000000");
-                    buf = buf + " : " + model.LabelY2[model.SelectedSignalIndex].Text;
-                    view.NeedleValueLabel.Text = buf;
+                    buf = buf + " : " + _model.LabelY2[_model.SelectedSignalIndex].Text;
+                    monitorControl.NeedleValueLabel.Text = buf;
                 }
 
-                labelWidth = view.NeedleValueLabel.Width;
-                if (view.NeedleNameLabel.Width > view.NeedleValueLabel.Width)
-                    labelWidth = view.NeedleNameLabel.Width;
+                labelWidth = monitorControl.NeedleValueLabel.Width;
+                if (monitorControl.NeedleNameLabel.Width > monitorControl.NeedleValueLabel.Width)
+                    labelWidth = monitorControl.NeedleNameLabel.Width;
 
-                if (model.CurWidthOnRight + view.ChartCtrl.Width - GetNeedlePosition() - 20 >= labelWidth)
-                    view.NeedleNameLabel.Left = model.ChartLeft + GetNeedlePosition() + 10;
-                else if (GetNeedlePosition() - DcVOSxvlrZ() - 20 >= labelWidth)
-                    view.NeedleNameLabel.Left = model.ChartLeft + GetNeedlePosition() - 10 - labelWidth;
+                if (_model.CurWidthOnRight + monitorControl.ChartCtrl.Width - GetRightCursorPosition() - 20 >= labelWidth)
+                    monitorControl.NeedleNameLabel.Left = _model.ChartLeft + GetRightCursorPosition() + 10;
+                else if (GetRightCursorPosition() - GetLeftCursorPosition() - 20 >= labelWidth)
+                    monitorControl.NeedleNameLabel.Left = _model.ChartLeft + GetRightCursorPosition() - 10 - labelWidth;
                 else
-                    view.NeedleNameLabel.Left = model.ChartLeft + GetNeedlePosition() + 10;
-                view.NeedleValueLabel.Left = view.NeedleNameLabel.Left;
+                    monitorControl.NeedleNameLabel.Left = _model.ChartLeft + GetRightCursorPosition() + 10;
+                monitorControl.NeedleValueLabel.Left = monitorControl.NeedleNameLabel.Left;
             }
 
-            model.OldSecondsLeft = cursorTime;
-            model.OldSecondsRight = needleTime;
-            model.OldCursorLeft = DcVOSxvlrZ();
-            model.OldCursorRight = GetNeedlePosition();
+            _model.OldSecondsLeft = cursorTime;
+            _model.OldSecondsRight = needleTime;
+            _model.OldCursorLeft = GetLeftCursorPosition();
+            _model.OldCursorRight = GetRightCursorPosition();
         }
         #endregion
     }

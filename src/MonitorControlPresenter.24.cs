@@ -19,41 +19,41 @@ namespace MonCtrlLib
         /// <param name="e"></param>
         public void toolboxButtonShowMeasuringPoints_Click(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            if (M5kwR2JPqD.IsBusy)
+            if (_model.IsBusy)
                 return;
 
-            if (!VnowwtT27x.ToolboxButtonShowMeasuringPoints.Enabled)
+            if (!monitorControl.ToolboxButtonShowMeasuringPoints.Enabled)
                 return;
 
-            if (M5kwR2JPqD.ShowMeasuringPoints)
+            if (_model.ShowMeasuringPoints)
             {
-                M5kwR2JPqD.ShowMeasuringPoints = false;
+                _model.ShowMeasuringPoints = false;
             }
             else
             {
-                M5kwR2JPqD.ShowMeasuringPoints = true;
+                _model.ShowMeasuringPoints = true;
             }
 
-            VnowwtT27x.ChartCtrl.Refresh();
+            monitorControl.ChartCtrl.Refresh();
         }
 
         private void ResolveVecortList()
         {
-            if (M5kwR2JPqD.Signals.Count > 0)
+            if (_model.Signals.Count > 0)
             {
-                string[] vector = new string[M5kwR2JPqD.Signals.Count];
+                string[] vector = new string[_model.Signals.Count];
 
-                for (int count = 0; count < M5kwR2JPqD.Signals.Count; count++)
+                for (int count = 0; count < _model.Signals.Count; count++)
                 {
-                    if (GetMonitoringItemName(M5kwR2JPqD.Signals[count]) != null)
+                    if (GetMonitoringItemName(_model.Signals[count]) != null)
                     {
-                        vector[count] = GetMonitoringItemName(M5kwR2JPqD.Signals[count]);
+                        vector[count] = GetMonitoringItemName(_model.Signals[count]);
                     }
                 }
 
@@ -70,10 +70,10 @@ namespace MonCtrlLib
         /// <param name="e"></param>
         public void toolboxButtonStartMonitor_Click(object sender, EventArgs e)
         {
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            if (M5kwR2JPqD.IsBusy)
+            if (_model.IsBusy)
                 return;
 
             ConfirmSaveBeforeMonitoring();
@@ -81,9 +81,9 @@ namespace MonCtrlLib
 
         private void ConfirmSaveBeforeMonitoring()
         {
-            if (VnowwtT27x != null)
+            if (monitorControl != null)
             {
-                if (VnowwtT27x.ToolboxButtonStartMonitor.Enabled)
+                if (monitorControl.ToolboxButtonStartMonitor.Enabled)
                 {
                     if (AskToSaveMonitorData(true) != MessageBoxResult.Cancel)
                     {
@@ -95,16 +95,16 @@ namespace MonCtrlLib
 
         private void StartMonitoring()
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            uJOwir2dvd.PublishFormData(MonitorControlFormName, null);
+            _usageAnalyticsCollector.PublishFormData(MonitorControlFormName, null);
 
-            if (M5kwR2JPqD.MonitorState == MonitorState.paused)
+            if (_model.MonitorState == MonitorState.paused)
             {
                 OPCServer.ResumePollingItems();
                 FetchDataIntoDisplayBuffer(-1);
-                M5kwR2JPqD.MonitorState = MonitorState.running;
+                _model.MonitorState = MonitorState.running;
                 UpdateToolbarStates();
                 return;
             }
@@ -114,27 +114,27 @@ namespace MonCtrlLib
             if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
                 return;
 
-            M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+            _model.MonitorMode = MonitorMode.OnLineData;
 
 
-            M5kwR2JPqD.MonitorState = MonitorState.idle;
+            _model.MonitorState = MonitorState.idle;
 
-            VnowwtT27x.Cursor = Cursors.WaitCursor;
+            monitorControl.Cursor = Cursors.WaitCursor;
             Cursor.Position = cursorPosition;
             Application.DoEvents();
 
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            if (M5kwR2JPqD.IsBusy)
+            if (_model.IsBusy)
             {
-                VnowwtT27x.Cursor = Cursors.Default;
+                monitorControl.Cursor = Cursors.Default;
                 return;
             }
 
             ZoomDialog.ResetZoom();
 
-            M5kwR2JPqD.FilesOnMonitor.Clear();
+            _model.FilesOnMonitor.Clear();
 
             PrepareTemporaryFolder();
             InitializeSaveItemList();
@@ -150,9 +150,9 @@ namespace MonCtrlLib
 
 
 
-            VnowwtT27x.ChartCtrl.Refresh();
+            monitorControl.ChartCtrl.Refresh();
 
-            if (M5kwR2JPqD.MonitorState == MonitorState.idle && M5kwR2JPqD.Signals.Count > 0)
+            if (_model.MonitorState == MonitorState.idle && _model.Signals.Count > 0)
             {
                 List<string> duplicateFilteredSignals = new List<string>();
 
@@ -162,7 +162,7 @@ namespace MonCtrlLib
 
                 int index;
 
-                foreach (ISignal signal in M5kwR2JPqD.Signals)
+                foreach (ISignal signal in _model.Signals)
                 {
                     signalToBeMonitored = string.Empty;
 
@@ -184,36 +184,36 @@ namespace MonCtrlLib
 
                 string errorText = "";
 
-                if (OPCServer.StartMonitoring(monitoredSignals, (uint)M5kwR2JPqD.MonitorSettings.SampleInterval / 1000u, ref errorText))
+                if (OPCServer.StartMonitoring(monitoredSignals, (uint)_model.MonitorSettings.SampleInterval / 1000u, ref errorText))
                 {
-                    if (VnowwtT27x.CheckBoxDisablePolling.Checked)
+                    if (monitorControl.CheckBoxDisablePolling.Checked)
                         OPCServer.StopPollingItems();
                     else
                         OPCServer.Refresh();
                 }
                 else
                 {
-                    M5kwR2JPqD.MonitorState = MonitorState.idle;
+                    _model.MonitorState = MonitorState.idle;
 
                     string message = GetLangString("StartMonitoringFailed") + ": " + errorText;
 
-                    GdSwGeEhmU.Error(message);
+                    _logger.Error(message);
 
-                    wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(message, "", new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, ContentDisplayMethod.Text, null, null), null, null);
+                    _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(message, "", new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, ContentDisplayMethod.Text, null, null), null, null);
 
                     ResolveVecortList();
 
-                    VnowwtT27x.Cursor = Cursors.Default;
+                    monitorControl.Cursor = Cursors.Default;
                     return;
                 }
             }
 
-            M5kwR2JPqD.StartTime = DateTime.Now;
+            _model.StartTime = DateTime.Now;
 
-            M5kwR2JPqD.MonitorState = MonitorState.running;
+            _model.MonitorState = MonitorState.running;
             UpdateToolbarStates();
 
-            VnowwtT27x.Cursor = Cursors.Default;
+            monitorControl.Cursor = Cursors.Default;
         }
     }
 }

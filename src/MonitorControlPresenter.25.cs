@@ -46,13 +46,13 @@ namespace MonCtrlLib
             uint Channel;
             uint LowFrequency;
 
-            if (!M5kwR2JPqD.UseMonitorLogger)
+            if (!_model.UseMonitorLogger)
                 return;
 
-            if (M5kwR2JPqD.Signals.Count == 0)
+            if (_model.Signals.Count == 0)
                 return;
 
-            APStrings = new string[M5kwR2JPqD.Signals.Count];
+            APStrings = new string[_model.Signals.Count];
             IdList = new List<int>();
             SubIdList = new List<int>();
             DataloggerConfigurations = new Dictionary<string, DataloggerConfiguration>();
@@ -61,7 +61,7 @@ namespace MonCtrlLib
             dl = null;
 
             // Формирование конфигураций DataLogger для каждого PLC
-            foreach (var Sig in M5kwR2JPqD.Signals)
+            foreach (var Sig in _model.Signals)
             {
                 if (Sig.Parameter != null)
                 {
@@ -91,20 +91,20 @@ namespace MonCtrlLib
                 }
             }
 
-            RecordArray = new DataLoggerSignal[M5kwR2JPqD.MaxNumberOfSignals];
+            RecordArray = new DataLoggerSignal[_model.MaxNumberOfSignals];
 
-            for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+            for (int i = 0; i < _model.Signals.Count; i++)
             {
                 RecordArray[i] = new DataLoggerSignal();
-                if (M5kwR2JPqD.Signals[i].Parameter != null)
+                if (_model.Signals[i].Parameter != null)
                 {
                     RecordArray[i].Type = 1;
-                    RecordArray[i].Id = (uint)(256 * M5kwR2JPqD.Signals[i].Group + M5kwR2JPqD.Signals[i].Index);
+                    RecordArray[i].Id = (uint)(256 * _model.Signals[i].Group + _model.Signals[i].Index);
                 }
-                else if (M5kwR2JPqD.Signals[i].Variable != null)
+                else if (_model.Signals[i].Variable != null)
                 {
                     RecordArray[i].Type = 2;
-                    RecordArray[i].Id = (M5kwR2JPqD.Signals[i].Variable.Area << 24) + M5kwR2JPqD.Signals[i].Variable.Offset;
+                    RecordArray[i].Id = (_model.Signals[i].Variable.Area << 24) + _model.Signals[i].Variable.Offset;
                 }
                 else
                 {
@@ -112,7 +112,7 @@ namespace MonCtrlLib
                 }
                 RecordArray[i].DataFormat = 8;
 
-                Pname = string.Format("{0}_{1}", M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC);
+                Pname = string.Format("{0}_{1}", _model.Signals[i].NumberStation, _model.Signals[i].NumberPLC);
 
                 if (DataloggerConfigurations.ContainsKey(Pname))
                     DataloggerConfigurations[Pname].SignalTable.Add(RecordArray[i]);
@@ -121,32 +121,32 @@ namespace MonCtrlLib
                     continue;
 
                 Channel = DataloggerChannels[Pname];
-                APStrings[i] = string.Format("{0}/{1}", M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC);
+                APStrings[i] = string.Format("{0}/{1}", _model.Signals[i].NumberStation, _model.Signals[i].NumberPLC);
 
-                dl = OPCServer.GetDrive(M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC).GetDataLogger();
+                dl = OPCServer.GetDrive(_model.Signals[i].NumberStation, _model.Signals[i].NumberPLC).GetDataLogger();
 
-                if (dl != null && OPCServer.GetDrive(M5kwR2JPqD.Signals[i].NumberStation, M5kwR2JPqD.Signals[i].NumberPLC).Properties.NumberOfDataloggers > 0u)
+                if (dl != null && OPCServer.GetDrive(_model.Signals[i].NumberStation, _model.Signals[i].NumberPLC).Properties.NumberOfDataloggers > 0u)
                 {
                     APStrings[i] = APStrings[i].Replace("{Channel}", Channel.ToString("00"));
                 }
-                else if (M5kwR2JPqD.Signals[i].Parameter != null)
+                else if (_model.Signals[i].Parameter != null)
                 {
-                    APStrings[i] += string.Format("_MAXQ_{0}_{1}", M5kwR2JPqD.Signals[i].Group, M5kwR2JPqD.Signals[i].Index);
+                    APStrings[i] += string.Format("_MAXQ_{0}_{1}", _model.Signals[i].Group, _model.Signals[i].Index);
                 }
-                else if (M5kwR2JPqD.Signals[i].Variable != null)
+                else if (_model.Signals[i].Variable != null)
                 {
-                    APStrings[i] += M5kwR2JPqD.Signals[i].Variable.OpcAddress;
+                    APStrings[i] += _model.Signals[i].Variable.OpcAddress;
                 }
 
                 Channel++;
                 DataloggerChannels[Pname] = Channel;
             }
 
-            PLCStrings = new string[M5kwR2JPqD.Signals.Count];
+            PLCStrings = new string[_model.Signals.Count];
 
-            for (int j = 0; j < M5kwR2JPqD.Signals.Count; j++)
+            for (int j = 0; j < _model.Signals.Count; j++)
             {
-                PLCStrings[j] = string.Format("{0}/{1}", M5kwR2JPqD.Signals[j].NumberStation, M5kwR2JPqD.Signals[j].NumberPLC);
+                PLCStrings[j] = string.Format("{0}/{1}", _model.Signals[j].NumberStation, _model.Signals[j].NumberPLC);
             }
 
             OPCServer.ClearItemsFromMonitoring();
@@ -175,12 +175,12 @@ namespace MonCtrlLib
 
                 dl = OPCServer.GetDrive(NumberStation, NumberPLC).GetDataLogger();
 
-                if (dl == null || dl.ReadDataLoggerProperties(M5kwR2JPqD.DataloggerName, ref properties) == -1)
+                if (dl == null || dl.ReadDataLoggerProperties(_model.DataloggerName, ref properties) == -1)
                     continue;
 
                 DataloggerConfiguration config = DataloggerConfigurations[Pname];
 
-                for (int i = config.SignalTable.Count; i < properties.NumberOfSignals && i < M5kwR2JPqD.MaxNumberOfSignals; i++)
+                for (int i = config.SignalTable.Count; i < properties.NumberOfSignals && i < _model.MaxNumberOfSignals; i++)
                 {
                     // Формирование конфигурации
                     RecordArray[i] = new DataLoggerSignal();
@@ -191,13 +191,13 @@ namespace MonCtrlLib
                 }
 
                 uint CurrentValue = 0;
-                if (!M5kwR2JPqD.MonitorSettings.UseAutoInterval)
+                if (!_model.MonitorSettings.UseAutoInterval)
                 {
-                    CurrentValue = (uint)M5kwR2JPqD.MonitorSettings.SampleInterval;
+                    CurrentValue = (uint)_model.MonitorSettings.SampleInterval;
                 }
                 else
                 {
-                    CurrentValue = (uint)(M5kwR2JPqD.Signals.Count * 1000);
+                    CurrentValue = (uint)(_model.Signals.Count * 1000);
                 }
 
                 uint NumberOfLevel = 0;
@@ -261,16 +261,16 @@ namespace MonCtrlLib
                     LowFrequency = (uint)((properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel));
                 }
 
-                dl.WriteDataLoggerCommand(M5kwR2JPqD.DataloggerName, DataloggerCommand.End);
-                dl.WriteDataLoggerCommand(M5kwR2JPqD.DataloggerName, DataloggerCommand.ReadyToStart);
+                dl.WriteDataLoggerCommand(_model.DataloggerName, DataloggerCommand.End);
+                dl.WriteDataLoggerCommand(_model.DataloggerName, DataloggerCommand.ReadyToStart);
 
                 // Запись конфигурации на сервер
-                dl.WriteDataLoggerConfiguration(M5kwR2JPqD.DataloggerName, ref config);
+                dl.WriteDataLoggerConfiguration(_model.DataloggerName, ref config);
             }
 
-            if (M5kwR2JPqD.MonitorSettings.UseAutoInterval)
+            if (_model.MonitorSettings.UseAutoInterval)
             {
-                M5kwR2JPqD.MonitorSettings.SampleInterval = (int)LowFrequency;
+                _model.MonitorSettings.SampleInterval = (int)LowFrequency;
             }
 
             OPCServer.AddItemsToMonitoring(APStrings);
@@ -282,10 +282,10 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private MessageBoxResult EndOfServerOffline()
         {
-            if (M5kwR2JPqD.MonitorMode == default(MonitorMode))
+            if (_model.MonitorMode == default(MonitorMode))
                 return MessageBoxResult.Yes;
 
-            wj1wIKuZ2c.ShowDialog(
+            _messageWindowService.ShowDialog(
                 DialogType.Question,
                 new DialogConfiguration(
                     GetLangString("SwitchToOnlineTitle"),
@@ -300,16 +300,16 @@ namespace MonCtrlLib
                 null,
                 null);
 
-            if (wj1wIKuZ2c.Result != MessageBoxResult.Yes)
-                return wj1wIKuZ2c.Result;
+            if (_messageWindowService.Result != MessageBoxResult.Yes)
+                return _messageWindowService.Result;
 
-            M5kwR2JPqD.FilesOnMonitor.Clear();
-            M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+            _model.FilesOnMonitor.Clear();
+            _model.MonitorMode = MonitorMode.OnLineData;
             OnMonitorModeChanged();
-            M5kwR2JPqD.MonitorState = MonitorState.idle;
+            _model.MonitorState = MonitorState.idle;
             InitLegend();
 
-            return wj1wIKuZ2c.Result;
+            return _messageWindowService.Result;
         }
     }
 }

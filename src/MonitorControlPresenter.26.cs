@@ -13,23 +13,23 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void toolboxButtonAddSignal_Click(object sender, System.EventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
-            if (M5kwR2JPqD.IsUsingNonSelectableModeWithNoReturn)
+            if (_model.IsUsingNonSelectableModeWithNoReturn)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+            if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
             {
-                GdSwGeEhmU.Warn("INFO_EXCESS_DEVICE_SIGNALS_DL6" + " - " + "TITLE_EXCESS_DEVICE_SIGNALS_DL6");
-                wj1wIKuZ2c.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.MESSAGEBOX,
+                _logger.Warn("INFO_EXCESS_DEVICE_SIGNALS_DL6" + " - " + "TITLE_EXCESS_DEVICE_SIGNALS_DL6");
+                _messageWindowService.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.MESSAGEBOX,
                                                                                 new Core.Lib.UserControls.MessageWindowServices.DialogConfiguration(
                                                                                     "TITLE_EXCESS_DEVICE_SIGNALS_DL6",
                                                                                     "INFO_EXCESS_DEVICE_SIGNALS_DL6",
@@ -49,20 +49,20 @@ namespace MonCtrlLib
             }
 
             var cNewBTDs = new List<ParameterBaseDTO>();
-            for (var x = 0; x < M5kwR2JPqD.Signals.Count; x++)
+            for (var x = 0; x < _model.Signals.Count; x++)
             {
-                cNewBTDs.Add(M5kwR2JPqD.Signals[x].ParameterDto ?? (ParameterBaseDTO)M5kwR2JPqD.Signals[x].AppParameterDto);
+                cNewBTDs.Add(_model.Signals[x].ParameterDto ?? (ParameterBaseDTO)_model.Signals[x].AppParameterDto);
             }
             //new form selection
 
             cNewBTDs = LaunchDialog(cNewBTDs);
 
             var previousSignals = new List<ISignal>();
-            foreach (var signal in M5kwR2JPqD.Signals)
+            foreach (var signal in _model.Signals)
             {
                 previousSignals.Add(signal);
             }
-            M5kwR2JPqD.Signals.Clear();
+            _model.Signals.Clear();
 
             foreach (var parameter in cNewBTDs)
             {
@@ -78,11 +78,11 @@ namespace MonCtrlLib
             }
 
             var signalsChanged = false;
-            if (previousSignals.Count == M5kwR2JPqD.Signals.Count)
+            if (previousSignals.Count == _model.Signals.Count)
             {
                 for (var i = 0; i < previousSignals.Count; i++)
                 {
-                    if (!previousSignals[i].Equals(M5kwR2JPqD.Signals[i]))
+                    if (!previousSignals[i].Equals(_model.Signals[i]))
                     {
                         signalsChanged = true;
                     }
@@ -95,15 +95,15 @@ namespace MonCtrlLib
 
             if (!signalsChanged)
             {
-                M5kwR2JPqD.Signals = previousSignals;
+                _model.Signals = previousSignals;
                 return;
             }
 
             foreach (var previousSignal in previousSignals)
             {
-                for (var i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                for (var i = 0; i < _model.Signals.Count; i++)
                 {
-                    var signal = M5kwR2JPqD.Signals[i];
+                    var signal = _model.Signals[i];
                     if (previousSignal.Name != signal.Name)
                     {
                         continue;
@@ -122,12 +122,12 @@ namespace MonCtrlLib
             do
             {
                 arithmeticSignalsValid = true;
-                for (var i = 0; i < M5kwR2JPqD.ArithmeticSignals.Count; i++)
+                for (var i = 0; i < _model.ArithmeticSignals.Count; i++)
                 {
-                    var arithmeticSignal = M5kwR2JPqD.ArithmeticSignals[i];
+                    var arithmeticSignal = _model.ArithmeticSignals[i];
                     ISignal firstOperand = null;
                     ISignal secondOperand = null;
-                    foreach (var signal in M5kwR2JPqD.Signals)
+                    foreach (var signal in _model.Signals)
                     {
                         if (signal.Name == arithmeticSignal.FirstOperand.Name)
                         {
@@ -146,7 +146,7 @@ namespace MonCtrlLib
                     }
                     if (firstOperand == null || secondOperand == null)
                     {
-                        M5kwR2JPqD.ArithmeticSignals.Remove(arithmeticSignal);
+                        _model.ArithmeticSignals.Remove(arithmeticSignal);
                         arithmeticSignalsValid = false;
                         break;
                     }
@@ -164,26 +164,26 @@ namespace MonCtrlLib
         private MessageBoxResult AskToSaveMonitorData(bool allowCancel)
         {
             var result = MessageBoxResult.No;
-            if (M5kwR2JPqD.MonitorState != MonitorState.stopped)
+            if (_model.MonitorState != MonitorState.stopped)
             {
-                if (M5kwR2JPqD.MonitorMode != MonitorMode.LoggerData)
+                if (_model.MonitorMode != MonitorMode.LoggerData)
                 {
                     return result;
                 }
-                if (M5kwR2JPqD.LoggerDataSaved)
+                if (_model.LoggerDataSaved)
                 {
                     return result;
                 }
             }
 
-            wj1wIKuZ2c.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.QUESTION,
+            _messageWindowService.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.QUESTION,
                                                                             new Core.Lib.UserControls.MessageWindowServices.DialogConfiguration(
                                                                                 "TITLE_SAVE_MONITOR_DATA",
                                                                                 "INFO_SAVE_MONITOR_DATA",
                                                                                 new Guid("00000000-0000-0000-0000-000000000001"),
                                                                                 allowCancel ? MessageBoxButton.YesNoCancel : MessageBoxButton.YesNo),
                                                                             null);
-            result = wj1wIKuZ2c.Result;
+            result = _messageWindowService.Result;
 
             if (result == MessageBoxResult.Cancel)
             {
@@ -199,7 +199,7 @@ namespace MonCtrlLib
             }
             if (result == MessageBoxResult.No)
             {
-                M5kwR2JPqD.MonitorState = MonitorState.idle;
+                _model.MonitorState = MonitorState.idle;
             }
             return result;
         }
@@ -213,18 +213,18 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void toolboxButtonStopMonitor_Click(object sender, System.EventArgs e)
         {
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
-            if (M5kwR2JPqD.IsUsingNonSelectableModeWithNoReturn) return;
+            if (_model.IsUsingNonSelectableModeWithNoReturn) return;
             ButtonStopMonitor();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ButtonStopMonitor()
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
@@ -232,18 +232,18 @@ namespace MonCtrlLib
             {
                 return;
             }
-            M5kwR2JPqD.MonitorState = MonitorState.stopped;
+            _model.MonitorState = MonitorState.stopped;
             UpdateToolbarStates();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void toolboxButtonPauseMonitor_Click(object sender, EventArgs e)
         {
-            if(hG8wK8s3FD)
+            if(_disposed)
             {
                 return;
             }
-            if(M5kwR2JPqD.IsUsingNonSelectableModeWithNoReturn)
+            if(_model.IsUsingNonSelectableModeWithNoReturn)
             {
                 return;
             }
@@ -253,7 +253,7 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ButtonPauseMonitor()
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
@@ -261,7 +261,7 @@ namespace MonCtrlLib
             {
                 return;
             }
-            M5kwR2JPqD.MonitorState = MonitorState.paused;
+            _model.MonitorState = MonitorState.paused;
             OPCServer.StopPollingItems();
             UpdateToolbarStates();
         }

@@ -12,66 +12,66 @@ namespace MonCtrlLib
     {
         public void toolboxButtonResetZoom_Click(object sender, System.EventArgs e)
         {
-            if (hG8wK8s3FD) return;
+            if (_disposed) return;
 
-            if (!M5kwR2JPqD.IsBusy) RefreshMonitorData();
+            if (!_model.IsBusy) RefreshMonitorData();
         }
 
         private void RefreshMonitorData()
         {
-            if (VnowwtT27x == null) return;
-            if (!VnowwtT27x.ToolboxButtonResetZoom.Enabled) return;
+            if (monitorControl == null) return;
+            if (!monitorControl.ToolboxButtonResetZoom.Enabled) return;
 
-            MonitorState oldMonitorState = M5kwR2JPqD.MonitorState;
+            MonitorState oldMonitorState = _model.MonitorState;
 
             if (GetChartZoom().ZoomFactorX == 1d && GetChartZoom().ZoomFactorY == 1d) return;
             GetChartZoom().ResetZoom();
 
-            if ((M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData) && (oldMonitorState == MonitorState.running)
-                 && (M5kwR2JPqD.MonitorState != MonitorState.running))
+            if ((_model.MonitorMode == MonitorMode.OnLineData) && (oldMonitorState == MonitorState.running)
+                 && (_model.MonitorState != MonitorState.running))
             {
                 UpdateToolbarStates();
             }
 
-            if (GetMeasurementTimeInSeconds() <= M5kwR2JPqD.MonCtrlStyle.TimeScaleLength) VnowwtT27x.HScrollBar.Value = 0;
+            if (GetMeasurementTimeInSeconds() <= _model.MonCtrlStyle.TimeScaleLength) monitorControl.HScrollBar.Value = 0;
 
             FetchDataIntoDisplayBuffer(-1);
-            VnowwtT27x.ChartCtrl.Invalidate();
+            monitorControl.ChartCtrl.Invalidate();
         }
 
         public void toolboxButtonShowValues_Click(object sender, System.EventArgs e)
         {
-            if (VnowwtT27x == null) return;
-            if (hG8wK8s3FD) return;
-            if (M5kwR2JPqD.IsBusy) return;
-            if (!VnowwtT27x.ShowValuesButton.Enabled) return;
+            if (monitorControl == null) return;
+            if (_disposed) return;
+            if (_model.IsBusy) return;
+            if (!monitorControl.ShowValuesButton.Enabled) return;
 
-            M5kwR2JPqD.DisplayTimer = !M5kwR2JPqD.DisplayTimer;
+            _model.DisplayTimer = !_model.DisplayTimer;
 
-            if (!M5kwR2JPqD.DisplayTimer)
+            if (!_model.DisplayTimer)
             {
-                M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.ShowValuesButton, GetLangString(GetResourceText(16718)));
+                _model.ToolTip.SetToolTip(monitorControl.ShowValuesButton, GetLangString(GetResourceText(16718)));
             }
             else
             {
-                M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.ShowValuesButton, GetLangString(GetResourceText(20202)));
+                _model.ToolTip.SetToolTip(monitorControl.ShowValuesButton, GetLangString(GetResourceText(20202)));
             }
 
-            VnowwtT27x.ChartCtrl.Invalidate();
+            monitorControl.ChartCtrl.Invalidate();
         }
 
         public void toolboxButtonChartConfiguration_Click(object sender, System.EventArgs e)
         { 
-            if (VnowwtT27x == null) return;
-            if (hG8wK8s3FD) return;
-            if (M5kwR2JPqD.IsBusy) return;
-            if (!VnowwtT27x.ToolboxButtonChartConfiguration.Enabled) return;
+            if (monitorControl == null) return;
+            if (_disposed) return;
+            if (_model.IsBusy) return;
+            if (!monitorControl.ToolboxButtonChartConfiguration.Enabled) return;
 
             var dlgChartSettings = CreateDialogChartSettings();
             try
             {
                 dlgChartSettings.MonCtrlStyle = MonCtrlStyle;
-                dlgChartSettings.SetupDialog(VnowwtT27x);
+                dlgChartSettings.SetupDialog(monitorControl);
                 dlgChartSettings.ShowDialog();
             }
             finally
@@ -89,10 +89,10 @@ namespace MonCtrlLib
 
         public void toolboxButtonMonitorConfiguration_Click(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null) return;
-            if (hG8wK8s3FD) return;
-            if (M5kwR2JPqD.IsBusy) return;
-            if (!VnowwtT27x.MonitorConfigurationButton.Enabled) return;
+            if (monitorControl == null) return;
+            if (_disposed) return;
+            if (_model.IsBusy) return;
+            if (!monitorControl.MonitorConfigurationButton.Enabled) return;
 
             if (AskToStopMonitoring() != System.Windows.MessageBoxResult.Yes) return;
             if (AskToSaveMonitorData(true) == System.Windows.MessageBoxResult.Cancel) return;
@@ -100,16 +100,16 @@ namespace MonCtrlLib
             GetChartZoom().ResetZoom();
             StopMonitor();
 
-            M5kwR2JPqD.MonitorState = MonitorState.idle;
-            MonitorMode monitorMode = M5kwR2JPqD.MonitorMode;
-            M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
-            if (M5kwR2JPqD.MonitorMode != monitorMode) OnMonitorModeChanged();
+            _model.MonitorState = MonitorState.idle;
+            MonitorMode monitorMode = _model.MonitorMode;
+            _model.MonitorMode = MonitorMode.OnLineData;
+            if (_model.MonitorMode != monitorMode) OnMonitorModeChanged();
 
 
-            var dlgMonitorSettings = CreateDialogMonitorSettings.Invoke(wj1wIKuZ2c);
+            var dlgMonitorSettings = CreateDialogMonitorSettings.Invoke(_messageWindowService);
             try
             {
-                dlgMonitorSettings.SetMonitorControl(VnowwtT27x);
+                dlgMonitorSettings.SetMonitorControl(monitorControl);
                 dlgMonitorSettings.ShowDialog();
             }
             finally
@@ -122,84 +122,84 @@ namespace MonCtrlLib
 
         private void UpdateToolbarStates()
         {
-            if (VnowwtT27x == null) return;
+            if (monitorControl == null) return;
 
-            if (M5kwR2JPqD.MonitorState == MonitorState.paused || M5kwR2JPqD.MonitorState == MonitorState.running)
+            if (_model.MonitorState == MonitorState.paused || _model.MonitorState == MonitorState.running)
             {
-                VnowwtT27x.ToolboxButtonOpenFile.Enabled = false;
+                monitorControl.ToolboxButtonOpenFile.Enabled = false;
             }
             else
             {
-                VnowwtT27x.ToolboxButtonOpenFile.Enabled = true;
+                monitorControl.ToolboxButtonOpenFile.Enabled = true;
             }
 
 
-            if (IsDemoOrOffline || M5kwR2JPqD.IsLocked)
+            if (IsDemoOrOffline || _model.IsLocked)
             {
-                VnowwtT27x.PauseButton.Enabled = false;
-                VnowwtT27x.StartButton.Enabled = false;
-                VnowwtT27x.StopButton.Enabled = false;
+                monitorControl.PauseButton.Enabled = false;
+                monitorControl.StartButton.Enabled = false;
+                monitorControl.StopButton.Enabled = false;
             }
             else
             {
-                bool flag = M5kwR2JPqD.Signals.Count() > 0;
+                bool flag = _model.Signals.Count() > 0;
 
-                VnowwtT27x.PauseButton.Enabled = M5kwR2JPqD.MonitorState == MonitorState.running;
-                VnowwtT27x.StartButton.Enabled = ComposerVersion != ComposerVersion.Entry
-                    && (flag && M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData
-                    && (M5kwR2JPqD.MonitorState == MonitorState.paused
-                    || M5kwR2JPqD.MonitorState == MonitorState.idle || M5kwR2JPqD.MonitorState == MonitorState.stopped)
-                    || M5kwR2JPqD.MonitorMode == MonitorMode.FileData);
-                VnowwtT27x.StopButton.Enabled = M5kwR2JPqD.MonitorState == MonitorState.paused || M5kwR2JPqD.MonitorState == MonitorState.running;
+                monitorControl.PauseButton.Enabled = _model.MonitorState == MonitorState.running;
+                monitorControl.StartButton.Enabled = ComposerVersion != ComposerVersion.Entry
+                    && (flag && _model.MonitorMode == MonitorMode.OnLineData
+                    && (_model.MonitorState == MonitorState.paused
+                    || _model.MonitorState == MonitorState.idle || _model.MonitorState == MonitorState.stopped)
+                    || _model.MonitorMode == MonitorMode.FileData);
+                monitorControl.StopButton.Enabled = _model.MonitorState == MonitorState.paused || _model.MonitorState == MonitorState.running;
             }
 
-            VnowwtT27x.MiniToolboxButtonStartMonitor.Enabled = VnowwtT27x.StartButton.Enabled;
-            VnowwtT27x.MiniToolboxButtonPauseMonitor.Enabled = VnowwtT27x.PauseButton.Enabled;
-            VnowwtT27x.MiniToolboxButtonStopMonitor.Enabled = VnowwtT27x.StopButton.Enabled;
-            VnowwtT27x.ToolboxButtonSaveFile.Enabled = M5kwR2JPqD.MonitorMode != MonitorMode.OnLineData && M5kwR2JPqD.NumberOfFiles > 0
-                || M5kwR2JPqD.MonitorState == MonitorState.stopped && M5kwR2JPqD.FilesOnMonitor.Count() == 0
-                || M5kwR2JPqD.MonitorMode == MonitorMode.LoggerData && !M5kwR2JPqD.LoggerDataSaved;
-            VnowwtT27x.MonitorConfigurationButton.Enabled = (M5kwR2JPqD.MonitorState == MonitorState.idle || M5kwR2JPqD.MonitorState == MonitorState.stopped)
+            monitorControl.MiniToolboxButtonStartMonitor.Enabled = monitorControl.StartButton.Enabled;
+            monitorControl.MiniToolboxButtonPauseMonitor.Enabled = monitorControl.PauseButton.Enabled;
+            monitorControl.MiniToolboxButtonStopMonitor.Enabled = monitorControl.StopButton.Enabled;
+            monitorControl.ToolboxButtonSaveFile.Enabled = _model.MonitorMode != MonitorMode.OnLineData && _model.NumberOfFiles > 0
+                || _model.MonitorState == MonitorState.stopped && _model.FilesOnMonitor.Count() == 0
+                || _model.MonitorMode == MonitorMode.LoggerData && !_model.LoggerDataSaved;
+            monitorControl.MonitorConfigurationButton.Enabled = (_model.MonitorState == MonitorState.idle || _model.MonitorState == MonitorState.stopped)
                 && ComposerVersion != ComposerVersion.Entry;
 
             if (GetSampleIntervalInSeconds() < 0.033)
             {
-                VnowwtT27x.ShowValuesButton.Enabled = true;
+                monitorControl.ShowValuesButton.Enabled = true;
             }
             else
             {
-                VnowwtT27x.ShowValuesButton.Enabled = false;
-                M5kwR2JPqD.DisplayTimer = false;
+                monitorControl.ShowValuesButton.Enabled = false;
+                _model.DisplayTimer = false;
             }
 
-            string strSignal = VnowwtT27x.ComboSignal.Text ?? "";
-            GdSwGeEhmU.Info(strSignal);
+            string strSignal = monitorControl.ComboSignal.Text ?? "";
+            _logger.Info(strSignal);
 
-            bool canAddSignal = strSignal.Length != 0 && VnowwtT27x.HScrollBar.Enabled;
-            if (VnowwtT27x.AddSignalButton.Enabled != canAddSignal)
+            bool canAddSignal = strSignal.Length != 0 && monitorControl.HScrollBar.Enabled;
+            if (monitorControl.AddSignalButton.Enabled != canAddSignal)
             {
-                VnowwtT27x.AddSignalButton.Enabled = canAddSignal;
+                monitorControl.AddSignalButton.Enabled = canAddSignal;
             }
 
-            if (M5kwR2JPqD.Signals.Count() != 0)
+            if (_model.Signals.Count() != 0)
             {
-                VnowwtT27x.ToolboxButtonSignalList.Enabled = true;
-                VnowwtT27x.ToolboxButtonExport.Enabled = true;
-                VnowwtT27x.ToolboxButtonCopyToClipboard.Enabled = true;
+                monitorControl.ToolboxButtonSignalList.Enabled = true;
+                monitorControl.ToolboxButtonExport.Enabled = true;
+                monitorControl.ToolboxButtonCopyToClipboard.Enabled = true;
             }
             else
             {
-                VnowwtT27x.ToolboxButtonSignalList.Enabled = false;
-                VnowwtT27x.ToolboxButtonExport.Enabled = false;
-                VnowwtT27x.ToolboxButtonCopyToClipboard.Enabled = false;
+                monitorControl.ToolboxButtonSignalList.Enabled = false;
+                monitorControl.ToolboxButtonExport.Enabled = false;
+                monitorControl.ToolboxButtonCopyToClipboard.Enabled = false;
             }
 
-            VnowwtT27x.ToolboxButtonChangeDrive.Enabled = ComposerVersion == ComposerVersion.Pro
-                && M5kwR2JPqD.MonitorMode == MonitorMode.OnLineData
-                && M5kwR2JPqD.MonitorState != MonitorState.paused
-                && M5kwR2JPqD.MonitorState != MonitorState.running && OPCServer != null
+            monitorControl.ToolboxButtonChangeDrive.Enabled = ComposerVersion == ComposerVersion.Pro
+                && _model.MonitorMode == MonitorMode.OnLineData
+                && _model.MonitorState != MonitorState.paused
+                && _model.MonitorState != MonitorState.running && OPCServer != null
                 && OPCServer.GetDrives() != null && OPCServer.GetDrives().Count() > 1
-                && M5kwR2JPqD.Signals.Count() > 0;
+                && _model.Signals.Count() > 0;
         }
     }
 }

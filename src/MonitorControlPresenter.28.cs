@@ -20,38 +20,38 @@ namespace MonCtrlLib
         /// <param name="e"></param>
         public void toolboxButtonAutoScale_Click(System.Object sender, System.EventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsLocked)
+            if (monitorControl == null || _disposed || _model.IsLocked)
             {
                 return;
             }
-            if (!VnowwtT27x.toolboxButtonAutoScale.Enabled)
+            if (!monitorControl.toolboxButtonAutoScale.Enabled)
             {
-                VnowwtT27x.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleDisabled;
-                M5kwR2JPqD.AutoScale = false;
-                VnowwtT27x.VScrollBar.Enabled = true;
+                monitorControl.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleDisabled;
+                _model.AutoScale = false;
+                monitorControl.VScrollBar.Enabled = true;
                 return;
             }
-            M5kwR2JPqD.AutoScale = !M5kwR2JPqD.AutoScale;
-            VnowwtT27x.VScrollBar.Enabled = !M5kwR2JPqD.AutoScale;
-            if (M5kwR2JPqD.AutoScale)
+            _model.AutoScale = !_model.AutoScale;
+            monitorControl.VScrollBar.Enabled = !_model.AutoScale;
+            if (_model.AutoScale)
             {
-                VnowwtT27x.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleOn;
+                monitorControl.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleOn;
                 ZoomDialog.ZoomFactorY = 1d;
                 UpdateActualRanges();
-                M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonAutoScale, Translator.Translate(""));
-                VnowwtT27x.ChartCtrl.Invalidate();
+                _model.ToolTip.SetToolTip(monitorControl.toolboxButtonAutoScale, Translator.Translate(""));
+                monitorControl.ChartCtrl.Invalidate();
             }
             else
             {
-                VnowwtT27x.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleOff;
-                M5kwR2JPqD.ToolTip.SetToolTip(VnowwtT27x.toolboxButtonAutoScale, Translator.Translate(""));
+                monitorControl.toolboxButtonAutoScale.Image = Properties.Resources.AutoScaleOff;
+                _model.ToolTip.SetToolTip(monitorControl.toolboxButtonAutoScale, Translator.Translate(""));
             }
-            VnowwtT27x.VertScaleLeft.Invalidate();
-            VnowwtT27x.HorzScale.Invalidate();
+            monitorControl.VertScaleLeft.Invalidate();
+            monitorControl.HorzScale.Invalidate();
             OpenLegend(true);
             ResizeMonitorControl();
-            VnowwtT27x.ListViewLegend.Invalidate();
-            VnowwtT27x.VertScaleRight.Invalidate();
+            monitorControl.ListViewLegend.Invalidate();
+            monitorControl.VertScaleRight.Invalidate();
         }
 
         /// <summary>
@@ -61,18 +61,18 @@ namespace MonCtrlLib
         /// <param name="e"></param>
         public void toolboxButtonSignalList_Click(System.Object sender, System.EventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsLocked)
+            if (monitorControl == null || _disposed || _model.IsLocked)
             {
                 return;
             }
 
             int rows = 1 + (int)Math.Ceiling(GetViewableSampleCount());
-            if (M5kwR2JPqD.DisplayBufferDataCounter < rows)
+            if (_model.DisplayBufferDataCounter < rows)
             {
-                rows = M5kwR2JPqD.DisplayBufferDataCounter;
+                rows = _model.DisplayBufferDataCounter;
             }
 
-            double time = TimeAtPosition(VnowwtT27x.ChartCtrl.Width);
+            double time = TimeAtPosition(monitorControl.ChartCtrl.Width);
             if (rows < 1)
             {
                 return;
@@ -81,41 +81,41 @@ namespace MonCtrlLib
             if (refreshingSignalList)
             {
                 // the open window is filled again (paint timer)
-                M5kwR2JPqD.SignalListForm.ListViewSignals.Clear();
+                _model.SignalListForm.ListViewSignals.Clear();
             }
             else
             {
-                if (M5kwR2JPqD.SignalListForm != null)
+                if (_model.SignalListForm != null)
                 {
-                    M5kwR2JPqD.SignalListForm.Dispose();
+                    _model.SignalListForm.Dispose();
                 }
-                M5kwR2JPqD.SignalListForm = new NumericSignalList();
-                M5kwR2JPqD.SignalListForm.Show();
-                M5kwR2JPqD.SignalListForm.Cursor = Cursors.WaitCursor;
-                Cursor.Position = new System.Drawing.Point(M5kwR2JPqD.SignalListForm.Left + M5kwR2JPqD.SignalListForm.Width / 2, M5kwR2JPqD.SignalListForm.Top + M5kwR2JPqD.SignalListForm.Height / 2);
+                _model.SignalListForm = new NumericSignalList();
+                _model.SignalListForm.Show();
+                _model.SignalListForm.Cursor = Cursors.WaitCursor;
+                Cursor.Position = new System.Drawing.Point(_model.SignalListForm.Left + _model.SignalListForm.Width / 2, _model.SignalListForm.Top + _model.SignalListForm.Height / 2);
             }
 
-            System.Windows.Forms.ListView v = (System.Windows.Forms.ListView)M5kwR2JPqD.SignalListForm.ListViewSignals;
-            M5kwR2JPqD.SignalListForm.Text = Translator.Translate("");
+            System.Windows.Forms.ListView v = (System.Windows.Forms.ListView)_model.SignalListForm.ListViewSignals;
+            _model.SignalListForm.Text = Translator.Translate("");
 
             v.Columns.Add(Translator.Translate("SigName"), 70, HorizontalAlignment.Left);
-            for (int idx = 0; idx < M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count; idx++)
+            for (int idx = 0; idx < _model.Signals.Count + _model.ArithmeticSignals.Count; idx++)
             {
-                v.Columns.Add(idx < M5kwR2JPqD.Signals.Count ? M5kwR2JPqD.Signals[idx].Name : M5kwR2JPqD.ArithmeticSignals[idx - M5kwR2JPqD.Signals.Count].Name, 100, HorizontalAlignment.Left);
+                v.Columns.Add(idx < _model.Signals.Count ? _model.Signals[idx].Name : _model.ArithmeticSignals[idx - _model.Signals.Count].Name, 100, HorizontalAlignment.Left);
             }
 
-            VnowwtT27x.toolboxButtonSignalList.Enabled = false;
+            monitorControl.toolboxButtonSignalList.Enabled = false;
 
             System.Windows.Forms.ListViewItem[] itms = new System.Windows.Forms.ListViewItem[rows];
             int row = 0;
-            int sample = M5kwR2JPqD.DisplayBufferFillIndex;
+            int sample = _model.DisplayBufferFillIndex;
 
             while (rows > 0)
             {
                 itms[row] = new System.Windows.Forms.ListViewItem("");
                 itms[row].SubItems.Add("");
 
-                long period = M5kwR2JPqD.MonitorSettings.SampleInterval;
+                long period = _model.MonitorSettings.SampleInterval;
                 string format;
                 if (period % 1000000 == 0)
                 {
@@ -153,37 +153,37 @@ namespace MonCtrlLib
                     break;
                 }
 
-                for (int sig = 0; sig < M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count; sig++)
+                for (int sig = 0; sig < _model.Signals.Count + _model.ArithmeticSignals.Count; sig++)
                 {
-                    if (sig > M5kwR2JPqD.DisplayBuffer.GetUpperBound(0))
+                    if (sig > _model.DisplayBuffer.GetUpperBound(0))
                     {
                         break;
                     }
                     itms[row].SubItems.Add("");
-                    double value = M5kwR2JPqD.DisplayBuffer[sig, sample];
+                    double value = _model.DisplayBuffer[sig, sample];
                     if (value == 9.87654321e+09 || value == 1.122334455667789e+17)
                     {
                         itms[row].SubItems[sig + 1].Text = "";
                     }
                     else
                     {
-                        itms[row].SubItems[sig + 1].Text = sig < M5kwR2JPqD.Signals.Count ? M5kwR2JPqD.Signals[sig].GetValueAsString(value) : M5kwR2JPqD.ArithmeticSignals[sig - M5kwR2JPqD.Signals.Count].GetValueAsString(value);
+                        itms[row].SubItems[sig + 1].Text = sig < _model.Signals.Count ? _model.Signals[sig].GetValueAsString(value) : _model.ArithmeticSignals[sig - _model.Signals.Count].GetValueAsString(value);
                     }
                 }
 
                 row++;
-                time -= M5kwR2JPqD.MonitorSettings.SampleInterval / 1e6;
+                time -= _model.MonitorSettings.SampleInterval / 1e6;
                 sample--;
                 if (sample < 0)
                 {
-                    sample = M5kwR2JPqD.DisplayBufferLen - 1;
+                    sample = _model.DisplayBufferLen - 1;
                 }
                 rows--;
             }
 
             v.Items.AddRange(itms);
-            M5kwR2JPqD.SignalListForm.Cursor = Cursors.Default;
-            VnowwtT27x.toolboxButtonSignalList.Enabled = true;
+            _model.SignalListForm.Cursor = Cursors.Default;
+            monitorControl.toolboxButtonSignalList.Enabled = true;
         }
 
         /// <summary>
@@ -193,16 +193,16 @@ namespace MonCtrlLib
         /// <param name="e"></param>
         public void toolboxButtonShowControls_Click(System.Object sender, System.EventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD)
+            if (monitorControl == null || _disposed)
             {
             }
-            else if (M5kwR2JPqD.IsLocked)
+            else if (_model.IsLocked)
             {
                 return;
             }
             else
             {
-                VnowwtT27x.PanelMonitorControls.Visible = true;
+                monitorControl.PanelMonitorControls.Visible = true;
                 ResizeMonitorControl();
             }
         }
@@ -214,16 +214,16 @@ namespace MonCtrlLib
         /// <param name="e"></param>
         public void toolboxButtonHideControls_Click(System.Object sender, System.EventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD)
+            if (monitorControl == null || _disposed)
             {
             }
-            else if (M5kwR2JPqD.IsLocked)
+            else if (_model.IsLocked)
             {
                 return;
             }
             else
             {
-                VnowwtT27x.PanelMonitorControls.Visible = false;
+                monitorControl.PanelMonitorControls.Visible = false;
                 ResizeMonitorControl();
             }
         }
@@ -235,10 +235,10 @@ namespace MonCtrlLib
         /// <param name="e"></param>
         public void miniToolboxButtonStartMonitor_Click(object sender, System.EventArgs e)
         {
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
             }
-            else if (M5kwR2JPqD.IsLocked)
+            else if (_model.IsLocked)
             {
             }
             else
@@ -253,10 +253,10 @@ namespace MonCtrlLib
         /// <param name="e"></param>
         public void miniToolboxButtonPauseMonitor_Click(object sender, System.EventArgs e)
         {
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
             }
-            else if (M5kwR2JPqD.IsLocked)
+            else if (_model.IsLocked)
             {
             }
             else
@@ -270,12 +270,12 @@ namespace MonCtrlLib
             string defFile;
             if (ComposerVersion == ComposerVersion.Entry)
             {
-                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DLM_Layout.xml");
+                defFile = _fileSystem.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DLM_Layout.xml");
                 SaveConfiguration(defFile, saveWhenNoSignals);
             }
             else if (ComposerVersion == ComposerVersion.Pro)
             {
-                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DCM_Layout.xml");
+                defFile = _fileSystem.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DCM_Layout.xml");
                 SaveConfiguration(defFile, saveWhenNoSignals);
             }
         }
@@ -285,12 +285,12 @@ namespace MonCtrlLib
             string defFile;
             if (ComposerVersion == ComposerVersion.Pro)
             {
-                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DCM_Layout.xml");
+                defFile = _fileSystem.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DCM_Layout.xml");
                 return ReadConfiguration(defFile, false);
             }
             else if (ComposerVersion == ComposerVersion.Entry)
             {
-                defFile = c43wBlxPJP.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DLM_Layout.xml");
+                defFile = _fileSystem.Path.Combine(Properties.Settings.Default.LayoutFolder, "Default_DLM_Layout.xml");
                 return ReadConfiguration(defFile, false);
             }
             return 0;

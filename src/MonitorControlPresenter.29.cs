@@ -19,26 +19,26 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
         public void miniToolboxButtonStopMonitor_Click(object sender, EventArgs e)
         {
-            if (this.hG8wK8s3FD) return;
-            if (!this.M5kwR2JPqD.TransferringFrames) StopMonitor();
+            if (this._disposed) return;
+            if (!this._model.TransferringFrames) StopMonitor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
         public void miniToolboxButtonResetZoom_Click(object sender, EventArgs e)
         {
-            if (this.hG8wK8s3FD) return;
-            if (!this.M5kwR2JPqD.TransferringFrames) RefreshMonitorData();
+            if (this._disposed) return;
+            if (!this._model.TransferringFrames) RefreshMonitorData();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
         public void toolboxButtonSave_Click(object sender, EventArgs e)
         {
             // Check that we have something to save
-            if (this.VnowwtT27x == null) return;
-            if (this.hG8wK8s3FD) return;
-            if (this.M5kwR2JPqD.TransferringFrames) return;
+            if (this.monitorControl == null) return;
+            if (this._disposed) return;
+            if (this._model.TransferringFrames) return;
 
-            if (this.VnowwtT27x.ToolboxButtonSaveFile.Enabled) SaveDataToFile();
+            if (this.monitorControl.ToolboxButtonSaveFile.Enabled) SaveDataToFile();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
@@ -59,9 +59,9 @@ namespace MonCtrlLib
                 }
 
                 SaveFileDialog.Title = CHART_STRINGS.Monitor_FileDialog_Save_Title;
-                if (!string.IsNullOrEmpty(this.M5kwR2JPqD.FileName))
+                if (!string.IsNullOrEmpty(this._model.FileName))
                 {
-                    SaveFileDialog.FileName = this.M5kwR2JPqD.FileName;
+                    SaveFileDialog.FileName = this._model.FileName;
                 }
 
                 if (SaveFileDialog.ShowDialog() == DialogResult.OK)
@@ -74,13 +74,13 @@ namespace MonCtrlLib
                     result = SaveFile(SaveFileDialog.FileName, 0, 0, 0);
                     if (result)
                     {
-                        this.GdSwGeEhmU.Info($"{CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess}");
+                        this._logger.Info($"{CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess}");
                         MessageBox.Show(CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess, CHART_STRINGS.Monitor_MessageBox_Save_SaveSuccess_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                        this.M5kwR2JPqD.FilesOnMonitor.Clear();
-                        this.M5kwR2JPqD.FilesOnMonitor.Add(SaveFileDialog.FileName);
-                        this.M5kwR2JPqD.MonitorState = MonitorState.idle;
-                        this.M5kwR2JPqD.LoggerDataSaved = true;
+                        this._model.FilesOnMonitor.Clear();
+                        this._model.FilesOnMonitor.Add(SaveFileDialog.FileName);
+                        this._model.MonitorState = MonitorState.idle;
+                        this._model.LoggerDataSaved = true;
                     }
                 }
                 else
@@ -100,9 +100,9 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
         public void toolboxButtonOpen_Click(object sender, EventArgs e)
         {
-            if (this.hG8wK8s3FD) return;
+            if (this._disposed) return;
 
-            if (!this.M5kwR2JPqD.TransferringFrames)
+            if (!this._model.TransferringFrames)
             {
                 _Open_File_now();
             }
@@ -112,8 +112,8 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
         private void _Open_File_now()
         {
-            if (this.VnowwtT27x == null) return;
-            if (!this.VnowwtT27x.ToolboxButtonOpenFile.Enabled) return;
+            if (this.monitorControl == null) return;
+            if (!this.monitorControl.ToolboxButtonOpenFile.Enabled) return;
             if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel) return;
 
             var OpenFileDialog = new OpenFileDialog();
@@ -129,40 +129,40 @@ namespace MonCtrlLib
                 }
 
                 OpenFileDialog.Title = CHART_STRINGS.Monitor_FileDialog_Open_Title;
-                if (!string.IsNullOrEmpty(this.M5kwR2JPqD.FileName))
+                if (!string.IsNullOrEmpty(this._model.FileName))
                 {
-                    OpenFileDialog.FileName = this.M5kwR2JPqD.FileName;
+                    OpenFileDialog.FileName = this._model.FileName;
                 }
 
                 if (OpenFileDialog.ShowDialog() == DialogResult.OK)
                 {
                     if (this.ComposerVersion == ComposerVersion.Entry)
                     {
-                        this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                        this._model.MonitorMode = MonitorMode.OnLineData;
                     }
 
                     var selectedFile = OpenFileDialog.FileName;
                     if (selectedFile.Substring(selectedFile.Length - 6, 6) == CONSTANTS.FILE_ONLINE_SUFFIX)
                     {
-                        this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                        this._model.MonitorMode = MonitorMode.OnLineData;
                     }
 
-                    if (this.M5kwR2JPqD.FilesOnMonitor.Count > 0)
+                    if (this._model.FilesOnMonitor.Count > 0)
                     {
-                        var firstFile = this.M5kwR2JPqD.FilesOnMonitor[0];
+                        var firstFile = this._model.FilesOnMonitor[0];
                         if (firstFile.Substring(firstFile.Length - 6, 6) == CONSTANTS.FILE_ONLINE_SUFFIX)
                         {
-                            this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                            this._model.MonitorMode = MonitorMode.OnLineData;
                         }
                     }
 
-                    var MonitorStateMode = this.M5kwR2JPqD.MonitorMode;
+                    var MonitorStateMode = this._model.MonitorMode;
                     switch (MonitorStateMode)
                     {
                         case MonitorMode.OnLineData:
                         case MonitorMode.LoggerData:
-                            this.M5kwR2JPqD.TransferringFrames = true;
-                            if (this.M5kwR2JPqD.MonitorMode != MonitorMode.LoggerData)
+                            this._model.TransferringFrames = true;
+                            if (this._model.MonitorMode != MonitorMode.LoggerData)
                             {
                                 StopTimerOnlineData();
                                 ClearDisplayBuffer();
@@ -172,12 +172,12 @@ namespace MonCtrlLib
                             InitLegend();
                             break;
                         case MonitorMode.FileData:
-                            this.wj1wIKuZ2c.ShowDialog(DialogType.Question,
+                            this._messageWindowService.ShowDialog(DialogType.Question,
                                 new DialogConfiguration("Open Monitor File",
                                     "Do you want to add this file to the data already on the monitor?",
                                     new Guid("00000000-0000-0000-0000-000000000001"),
                                     MessageBoxButton.YesNoCancel));
-                            var answer = this.wj1wIKuZ2c.Result;
+                            var answer = this._messageWindowService.Result;
                             if (answer == MessageBoxResult.Cancel)
                             {
                                 return;
@@ -185,26 +185,26 @@ namespace MonCtrlLib
 
                             if (answer == MessageBoxResult.Yes)
                             {
-                                this.M5kwR2JPqD.TransferringFrames = true;
-                                if (!this.M5kwR2JPqD.FilesOnMonitor.Contains(OpenFileDialog.FileName))
+                                this._model.TransferringFrames = true;
+                                if (!this._model.FilesOnMonitor.Contains(OpenFileDialog.FileName))
                                 {
                                     StopTimerOnlineData();
-                                    this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                                    this._model.MonitorMode = MonitorMode.OnLineData;
                                     AddNextFile(OpenFileDialog.FileName);
                                 }
 
-                                this.VnowwtT27x.HScrollBar.Value = 0;
+                                this.monitorControl.HScrollBar.Value = 0;
                                 GetChartZoom().ZoomFactorX = 1d;
                                 GetChartZoom().ZoomFactorY = 1d;
                                 ClearDisplayBuffer();
                                 FetchDataIntoDisplayBuffer(-1);
-                                this.M5kwR2JPqD.MonitorMode = MonitorMode.FileData;
+                                this._model.MonitorMode = MonitorMode.FileData;
                             }
                             else if (answer == MessageBoxResult.No)
                             {
-                                this.M5kwR2JPqD.FilesOnMonitor.Clear();
-                                this.M5kwR2JPqD.TransferringFrames = true;
-                                if (this.M5kwR2JPqD.MonitorMode != MonitorMode.LoggerData)
+                                this._model.FilesOnMonitor.Clear();
+                                this._model.TransferringFrames = true;
+                                if (this._model.MonitorMode != MonitorMode.LoggerData)
                                 {
                                     StopTimerOnlineData();
                                     ClearDisplayBuffer();
@@ -216,8 +216,8 @@ namespace MonCtrlLib
                             break;
                     }
 
-                    this.M5kwR2JPqD.FileName = this.c43wBlxPJP.Path.GetFileName(OpenFileDialog.FileName);
-                    if (this.M5kwR2JPqD.MonitorMode == MonitorMode.FileData)
+                    this._model.FileName = this._fileSystem.Path.GetFileName(OpenFileDialog.FileName);
+                    if (this._model.MonitorMode == MonitorMode.FileData)
                     {
                         OnMonitorModeChanged();
                     }
@@ -229,9 +229,9 @@ namespace MonCtrlLib
             }
 
             UpdateToolbarStates();
-            this.VnowwtT27x.ChartCtrl.Invalidate();
+            this.monitorControl.ChartCtrl.Invalidate();
             OpenLegend(true);
-            this.M5kwR2JPqD.TransferringFrames = false;
+            this._model.TransferringFrames = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
@@ -278,8 +278,8 @@ namespace MonCtrlLib
                            break;
                        }
                        default:
-                           GdSwGeEhmU.Error("Error Check");
-                           wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration("Error Check", "File is corrupted. Possible Versioning Issue", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK));
+                           _logger.Error("Error Check");
+                           _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration("Error Check", "File is corrupted. Possible Versioning Issue", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK));
                            return 0;
                    }
                  

@@ -18,21 +18,21 @@ namespace MonCtrlLib {
             int i;                       // カウンタ
             string directoryPath;        // ディレクトリ名
 
-            if (!c43wBlxPJP.Directory.Exists(GetTemporaryRootDirectory())) {
+            if (!_fileSystem.Directory.Exists(GetTemporaryRootDirectory())) {
                 return;
             }
-            directoryPaths = c43wBlxPJP.Directory.GetDirectories(GetTemporaryRootDirectory());
+            directoryPaths = _fileSystem.Directory.GetDirectories(GetTemporaryRootDirectory());
 
             for (i = 0; i < directoryPaths.Length; i++) {
                 directoryPath = directoryPaths[i];
-                if (!c43wBlxPJP.Directory.Exists(directoryPath)) {
+                if (!_fileSystem.Directory.Exists(directoryPath)) {
                     continue;
                 }
                 if (!IsTemporaryDirectory(directoryPath)) {
                     continue;
                 }
-                if (M5kwR2JPqD.RemoveDirectoryInUse || directoryPath == M5kwR2JPqD.TemporaryDirectory) {
-                    c43wBlxPJP.Directory.Delete(directoryPath, true);
+                if (_model.RemoveDirectoryInUse || directoryPath == _model.TemporaryDirectory) {
+                    _fileSystem.Directory.Delete(directoryPath, true);
                 }
             }
         }
@@ -43,9 +43,9 @@ namespace MonCtrlLib {
             try {
                 DeleteTemporaryFiles();
             } catch (ThreadAbortException) {
-                GdSwGeEhmU.Info(nameof(TemporaryFileDeletingThread) + " executed: The thread was terminated by a stop ordered from another thread.");
+                _logger.Info(nameof(TemporaryFileDeletingThread) + " executed: The thread was terminated by a stop ordered from another thread.");
             } catch (Exception exception) {
-                GdSwGeEhmU.Error(nameof(TemporaryFileDeletingThread) + " Fatal exception executed: " + GetTemporaryRootDirectory()
+                _logger.Error(nameof(TemporaryFileDeletingThread) + " Fatal exception executed: " + GetTemporaryRootDirectory()
                     + Environment.NewLine + "Description: " + exception.Message);
             }
         }
@@ -55,44 +55,44 @@ namespace MonCtrlLib {
         void Logging() {
             string filePath;   // ファイル名
 
-            while (!M5kwR2JPqD.LoggingStopRequested) {
+            while (!_model.LoggingStopRequested) {
                 // 保存要求を待つ
-                M5kwR2JPqD.DataSavingEvent.WaitOne();
-                if (hG8wK8s3FD || M5kwR2JPqD.LoggingStopRequested) {
+                _model.DataSavingEvent.WaitOne();
+                if (_disposed || _model.LoggingStopRequested) {
                     return;
                 }
 
                 // 信号ごとにテンポラリファイルへ書き出す
-                for (int signalKind = 0; signalKind < M5kwR2JPqD.SaveItemList.Count; signalKind++) {
-                    filePath = GetTemporaryFilePath(M5kwR2JPqD.TemporaryDirectory, M5kwR2JPqD.FileSerialNumber, signalKind);
-                    if (hG8wK8s3FD || M5kwR2JPqD.LoggingStopRequested) {
+                for (int signalKind = 0; signalKind < _model.SaveItemList.Count; signalKind++) {
+                    filePath = GetTemporaryFilePath(_model.TemporaryDirectory, _model.FileSerialNumber, signalKind);
+                    if (_disposed || _model.LoggingStopRequested) {
                         break;
                     }
                     try {
-                        if (c43wBlxPJP.File.Exists(filePath)) {
-                            c43wBlxPJP.File.Delete(filePath);
+                        if (_fileSystem.File.Exists(filePath)) {
+                            _fileSystem.File.Delete(filePath);
                         }
                     } catch (Exception exception) {
-                        GdSwGeEhmU.Error("Write data error. File: "
+                        _logger.Error("Write data error. File: "
                                 + filePath
                                 + Environment.NewLine
                                 + "Description: "
                                 + exception.Message);
                     }
-                    lock (M5kwR2JPqD.DatabufferLock) {
+                    lock (_model.DatabufferLock) {
                         using (var fileStream = new FileStream(filePath, FileMode.Create)) {
                             using (var sw = new BinaryWriter(fileStream)) {
-                                for (var i = 0; i < M5kwR2JPqD.SaveItemList[signalKind].Count; i++) {
-                                    sw.Write(M5kwR2JPqD.SaveItemList[signalKind][i]);
+                                for (var i = 0; i < _model.SaveItemList[signalKind].Count; i++) {
+                                    sw.Write(_model.SaveItemList[signalKind][i]);
                                 }
                             }
                         }
 
                         // 保存データベースをクリアする
-                        M5kwR2JPqD.SaveItemList[signalKind].Clear();
+                        _model.SaveItemList[signalKind].Clear();
                     }
                 }
-                M5kwR2JPqD.FileSerialNumber += 1;
+                _model.FileSerialNumber += 1;
             }
         }
 
@@ -102,10 +102,10 @@ namespace MonCtrlLib {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void tryLogging(bool showWaitDialog, bool isOperationFromUI) {
             IDialogWait dialogWait;
-            M5kwR2JPqD.RemoveDirectoryInUse = isOperationFromUI;
+            _model.RemoveDirectoryInUse = isOperationFromUI;
             switch (showWaitDialog) {
                 case true:
-                    dialogWait = CreateWaitDialog(wj1wIKuZ2c);
+                    dialogWait = CreateWaitDialog(_messageWindowService);
 
                     // TemporaryFileDeletingThreadを立ち上げて、すでに作成してあるテンポラリファイルを削除する。
                     try {
@@ -120,7 +120,7 @@ namespace MonCtrlLib {
                     try {
                         DeleteTemporaryFiles();
                     } catch (Exception exception) {
-                        GdSwGeEhmU.Error(nameof(TemporaryFileDeletingThread) + " Fatal exception executed: " + GetTemporaryRootDirectory()
+                        _logger.Error(nameof(TemporaryFileDeletingThread) + " Fatal exception executed: " + GetTemporaryRootDirectory()
                             + Environment.NewLine + "Description: " + exception.Message);
                     }
                     break;
@@ -133,66 +133,66 @@ namespace MonCtrlLib {
         /// <param name="saveDirectly">true = その場でファイルに書き出す / false = 保存スレッドに書き出しを要求する</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void savePeriodicalyMonitoredData(double[] inputSignals, int signalNumber, bool saveDirectly) {
-            lock (M5kwR2JPqD.DatabufferLock) {
+            lock (_model.DatabufferLock) {
                 try {
                     bool abnormalDetected = false; // true = 基準信号のフリーズ、もしくは上下限超えを検出した
 
                     // 入力信号をデータバッファに格納し、上下限を超えた信号を調べる
-                    for (var signalKind = 0; signalKind < signalNumber && signalKind < M5kwR2JPqD.Signals.Count; signalKind++) {
-                        M5kwR2JPqD.DataBuffer[signalKind][M5kwR2JPqD.BufferPointer] = inputSignals[signalKind];
+                    for (var signalKind = 0; signalKind < signalNumber && signalKind < _model.Signals.Count; signalKind++) {
+                        _model.DataBuffer[signalKind][_model.BufferPointer] = inputSignals[signalKind];
 
-                        if (inputSignals[signalKind] == FreezingValue && signalKind == M5kwR2JPqD.AlarmedSignal) {
+                        if (inputSignals[signalKind] == FreezingValue && signalKind == _model.AlarmedSignal) {
                             abnormalDetected = true;
                         }
                         if (inputSignals[signalKind] == FreezingValue || abnormalDetected) continue;
 
-                        if (inputSignals[signalKind] < M5kwR2JPqD.Signals[signalKind].AlarmLimitLow || inputSignals[signalKind] > M5kwR2JPqD.Signals[signalKind].AlarmLimitHigh) {
+                        if (inputSignals[signalKind] < _model.Signals[signalKind].AlarmLimitLow || inputSignals[signalKind] > _model.Signals[signalKind].AlarmLimitHigh) {
                             // 上下限を超えているなら
-                            M5kwR2JPqD.AlarmedSignal = signalKind;
+                            _model.AlarmedSignal = signalKind;
                             abnormalDetected = true;
                         }
                     }
                     if (!abnormalDetected) {
-                        M5kwR2JPqD.AlarmedSignal = -1;
+                        _model.AlarmedSignal = -1;
                     }
 
                     // データベースポインタに1を加算する
-                    M5kwR2JPqD.BufferPointer++;
-                    if (M5kwR2JPqD.BufferPointer < DataBufferLength) {
+                    _model.BufferPointer++;
+                    if (_model.BufferPointer < DataBufferLength) {
                         return;
                     }
-                    M5kwR2JPqD.BufferPointer = 0;
+                    _model.BufferPointer = 0;
 
                     // 空き容量が足りなければ停止する
-                    if (!(M5kwR2JPqD.MonitorSettings.GetFreeDiskSpaceForTemporaryFilesMB() > M5kwR2JPqD.MonitorSettings.MinimumFreeDiskSpace + M5kwR2JPqD.Signals.Count * GetTemporaryFileSizeMB())) {
-                        M5kwR2JPqD.FreeDiskSpaceAlarm = true;
-                        M5kwR2JPqD.MonitorState = MonitorState.stopped;
+                    if (!(_model.MonitorSettings.GetFreeDiskSpaceForTemporaryFilesMB() > _model.MonitorSettings.MinimumFreeDiskSpace + _model.Signals.Count * GetTemporaryFileSizeMB())) {
+                        _model.FreeDiskSpaceAlarm = true;
+                        _model.MonitorState = MonitorState.stopped;
                         return;
                     }
 
                     // データバッファの内容を保存データへ移し、バッファをフリーズ値で埋める
-                    for (int signalKind = 0; signalKind < M5kwR2JPqD.Signals.Count; signalKind++) {
+                    for (int signalKind = 0; signalKind < _model.Signals.Count; signalKind++) {
                         for (int i = 0; i < DataBufferLength; i++) {
-                            if (signalKind < M5kwR2JPqD.SaveItemList.Count) {
-                                M5kwR2JPqD.SaveItemList[signalKind].Add(M5kwR2JPqD.DataBuffer[signalKind][i]);
+                            if (signalKind < _model.SaveItemList.Count) {
+                                _model.SaveItemList[signalKind].Add(_model.DataBuffer[signalKind][i]);
                             }
-                            M5kwR2JPqD.DataBuffer[signalKind][i] = FreezingValue;
+                            _model.DataBuffer[signalKind][i] = FreezingValue;
                         }
                     }
 
                     if (saveDirectly) {
                         createTemporaryFile();
                     } else {
-                        M5kwR2JPqD.DataSavingEvent.Set();
+                        _model.DataSavingEvent.Set();
                     }
                 } catch (Exception exception) {
                     // 何らかの例外が発生したら、ログファイルに出力する
-                    GdSwGeEhmU.Error(nameof(savePeriodicalyMonitoredData)
+                    _logger.Error(nameof(savePeriodicalyMonitoredData)
                         + Environment.NewLine
                         + "Description: " + exception.Message);
 
                     // ユーザーに通知する
-                    wj1wIKuZ2c.ShowDialog(
+                    _messageWindowService.ShowDialog(
                         DialogType.Message,
                         new DialogConfiguration(
                             nameof(savePeriodicalyMonitoredData) + " - Unforeseen Data processing"
@@ -216,21 +216,21 @@ namespace MonCtrlLib {
         private void createTemporaryFile() {
             string filePath;   // ファイル名
 
-            for (int signalKind = 0; signalKind < M5kwR2JPqD.SaveItemList.Count; signalKind++) {
-                filePath = GetTemporaryFilePath(M5kwR2JPqD.TemporaryDirectory, M5kwR2JPqD.FileSerialNumber, signalKind);
-                c43wBlxPJP.File.Delete(filePath);
+            for (int signalKind = 0; signalKind < _model.SaveItemList.Count; signalKind++) {
+                filePath = GetTemporaryFilePath(_model.TemporaryDirectory, _model.FileSerialNumber, signalKind);
+                _fileSystem.File.Delete(filePath);
                 using (var fs = new FileStream(filePath, FileMode.Create)) {
                     using (var sw = new BinaryWriter(fs)) {
-                        for (var i = 0; i < M5kwR2JPqD.SaveItemList[signalKind].Count; i++) {
-                            sw.Write(M5kwR2JPqD.SaveItemList[signalKind][i]);
+                        for (var i = 0; i < _model.SaveItemList[signalKind].Count; i++) {
+                            sw.Write(_model.SaveItemList[signalKind][i]);
                         }
                     }
                 }
 
                 // 保存データベースをクリアする
-                M5kwR2JPqD.SaveItemList[signalKind].Clear();
+                _model.SaveItemList[signalKind].Clear();
             }
-            M5kwR2JPqD.FileSerialNumber += 1;
+            _model.FileSerialNumber += 1;
         }
     }
 }

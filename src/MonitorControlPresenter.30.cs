@@ -11,12 +11,12 @@ namespace MonCtrlLib
     {
         public void MonitorControl_DragEnter(object sender, DragEventArgs e)
         {
-            if (this.hG8wK8s3FD)
+            if (this._disposed)
             {
                 return;
             }
 
-            if (this.M5kwR2JPqD.Opened)
+            if (this._model.Opened)
             {
                 return;
             }
@@ -26,7 +26,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (this.M5kwR2JPqD.MonitorState == MonitorState.paused || this.M5kwR2JPqD.MonitorState == MonitorState.running)
+            if (this._model.MonitorState == MonitorState.paused || this._model.MonitorState == MonitorState.running)
             {
                 e.Effect = DragDropEffects.None;
                 return;
@@ -44,7 +44,7 @@ namespace MonCtrlLib
 
         public void MonitorControl_DragDrop(object sender, DragEventArgs e)
         {
-            if (this.VnowwtT27x == null || this.hG8wK8s3FD || this.M5kwR2JPqD.Opened || e == null)
+            if (this.monitorControl == null || this._disposed || this._model.Opened || e == null)
             {
                 return;
             }
@@ -66,14 +66,14 @@ namespace MonCtrlLib
                         return;
                     }
 
-                    if (this.M5kwR2JPqD.MonitorMode == MonitorMode.FileData)
+                    if (this._model.MonitorMode == MonitorMode.FileData)
                     {
-                        this.wj1wIKuZ2c.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.YesNoCancelDialog, new Core.Lib.UserControls.MessageWindowServices.DialogConfiguration("Open Log Files",
+                        this._messageWindowService.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.YesNoCancelDialog, new Core.Lib.UserControls.MessageWindowServices.DialogConfiguration("Open Log Files",
                             "Leave monitor control data as is?",
                             new Guid("94FCC001-61DE-4EA8-8844-AE84868ADF49"),
                             MessageBoxButton.YesNoCancel));
 
-                        MessageBoxResult userChoice = this.wj1wIKuZ2c.Result;
+                        MessageBoxResult userChoice = this._messageWindowService.Result;
 
                         if (userChoice == MessageBoxResult.Cancel)
                         {
@@ -91,7 +91,7 @@ namespace MonCtrlLib
                         }
                     }
 
-                    this.M5kwR2JPqD.Opened = true;
+                    this._model.Opened = true;
 
                     fileList = arrFiles;
 
@@ -114,14 +114,14 @@ namespace MonCtrlLib
                         {
                             this.UpdateToolbarStates();
                             this.CloseFiles();
-                            this.M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                            this._model.MonitorMode = MonitorMode.OnLineData;
                             break;
                         }
 
                         updateSignals = true;
                     }
 
-                    if (this.M5kwR2JPqD.MonitorMode == MonitorMode.FileData)
+                    if (this._model.MonitorMode == MonitorMode.FileData)
                     {
                         this.OnMonitorModeChanged();
                     }
@@ -131,7 +131,7 @@ namespace MonCtrlLib
                     }
                 }
 
-                this.VnowwtT27x.hScrollBar.Value = 0;
+                this.monitorControl.hScrollBar.Value = 0;
                 this.GetChartZoom().ZoomFactorX = 1d;
                 this.GetChartZoom().ZoomFactorY = 1d;
                 this.UpdateToolbarStates();
@@ -140,21 +140,21 @@ namespace MonCtrlLib
             }
             catch (Exception ex)
             {
-                this.GdSwGeEhmU.Error(ex.ToString());
-                this.wj1wIKuZ2c.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.Error, new Core.Lib.UserControls.MessageWindowServices.DialogConfiguration(ex.Message, "Open Log Files",
+                this._logger.Error(ex.ToString());
+                this._messageWindowService.ShowDialog(Core.Lib.UserControls.MessageWindowServices.DialogType.Error, new Core.Lib.UserControls.MessageWindowServices.DialogConfiguration(ex.Message, "Open Log Files",
                     Guid.NewGuid(), MessageBoxButton.OK));
             }
 
             this.InitLegend();
             this.UpdateToolbarStates();
             this.OpenLegend(true);
-            this.M5kwR2JPqD.Opened = false;
+            this._model.Opened = false;
 
         }
 
         public void InitLegend()
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
@@ -162,37 +162,37 @@ namespace MonCtrlLib
             ListViewItem[] newTempView;
             int j;
 
-            this.VnowwtT27x.lvLegend.Items.Clear();
+            this.monitorControl.lvLegend.Items.Clear();
 
-            if (this.VnowwtT27x.lvLegend.Columns.Count == 0)
+            if (this.monitorControl.lvLegend.Columns.Count == 0)
             {
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.FILE, 300, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.TYPE, 50, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.SAMPLE_RATE, 50, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.CHANNEL, 100, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.UNIT_OF_MEASURE, 50, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.LABEL, 100, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.SCALE, 100, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.VALUE_1, 100, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.VALUE_2, 100, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.VALUE_3, 100, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.VALUE_4, 100, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.MIN, 100, HorizontalAlignment.Center);
-                this.VnowwtT27x.lvLegend.Columns.Add(MonitorControlStrings.MAX, 100, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.FILE, 300, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.TYPE, 50, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.SAMPLE_RATE, 50, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.CHANNEL, 100, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.UNIT_OF_MEASURE, 50, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.LABEL, 100, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.SCALE, 100, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.VALUE_1, 100, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.VALUE_2, 100, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.VALUE_3, 100, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.VALUE_4, 100, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.MIN, 100, HorizontalAlignment.Center);
+                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.MAX, 100, HorizontalAlignment.Center);
             }
 
-            newTempView = new ListViewItem[this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count];
+            newTempView = new ListViewItem[this._model.Signals.Count + this._model.ArithmeticSignals.Count];
 
-            for (j = 0; j < this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count; j++)
+            for (j = 0; j < this._model.Signals.Count + this._model.ArithmeticSignals.Count; j++)
             {
-                if (j < this.M5kwR2JPqD.Signals.Count)
+                if (j < this._model.Signals.Count)
                 {
-                    ISignal tmpSignal = this.M5kwR2JPqD.Signals[j];
+                    ISignal tmpSignal = this._model.Signals[j];
                     newTempView[j] = new ListViewItem(tmpSignal.FaceName);
                 }
                 else
                 {
-                    IArithmeticSignal newTempSignal = this.M5kwR2JPqD.ArithmeticSignals[j - this.M5kwR2JPqD.Signals.Count];
+                    IArithmeticSignal newTempSignal = this._model.ArithmeticSignals[j - this._model.Signals.Count];
                     newTempView[j] = new ListViewItem(newTempSignal.Name);
                 }
 
@@ -202,7 +202,7 @@ namespace MonCtrlLib
                 }
             }
 
-            this.VnowwtT27x.lvLegend.Items.AddRange(newTempView);
+            this.monitorControl.lvLegend.Items.AddRange(newTempView);
             UpdateSignalLists();
             FillParametersBoxes();
 

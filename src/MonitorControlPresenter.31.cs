@@ -14,33 +14,33 @@ namespace MonCtrlLib
             const double NoValue = 9.87654321e+09;
             const double InvalidValue = 1.122334455667789e+17;
 
-            if (monitorControlView == null)
+            if (monitorControl == null)
                 return;
-            if (monitorControlModel.DisplayBuffer == null)
+            if (_model.DisplayBuffer == null)
                 return;
 
             double minValue = 0, maxValue = 0;
             for (int i = 0;
-                 i < monitorControlModel.LabelY1.Length
-                 && i < monitorControlModel.Signals.Count + monitorControlModel.ArithmeticSignals.Count
-                 && i <= monitorControlModel.Values.GetUpperBound(0);
+                 i < _model.LabelY1.Length
+                 && i < _model.Signals.Count + _model.ArithmeticSignals.Count
+                 && i <= _model.Values.GetUpperBound(0);
                  i++)
             {
                 minValue = NoValue;
                 maxValue = NoValue;
                 double samplesPerPixel = StepSize();
 
-                int x = (int)(samplesPerPixel * (monitorControlView.ChartCtrl.Width - 1 - GetCursor1Position()));
-                int y = monitorControlModel.DisplayBufferFillIndex - x - 1;
+                int x = (int)(samplesPerPixel * (monitorControl.ChartCtrl.Width - 1 - GetLeftCursorPosition()));
+                int y = _model.DisplayBufferFillIndex - x - 1;
                 if (y < 0)
-                    y += monitorControlModel.DisplayBufferLen;
-                if (y >= 0 && y <= monitorControlModel.Values.GetUpperBound(1) && monitorControlModel.DisplayBufferDataCounter >= x)
+                    y += _model.DisplayBufferLen;
+                if (y >= 0 && y <= _model.Values.GetUpperBound(1) && _model.DisplayBufferDataCounter >= x)
                 {
-                    minValue = monitorControlModel.Values[i, y];
+                    minValue = _model.Values[i, y];
                     while ((minValue == NoValue || minValue == InvalidValue) && y > 0)
                     {
                         y--;
-                        minValue = monitorControlModel.Values[i, y];
+                        minValue = _model.Values[i, y];
                     }
                     if (minValue == InvalidValue)
                         minValue = NoValue;
@@ -50,17 +50,17 @@ namespace MonCtrlLib
                     minValue = NoValue;
                 }
 
-                int x2 = (int)(samplesPerPixel * (monitorControlView.ChartCtrl.Width - 1 - OtUOTtSWiZ()));
-                y = monitorControlModel.DisplayBufferFillIndex - x2 - 1;
+                int x2 = (int)(samplesPerPixel * (monitorControl.ChartCtrl.Width - 1 - GetRightCursorPosition()));
+                y = _model.DisplayBufferFillIndex - x2 - 1;
                 if (y < 0)
-                    y += monitorControlModel.DisplayBufferLen;
-                if (y >= 0 && y <= monitorControlModel.Values.GetUpperBound(1) && monitorControlModel.DisplayBufferDataCounter >= x2)
+                    y += _model.DisplayBufferLen;
+                if (y >= 0 && y <= _model.Values.GetUpperBound(1) && _model.DisplayBufferDataCounter >= x2)
                 {
-                    maxValue = monitorControlModel.Values[i, y];
+                    maxValue = _model.Values[i, y];
                     while ((maxValue == NoValue || maxValue == InvalidValue) && y > 0)
                     {
                         y--;
-                        maxValue = monitorControlModel.Values[i, y];
+                        maxValue = _model.Values[i, y];
                     }
                     if (maxValue == InvalidValue)
                         maxValue = NoValue;
@@ -71,27 +71,27 @@ namespace MonCtrlLib
                 }
 
                 string s = "";
-                if (GetCursor1Position() >= 0 && minValue != NoValue)
+                if (GetLeftCursorPosition() >= 0 && minValue != NoValue)
                     s = FormatSignalValue(i, minValue);
-                monitorControlModel.LabelY1[i].Text = s;
+                _model.LabelY1[i].Text = s;
 
                 s = "";
                 if (maxValue != NoValue)
                     s = FormatSignalValue(i, maxValue);
-                monitorControlModel.LabelY2[i].Text = s;
+                _model.LabelY2[i].Text = s;
 
                 s = "";
-                if (GetCursor1Position() >= 0 && minValue != NoValue && maxValue != NoValue)
+                if (GetLeftCursorPosition() >= 0 && minValue != NoValue && maxValue != NoValue)
                     s = FormatSignalValue(i, maxValue - minValue);
-                monitorControlModel.LabelY2Y1[i].Text = s;
+                _model.LabelY2Y1[i].Text = s;
 
                 s = "";
-                if (GetCursor1Position() >= 0)
+                if (GetLeftCursorPosition() >= 0)
                 {
-                    double timeDifference = TimeAtPosition(OtUOTtSWiZ()) - TimeAtPosition(GetCursor1Position());
-                    if (timeDifference > 0 && TimeAtPosition(GetCursor1Position()) >= 0)
+                    double timeDifference = TimeAtPosition(GetRightCursorPosition()) - TimeAtPosition(GetLeftCursorPosition());
+                    if (timeDifference > 0 && TimeAtPosition(GetLeftCursorPosition()) >= 0)
                     {
-                        long samplePeriod = monitorControlModel.MonitorSettings.SampleInterval;
+                        long samplePeriod = _model.MonitorSettings.SampleInterval;
                         if (samplePeriod % 1000000 == 0)
                             s = timeDifference.ToString("", CultureInfo.InvariantCulture);
                         else if (samplePeriod % 100000 == 0)
@@ -108,42 +108,42 @@ namespace MonCtrlLib
                             s = timeDifference.ToString("", CultureInfo.InvariantCulture);
                     }
                 }
-                monitorControlModel.LabelX2X1[i].Text = s;
+                _model.LabelX2X1[i].Text = s;
             }
         }
 
         private string FormatSignalValue(int index, double value)
         {
-            int signalCount = monitorControlModel.Signals.Count;
+            int signalCount = _model.Signals.Count;
             if (index < signalCount)
-                return monitorControlModel.Signals[index].GetValueAsString(value);
-            return monitorControlModel.ArithmeticSignals[index - signalCount].GetValueAsString(value);
+                return _model.Signals[index].GetValueAsString(value);
+            return _model.ArithmeticSignals[index - signalCount].GetValueAsString(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MonitorControl_MouseEvent(object sender, MouseEventArgs e)
         {
-            if (monitorControlView == null)
+            if (monitorControl == null)
                 return;
             if (isDragStarted)
                 return;
-            if (monitorControlModel.IsLocked)
+            if (_model.IsLocked)
                 return;
 
             Label senderLbl = (Label)sender;
-            for (int i = 0; i < monitorControlModel.Signals.Count + monitorControlModel.ArithmeticSignals.Count; i++)
+            for (int i = 0; i < _model.Signals.Count + _model.ArithmeticSignals.Count; i++)
             {
-                if (senderLbl == monitorControlModel.LabelY1[i]
-                    || senderLbl == monitorControlModel.LabelY2[i]
-                    || senderLbl == monitorControlModel.LabelY2Y1[i]
-                    || senderLbl == monitorControlModel.LabelX2X1[i])
+                if (senderLbl == _model.LabelY1[i]
+                    || senderLbl == _model.LabelY2[i]
+                    || senderLbl == _model.LabelY2Y1[i]
+                    || senderLbl == _model.LabelX2X1[i])
                 {
-                    monitorControlModel.SelectedSignal = i;
-                    monitorControlView.ListViewLegend.Refresh();
+                    _model.SelectedSignal = i;
+                    monitorControl.ListViewLegend.Refresh();
                     break;
                 }
             }
-            monitorControlView.ChartCtrl.Invalidate();
+            monitorControl.ChartCtrl.Invalidate();
         }
         #endregion
     }

@@ -12,13 +12,13 @@ namespace MonCtrlLib
         {
             int i, j;
 
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (hG8wK8s3FD == true)
+            if (_disposed == true)
                 return;
 
-            if (M5kwR2JPqD.IsLocked)
+            if (_model.IsLocked)
                 return;
 
             if (e == null)
@@ -31,9 +31,9 @@ namespace MonCtrlLib
 
                 GetLegendItemClicked(new Point(e.X, e.Y), ref i, ref j);
 
-                M5kwR2JPqD.SelectedSignal = i;
+                _model.SelectedSignal = i;
 
-                if (i >= M5kwR2JPqD.Signals.Count)
+                if (i >= _model.Signals.Count)
                     return;
 
                 if (j == 3)
@@ -41,12 +41,12 @@ namespace MonCtrlLib
                     if (ComposerVersion == ComposerVersion.Entry)
                         return;
 
-                    IDialogSignalMask dialog = CreateDialogSignalMask(VnowwtT27x, i);
+                    IDialogSignalMask dialog = CreateDialogSignalMask(monitorControl, i);
 
                     try
                     {
                         dialog.StartPosition = FormStartPosition.Manual;
-                        dialog.Location = VnowwtT27x.PointToScreen(new Point(0, 0));
+                        dialog.Location = monitorControl.PointToScreen(new Point(0, 0));
                         dialog.ShowDialog();
                     }
                     finally
@@ -59,12 +59,12 @@ namespace MonCtrlLib
 
                     ResetTraceBuffers();
                     FetchDataIntoDisplayBuffer(-1);
-                    VnowwtT27x.ChartCtrl.Refresh();
+                    monitorControl.ChartCtrl.Refresh();
                 }
                 else if (j == 1)
                 {
                     OpenLegend(false);
-                    VnowwtT27x.ComboActiveSignal.SelectedIndex = M5kwR2JPqD.SelectedSignal;
+                    monitorControl.ComboActiveSignal.SelectedIndex = _model.SelectedSignal;
                 }
             }
 
@@ -74,19 +74,19 @@ namespace MonCtrlLib
         {
             ListViewItem item;
 
-            if (VnowwtT27x == null) return;
+            if (monitorControl == null) return;
 
             itemIndex = -1;
             subItemIndex = -1;
 
-            if (VnowwtT27x.listViewLegend.Items.Count <= 0) return;
+            if (monitorControl.listViewLegend.Items.Count <= 0) return;
 
-            item = (ListViewItem)VnowwtT27x.listViewLegend.GetItemAt(5, curPoint.Y);
+            item = (ListViewItem)monitorControl.listViewLegend.GetItemAt(5, curPoint.Y);
             if (item == null) return;
 
-            for (int j = 0; j < VnowwtT27x.listViewLegend.Items.Count; j++)
+            for (int j = 0; j < monitorControl.listViewLegend.Items.Count; j++)
             {
-                if (item != VnowwtT27x.listViewLegend.Items[j])
+                if (item != monitorControl.listViewLegend.Items[j])
                 {
                     continue;
                 }

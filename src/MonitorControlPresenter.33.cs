@@ -19,17 +19,17 @@ namespace MonCtrlLib
 
             ContextMenu contextMenu;
 
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.JustDoIt)
+            if (_model.JustDoIt)
             {
                 return;
             }
@@ -44,66 +44,66 @@ namespace MonCtrlLib
 
             GetLegendItemClicked(new Point(e.X, e.Y), ref sIndex, ref sColumn);
 
-            M5kwR2JPqD.CurrentSignalIndex = sIndex;
+            _model.CurrentSignalIndex = sIndex;
 
             if (e.Button == MouseButtons.Left)
             {
                 if (sColumn == 5)
                 {
-                    VnowwtT27x.TextBoxColumn5.Show();
-                    VnowwtT27x.TextBoxColumn6.Hide();
-                    VnowwtT27x.TextBoxColumn11.Hide();
-                    VnowwtT27x.TextBoxColumn12.Hide();
-                    VnowwtT27x.TextBoxColumn5.Text = VnowwtT27x.ListLegend.Items[sIndex].SubItems[sColumn].Text;
-                    VnowwtT27x.LegendPanel.Refresh();
+                    monitorControl.TextBoxColumn5.Show();
+                    monitorControl.TextBoxColumn6.Hide();
+                    monitorControl.TextBoxColumn11.Hide();
+                    monitorControl.TextBoxColumn12.Hide();
+                    monitorControl.TextBoxColumn5.Text = monitorControl.ListLegend.Items[sIndex].SubItems[sColumn].Text;
+                    monitorControl.LegendPanel.Refresh();
                     return;
                 }
                 else if (sColumn == 6)
                 {
-                    VnowwtT27x.TextBoxColumn5.Hide();
-                    VnowwtT27x.TextBoxColumn6.Show();
-                    VnowwtT27x.TextBoxColumn11.Hide();
-                    VnowwtT27x.TextBoxColumn12.Hide();
-                    VnowwtT27x.TextBoxColumn6.Text = VnowwtT27x.ListLegend.Items[sIndex].SubItems[sColumn].Text;
-                    VnowwtT27x.LegendPanel.Refresh();
+                    monitorControl.TextBoxColumn5.Hide();
+                    monitorControl.TextBoxColumn6.Show();
+                    monitorControl.TextBoxColumn11.Hide();
+                    monitorControl.TextBoxColumn12.Hide();
+                    monitorControl.TextBoxColumn6.Text = monitorControl.ListLegend.Items[sIndex].SubItems[sColumn].Text;
+                    monitorControl.LegendPanel.Refresh();
                     return;
                 }
                 else if (sColumn == 11)
                 {
-                    if (sIndex >= M5kwR2JPqD.Signals.Count)
+                    if (sIndex >= _model.Signals.Count)
                     {
                         return;
                     }
 
-                    VnowwtT27x.TextBoxColumn5.Hide();
-                    VnowwtT27x.TextBoxColumn6.Hide();
-                    VnowwtT27x.TextBoxColumn11.Show();
-                    VnowwtT27x.TextBoxColumn12.Hide();
-                    VnowwtT27x.TextBoxColumn11.Text = VnowwtT27x.ListLegend.Items[sIndex].SubItems[sColumn].Text;
-                    VnowwtT27x.LegendPanel.Refresh();
+                    monitorControl.TextBoxColumn5.Hide();
+                    monitorControl.TextBoxColumn6.Hide();
+                    monitorControl.TextBoxColumn11.Show();
+                    monitorControl.TextBoxColumn12.Hide();
+                    monitorControl.TextBoxColumn11.Text = monitorControl.ListLegend.Items[sIndex].SubItems[sColumn].Text;
+                    monitorControl.LegendPanel.Refresh();
                     return;
                 }
                 else if (sColumn == 12)
                 {
-                    if (sIndex >= M5kwR2JPqD.Signals.Count)
+                    if (sIndex >= _model.Signals.Count)
                     {
                         return;
                     }
 
-                    VnowwtT27x.TextBoxColumn5.Hide();
-                    VnowwtT27x.TextBoxColumn6.Hide();
-                    VnowwtT27x.TextBoxColumn11.Hide();
-                    VnowwtT27x.TextBoxColumn12.Show();
-                    VnowwtT27x.TextBoxColumn12.Text = VnowwtT27x.ListLegend.Items[sIndex].SubItems[sColumn].Text;
-                    VnowwtT27x.LegendPanel.Refresh();
+                    monitorControl.TextBoxColumn5.Hide();
+                    monitorControl.TextBoxColumn6.Hide();
+                    monitorControl.TextBoxColumn11.Hide();
+                    monitorControl.TextBoxColumn12.Show();
+                    monitorControl.TextBoxColumn12.Text = monitorControl.ListLegend.Items[sIndex].SubItems[sColumn].Text;
+                    monitorControl.LegendPanel.Refresh();
                     return;
                 }
                 else
                 {
-                    VnowwtT27x.TextBoxColumn5.Hide();
-                    VnowwtT27x.TextBoxColumn6.Hide();
-                    VnowwtT27x.TextBoxColumn11.Hide();
-                    VnowwtT27x.TextBoxColumn12.Hide();
+                    monitorControl.TextBoxColumn5.Hide();
+                    monitorControl.TextBoxColumn6.Hide();
+                    monitorControl.TextBoxColumn11.Hide();
+                    monitorControl.TextBoxColumn12.Hide();
                     return;
                 }
             }
@@ -114,9 +114,9 @@ namespace MonCtrlLib
                     return;
                 }
 
-                if (sIndex < M5kwR2JPqD.Signals.Count)
+                if (sIndex < _model.Signals.Count)
                 {
-                    M5kwR2JPqD.IMenuSignal = sIndex;
+                    _model.IMenuSignal = sIndex;
 
                     contextMenu = new ContextMenu();
 
@@ -129,7 +129,7 @@ namespace MonCtrlLib
                     contextMenu.MenuItems.Add("-");
                     contextMenu.MenuItems.Add("Delete signal", new EventHandler(DeleteSignal));
 
-                    UserDisplayFormat dispFormat = M5kwR2JPqD.Signals[sIndex].UserDisplayFormat;
+                    UserDisplayFormat dispFormat = _model.Signals[sIndex].UserDisplayFormat;
 
                     switch (dispFormat)
                     {
@@ -147,53 +147,53 @@ namespace MonCtrlLib
                             break;
                     }
 
-                    contextMenu.Show(VnowwtT27x.ListLegend, new Point(e.X, e.Y));
+                    contextMenu.Show(monitorControl.ListLegend, new Point(e.X, e.Y));
                 }
             }
         }
 
         void BinaryFormat(object sender, EventArgs e)
         {
-            if (hG8wK8s3FD) return;
+            if (_disposed) return;
 
-            if (M5kwR2JPqD.JustDoIt) return;
+            if (_model.JustDoIt) return;
 
-            M5kwR2JPqD.Signals[M5kwR2JPqD.IMenuSignal].UserDisplayFormat = UserDisplayFormat.binary_format;
+            _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.binary_format;
 
-            eAwOrwFvVY();
+            SetSignalColor();
         }
 
         void FloatFormat(object sender, EventArgs e)
         {
-            if (hG8wK8s3FD) return;
+            if (_disposed) return;
 
-            if (M5kwR2JPqD.JustDoIt) return;
+            if (_model.JustDoIt) return;
 
-            M5kwR2JPqD.Signals[M5kwR2JPqD.IMenuSignal].UserDisplayFormat = UserDisplayFormat.float_format;
+            _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.float_format;
 
-            eAwOrwFvVY();
+            SetSignalColor();
         }
 
         void DefaultFormat(object sender, EventArgs e)
         {
-            if (hG8wK8s3FD) return;
+            if (_disposed) return;
 
-            if (M5kwR2JPqD.JustDoIt) return;
+            if (_model.JustDoIt) return;
 
-            M5kwR2JPqD.Signals[M5kwR2JPqD.IMenuSignal].UserDisplayFormat = UserDisplayFormat.default_format;
+            _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.default_format;
 
-            eAwOrwFvVY();
+            SetSignalColor();
         }
 
         void HexaFormat(object sender, EventArgs e)
         {
-            if (hG8wK8s3FD) return;
+            if (_disposed) return;
 
-            if (M5kwR2JPqD.JustDoIt) return;
+            if (_model.JustDoIt) return;
 
-            M5kwR2JPqD.Signals[M5kwR2JPqD.IMenuSignal].UserDisplayFormat = UserDisplayFormat.hexa_format;
+            _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.hexa_format;
 
-            eAwOrwFvVY();
+            SetSignalColor();
         }
 
 
@@ -205,26 +205,26 @@ namespace MonCtrlLib
         {
             int i;
 
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            if (M5kwR2JPqD.JustDoIt)
+            if (_model.JustDoIt)
                 return;
 
             if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
                 return;
 
-            M5kwR2JPqD.MonitorState = MonitorState.idle;
+            _model.MonitorState = MonitorState.idle;
 
-            if (M5kwR2JPqD.CurrentSignalIndex >= M5kwR2JPqD.Signals.Count)
+            if (_model.CurrentSignalIndex >= _model.Signals.Count)
                 return;
 
-            wj1wIKuZ2c.ShowDialog(
+            _messageWindowService.ShowDialog(
                                 DialogType.YesNo,
-                                new DialogConfiguration(M5kwR2JPqD.Signals[M5kwR2JPqD.CurrentSignalIndex].Name +
+                                new DialogConfiguration(_model.Signals[_model.CurrentSignalIndex].Name +
                                     Environment.NewLine +
                             "Are you sure you want to delete the current signal?",
                     "Delete current signal",
@@ -238,17 +238,17 @@ namespace MonCtrlLib
                     null,
                     null);
 
-            if (wj1wIKuZ2c.Result != MessageBoxResult.Yes)
+            if (_messageWindowService.Result != MessageBoxResult.Yes)
                 return;
 
 
-            M5kwR2JPqD.Signals.RemoveAt(M5kwR2JPqD.CurrentSignalIndex);
+            _model.Signals.RemoveAt(_model.CurrentSignalIndex);
 
             AdjustFont();
 
-            M5kwR2JPqD.ArithmeticSignals.Clear();
+            _model.ArithmeticSignals.Clear();
 
-            VnowwtT27x.ChartCtrl.Refresh();
+            monitorControl.ChartCtrl.Refresh();
 
             ResetTraceBuffers();
 
@@ -258,13 +258,13 @@ namespace MonCtrlLib
 
             OpenLegend(true);
 
-            eAwOrwFvVY();
+            SetSignalColor();
 
             SaveDefaultConfiguration(true);
 
-            for (i = M5kwR2JPqD.CurrentSignalIndex; i < M5kwR2JPqD.Signals.Count; i++) {
-                M5kwR2JPqD.CheckBoxShowSignal[i].Checked = M5kwR2JPqD.CheckBoxShowSignal[i + 1].Checked;
-                M5kwR2JPqD.CheckBoxScaleValue[i].Checked = M5kwR2JPqD.CheckBoxScaleValue[i + 1].Checked;
+            for (i = _model.CurrentSignalIndex; i < _model.Signals.Count; i++) {
+                _model.CheckBoxShowSignal[i].Checked = _model.CheckBoxShowSignal[i + 1].Checked;
+                _model.CheckBoxScaleValue[i].Checked = _model.CheckBoxScaleValue[i + 1].Checked;
             }
         }
     }

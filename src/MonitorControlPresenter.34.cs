@@ -17,17 +17,17 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void listViewLegend_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)
         {
-            if (this.hG8wK8s3FD)
+            if (this._disposed)
             {
                 return;
             }
 
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.M5kwR2JPqD.IsDisposed)
+            if (this._model.IsDisposed)
             {
                 return;
             }
@@ -38,7 +38,7 @@ namespace MonCtrlLib
             }
 
             this.PrivateRepaint(false);
-            this.VnowwtT27x.ListViewLegend.BackColor = this.MonCtrlStyle.LegendBackGroundColor;
+            this.monitorControl.ListViewLegend.BackColor = this.MonCtrlStyle.LegendBackGroundColor;
 
             // Bitmap ·  ×à
             Rectangle rect = e.Bounds;
@@ -72,20 +72,20 @@ namespace MonCtrlLib
                         // ¶o·  ×l 
                         Pen blackBarPen = null;
 
-                        if (e.ItemIndex == this.M5kwR2JPqD.CurrentLine)
+                        if (e.ItemIndex == this._model.CurrentLine)
                         {
                             blackBarPen = new Pen(this.MonCtrlStyle.CursorPen1.Color, this.MonCtrlStyle.CursorPen1.Width);
                             blackBarPen.DashStyle = this.MonCtrlStyle.CursorPen1.DashStyle;
                         }
-                        else if (e.ItemIndex < this.M5kwR2JPqD.Signals.Count)
+                        else if (e.ItemIndex < this._model.Signals.Count)
                         {
-                            blackBarPen = new Pen(this.M5kwR2JPqD.Signals[e.ItemIndex].SignalPen.Color, this.M5kwR2JPqD.Signals[e.ItemIndex].SignalPen.Width);
-                            blackBarPen.DashStyle = this.M5kwR2JPqD.Signals[e.ItemIndex].SignalPen.DashStyle;
+                            blackBarPen = new Pen(this._model.Signals[e.ItemIndex].SignalPen.Color, this._model.Signals[e.ItemIndex].SignalPen.Width);
+                            blackBarPen.DashStyle = this._model.Signals[e.ItemIndex].SignalPen.DashStyle;
                         }
-                        else if (e.ItemIndex < this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+                        else if (e.ItemIndex < this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                         {
-                            blackBarPen = new Pen(this.M5kwR2JPqD.ArithmeticSignals[e.ItemIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.Color);
-                            blackBarPen.DashStyle = this.M5kwR2JPqD.ArithmeticSignals[e.ItemIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.DashStyle;
+                            blackBarPen = new Pen(this._model.ArithmeticSignals[e.ItemIndex - this._model.Signals.Count].SignalPen.Color);
+                            blackBarPen.DashStyle = this._model.ArithmeticSignals[e.ItemIndex - this._model.Signals.Count].SignalPen.DashStyle;
                         }
 
                         if (blackBarPen != null)
@@ -104,7 +104,7 @@ namespace MonCtrlLib
                         using (SolidBrush sb = new SolidBrush(this.MonCtrlStyle.LegendBackGroundColor))
                         {
                             if (e.SubItem.ForeColor != this.MonCtrlStyle.LegendTextColor) e.SubItem.ForeColor = this.MonCtrlStyle.LegendTextColor;
-                            this.VnowwtT27x.ListViewLegend.GridLines = false;
+                            this.monitorControl.ListViewLegend.GridLines = false;
 
                             using (Pen bp = new Pen(this.MonCtrlStyle.LegendGridColor))
                             {
@@ -125,12 +125,12 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void listViewLegend_DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
         {
-            if (this.hG8wK8s3FD)
+            if (this._disposed)
             {
                 return;
             }
 
-            if (this.M5kwR2JPqD.IsDisposed)
+            if (this._model.IsDisposed)
             {
                 return;
             }
@@ -170,17 +170,17 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void checkBoxSignal_CheckedChanged(object c, EventArgs e)
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.hG8wK8s3FD)
+            if (this._disposed)
             {
                 return;
             }
 
-            if (this.M5kwR2JPqD.IsDisposed)
+            if (this._model.IsDisposed)
             {
                 return;
             }
@@ -188,9 +188,9 @@ namespace MonCtrlLib
             CheckBox c2 = (CheckBox)c;
 
             int i = 0;
-            while (i < this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+            while (i < this._model.Signals.Count + this._model.ArithmeticSignals.Count)
             {
-                if (c2 == this.M5kwR2JPqD.CheckBoxShowSignal[i])
+                if (c2 == this._model.CheckBoxShowSignal[i])
                 {
                     if (c2.Checked)
                     {
@@ -198,20 +198,20 @@ namespace MonCtrlLib
                     }
                     else
                     {
-                        if (this.M5kwR2JPqD.SelectedIndex == i)
+                        if (this._model.SelectedIndex == i)
                         {
                             int j = 0;
-                            while (j < this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+                            while (j < this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                             {
-                                this.M5kwR2JPqD.SelectedIndex = this.M5kwR2JPqD.SelectedIndex + 1;
-                                if (this.M5kwR2JPqD.SelectedIndex >= this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+                                this._model.SelectedIndex = this._model.SelectedIndex + 1;
+                                if (this._model.SelectedIndex >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                                 {
-                                    this.M5kwR2JPqD.SelectedIndex = 0;
+                                    this._model.SelectedIndex = 0;
                                 }
 
-                                this.M5kwR2JPqD.CurrentLine = this.M5kwR2JPqD.SelectedIndex;
+                                this._model.CurrentLine = this._model.SelectedIndex;
 
-                                if (this.M5kwR2JPqD.CheckBoxShowSignal[this.M5kwR2JPqD.SelectedIndex].Checked)
+                                if (this._model.CheckBoxShowSignal[this._model.SelectedIndex].Checked)
                                 {
                                     break;
                                 }
@@ -227,9 +227,9 @@ namespace MonCtrlLib
             }
 
             this.RedrawSignals();
-            this.VnowwtT27x.ChartCtrl.Refresh();
-            this.VnowwtT27x.ListViewLegend.Refresh();
-            this.VnowwtT27x.VertScaleLeft.Refresh();
+            this.monitorControl.ChartCtrl.Refresh();
+            this.monitorControl.ListViewLegend.Refresh();
+            this.monitorControl.VertScaleLeft.Refresh();
         }
 
         /// <summary>
@@ -239,23 +239,23 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void control_Changed(object c, EventArgs e)
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.hG8wK8s3FD)
+            if (this._disposed)
             {
                 return;
             }
 
-            if (this.M5kwR2JPqD.IsDisposed)
+            if (this._model.IsDisposed)
             {
                 return;
             }
 
-            this.eAwOrwFvVY();
-            this.VnowwtT27x.ChartCtrl.Refresh();
+            this.SetSignalColor();
+            this.monitorControl.ChartCtrl.Refresh();
         }
 
         /// <summary>
@@ -264,17 +264,17 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void listViewLegend_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
-            if (this.hG8wK8s3FD)
+            if (this._disposed)
             {
                 return;
             }
 
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
             {
                 return;
             }
 
-            if (this.M5kwR2JPqD.IsDisposed)
+            if (this._model.IsDisposed)
             {
                 return;
             }
@@ -285,9 +285,9 @@ namespace MonCtrlLib
                 return;
             }
 
-            this.M5kwR2JPqD.CurrentLine = e.Item.Index;
+            this._model.CurrentLine = e.Item.Index;
 
-            this.VnowwtT27x.ChartCtrl.Refresh();
+            this.monitorControl.ChartCtrl.Refresh();
         }
     }
 }

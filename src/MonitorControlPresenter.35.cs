@@ -11,13 +11,13 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         void PrivateRepaint(bool force)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            var listView = VnowwtT27x.ListViewLegend;
+            var listView = monitorControl.ListViewLegend;
 
             if (listView.Items.Count == 0)
                 return;
@@ -25,40 +25,40 @@ namespace MonCtrlLib
             Rectangle viewport = listView.Items[0].Bounds;
 
             if (!force
-                && viewport == M5kwR2JPqD.ListViewRect
-                && M5kwR2JPqD.NumberOfListViewRows == (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count)
-                && M5kwR2JPqD.ListViewHeight == listView.Height
-                && M5kwR2JPqD.ListViewWidth == listView.Width
-                && M5kwR2JPqD.SelectedIndex == M5kwR2JPqD.OldSelectedSignal)
+                && viewport == _model.ListViewRect
+                && _model.NumberOfListViewRows == (_model.Signals.Count + _model.ArithmeticSignals.Count)
+                && _model.ListViewHeight == listView.Height
+                && _model.ListViewWidth == listView.Width
+                && _model.SelectedIndex == _model.OldSelectedSignal)
                 return;
 
-            M5kwR2JPqD.OldSelectedSignal = M5kwR2JPqD.SelectedIndex;
-            M5kwR2JPqD.ListViewHeight = listView.Height;
-            M5kwR2JPqD.ListViewWidth = listView.Width;
-            M5kwR2JPqD.ListViewRect = viewport;
-            M5kwR2JPqD.NumberOfListViewRows = M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count;
+            _model.OldSelectedSignal = _model.SelectedIndex;
+            _model.ListViewHeight = listView.Height;
+            _model.ListViewWidth = listView.Width;
+            _model.ListViewRect = viewport;
+            _model.NumberOfListViewRows = _model.Signals.Count + _model.ArithmeticSignals.Count;
 
-            for (var row = 0; row < M5kwR2JPqD.LabelY1.Length; row++)
+            for (var row = 0; row < _model.LabelY1.Length; row++)
             {
-                M5kwR2JPqD.Column7Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
-                M5kwR2JPqD.Column7Controls[row].BackColor = this.MonCtrlStyle.BackColor;
-                M5kwR2JPqD.Column8Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
-                M5kwR2JPqD.Column8Controls[row].BackColor = this.MonCtrlStyle.BackColor;
-                M5kwR2JPqD.Column9Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
-                M5kwR2JPqD.Column9Controls[row].BackColor = this.MonCtrlStyle.BackColor;
-                M5kwR2JPqD.Column10Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
-                M5kwR2JPqD.Column10Controls[row].BackColor = this.MonCtrlStyle.BackColor;
-                M5kwR2JPqD.Column7Controls[row].Font = this.MonCtrlStyle.LegendTextFont;
+                _model.Column7Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
+                _model.Column7Controls[row].BackColor = this.MonCtrlStyle.BackColor;
+                _model.Column8Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
+                _model.Column8Controls[row].BackColor = this.MonCtrlStyle.BackColor;
+                _model.Column9Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
+                _model.Column9Controls[row].BackColor = this.MonCtrlStyle.BackColor;
+                _model.Column10Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
+                _model.Column10Controls[row].BackColor = this.MonCtrlStyle.BackColor;
+                _model.Column7Controls[row].Font = this.MonCtrlStyle.LegendTextFont;
 
                 if (row >= listView.Items.Count
-                    || row >= (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count))
+                    || row >= (_model.Signals.Count + _model.ArithmeticSignals.Count))
                 {
-                    M5kwR2JPqD.Column4Controls[row].Visible = false;
-                    M5kwR2JPqD.Column2Controls[row].Visible = false;
-                    M5kwR2JPqD.Column7Controls[row].Visible = false;
-                    M5kwR2JPqD.Column8Controls[row].Visible = false;
-                    M5kwR2JPqD.Column9Controls[row].Visible = false;
-                    M5kwR2JPqD.Column10Controls[row].Visible = false;
+                    _model.Column4Controls[row].Visible = false;
+                    _model.Column2Controls[row].Visible = false;
+                    _model.Column7Controls[row].Visible = false;
+                    _model.Column8Controls[row].Visible = false;
+                    _model.Column9Controls[row].Visible = false;
+                    _model.Column10Controls[row].Visible = false;
                     continue;
                 }
 
@@ -66,48 +66,48 @@ namespace MonCtrlLib
                 {
                     Rectangle panel = listView.Items[row].SubItems[sub].Bounds;
 
-                    if (row == M5kwR2JPqD.SelectedIndex)
+                    if (row == _model.SelectedIndex)
                     {
                         if (panel.Top < 10 || panel.Top >= listView.Height)
                         {
-                            VnowwtT27x.Column5Control.Visible = false;
-                            VnowwtT27x.Column6Control.Visible = false;
-                            VnowwtT27x.Column11Control.Visible = false;
-                            VnowwtT27x.Column12Control.Visible = false;
+                            monitorControl.Column5Control.Visible = false;
+                            monitorControl.Column6Control.Visible = false;
+                            monitorControl.Column11Control.Visible = false;
+                            monitorControl.Column12Control.Visible = false;
                         }
 
                         switch (sub)
                         {
                             case 5:
-                                VnowwtT27x.Column5Control.Parent = listView;
-                                VnowwtT27x.Column5Control.Left = panel.Left;
-                                VnowwtT27x.Column5Control.Top = panel.Top;
-                                VnowwtT27x.Column5Control.Width = panel.Width;
-                                VnowwtT27x.Column5Control.Height = panel.Height;
+                                monitorControl.Column5Control.Parent = listView;
+                                monitorControl.Column5Control.Left = panel.Left;
+                                monitorControl.Column5Control.Top = panel.Top;
+                                monitorControl.Column5Control.Width = panel.Width;
+                                monitorControl.Column5Control.Height = panel.Height;
                                 break;
 
                             case 6:
-                                VnowwtT27x.Column6Control.Parent = listView;
-                                VnowwtT27x.Column6Control.Left = panel.Left;
-                                VnowwtT27x.Column6Control.Top = panel.Top;
-                                VnowwtT27x.Column6Control.Width = panel.Width;
-                                VnowwtT27x.Column6Control.Height = panel.Height;
+                                monitorControl.Column6Control.Parent = listView;
+                                monitorControl.Column6Control.Left = panel.Left;
+                                monitorControl.Column6Control.Top = panel.Top;
+                                monitorControl.Column6Control.Width = panel.Width;
+                                monitorControl.Column6Control.Height = panel.Height;
                                 break;
 
                             case 11:
-                                VnowwtT27x.Column11Control.Parent = listView;
-                                VnowwtT27x.Column11Control.Left = panel.Left;
-                                VnowwtT27x.Column11Control.Top = panel.Top;
-                                VnowwtT27x.Column11Control.Width = panel.Width;
-                                VnowwtT27x.Column11Control.Height = panel.Height;
+                                monitorControl.Column11Control.Parent = listView;
+                                monitorControl.Column11Control.Left = panel.Left;
+                                monitorControl.Column11Control.Top = panel.Top;
+                                monitorControl.Column11Control.Width = panel.Width;
+                                monitorControl.Column11Control.Height = panel.Height;
                                 break;
 
                             case 12:
-                                VnowwtT27x.Column12Control.Parent = listView;
-                                VnowwtT27x.Column12Control.Left = panel.Left;
-                                VnowwtT27x.Column12Control.Top = panel.Top;
-                                VnowwtT27x.Column12Control.Width = panel.Width;
-                                VnowwtT27x.Column12Control.Height = panel.Height;
+                                monitorControl.Column12Control.Parent = listView;
+                                monitorControl.Column12Control.Left = panel.Left;
+                                monitorControl.Column12Control.Top = panel.Top;
+                                monitorControl.Column12Control.Width = panel.Width;
+                                monitorControl.Column12Control.Height = panel.Height;
                                 break;
                         }
                     }
@@ -115,55 +115,55 @@ namespace MonCtrlLib
                     switch (sub)
                     {
                         case 2:
-                            M5kwR2JPqD.Column2Controls[row].Top = panel.Top + 2;
-                            M5kwR2JPqD.Column2Controls[row].Left =
-                                panel.Left + (panel.Width - M5kwR2JPqD.Column2Controls[row].Width) / 2;
-                            M5kwR2JPqD.Column2Controls[row].BringToFront();
-                            M5kwR2JPqD.Column2Controls[row].Visible = panel.Top >= 10;
+                            _model.Column2Controls[row].Top = panel.Top + 2;
+                            _model.Column2Controls[row].Left =
+                                panel.Left + (panel.Width - _model.Column2Controls[row].Width) / 2;
+                            _model.Column2Controls[row].BringToFront();
+                            _model.Column2Controls[row].Visible = panel.Top >= 10;
                             break;
 
                         case 4:
-                            M5kwR2JPqD.Column4Controls[row].Top = panel.Top + 2;
-                            M5kwR2JPqD.Column4Controls[row].Left =
-                                panel.Left + (panel.Width - M5kwR2JPqD.Column4Controls[row].Width) / 2;
-                            M5kwR2JPqD.Column4Controls[row].BringToFront();
-                            M5kwR2JPqD.Column4Controls[row].Visible = panel.Top >= 10;
+                            _model.Column4Controls[row].Top = panel.Top + 2;
+                            _model.Column4Controls[row].Left =
+                                panel.Left + (panel.Width - _model.Column4Controls[row].Width) / 2;
+                            _model.Column4Controls[row].BringToFront();
+                            _model.Column4Controls[row].Visible = panel.Top >= 10;
                             break;
 
                         case 7:
-                            M5kwR2JPqD.Column7Controls[row].Left = panel.Left + 1;
-                            M5kwR2JPqD.Column7Controls[row].Top = panel.Top + 1;
-                            M5kwR2JPqD.Column7Controls[row].Width = panel.Width - 2;
-                            M5kwR2JPqD.Column7Controls[row].Height = panel.Height - 2;
-                            M5kwR2JPqD.Column7Controls[row].BringToFront();
-                            M5kwR2JPqD.Column7Controls[row].Visible = panel.Top >= 10;
+                            _model.Column7Controls[row].Left = panel.Left + 1;
+                            _model.Column7Controls[row].Top = panel.Top + 1;
+                            _model.Column7Controls[row].Width = panel.Width - 2;
+                            _model.Column7Controls[row].Height = panel.Height - 2;
+                            _model.Column7Controls[row].BringToFront();
+                            _model.Column7Controls[row].Visible = panel.Top >= 10;
                             break;
 
                         case 8:
-                            M5kwR2JPqD.Column8Controls[row].Left = panel.Left + 1;
-                            M5kwR2JPqD.Column8Controls[row].Top = panel.Top + 1;
-                            M5kwR2JPqD.Column8Controls[row].Width = panel.Width - 2;
-                            M5kwR2JPqD.Column8Controls[row].Height = panel.Height - 2;
-                            M5kwR2JPqD.Column8Controls[row].BringToFront();
-                            M5kwR2JPqD.Column8Controls[row].Visible = panel.Top >= 10;
+                            _model.Column8Controls[row].Left = panel.Left + 1;
+                            _model.Column8Controls[row].Top = panel.Top + 1;
+                            _model.Column8Controls[row].Width = panel.Width - 2;
+                            _model.Column8Controls[row].Height = panel.Height - 2;
+                            _model.Column8Controls[row].BringToFront();
+                            _model.Column8Controls[row].Visible = panel.Top >= 10;
                             break;
 
                         case 9:
-                            M5kwR2JPqD.Column9Controls[row].Left = panel.Left + 1;
-                            M5kwR2JPqD.Column9Controls[row].Top = panel.Top + 1;
-                            M5kwR2JPqD.Column9Controls[row].Width = panel.Width - 2;
-                            M5kwR2JPqD.Column9Controls[row].Height = panel.Height - 2;
-                            M5kwR2JPqD.Column9Controls[row].BringToFront();
-                            M5kwR2JPqD.Column9Controls[row].Visible = panel.Top >= 10;
+                            _model.Column9Controls[row].Left = panel.Left + 1;
+                            _model.Column9Controls[row].Top = panel.Top + 1;
+                            _model.Column9Controls[row].Width = panel.Width - 2;
+                            _model.Column9Controls[row].Height = panel.Height - 2;
+                            _model.Column9Controls[row].BringToFront();
+                            _model.Column9Controls[row].Visible = panel.Top >= 10;
                             break;
 
                         case 10:
-                            M5kwR2JPqD.Column10Controls[row].Left = panel.Left + 1;
-                            M5kwR2JPqD.Column10Controls[row].Top = panel.Top + 1;
-                            M5kwR2JPqD.Column10Controls[row].Width = panel.Width - 2;
-                            M5kwR2JPqD.Column10Controls[row].Height = panel.Height - 2;
-                            M5kwR2JPqD.Column10Controls[row].BringToFront();
-                            M5kwR2JPqD.Column10Controls[row].Visible = panel.Top >= 10;
+                            _model.Column10Controls[row].Left = panel.Left + 1;
+                            _model.Column10Controls[row].Top = panel.Top + 1;
+                            _model.Column10Controls[row].Width = panel.Width - 2;
+                            _model.Column10Controls[row].Height = panel.Height - 2;
+                            _model.Column10Controls[row].BringToFront();
+                            _model.Column10Controls[row].Visible = panel.Top >= 10;
                             break;
                     }
                 }
@@ -171,8 +171,8 @@ namespace MonCtrlLib
 
             // Mono stacks a control brought to the front under the list view's own item area; adding one
             // of the placed controls again stacks them all above it.
-            listView.Controls.Remove(M5kwR2JPqD.Column7Controls[0]);
-            listView.Controls.Add(M5kwR2JPqD.Column7Controls[0]);
+            listView.Controls.Remove(_model.Column7Controls[0]);
+            listView.Controls.Add(_model.Column7Controls[0]);
 
             // Mono also draws the list view's scroll bars inside its client area, under the placed controls: a
             // control reaching into them is sent to the back and brought to the front again (a control already

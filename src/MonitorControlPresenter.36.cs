@@ -30,7 +30,7 @@ namespace MonCtrlLib
         {
             if (this.monitorControl != null)
             {
-                if (!this.isChangingChart && !this.model.IsRunning && e != null)
+                if (!this.isChangingChart && !this._model.IsRunning && e != null)
                 {
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
                     {
@@ -56,21 +56,21 @@ namespace MonCtrlLib
         {
             if (!this.isChangingChart)
             {
-                if (this.monitorControl != null && !this.model.IsRunning)
+                if (this.monitorControl != null && !this._model.IsRunning)
                 {
                     double minLimit = 0;
                     this.monitorControl.TextBoxLowAlarmValue.Visible = false;
 
-                    if (this.model.ChartIndex < this.model.Signals.Count)
+                    if (this._model.ChartIndex < this._model.Signals.Count)
                     {
-                        if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0 && minLimit >= this.model.Signals[this.model.ChartIndex].MinValue && minLimit <= this.model.Signals[this.model.ChartIndex].MaxValue)
+                        if (this._model.Signals[this._model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0 && minLimit >= this._model.Signals[this._model.ChartIndex].MinValue && minLimit <= this._model.Signals[this._model.ChartIndex].MaxValue)
                         {
-                            this.model.Signals[this.model.ChartIndex].AlarmLimitLow = minLimit;
+                            this._model.Signals[this._model.ChartIndex].AlarmLimitLow = minLimit;
                         }
                         else
                         {
-                            this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
-                            this.messageWindowService.ShowDialog(
+                            this._logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                            this._messageWindowService.ShowDialog(
                                 DialogType.Message,
                                 new DialogConfiguration(
                                     Localization.GetString("MSG_ERR_ALARM_LIMITS"),
@@ -87,14 +87,14 @@ namespace MonCtrlLib
                             return;
                         }
                     }
-                    else if (this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0)
+                    else if (this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0)
                     {
-                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].AlarmLow = minLimit;
+                        this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].AlarmLow = minLimit;
                     }
                     else
                     {
-                        this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
-                        this.messageWindowService.ShowDialog(
+                        this._logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this._messageWindowService.ShowDialog(
                             DialogType.Message,
                             new DialogConfiguration(
                                 Localization.GetString("MSG_ERR_ALARM_LIMITS"),
@@ -126,7 +126,7 @@ namespace MonCtrlLib
         {
             if (this.monitorControl != null)
             {
-                if (!this.isChangingChart && !this.model.IsRunning && e != null)
+                if (!this.isChangingChart && !this._model.IsRunning && e != null)
                 {
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
                     {
@@ -152,20 +152,20 @@ namespace MonCtrlLib
         {
             if (!this.isChangingChart)
             {
-                if (this.monitorControl != null && !this.model.IsRunning)
+                if (this.monitorControl != null && !this._model.IsRunning)
                 {
                     double maxLimit = 0;
 
-                    if (this.model.ChartIndex < this.model.Signals.Count)
+                    if (this._model.ChartIndex < this._model.Signals.Count)
                     {
-                        if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0 && maxLimit >= this.model.Signals[this.model.ChartIndex].MinValue && maxLimit <= this.model.Signals[this.model.ChartIndex].MaxValue)
+                        if (this._model.Signals[this._model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0 && maxLimit >= this._model.Signals[this._model.ChartIndex].MinValue && maxLimit <= this._model.Signals[this._model.ChartIndex].MaxValue)
                         {
-                            this.model.Signals[this.model.ChartIndex].AlarmLimitHigh = maxLimit;
+                            this._model.Signals[this._model.ChartIndex].AlarmLimitHigh = maxLimit;
                         }
                         else
                         {
-                            this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
-                            this.messageWindowService.ShowDialog(
+                            this._logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                            this._messageWindowService.ShowDialog(
                                 DialogType.Message,
                                 new DialogConfiguration(
                                     Localization.GetString("MSG_ERR_ALARM_LIMITS"),
@@ -182,14 +182,14 @@ namespace MonCtrlLib
                             return;
                         }
                     }
-                    else if (this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0)
+                    else if (this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0)
                     {
-                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].AlarmHigh = maxLimit;
+                        this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].AlarmHigh = maxLimit;
                     }
                     else
                     {
-                        this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
-                        this.messageWindowService.ShowDialog(
+                        this._logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this._messageWindowService.ShowDialog(
                             DialogType.Message,
                             new DialogConfiguration(
                                 Localization.GetString("MSG_ERR_ALARM_LIMITS"),
@@ -222,7 +222,7 @@ namespace MonCtrlLib
         {
             if (this.monitorControl != null)
             {
-                if (!this.isChangingChart && !this.model.IsRunning && e != null)
+                if (!this.isChangingChart && !this._model.IsRunning && e != null)
                 {
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
                     {
@@ -246,18 +246,18 @@ namespace MonCtrlLib
         /// <param name="e">The e<see cref="EventArgs"/></param>
         public void textBoxMaxValue_Leave(object sender, EventArgs e)
         {
-            if (this.monitorControl != null && !this.isChangingChart && !this.model.IsRunning)
+            if (this.monitorControl != null && !this.isChangingChart && !this._model.IsRunning)
             {
                 double maxValue = default;
 
-                if (this.model.ChartIndex < this.model.Signals.Count)
+                if (this._model.ChartIndex < this._model.Signals.Count)
                 {
-                    if (this.model.Signals[this.model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
+                    if (this._model.Signals[this._model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
                     {
-                        if (maxValue <= this.model.Signals[this.model.ChartIndex].AlarmLimitLow)
+                        if (maxValue <= this._model.Signals[this._model.ChartIndex].AlarmLimitLow)
                         {
-                            this.logger.Error(Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
-                            this.messageWindowService.ShowDialog(
+                            this._logger.Error(Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
+                            this._messageWindowService.ShowDialog(
                                 DialogType.Message,
                                 new DialogConfiguration(
                                     Localization.GetString("MSG_ERR_MAX_VALUE"),
@@ -275,13 +275,13 @@ namespace MonCtrlLib
                         }
                         else
                         {
-                            this.model.Signals[this.model.ChartIndex].MaxValue = maxValue;
+                            this._model.Signals[this._model.ChartIndex].MaxValue = maxValue;
                         }
                     }
                     else
                     {
-                        this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
-                        this.messageWindowService.ShowDialog(
+                        this._logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this._messageWindowService.ShowDialog(
                             DialogType.Message,
                             new DialogConfiguration(
                                 Localization.GetString("MSG_ERR_ALARM_LIMITS"),
@@ -300,12 +300,12 @@ namespace MonCtrlLib
                 }
                 else
                 {
-                    if (this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
+                    if (this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
                     {
-                        if (maxValue <= this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].AlarmLow)
+                        if (maxValue <= this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].AlarmLow)
                         {
-                            this.logger.Error(Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
-                            this.messageWindowService.ShowDialog(
+                            this._logger.Error(Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
+                            this._messageWindowService.ShowDialog(
                                 DialogType.Message,
                                 new DialogConfiguration(
                                     Localization.GetString("MSG_ERR_MAX_VALUE"),
@@ -322,12 +322,12 @@ namespace MonCtrlLib
                             return;
                         }
 
-                        this.model.ArithmeticSignals[this.model.ChartIndex - this.model.Signals.Count].MaxValue = maxValue;
+                        this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].MaxValue = maxValue;
                     }
                     else
                     {
-                        this.logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
-                        this.messageWindowService.ShowDialog(
+                        this._logger.Error(Localization.GetString("MSG_ERR_ALARM_LIMITS") ?? "");
+                        this._messageWindowService.ShowDialog(
                             DialogType.Message,
                             new DialogConfiguration(
                                 Localization.GetString("MSG_ERR_ALARM_LIMITS"),
@@ -345,9 +345,9 @@ namespace MonCtrlLib
                     }
                 }
 
-                if (!this.model.IsAutoScale)
+                if (!this._model.IsAutoScale)
                 {
-                    this.model.ActualMax[this.model.ChartIndex] = maxValue;
+                    this._model.ActualMax[this._model.ChartIndex] = maxValue;
                 }
 
                 this.monitorControl.TextBoxMaxValue.Visible = false;

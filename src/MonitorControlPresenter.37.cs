@@ -11,15 +11,15 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 {
     public bool AbortSearching
     {
-        [MethodImpl(MethodImplOptions.NoInlining)] get => M5kwR2JPqD.AbortSearching;
+        [MethodImpl(MethodImplOptions.NoInlining)] get => _model.AbortSearching;
 
-        [MethodImpl(MethodImplOptions.NoInlining)] set => M5kwR2JPqD.AbortSearching = value;
+        [MethodImpl(MethodImplOptions.NoInlining)] set => _model.AbortSearching = value;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void textBoxMinValue_KeyPress(object sender, KeyPressEventArgs e)
     {
-        if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsLocked || e == null)
+        if (monitorControl == null || _disposed || _model.IsLocked || e == null)
         {
             return;
         }
@@ -31,29 +31,29 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
         if (e.KeyChar == 27)
         {
-            VnowwtT27x.TextBoxMinValue.Visible = false;
+            monitorControl.TextBoxMinValue.Visible = false;
             FillParametersBoxes();
-            VnowwtT27x.ChartCtrl.Refresh();
+            monitorControl.ChartCtrl.Refresh();
         }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void textBoxMinValue_Leave(object sender, EventArgs e)
     {
-        if (VnowwtT27x == null || hG8wK8s3FD || M5kwR2JPqD.IsLocked)
+        if (monitorControl == null || _disposed || _model.IsLocked)
         {
             return;
         }
 
         var result = 0.0;
-        if (M5kwR2JPqD.ComputingSignalIndex >= M5kwR2JPqD.Signals.Count)
+        if (_model.ComputingSignalIndex >= _model.Signals.Count)
         {
-            var arithmeticSignal = M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ComputingSignalIndex - M5kwR2JPqD.Signals.Count];
-            if (arithmeticSignal.GetStringAsValue(VnowwtT27x.TextBoxMinValue.Text, out result) != 0)
+            var arithmeticSignal = _model.ArithmeticSignals[_model.ComputingSignalIndex - _model.Signals.Count];
+            if (arithmeticSignal.GetStringAsValue(monitorControl.TextBoxMinValue.Text, out result) != 0)
             {
-                GdSwGeEhmU.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Invalid_value_ ?? "");
+                _logger.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Invalid_value_ ?? "");
 
-                this.wj1wIKuZ2c.ShowDialog(DialogType.MessageDialog,
+                this._messageWindowService.ShowDialog(DialogType.MessageDialog,
                                            new DialogConfiguration(
                                                Resources.MonitorControlPresenter_textBoxMinValue_Leave_Invalid_value_,
                                                "Error".Translate(),
@@ -64,9 +64,9 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
             if (result >= arithmeticSignal.MaxValue)
             {
-                GdSwGeEhmU.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Value_less_than_min_ ?? "");
+                _logger.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Value_less_than_min_ ?? "");
 
-                this.wj1wIKuZ2c.ShowDialog(DialogType.MessageDialog,
+                this._messageWindowService.ShowDialog(DialogType.MessageDialog,
                                            new DialogConfiguration(
                                                Resources.MonitorControlPresenter_textBoxMinValue_Leave_Value_less_than_min_,
                                                "Error".Translate(),
@@ -80,12 +80,12 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         }
         else
         {
-            var signal = M5kwR2JPqD.Signals[M5kwR2JPqD.ComputingSignalIndex];
-            if (signal.GetStringAsValue(VnowwtT27x.TextBoxMinValue.Text, out result) != 0)
+            var signal = _model.Signals[_model.ComputingSignalIndex];
+            if (signal.GetStringAsValue(monitorControl.TextBoxMinValue.Text, out result) != 0)
             {
-                GdSwGeEhmU.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Invalid_value_ ?? "");
+                _logger.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Invalid_value_ ?? "");
 
-                this.wj1wIKuZ2c.ShowDialog(DialogType.MessageDialog,
+                this._messageWindowService.ShowDialog(DialogType.MessageDialog,
                                            new DialogConfiguration(
                                                Resources.MonitorControlPresenter_textBoxMinValue_Leave_Invalid_value_,
                                                "Error".Translate(),
@@ -96,9 +96,9 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
             if (result >= signal.MaxValue)
             {
-                GdSwGeEhmU.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Value_less_than_min_ ?? "");
+                _logger.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Value_less_than_min_ ?? "");
 
-                this.wj1wIKuZ2c.ShowDialog(DialogType.MessageDialog,
+                this._messageWindowService.ShowDialog(DialogType.MessageDialog,
                                            new DialogConfiguration(
                                                Resources.MonitorControlPresenter_textBoxMinValue_Leave_Value_less_than_min_,
                                                "Error".Translate(),
@@ -112,14 +112,14 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
             }
         }
 
-        if (!M5kwR2JPqD.IsAutoScale)
+        if (!_model.IsAutoScale)
         {
-            M5kwR2JPqD.ActualMin[M5kwR2JPqD.ComputingSignalIndex] = result;
+            _model.ActualMin[_model.ComputingSignalIndex] = result;
         }
 
-        VnowwtT27x.TextBoxMinValue.Visible = false;
+        monitorControl.TextBoxMinValue.Visible = false;
         FillParametersBoxes();
-        VnowwtT27x.ChartCtrl.Refresh();
-        VnowwtT27x.ListViewLegend.Refresh();
+        monitorControl.ChartCtrl.Refresh();
+        monitorControl.ListViewLegend.Refresh();
     }
 }

@@ -27,53 +27,53 @@ namespace MonCtrlLib
             double dLevel,
             int trigger)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (M5kwR2JPqD.IsSearching)
+            if (_model.IsSearching)
                 return;
 
-            if (iSignal > M5kwR2JPqD.DisplayBuffer.GetUpperBound(0))
+            if (iSignal > _model.DisplayBuffer.GetUpperBound(0))
                 return;
 
-            if (!VnowwtT27x.HScrollBar.Visible)
+            if (!monitorControl.HScrollBar.Visible)
                 return;
 
-            M5kwR2JPqD.IsSearching = true;
-            M5kwR2JPqD.AbortSearching = false;
+            _model.IsSearching = true;
+            _model.AbortSearching = false;
 
             while (true)
             {
-                if (M5kwR2JPqD.AbortSearching)
+                if (_model.AbortSearching)
                 {
                     GetHostForm().Invalidate();
-                    M5kwR2JPqD.IsSearching = false;
+                    _model.IsSearching = false;
                     FetchDataIntoDisplayBuffer(-1);
-                    VnowwtT27x.SignalPanel.Invalidate();
+                    monitorControl.SignalPanel.Invalidate();
                     return;
                 }
 
-                ScrollBar scrollBar = VnowwtT27x.HScrollBar;
-                double[,] data = M5kwR2JPqD.DisplayBuffer;
+                ScrollBar scrollBar = monitorControl.HScrollBar;
+                double[,] data = _model.DisplayBuffer;
                 // the display buffer is a ring: index 0 is its oldest sample, BufferLength - 1 the newest (DisplayBufferFillIndex)
-                double Sample(int index) => data[iSignal, (M5kwR2JPqD.DisplayBufferFillIndex + 1 + index) % M5kwR2JPqD.BufferLength];
+                double Sample(int index) => data[iSignal, (_model.DisplayBufferFillIndex + 1 + index) % _model.BufferLength];
 
                 // number of samples per pixel of the signal panel
                 double samplesPerPixel = StepSize();
 
-                int samplesRightOfCursor = (int)((VnowwtT27x.ChartCtrl.Width - 1 - DcVOSxvlrZ())
+                int samplesRightOfCursor = (int)((monitorControl.ChartCtrl.Width - 1 - GetLeftCursorPosition())
                     * samplesPerPixel);
 
                 // data index below the cursor
-                int cursorIndex = M5kwR2JPqD.BufferLength - 1 - samplesRightOfCursor;
+                int cursorIndex = _model.BufferLength - 1 - samplesRightOfCursor;
                 if (cursorIndex < 1)
                     cursorIndex = 1;
-                if (cursorIndex >= M5kwR2JPqD.BufferLength)
-                    cursorIndex = M5kwR2JPqD.BufferLength - 1;
+                if (cursorIndex >= _model.BufferLength)
+                    cursorIndex = _model.BufferLength - 1;
 
                 // data index of left hand side of view port
-                int viewStart = M5kwR2JPqD.BufferLength - 1
-                    - (int)(samplesPerPixel * VnowwtT27x.ChartCtrl.Width);
+                int viewStart = _model.BufferLength - 1
+                    - (int)(samplesPerPixel * monitorControl.ChartCtrl.Width);
                 if (viewStart < 0)
                     viewStart = 0;
 
@@ -96,7 +96,7 @@ namespace MonCtrlLib
                         if (IsLevelCrossing(value, previous, dLevel, trigger))
                         {
                             int position = (int)((index + 1 - viewStart) / samplesPerPixel);
-                            if (position != M5kwR2JPqD.CursorPosition)
+                            if (position != _model.CursorPosition)
                             {
                                 //found match, exit
                                 ShowSearchResult(position);
@@ -113,21 +113,21 @@ namespace MonCtrlLib
                     if (scrollBar.Value + scrollStep < maxScrollValue)
                     {
                         scrollBar.Value = scrollBar.Value + scrollStep;
-                        SetCursorPosition(VnowwtT27x.ChartCtrl.Width);
+                        SetLeftCursorPosition(monitorControl.ChartCtrl.Width);
                     }
                     else if (scrollBar.Value != maxScrollValue)
                     {
-                        SetCursorPosition((int)((maxScrollValue - scrollBar.Value) / samplesPerPixel));
+                        SetLeftCursorPosition((int)((maxScrollValue - scrollBar.Value) / samplesPerPixel));
                         scrollBar.Value = maxScrollValue;
                     }
                     else
                     {
                         // start of data reached
-                        M5kwR2JPqD.IsSearching = false;
+                        _model.IsSearching = false;
                         FetchDataIntoDisplayBuffer(-1);
-                        VnowwtT27x.SignalPanel.Invalidate();
-                        SetCursorPosition(-1);
-                        VnowwtT27x.CursorPanel.Invalidate();
+                        monitorControl.SignalPanel.Invalidate();
+                        SetLeftCursorPosition(-1);
+                        monitorControl.CursorPanel.Invalidate();
                         GetHostForm().Invalidate();
                         return;
                     }
@@ -136,7 +136,7 @@ namespace MonCtrlLib
                 {
                     double previous = Sample(cursorIndex);
 
-                    for (int index = cursorIndex + 1; index < M5kwR2JPqD.BufferLength; index++)
+                    for (int index = cursorIndex + 1; index < _model.BufferLength; index++)
                     {
                         if (index > data.GetUpperBound(1))
                             continue;
@@ -151,7 +151,7 @@ namespace MonCtrlLib
                         if (IsLevelCrossing(previous, value, dLevel, trigger))
                         {
                             int position = (int)((index - viewStart) / samplesPerPixel);
-                            if (position != M5kwR2JPqD.CursorPosition)
+                            if (position != _model.CursorPosition)
                             {
                                 //found match, exit
                                 ShowSearchResult(position);
@@ -167,35 +167,35 @@ namespace MonCtrlLib
                     if (scrollBar.Value >= scrollStep)
                     {
                         scrollBar.Value = scrollBar.Value - scrollStep;
-                        SetCursorPosition(0);
+                        SetLeftCursorPosition(0);
                     }
                     else if (scrollBar.Value > 0)
                     {
-                        SetCursorPosition(VnowwtT27x.ChartCtrl.Width - (int)(scrollBar.Value / samplesPerPixel));
+                        SetLeftCursorPosition(monitorControl.ChartCtrl.Width - (int)(scrollBar.Value / samplesPerPixel));
                         scrollBar.Value = 0;
                     }
                     else
                     {
                         // end of data reached
-                        M5kwR2JPqD.IsSearching = false;
+                        _model.IsSearching = false;
                         FetchDataIntoDisplayBuffer(-1);
-                        SetCursorPosition(-1);
-                        VnowwtT27x.SignalPanel.Invalidate();
-                        VnowwtT27x.CursorPanel.Invalidate();
+                        SetLeftCursorPosition(-1);
+                        monitorControl.SignalPanel.Invalidate();
+                        monitorControl.CursorPanel.Invalidate();
                         GetHostForm().Invalidate();
                         return;
                     }
                 }
 
-                VnowwtT27x.HorzScale.Invalidate();
+                monitorControl.HorzScale.Invalidate();
                 FetchDataIntoDisplayBuffer(iSignal);
                 GetHostForm().Update();
                 Application.DoEvents();
 
-                if (hG8wK8s3FD)
+                if (_disposed)
                     return;
 
-                if (M5kwR2JPqD.IsRecording)
+                if (_model.IsRecording)
                     return;
             }
         }
@@ -220,12 +220,12 @@ namespace MonCtrlLib
         /// </summary>
         private void ShowSearchResult(int position)
         {
-            M5kwR2JPqD.CursorPosition = position;
-            SetCursorPosition(position);
-            M5kwR2JPqD.IsSearching = false;
+            _model.CursorPosition = position;
+            SetLeftCursorPosition(position);
+            _model.IsSearching = false;
             FetchDataIntoDisplayBuffer(-1);
-            VnowwtT27x.SignalPanel.Invalidate();
-            VnowwtT27x.CursorPanel.Invalidate();
+            monitorControl.SignalPanel.Invalidate();
+            monitorControl.CursorPanel.Invalidate();
             GetHostForm().Invalidate();
         }
 
@@ -238,17 +238,17 @@ namespace MonCtrlLib
         public void toolboxButtonSearchBackwards_Click(object sender,
             EventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            if (M5kwR2JPqD.IsRecording)
+            if (_model.IsRecording)
                 return;
 
-            if (VnowwtT27x.ToolboxButtonSearchBackwards.Enabled)
-                M5kwR2JPqD.AskedToSearch = 2;
+            if (monitorControl.ToolboxButtonSearchBackwards.Enabled)
+                _model.AskedToSearch = 2;
         }
 
         /// <summary>
@@ -260,17 +260,17 @@ namespace MonCtrlLib
         public void toolboxButtonSearchForwards_Click(object sender,
             EventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (hG8wK8s3FD)
+            if (_disposed)
                 return;
 
-            if (M5kwR2JPqD.IsRecording)
+            if (_model.IsRecording)
                 return;
 
-            if (VnowwtT27x.ToolboxButtonSearchForwards.Enabled)
-                M5kwR2JPqD.AskedToSearch = 1;
+            if (monitorControl.ToolboxButtonSearchForwards.Enabled)
+                _model.AskedToSearch = 1;
         }
 
         #endregion Methods

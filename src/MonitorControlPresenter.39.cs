@@ -19,12 +19,12 @@ namespace MonCtrlLib
         {
             get
             {
-                return M5kwR2JPqD.MonitorState;
+                return _model.MonitorState;
             }
 
             set
             {
-                M5kwR2JPqD.MonitorState = value;
+                _model.MonitorState = value;
             }
         }
 
@@ -38,11 +38,11 @@ namespace MonCtrlLib
         {
             get
             {
-                return M5kwR2JPqD.MonitorMode;
+                return _model.MonitorMode;
             }
             set
             {
-                M5kwR2JPqD.MonitorMode = value;
+                _model.MonitorMode = value;
             }
         }
 
@@ -52,37 +52,37 @@ namespace MonCtrlLib
         /// <param name="direction">The direction.</param>
         private void SearchFromLevel(bool direction)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            VnowwtT27x.ButtonSearchNext.Enabled = false;
-            VnowwtT27x.ButtonSearchPrevious.Enabled = false;
+            monitorControl.ButtonSearchNext.Enabled = false;
+            monitorControl.ButtonSearchPrevious.Enabled = false;
 
             double searchMin = 0;
             try
             {
-                searchMin = double.Parse(VnowwtT27x.textBoxLevel.Text);
+                searchMin = double.Parse(monitorControl.textBoxLevel.Text);
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.Error(string.Format(GetLangString("Error_Search"), "Timeline Index", ex.Message));
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Search"), GetLangString("Error_Title"), new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
-                VnowwtT27x.ButtonSearchNext.Enabled = true;
-                VnowwtT27x.ButtonSearchPrevious.Enabled = true;
+                _logger.Error(string.Format(GetLangString("Error_Search"), "Timeline Index", ex.Message));
+                _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Search"), GetLangString("Error_Title"), new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
+                monitorControl.ButtonSearchNext.Enabled = true;
+                monitorControl.ButtonSearchPrevious.Enabled = true;
                 return;
             }
 
-            if (VnowwtT27x.ComboSearchMode.Visible && VnowwtT27x.ComboSearchMode.SelectedIndex == 0)
+            if (monitorControl.ComboSearchMode.Visible && monitorControl.ComboSearchMode.SelectedIndex == 0)
             {
-                if (M5kwR2JPqD.MonitorState == MonitorState.running)
+                if (_model.MonitorState == MonitorState.running)
                 {
-                    M5kwR2JPqD.MonitorState = MonitorState.paused;
+                    _model.MonitorState = MonitorState.paused;
                 }
 
                 System.Windows.Forms.Application.DoEvents();
-                if (hG8wK8s3FD)
+                if (_disposed)
                 {
                     return;
                 }
@@ -90,17 +90,17 @@ namespace MonCtrlLib
 
             SetTimeScrollRange();
             SearchDataDialog.Show();
-            SearchData(direction, M5kwR2JPqD.ActiveSignal, searchMin, VnowwtT27x.ComboSearchMode.SelectedIndex);
+            SearchData(direction, _model.ActiveSignal, searchMin, monitorControl.ComboSearchMode.SelectedIndex);
             SearchDataDialog.Hide();
-            VnowwtT27x.ChartCtrl.Invalidate();
+            monitorControl.ChartCtrl.Invalidate();
             UpdateCursorLabels();
-            if (DcVOSxvlrZ() < 0 && !M5kwR2JPqD.AbortSearching)
+            if (GetLeftCursorPosition() < 0 && !_model.AbortSearching)
             {
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Search"), GetLangString("Error_Title"), new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
+                _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Search"), GetLangString("Error_Title"), new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
             }
 
-            VnowwtT27x.ButtonSearchNext.Enabled = true;
-            VnowwtT27x.ButtonSearchPrevious.Enabled = true;
+            monitorControl.ButtonSearchNext.Enabled = true;
+            monitorControl.ButtonSearchPrevious.Enabled = true;
         }
 
         /// <summary>
@@ -111,28 +111,28 @@ namespace MonCtrlLib
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         public void toolboxButtonCopyToClipboard_Click(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD)
+            if (monitorControl == null || _disposed)
             {
                 return;
             }
 
-            if (!VnowwtT27x.chartCtrl.Visible)
+            if (!monitorControl.chartCtrl.Visible)
             {
                 return;
             }
 
-            Bitmap bitmap = new Bitmap(VnowwtT27x.Width, VnowwtT27x.Height);
+            Bitmap bitmap = new Bitmap(monitorControl.Width, monitorControl.Height);
             using (System.Drawing.Graphics screen = System.Drawing.Graphics.FromImage(bitmap))
             {
-                screen.CopyFromScreen(VnowwtT27x.PointToScreen(new System.Drawing.Point(0, 0)), new System.Drawing.Point(0, 0), new System.Drawing.Size(VnowwtT27x.Width, VnowwtT27x.Height));
+                screen.CopyFromScreen(monitorControl.PointToScreen(new System.Drawing.Point(0, 0)), new System.Drawing.Point(0, 0), new System.Drawing.Size(monitorControl.Width, monitorControl.Height));
             }
             if (CopyBitmapToClipboard(bitmap))
             {
                 return;
             }
 
-            GdSwGeEhmU.Error(GetLangString("Error_Copy"));
-            wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Copy"), GetLangString("Error_Title"), new Guid(ErrorCodes.CopyToClipboardFailure), MessageBoxButton.OK));
+            _logger.Error(GetLangString("Error_Copy"));
+            _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Copy"), GetLangString("Error_Title"), new Guid(ErrorCodes.CopyToClipboardFailure), MessageBoxButton.OK));
         }
 
         /// <summary>
@@ -140,23 +140,23 @@ namespace MonCtrlLib
         /// </summary>
         private void OnNextTriggerLevel()
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            var settings = M5kwR2JPqD.MonitorSettings;
+            var settings = _model.MonitorSettings;
             settings.TriggerLevelStart = settings.TriggerLevelStart - 1;
             System.Windows.Forms.Application.DoEvents();
 
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
 
-            if (!hG8wK8s3FD)
+            if (!_disposed)
             {
-                var settingsAgain = M5kwR2JPqD.MonitorSettings;
+                var settingsAgain = _model.MonitorSettings;
                 settingsAgain.TriggerLevelStart = settingsAgain.TriggerLevelStart + 1;
             }
         }
@@ -167,7 +167,7 @@ namespace MonCtrlLib
         /// <param name="saveWhenNoSignals">Do not present a configuration form to the user if there are no signals)</param>
         public bool SaveConfiguration(string fileName, bool saveWhenNoSignals)
         {
-            return y2CwUeJoYw.SaveConfiguration(fileName, M5kwR2JPqD, saveWhenNoSignals);
+            return _configurationProvider.SaveConfiguration(fileName, _model, saveWhenNoSignals);
         }
 
         /// <summary>
@@ -176,25 +176,25 @@ namespace MonCtrlLib
         /// <param name="serializedConfiguration">The serialized configuration.</param>
         public void ProcessConfiguration(string serializedConfiguration)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
             if (MonitorState == MonitorState.running || MonitorState == MonitorState.paused)
             {
-                GdSwGeEhmU.Error(string.Format(GetLangString("Error_Configuration_Title"), "Configuration", GetLangString("Error_Configuration_MonitorActive")));
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Configuration_MonitorActive"), GetLangString("Error_Configuration_Title"), new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
+                _logger.Error(string.Format(GetLangString("Error_Configuration_Title"), "Configuration", GetLangString("Error_Configuration_MonitorActive")));
+                _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Configuration_MonitorActive"), GetLangString("Error_Configuration_Title"), new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
                 return;
             }
 
-            IDialogWait AWit = CreateWaitDialog(wj1wIKuZ2c);
+            IDialogWait AWit = CreateWaitDialog(_messageWindowService);
             AWit.InfoMessage = GetLangString("Wait_LoadingConfiguration");
             AWit.Show();
 
             try
             {
-                IMonitorConfiguration monitorConfiguration = y2CwUeJoYw.ProcessConfiguration(serializedConfiguration, M5kwR2JPqD);
+                IMonitorConfiguration monitorConfiguration = _configurationProvider.ProcessConfiguration(serializedConfiguration, _model);
                 if (monitorConfiguration == null)
                 {
                     return;
@@ -208,9 +208,9 @@ namespace MonCtrlLib
             }
             catch (Exception ex)
             {
-                M5kwR2JPqD.ArithmeticSignals.Clear();
-                M5kwR2JPqD.Signals.Clear();
-                wj1wIKuZ2c.ShowDialog(DialogType.OK, new DialogConfiguration(MonitorControl.GetLangString("828") + ": " + ex.Message, MonitorControl.GetLangString("2520"), new Guid("C3349E66-68D0-450E-B21F-A88903255156"), MessageBoxButton.OK));
+                _model.ArithmeticSignals.Clear();
+                _model.Signals.Clear();
+                _messageWindowService.ShowDialog(DialogType.OK, new DialogConfiguration(MonitorControl.GetLangString("828") + ": " + ex.Message, MonitorControl.GetLangString("2520"), new Guid("C3349E66-68D0-450E-B21F-A88903255156"), MessageBoxButton.OK));
             }
             finally
             {
@@ -219,7 +219,7 @@ namespace MonCtrlLib
 
             UpdateSignalLists();
             UpdateAxes();
-            VnowwtT27x.listViewLegend.Focus();
+            monitorControl.listViewLegend.Focus();
             RedrawSignals();
             ShowCurrentControl();
             InitLegend();
@@ -234,25 +234,25 @@ namespace MonCtrlLib
         /// <returns>0 on success, otherwise an error code.</returns>
         public int ReadConfiguration(string sFileName, bool reportErrorToUser)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return -1;
             }
 
             if (MonitorState == MonitorState.running || MonitorState == MonitorState.paused)
             {
-                GdSwGeEhmU.Error(string.Format(GetLangString("Error_Configuration_Title"), "Configuration", GetLangString("Error_Configuration_MonitorActive")));
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Configuration_MonitorActive"), GetLangString("Error_Configuration_Title"), new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
+                _logger.Error(string.Format(GetLangString("Error_Configuration_Title"), "Configuration", GetLangString("Error_Configuration_MonitorActive")));
+                _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Configuration_MonitorActive"), GetLangString("Error_Configuration_Title"), new Guid(ErrorCodes.ConfigurationWhileMonitoring), MessageBoxButton.OK));
                 return -1;
             }
 
-            IDialogWait AWit = CreateWaitDialog(wj1wIKuZ2c);
+            IDialogWait AWit = CreateWaitDialog(_messageWindowService);
             AWit.InfoMessage = GetLangString("Wait_LoadingConfiguration");
             AWit.Show();
 
             try
             {
-                IMonitorConfiguration monitorConfiguration = y2CwUeJoYw.ReadConfiguration(sFileName, reportErrorToUser, M5kwR2JPqD);
+                IMonitorConfiguration monitorConfiguration = _configurationProvider.ReadConfiguration(sFileName, reportErrorToUser, _model);
                 if (monitorConfiguration == null)
                 {
                     return -1;
@@ -266,8 +266,8 @@ namespace MonCtrlLib
             }
             catch (Exception)
             {
-                M5kwR2JPqD.ArithmeticSignals.Clear();
-                M5kwR2JPqD.Signals.Clear();
+                _model.ArithmeticSignals.Clear();
+                _model.Signals.Clear();
                 return -1;
             }
             finally
@@ -275,7 +275,7 @@ namespace MonCtrlLib
                 AWit.Close();
                 UpdateSignalLists();
                 UpdateAxes();
-                VnowwtT27x.listViewLegend.Focus();
+                monitorControl.listViewLegend.Focus();
                 RedrawSignals();
                 ShowCurrentControl();
                 InitLegend();

@@ -18,15 +18,15 @@ namespace MonCtrlLib
         private void ConvertDataToLowerTimeLevel()
         {
             string newDirectory = CreateTemporaryFilePath();
-            int factor = M5kwR2JPqD.MonitorSettings.SampleInterval / M5kwR2JPqD.LevelToConvertInto;
+            int factor = _model.MonitorSettings.SampleInterval / _model.LevelToConvertInto;
             BinaryWriter writer = null;
             double value = 0d;
             WaitDialog.Progress = 0;
-            for (int fileIndex = 0; fileIndex < M5kwR2JPqD.TemporaryFileCount; fileIndex++)
+            for (int fileIndex = 0; fileIndex < _model.TemporaryFileCount; fileIndex++)
             {
-                for (int signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count; signalIndex++)
+                for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
                 {
-                    BinaryReader reader = new BinaryReader(File.Open(GetTemporaryFilePath(M5kwR2JPqD.TemporaryDataDirectory, fileIndex, signalIndex), FileMode.Open, FileAccess.Read));
+                    BinaryReader reader = new BinaryReader(File.Open(GetTemporaryFilePath(_model.TemporaryDataDirectory, fileIndex, signalIndex), FileMode.Open, FileAccess.Read));
                     int newFileIndex = 0;
                     for (int sample = 0; sample < DataBufferLength * factor; sample++)
                     {
@@ -53,7 +53,7 @@ namespace MonCtrlLib
                                 writer.Write(1.122334455667789e+17);
                             }
                         }
-                        WaitDialog.Progress = (int)(100d * (fileIndex * M5kwR2JPqD.Signals.Count * DataBufferLength + signalIndex * DataBufferLength + sample / factor) / (M5kwR2JPqD.TemporaryFileCount * M5kwR2JPqD.Signals.Count * DataBufferLength));
+                        WaitDialog.Progress = (int)(100d * (fileIndex * _model.Signals.Count * DataBufferLength + signalIndex * DataBufferLength + sample / factor) / (_model.TemporaryFileCount * _model.Signals.Count * DataBufferLength));
                     }
                     reader.Close();
                 }
@@ -63,11 +63,11 @@ namespace MonCtrlLib
                 writer.Close();
                 writer = null;
             }
-            M5kwR2JPqD.TemporaryDataDirectory = newDirectory;
-            M5kwR2JPqD.TemporaryFileCount = factor * M5kwR2JPqD.TemporaryFileCount;
+            _model.TemporaryDataDirectory = newDirectory;
+            _model.TemporaryFileCount = factor * _model.TemporaryFileCount;
 
-            double[][] remainingBuffers = new double[M5kwR2JPqD.Signals.Count][];
-            for (int signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count; signalIndex++)
+            double[][] remainingBuffers = new double[_model.Signals.Count][];
+            for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
             {
                 remainingBuffers[signalIndex] = new double[DataBufferLength];
                 for (int sample = 0; sample < DataBufferLength; sample++)
@@ -77,10 +77,10 @@ namespace MonCtrlLib
             }
 
             int appendedFiles = 0;
-            for (int signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count; signalIndex++)
+            for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
             {
                 appendedFiles = 0;
-                for (int sample = 0; sample < M5kwR2JPqD.BufferPosition * factor; sample++)
+                for (int sample = 0; sample < _model.BufferPosition * factor; sample++)
                 {
                     if (sample % DataBufferLength == 0)
                     {
@@ -89,9 +89,9 @@ namespace MonCtrlLib
                             writer.Close();
                             writer = null;
                         }
-                        if (M5kwR2JPqD.BufferPosition * factor - sample >= DataBufferLength)
+                        if (_model.BufferPosition * factor - sample >= DataBufferLength)
                         {
-                            string path = GetTemporaryFilePath(M5kwR2JPqD.TemporaryDataDirectory, M5kwR2JPqD.TemporaryFileCount + appendedFiles, signalIndex);
+                            string path = GetTemporaryFilePath(_model.TemporaryDataDirectory, _model.TemporaryFileCount + appendedFiles, signalIndex);
                             appendedFiles++;
                             writer = new BinaryWriter(File.Open(path, FileMode.Create));
                         }
@@ -100,7 +100,7 @@ namespace MonCtrlLib
                     {
                         if (sample % factor == 0)
                         {
-                            writer.Write(M5kwR2JPqD.DataBuffers[signalIndex][sample / factor]);
+                            writer.Write(_model.DataBuffers[signalIndex][sample / factor]);
                         }
                         else
                         {
@@ -111,7 +111,7 @@ namespace MonCtrlLib
                     {
                         if (sample % factor == 0)
                         {
-                            remainingBuffers[signalIndex][sample % DataBufferLength] = M5kwR2JPqD.DataBuffers[signalIndex][sample / factor];
+                            remainingBuffers[signalIndex][sample % DataBufferLength] = _model.DataBuffers[signalIndex][sample / factor];
                         }
                         else
                         {
@@ -120,49 +120,49 @@ namespace MonCtrlLib
                     }
                 }
             }
-            M5kwR2JPqD.TemporaryFileCount = M5kwR2JPqD.TemporaryFileCount + appendedFiles;
+            _model.TemporaryFileCount = _model.TemporaryFileCount + appendedFiles;
             if (writer != null)
             {
                 writer.Close();
                 writer = null;
             }
 
-            for (int signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count; signalIndex++)
+            for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
             {
                 for (int sample = 0; sample < DataBufferLength; sample++)
                 {
-                    M5kwR2JPqD.DataBuffers[signalIndex][sample] = remainingBuffers[signalIndex][sample];
+                    _model.DataBuffers[signalIndex][sample] = remainingBuffers[signalIndex][sample];
                 }
             }
-            M5kwR2JPqD.BufferPosition = M5kwR2JPqD.BufferPosition * factor % DataBufferLength;
-            for (int signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count; signalIndex++)
+            _model.BufferPosition = _model.BufferPosition * factor % DataBufferLength;
+            for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
             {
-                for (int sample = 0; sample < M5kwR2JPqD.BufferPosition; sample++)
+                for (int sample = 0; sample < _model.BufferPosition; sample++)
                 {
-                    M5kwR2JPqD.DataBuffers[signalIndex][sample] = remainingBuffers[signalIndex][sample];
+                    _model.DataBuffers[signalIndex][sample] = remainingBuffers[signalIndex][sample];
                 }
             }
-            M5kwR2JPqD.MonitorSettings.SampleInterval = M5kwR2JPqD.LevelToConvertInto;
+            _model.MonitorSettings.SampleInterval = _model.LevelToConvertInto;
             FetchDataIntoDisplayBuffer(-1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void MonitorDataTimeLevelConvertingThread()
         {
-            M5kwR2JPqD.TimeLevelConvertingException = null;
+            _model.TimeLevelConvertingException = null;
             try
             {
                 ConvertDataToLowerTimeLevel();
             }
             catch (ThreadAbortException)
             {
-                GdSwGeEhmU.Log("The thread for converting the time level of all data into 1 has been stopped by the thread.");
+                _logger.Log("The thread for converting the time level of all data into 1 has been stopped by the thread.");
                 return;
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.Log("The thread for converting the time level of all data into 1 has been stopped by an exception: " + ex.ToString());
-                M5kwR2JPqD.TimeLevelConvertingException = ex;
+                _logger.Log("The thread for converting the time level of all data into 1 has been stopped by an exception: " + ex.ToString());
+                _model.TimeLevelConvertingException = ex;
             }
             Thread.Sleep(3000);
         }
@@ -171,26 +171,26 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ChangeToLowerTimeLevel(int timeLevel)
         {
-            if (timeLevel > M5kwR2JPqD.MonitorSettings.SampleInterval)
+            if (timeLevel > _model.MonitorSettings.SampleInterval)
             {
                 return false;
             }
-            if (timeLevel == M5kwR2JPqD.MonitorSettings.SampleInterval)
+            if (timeLevel == _model.MonitorSettings.SampleInterval)
             {
                 return true;
             }
-            if (M5kwR2JPqD.MonitorSettings.SampleInterval % timeLevel != 0)
+            if (_model.MonitorSettings.SampleInterval % timeLevel != 0)
             {
                 return false;
             }
-            double estimatedSizeMB = GetTotalSizeOfTemporaryFilesMB() * M5kwR2JPqD.MonitorSettings.SampleInterval / timeLevel; // estimated total files size after time level converting
-            if (M5kwR2JPqD.MonitorSettings.GetFreeDiskSpaceForTemporaryFilesMB() - estimatedSizeMB < M5kwR2JPqD.MonitorSettings.MinimumFreeDiskSpace)
+            double estimatedSizeMB = GetTotalSizeOfTemporaryFilesMB() * _model.MonitorSettings.SampleInterval / timeLevel; // estimated total files size after time level converting
+            if (_model.MonitorSettings.GetFreeDiskSpaceForTemporaryFilesMB() - estimatedSizeMB < _model.MonitorSettings.MinimumFreeDiskSpace)
             {
-                GdSwGeEhmU.Log("The new time level is too small to store the temporary files, there is not enough disk space available." + ": " + "Not enough space!");
-                wj1wIKuZ2c.ShowDialog(DialogType.ERROR, new DialogConfiguration("The new time level is too small to store the temporary files, there is not enough disk space available.", "Not enough space!", new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
+                _logger.Log("The new time level is too small to store the temporary files, there is not enough disk space available." + ": " + "Not enough space!");
+                _messageWindowService.ShowDialog(DialogType.ERROR, new DialogConfiguration("The new time level is too small to store the temporary files, there is not enough disk space available.", "Not enough space!", new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
                 return false;
             }
-            M5kwR2JPqD.LevelToConvertInto = timeLevel;
+            _model.LevelToConvertInto = timeLevel;
             WaitDialog.AbortPossible = true;
             WaitDialog.InfoMessage = "Converting the time level" + "...";
             WaitDialog.ShowModeless(new ThreadStart(MonitorDataTimeLevelConvertingThread));
@@ -198,10 +198,10 @@ namespace MonCtrlLib
             {
                 return false;
             }
-            if (M5kwR2JPqD.TimeLevelConvertingException != null)
+            if (_model.TimeLevelConvertingException != null)
             {
-                GdSwGeEhmU.Log("Error occurred while attempting to convert the time level" + ": " + M5kwR2JPqD.TimeLevelConvertingException?.ToString());
-                wj1wIKuZ2c.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", M5kwR2JPqD.TimeLevelConvertingException.ToString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
+                _logger.Log("Error occurred while attempting to convert the time level" + ": " + _model.TimeLevelConvertingException?.ToString());
+                _messageWindowService.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", _model.TimeLevelConvertingException.ToString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
                 return false;
             }
             PrivateRepaint(true);
@@ -220,11 +220,11 @@ namespace MonCtrlLib
                 dataBuffer[s] = 9.87654321e+09;
             }
             WaitDialog.Progress = 0;
-            nfiles = M5kwR2JPqD.CounterOfEnlargedData - M5kwR2JPqD.NumberOfFiles;
+            nfiles = _model.CounterOfEnlargedData - _model.NumberOfFiles;
             int created = 0;
-            while (M5kwR2JPqD.NumberOfFiles < M5kwR2JPqD.CounterOfEnlargedData)
+            while (_model.NumberOfFiles < _model.CounterOfEnlargedData)
             {
-                CreateTemporaryFile(dataBuffer, M5kwR2JPqD.Signals.Count, true);
+                CreateTemporaryFile(dataBuffer, _model.Signals.Count, true);
                 created++;
                 WaitDialog.Progress = (int)(100d * created / nfiles);
             }
@@ -235,26 +235,26 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void MonitorDataEnlargingThread()
         {
-            M5kwR2JPqD.EnlargingException = null;
+            _model.EnlargingException = null;
             try
             {
                 EnlargeTemporaryFiles();
             }
             catch (ThreadAbortException)
             {
-                GdSwGeEhmU.Log("The enlarging thread for converting the time level of all data into 1 has been stopped by the thread.");
+                _logger.Log("The enlarging thread for converting the time level of all data into 1 has been stopped by the thread.");
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.Log("The enlarging thread for converting the time level of all data into 1 has been stopped by an exception: " + ex.ToString());
-                M5kwR2JPqD.EnlargingException = ex;
+                _logger.Log("The enlarging thread for converting the time level of all data into 1 has been stopped by an exception: " + ex.ToString());
+                _model.EnlargingException = ex;
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool EnlargeData(int fileCount)
         {
-            M5kwR2JPqD.CounterOfEnlargedData = fileCount;
+            _model.CounterOfEnlargedData = fileCount;
             WaitDialog.AbortPossible = true;
             WaitDialog.InfoMessage = "There is a data readout operation in progress. Please wait for this operation to finish first.";
             WaitDialog.ShowModeless(new ThreadStart(MonitorDataEnlargingThread));
@@ -262,12 +262,12 @@ namespace MonCtrlLib
             {
                 return false;
             }
-            if (M5kwR2JPqD.EnlargingException == null)
+            if (_model.EnlargingException == null)
             {
                 return true;
             }
-            GdSwGeEhmU.Log("Error occurred while attempting to convert the time level" + ": " + M5kwR2JPqD.EnlargingException?.ToString());
-            wj1wIKuZ2c.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", M5kwR2JPqD.EnlargingException.ToString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
+            _logger.Log("Error occurred while attempting to convert the time level" + ": " + _model.EnlargingException?.ToString());
+            _messageWindowService.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", _model.EnlargingException.ToString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
             return false;
         }
     }

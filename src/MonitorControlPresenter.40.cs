@@ -23,27 +23,27 @@ namespace MonCtrlLib
         // ReSharper disable once CognitiveComplexity
         private int Load(IMonitorConfiguration c)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return -1;
             }
 
-            M5kwR2JPqD.Signals.Clear();
-            M5kwR2JPqD.ArithmeticSignals.Clear();
+            _model.Signals.Clear();
+            _model.ArithmeticSignals.Clear();
 
             // Settings, style and start time
-            M5kwR2JPqD.MonitorSettings = c.MonitorSettings;
-            M5kwR2JPqD.MonCtrlStyle.Restore(c.MonCtrlStyle);
-            M5kwR2JPqD.StartTime = c.StartTime;
+            _model.MonitorSettings = c.MonitorSettings;
+            _model.MonCtrlStyle.Restore(c.MonCtrlStyle);
+            _model.StartTime = c.StartTime;
 
             // Check boxes of the legend
-            for (int i = 0; i < M5kwR2JPqD.MaxNumberOfSignals; i++)
+            for (int i = 0; i < _model.MaxNumberOfSignals; i++)
             {
-                M5kwR2JPqD.CheckBoxShowSignal[i].Checked = c.CheckBoxShowSignal[i].Checked;
-                M5kwR2JPqD.CheckBoxScaleValue[i].Checked = c.CheckBoxScaleValue[i].Checked;
+                _model.CheckBoxShowSignal[i].Checked = c.CheckBoxShowSignal[i].Checked;
+                _model.CheckBoxScaleValue[i].Checked = c.CheckBoxScaleValue[i].Checked;
             }
 
-            M5kwR2JPqD.ArithmeticSignals = c.ArithmeticSignals;
+            _model.ArithmeticSignals = c.ArithmeticSignals;
 
             // Signals
             foreach (ISignal s in c.Signals)
@@ -53,14 +53,14 @@ namespace MonCtrlLib
                     continue;
                 }
 
-                if (yRmOMaSXZM(true) == System.Windows.MessageBoxResult.Cancel)
+                if (AskToSaveMonitorData(true) == System.Windows.MessageBoxResult.Cancel)
                 {
                     return -1;
                 }
 
-                if (M5kwR2JPqD.MonitorMode == MonitorMode.FileData)
+                if (_model.MonitorMode == MonitorMode.FileData)
                 {
-                    wj1wIKuZ2c.ShowDialog
+                    _messageWindowService.ShowDialog
                     (
                         DialogType.Question
                         , new DialogConfiguration
@@ -84,27 +84,27 @@ namespace MonCtrlLib
                         , null
                     );
 
-                    if (wj1wIKuZ2c.Result == System.Windows.MessageBoxResult.No)
+                    if (_messageWindowService.Result == System.Windows.MessageBoxResult.No)
                     {
                         return -1;
                     }
 
-                    M5kwR2JPqD.Signals.Clear();
-                    M5kwR2JPqD.ArithmeticSignals.Clear();
+                    _model.Signals.Clear();
+                    _model.ArithmeticSignals.Clear();
 
-                    M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
-                    WbAOPIjTIq();
+                    _model.MonitorMode = MonitorMode.OnLineData;
+                    UpdateMonitorMode();
                 }
 
-                M5kwR2JPqD.MonitorSettings.StartCondition = StartStopCondition.byHand;
-                M5kwR2JPqD.MonitorState = MonitorState.idle;
+                _model.MonitorSettings.StartCondition = StartStopCondition.byHand;
+                _model.MonitorState = MonitorState.idle;
 
-                MonitorMode monitorMode = M5kwR2JPqD.MonitorMode;
-                M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+                MonitorMode monitorMode = _model.MonitorMode;
+                _model.MonitorMode = MonitorMode.OnLineData;
 
-                if (monitorMode != M5kwR2JPqD.MonitorMode)
+                if (monitorMode != _model.MonitorMode)
                 {
-                    WbAOPIjTIq();
+                    UpdateMonitorMode();
                 }
 
                 if (CheckAndDisplayExcessSignalsAddition())
@@ -112,28 +112,28 @@ namespace MonCtrlLib
                     return -1;
                 }
 
-                M5kwR2JPqD.Signals.Add(s);
-                M5kwR2JPqD.ActualMin[M5kwR2JPqD.Signals.Count - 1] = s.MinValue;
-                M5kwR2JPqD.ActualMax[M5kwR2JPqD.Signals.Count - 1] = s.MaxValue;
+                _model.Signals.Add(s);
+                _model.ActualMin[_model.Signals.Count - 1] = s.MinValue;
+                _model.ActualMax[_model.Signals.Count - 1] = s.MaxValue;
 
-                VnowwtT27x.comboActiveSignal.Items.Add
+                monitorControl.comboActiveSignal.Items.Add
                 (
                     new KeyValuePair<string, string>
                     (
-                        $"Signal{M5kwR2JPqD.Signals.Count - 1}"
-                        , $"{M5kwR2JPqD.Signals.Count - 1}: {s.Name}"
+                        $"Signal{_model.Signals.Count - 1}"
+                        , $"{_model.Signals.Count - 1}: {s.Name}"
                     )
                 );
 
-                if (M5kwR2JPqD.Signals.Count == 1)
+                if (_model.Signals.Count == 1)
                 {
-                    VnowwtT27x.comboActiveSignal.SelectedIndex = 0;
-                    M5kwR2JPqD.ActiveSignal = 0;
+                    monitorControl.comboActiveSignal.SelectedIndex = 0;
+                    _model.ActiveSignal = 0;
                 }
 
-                M5kwR2JPqD.MonitorSettings.StartCondition = StartStopCondition.byHand;
-                M5kwR2JPqD.MonitorSettings.StopCondition = StartStopCondition.byHand;
-                M5kwR2JPqD.MonitorState = MonitorState.idle;
+                _model.MonitorSettings.StartCondition = StartStopCondition.byHand;
+                _model.MonitorSettings.StopCondition = StartStopCondition.byHand;
+                _model.MonitorState = MonitorState.idle;
             }
 
             return 0;
@@ -149,7 +149,7 @@ namespace MonCtrlLib
         // ReSharper disable once CognitiveComplexity
         public void splitCtrl_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e) //MonitorControl
         {
-            if (VnowwtT27x == null || hG8wK8s3FD || e == null)
+            if (monitorControl == null || _disposed || e == null)
             {
                 return;
             }
@@ -158,11 +158,11 @@ namespace MonCtrlLib
 
             if (e.Button != System.Windows.Forms.MouseButtons.Left)
             {
-                VnowwtT27x.Splitter.Cursor = Cursors.HSplit;
+                monitorControl.Splitter.Cursor = Cursors.HSplit;
                 return;
             }
 
-            ListView signalListView = VnowwtT27x.listViewLegend;
+            ListView signalListView = monitorControl.listViewLegend;
 
             if (p.Y > 0)
             {
@@ -195,14 +195,14 @@ namespace MonCtrlLib
 
             signalListView.Height = k;
 
-            if (VnowwtT27x.Splitter.Top == signalListView.Bottom)
+            if (monitorControl.Splitter.Top == signalListView.Bottom)
             {
                 return;
             }
 
-            VnowwtT27x.Splitter.Top = signalListView.Bottom;
+            monitorControl.Splitter.Top = signalListView.Bottom;
             signalListView.Invalidate();
-            VnowwtT27x.Splitter.Invalidate();
+            monitorControl.Splitter.Invalidate();
         }
 
         /// <summary>
@@ -214,18 +214,18 @@ namespace MonCtrlLib
         // ReSharper disable once CognitiveComplexity
         public void splitCtrl_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD || e == null)
+            if (monitorControl == null || _disposed || e == null)
             {
                 return;
             }
 
-            Control splitter = VnowwtT27x.Splitter;
-            splitter.Enabled = M5kwR2JPqD.Signals.Count != 0;
+            Control splitter = monitorControl.Splitter;
+            splitter.Enabled = _model.Signals.Count != 0;
 
             Pen pen = new Pen(Color.DarkGray);
             Pen linePen;
 
-            if (M5kwR2JPqD.SplitCtrlActive)
+            if (_model.SplitCtrlActive)
             {
                 linePen = new Pen(Color.YellowGreen);
             }
@@ -263,13 +263,13 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void splitCtrl_MouseEnter(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD)
+            if (monitorControl == null || _disposed)
             {
                 return;
             }
 
-            M5kwR2JPqD.SplitCtrlActive = true;
-            VnowwtT27x.Splitter.Invalidate();
+            _model.SplitCtrlActive = true;
+            monitorControl.Splitter.Invalidate();
         }
     }
 }

@@ -9,11 +9,11 @@ namespace MonCtrlLib {
 				return;
 			}
 
-			if (isDisposed) {
+			if (_disposed) {
 				return;
 			}
 
-			model.SplitCtrlActive = false;
+			_model.SplitCtrlActive = false;
 			monitorControl.LegendPanel.Refresh();
 			AdjustSplitResult();
 			monitorControl.LegendSplitter.Refresh();
@@ -24,32 +24,32 @@ namespace MonCtrlLib {
 				return;
 			}
 
-			if (isDisposed) {
+			if (_disposed) {
 				return;
 			}
 
-			model.SplitCtrlActive = false;
+			_model.SplitCtrlActive = false;
 			monitorControl.LegendPanel.Refresh();
 			AdjustSplitResult();
 			monitorControl.LegendSplitter.Refresh();
 		}
 
 		public void MonitorControl_Resize(object sender, EventArgs e) {
-			if (isDisposed) {
+			if (_disposed) {
 				return;
 			}
 
-			if (!model.SplitCtrlActive) {
+			if (!_model.SplitCtrlActive) {
 				AdjustSplitResult();
 			}
 		}
 
 		public void toolboxButtonOpenLegend_Click(object sender, EventArgs e) {
-			if (isDisposed) {
+			if (_disposed) {
 				return;
 			}
 
-			if (model.IsLocked) {
+			if (_model.IsLocked) {
 				return;
 			}
 
@@ -78,11 +78,11 @@ namespace MonCtrlLib {
 				return;
 			}
 
-			if (isDisposed) {
+			if (_disposed) {
 				return;
 			}
 
-			if (model.IsLocked) {
+			if (_model.IsLocked) {
 				return;
 			}
 

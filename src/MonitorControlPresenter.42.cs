@@ -19,31 +19,31 @@ namespace MonCtrlLib
 		{
 			Pen p = null;
 
-			if ((VnowwtT27x == null) || hG8wK8s3FD)
+			if ((monitorControl == null) || _disposed)
 				return;
 
 			if (e == null)
 				return;
 
-			if (M5kwR2JPqD.Signals.Count == 0)
+			if (_model.Signals.Count == 0)
 				return;
 
-			if (M5kwR2JPqD.ActiveSignal > (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count - 1))
-				M5kwR2JPqD.ActiveSignal = 0;
+			if (_model.ActiveSignal > (_model.Signals.Count + _model.ArithmeticSignals.Count - 1))
+				_model.ActiveSignal = 0;
 
-			if (M5kwR2JPqD.ActiveSignal < M5kwR2JPqD.Signals.Count)
+			if (_model.ActiveSignal < _model.Signals.Count)
 			{
-				p = new Pen(M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignal].SignalPen.Color, M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignal].SignalPen.Width);
-				p.DashStyle = M5kwR2JPqD.Signals[M5kwR2JPqD.ActiveSignal].SignalPen.DashStyle;
+				p = new Pen(_model.Signals[_model.ActiveSignal].SignalPen.Color, _model.Signals[_model.ActiveSignal].SignalPen.Width);
+				p.DashStyle = _model.Signals[_model.ActiveSignal].SignalPen.DashStyle;
 			}
 			else
 			{
-				p = new Pen(M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ActiveSignal - M5kwR2JPqD.Signals.Count].SignalPen.Color, M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ActiveSignal - M5kwR2JPqD.Signals.Count].SignalPen.Width);
-				p.DashStyle = M5kwR2JPqD.ArithmeticSignals[M5kwR2JPqD.ActiveSignal - M5kwR2JPqD.Signals.Count].SignalPen.DashStyle;
+				p = new Pen(_model.ArithmeticSignals[_model.ActiveSignal - _model.Signals.Count].SignalPen.Color, _model.ArithmeticSignals[_model.ActiveSignal - _model.Signals.Count].SignalPen.Width);
+				p.DashStyle = _model.ArithmeticSignals[_model.ActiveSignal - _model.Signals.Count].SignalPen.DashStyle;
 			}
 
-			int xStart = 2 + VnowwtT27x.panelActiveSignal.Right;
-			int y = (VnowwtT27x.panelActiveSignal.Height / 2) + VnowwtT27x.panelActiveSignal.Top;
+			int xStart = 2 + monitorControl.panelActiveSignal.Right;
+			int y = (monitorControl.panelActiveSignal.Height / 2) + monitorControl.panelActiveSignal.Top;
 
 			e.Graphics.DrawLine(p, new Point(xStart, y), new Point(xStart + 30, y));
 			p.Dispose();
@@ -58,15 +58,15 @@ namespace MonCtrlLib
 			int signalIndex;
 
 			//only do real work if the sub-gui is initialized and we are not syncing
-			if ((VnowwtT27x == null) || hG8wK8s3FD)
+			if ((monitorControl == null) || _disposed)
 				return;
 
-			signalIndex = VnowwtT27x.comboSignal.SelectedIndex;
+			signalIndex = monitorControl.comboSignal.SelectedIndex;
 
-			if ((signalIndex < 0) || (signalIndex > (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count - 1)))
+			if ((signalIndex < 0) || (signalIndex > (_model.Signals.Count + _model.ArithmeticSignals.Count - 1)))
 				return;
 
-			M5kwR2JPqD.CheckBoxShowSignal[signalIndex].Checked = VnowwtT27x.checkBoxSignalVisible.Checked;
+			_model.CheckBoxShowSignal[signalIndex].Checked = monitorControl.checkBoxSignalVisible.Checked;
 		}
 
 		#endregion Gui Event Methods
@@ -81,20 +81,20 @@ namespace MonCtrlLib
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void FillComboBoxWithSignalNames()
 		{
-			if (VnowwtT27x != null)
+			if (monitorControl != null)
 			{
 				int signalIndex;
-				VnowwtT27x.comboSignal.Items.Clear();
+				monitorControl.comboSignal.Items.Clear();
 
 				//fill combo with ucl user based signal names
-				for (signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count; signalIndex++)
-					VnowwtT27x.comboSignal.Items.Add(new KeyValuePair<string, string>("Signal[" + signalIndex + "]", M5kwR2JPqD.Signals[signalIndex].FaceName ?? ""));
+				for (signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
+					monitorControl.comboSignal.Items.Add(new KeyValuePair<string, string>("Signal[" + signalIndex + "]", _model.Signals[signalIndex].FaceName ?? ""));
 
-				for (signalIndex = 0; signalIndex < M5kwR2JPqD.ArithmeticSignals.Count; signalIndex++)
-					VnowwtT27x.comboSignal.Items.Add(new KeyValuePair<string, string>("Signal[" + (M5kwR2JPqD.Signals.Count + signalIndex) + "]", M5kwR2JPqD.ArithmeticSignals[signalIndex].Name ?? ""));
+				for (signalIndex = 0; signalIndex < _model.ArithmeticSignals.Count; signalIndex++)
+					monitorControl.comboSignal.Items.Add(new KeyValuePair<string, string>("Signal[" + (_model.Signals.Count + signalIndex) + "]", _model.ArithmeticSignals[signalIndex].Name ?? ""));
 
-				if (M5kwR2JPqD.Signals.Count > 0)
-					VnowwtT27x.comboSignal.SelectedIndex = 0;
+				if (_model.Signals.Count > 0)
+					monitorControl.comboSignal.SelectedIndex = 0;
 			}
 		}
 
@@ -104,34 +104,34 @@ namespace MonCtrlLib
 		{
 			int signalIndex;
 
-			if (VnowwtT27x == null)
+			if (monitorControl == null)
 				return;
 
-			signalIndex = VnowwtT27x.comboSignal.SelectedIndex;
+			signalIndex = monitorControl.comboSignal.SelectedIndex;
 
-			if ((signalIndex < 0) || (signalIndex > (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count - 1)))
+			if ((signalIndex < 0) || (signalIndex > (_model.Signals.Count + _model.ArithmeticSignals.Count - 1)))
 				return;
 
 			try
 			{
-				VnowwtT27x.checkBoxSignalVisible.Checked = M5kwR2JPqD.CheckBoxShowSignal[signalIndex].Checked;
+				monitorControl.checkBoxSignalVisible.Checked = _model.CheckBoxShowSignal[signalIndex].Checked;
 			}
 			catch (Exception ex)
 			{
-				GdSwGeEhmU.Error("UpdateSignalValues(): " + ex.Message);
+				_logger.Error("UpdateSignalValues(): " + ex.Message);
 			}
 
-			VnowwtT27x.comboBoxColor.Left = VnowwtT27x.comboSignal.Right + 4;
-			VnowwtT27x.comboBoxLineType.Left = VnowwtT27x.comboBoxColor.Right + 4;
-			VnowwtT27x.comboBoxLineWidth.Left = VnowwtT27x.comboBoxLineType.Right + 4;
-			VnowwtT27x.checkBoxSignalVisible.Left = VnowwtT27x.comboBoxLineWidth.Right + 4;
+			monitorControl.comboBoxColor.Left = monitorControl.comboSignal.Right + 4;
+			monitorControl.comboBoxLineType.Left = monitorControl.comboBoxColor.Right + 4;
+			monitorControl.comboBoxLineWidth.Left = monitorControl.comboBoxLineType.Right + 4;
+			monitorControl.checkBoxSignalVisible.Left = monitorControl.comboBoxLineWidth.Right + 4;
 		}
 
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void comboSignal_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (hG8wK8s3FD)
+			if (_disposed)
 				return;
 
 			UpdateSignalValues();
@@ -146,23 +146,23 @@ namespace MonCtrlLib
 			int signalIndex;
 			DashStyle currentDashStyle;
 
-			if (VnowwtT27x != null)
+			if (monitorControl != null)
 			{
-				signalIndex = VnowwtT27x.comboSignal.SelectedIndex;
+				signalIndex = monitorControl.comboSignal.SelectedIndex;
 
-				if ((signalIndex < 0) || (signalIndex > (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count - 1)))
+				if ((signalIndex < 0) || (signalIndex > (_model.Signals.Count + _model.ArithmeticSignals.Count - 1)))
 					return;
 
-				if (signalIndex < M5kwR2JPqD.Signals.Count)
+				if (signalIndex < _model.Signals.Count)
 				{
-					currentDashStyle = M5kwR2JPqD.Signals[signalIndex].SignalPen.DashStyle;
+					currentDashStyle = _model.Signals[signalIndex].SignalPen.DashStyle;
 				}
 				else
 				{
-					currentDashStyle = M5kwR2JPqD.ArithmeticSignals[signalIndex - M5kwR2JPqD.Signals.Count].SignalPen.DashStyle;
+					currentDashStyle = _model.ArithmeticSignals[signalIndex - _model.Signals.Count].SignalPen.DashStyle;
 				}
 
-				VnowwtT27x.comboBoxLineType.Text = currentDashStyle.ToString();
+				monitorControl.comboBoxLineType.Text = currentDashStyle.ToString();
 			}
 		}
 
@@ -173,22 +173,22 @@ namespace MonCtrlLib
 			int signalIndex;
 			float currentLineWidth;
 
-			if (VnowwtT27x != null)
+			if (monitorControl != null)
 			{
-				signalIndex = VnowwtT27x.comboSignal.SelectedIndex;
+				signalIndex = monitorControl.comboSignal.SelectedIndex;
 
-				if ((signalIndex < 0) || (signalIndex > (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count - 1)))
+				if ((signalIndex < 0) || (signalIndex > (_model.Signals.Count + _model.ArithmeticSignals.Count - 1)))
 					return;
 
-				if (signalIndex < M5kwR2JPqD.Signals.Count)
+				if (signalIndex < _model.Signals.Count)
 				{
-					currentLineWidth = M5kwR2JPqD.Signals[signalIndex].SignalPen.Width;
+					currentLineWidth = _model.Signals[signalIndex].SignalPen.Width;
 				}
 				else
 				{
-					currentLineWidth = M5kwR2JPqD.ArithmeticSignals[signalIndex - M5kwR2JPqD.Signals.Count].SignalPen.Width;
+					currentLineWidth = _model.ArithmeticSignals[signalIndex - _model.Signals.Count].SignalPen.Width;
 				}
-				VnowwtT27x.comboBoxLineWidth.Text = ((int)currentLineWidth).ToString() + " px";
+				monitorControl.comboBoxLineWidth.Text = ((int)currentLineWidth).ToString() + " px";
 			}
 		}
 		#endregion

@@ -12,79 +12,79 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void fill_combo_line_style()
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
                 return;
-            this.VnowwtT27x.comboLineStyle.Items.Clear();
+            this.monitorControl.comboLineStyle.Items.Clear();
             string[] names = Enum.GetNames(typeof(DashStyle));
             for (int index = 0; index < names.Length - 1; ++index)
-                this.VnowwtT27x.comboLineStyle.Items.Add(names[index]);
-            this.YDGOWDHGxR();
+                this.monitorControl.comboLineStyle.Items.Add(names[index]);
+            this.UpdateLineType();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void fill_combo_line_width()
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
                 return;
-            this.VnowwtT27x.comboLineWidth.Items.Clear();
+            this.monitorControl.comboLineWidth.Items.Clear();
             for (int index = 1; index < 6; ++index)
-                this.VnowwtT27x.comboLineWidth.Items.Add(index.ToString() + " px");
-            this.vvZOvZGUo8();
+                this.monitorControl.comboLineWidth.Items.Add(index.ToString() + " px");
+            this.UpdateLineWidth();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboLineStyle_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.VnowwtT27x == null || this.hG8wK8s3FD || this.M5kwR2JPqD.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
                 return;
-            int selectedIndex = this.VnowwtT27x.comboSignal.SelectedIndex;
-            if (selectedIndex < 0 || selectedIndex >= this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+            int selectedIndex = this.monitorControl.comboSignal.SelectedIndex;
+            if (selectedIndex < 0 || selectedIndex >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                 return;
             string[] names = Enum.GetNames(typeof(DashStyle));
             for (int index = 0; index < names.Length - 1; ++index)
             {
-                if (string.Compare(names[index], this.VnowwtT27x.comboLineStyle.Text) == 0)
+                if (string.Compare(names[index], this.monitorControl.comboLineStyle.Text) == 0)
                 {
-                    if (selectedIndex < this.M5kwR2JPqD.Signals.Count)
-                        this.M5kwR2JPqD.Signals[selectedIndex].SignalPen.DashStyle = (DashStyle)index;
+                    if (selectedIndex < this._model.Signals.Count)
+                        this._model.Signals[selectedIndex].SignalPen.DashStyle = (DashStyle)index;
                     else
-                        this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.DashStyle = (DashStyle)index;
+                        this._model.ArithmeticSignals[selectedIndex - this._model.Signals.Count].SignalPen.DashStyle = (DashStyle)index;
                 }
             }
-            this.VnowwtT27x.Refresh();
+            this.monitorControl.Refresh();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboLineWidth_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.VnowwtT27x == null || this.hG8wK8s3FD || this.M5kwR2JPqD.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
                 return;
-            int selectedIndex = this.VnowwtT27x.comboSignal.SelectedIndex;
-            if (selectedIndex < 0 || selectedIndex >= this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+            int selectedIndex = this.monitorControl.comboSignal.SelectedIndex;
+            if (selectedIndex < 0 || selectedIndex >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                 return;
             for (int index = 1; index < 6; ++index)
             {
-                if (string.Compare((index.ToString() + " px"), this.VnowwtT27x.comboLineWidth.Text) == 0)
+                if (string.Compare((index.ToString() + " px"), this.monitorControl.comboLineWidth.Text) == 0)
                 {
-                    if (selectedIndex < this.M5kwR2JPqD.Signals.Count)
-                        this.M5kwR2JPqD.Signals[selectedIndex].SignalPen.Width = index;
+                    if (selectedIndex < this._model.Signals.Count)
+                        this._model.Signals[selectedIndex].SignalPen.Width = index;
                     else
-                        this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.Width = index;
+                        this._model.ArithmeticSignals[selectedIndex - this._model.Signals.Count].SignalPen.Width = index;
                 }
             }
-            this.VnowwtT27x.Refresh();
+            this.monitorControl.Refresh();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void fill_combo_color()
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
                 return;
             foreach (PropertyInfo colorProperty in typeof(Color).GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Static | BindingFlags.Public))
             {
                 if (string.Compare(colorProperty.ToString(), "ItemsPropColor") == 0)
                     continue;
-                this.VnowwtT27x.comboColor.Items.Add(colorProperty.Name);
+                this.monitorControl.comboColor.Items.Add(colorProperty.Name);
             }
             this.comboColor_update_text();
         }
@@ -92,59 +92,59 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboColor_DrawItem(object sender, DrawItemEventArgs e)
         {
-            if (e == null || e.Index < 0 || (this.hG8wK8s3FD || this.M5kwR2JPqD.SelectedSignals.Count <= 0))
+            if (e == null || e.Index < 0 || (this._disposed || this._model.SelectedSignals.Count <= 0))
                 return;
             Graphics graphics = e.Graphics;
             Rectangle bounds = e.Bounds;
             string name = ((ComboBox)sender).Items[e.Index].ToString();
             Brush brush = (Brush)new SolidBrush(Color.FromName(name));
             graphics.FillRectangle(brush, bounds.X, bounds.Y + 5, bounds.X + 20, bounds.Height - 10);
-            graphics.DrawString(name, this.M5kwR2JPqD.ComboColor_DrawItem_Font, Brushes.Gray, (float)(bounds.X + 22), (float)bounds.Top);
+            graphics.DrawString(name, this._model.ComboColor_DrawItem_Font, Brushes.Gray, (float)(bounds.X + 22), (float)bounds.Top);
             brush.Dispose();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboColor_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.VnowwtT27x == null || this.hG8wK8s3FD || this.M5kwR2JPqD.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
                 return;
-            int selectedIndex = this.VnowwtT27x.comboSignal.SelectedIndex;
-            if (selectedIndex < 0 || selectedIndex >= this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+            int selectedIndex = this.monitorControl.comboSignal.SelectedIndex;
+            if (selectedIndex < 0 || selectedIndex >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                 return;
-            string name = this.VnowwtT27x.comboColor.SelectedItem.ToString();
-            if (selectedIndex < this.M5kwR2JPqD.Signals.Count)
-                this.M5kwR2JPqD.Signals[selectedIndex].SignalPen.Color = Color.FromName(name);
+            string name = this.monitorControl.comboColor.SelectedItem.ToString();
+            if (selectedIndex < this._model.Signals.Count)
+                this._model.Signals[selectedIndex].SignalPen.Color = Color.FromName(name);
             else
-                this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.Color = Color.FromName(name);
-            this.VnowwtT27x.Refresh();
+                this._model.ArithmeticSignals[selectedIndex - this._model.Signals.Count].SignalPen.Color = Color.FromName(name);
+            this.monitorControl.Refresh();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void comboColor_update_text()
         {
-            if (this.VnowwtT27x == null)
+            if (this.monitorControl == null)
                 return;
-            int selectedIndex = this.VnowwtT27x.comboSignal.SelectedIndex;
-            if (selectedIndex < 0 || selectedIndex >= this.M5kwR2JPqD.Signals.Count + this.M5kwR2JPqD.ArithmeticSignals.Count)
+            int selectedIndex = this.monitorControl.comboSignal.SelectedIndex;
+            if (selectedIndex < 0 || selectedIndex >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                 return;
-            for (int index = 0; index < this.VnowwtT27x.comboColor.Items.Count; ++index)
+            for (int index = 0; index < this.monitorControl.comboColor.Items.Count; ++index)
             {
-                Color c1 = Color.FromName(this.VnowwtT27x.comboColor.Items[index].ToString());
-                if (selectedIndex < this.M5kwR2JPqD.Signals.Count)
+                Color c1 = Color.FromName(this.monitorControl.comboColor.Items[index].ToString());
+                if (selectedIndex < this._model.Signals.Count)
                 {
-                    Color c2 = this.M5kwR2JPqD.Signals[selectedIndex].SignalPen.Color;
+                    Color c2 = this._model.Signals[selectedIndex].SignalPen.Color;
                     if ((int)c1.R == (int)c2.R && (int)c1.G == (int)c2.G && (int)c1.B == (int)c2.B)
                     {
-                        this.VnowwtT27x.comboColor.SelectedIndex = index;
+                        this.monitorControl.comboColor.SelectedIndex = index;
                         break;
                     }
                 }
                 else
                 {
-                    Color c3 = this.M5kwR2JPqD.ArithmeticSignals[selectedIndex - this.M5kwR2JPqD.Signals.Count].SignalPen.Color;
+                    Color c3 = this._model.ArithmeticSignals[selectedIndex - this._model.Signals.Count].SignalPen.Color;
                     if ((int)c1.R == (int)c3.R && (int)c1.G == (int)c3.G && (int)c1.B == (int)c3.B)
                     {
-                        this.VnowwtT27x.comboColor.SelectedIndex = index;
+                        this.monitorControl.comboColor.SelectedIndex = index;
                         break;
                     }
                 }
@@ -154,25 +154,25 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboSignal_TextChanged(object sender, EventArgs e)
         {
-            if (this.VnowwtT27x == null || this.hG8wK8s3FD || this.M5kwR2JPqD.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
                 return;
-            Graphics graphics = this.VnowwtT27x.comboSignal.CreateGraphics();
-            Size size = graphics.MeasureString(this.VnowwtT27x.comboSignal.Text, this.VnowwtT27x.comboSignal.Font).ToSize();
-            this.VnowwtT27x.comboSignal.Size = new Size(size.Width + 20, this.VnowwtT27x.comboSignal.Height);
+            Graphics graphics = this.monitorControl.comboSignal.CreateGraphics();
+            Size size = graphics.MeasureString(this.monitorControl.comboSignal.Text, this.monitorControl.comboSignal.Font).ToSize();
+            this.monitorControl.comboSignal.Size = new Size(size.Width + 20, this.monitorControl.comboSignal.Height);
             graphics.Dispose();
-            this.FdwOLyhk6K();
+            this.UpdateSignalsPenColor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboColor_TextChanged(object sender, EventArgs e)
         {
-            if (this.VnowwtT27x == null || this.hG8wK8s3FD || this.M5kwR2JPqD.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
                 return;
-            Graphics graphics = this.VnowwtT27x.comboColor.CreateGraphics();
-            Size size = graphics.MeasureString(this.VnowwtT27x.comboColor.Text, this.VnowwtT27x.comboSignal.Font).ToSize();
-            this.VnowwtT27x.comboColor.Size = new Size(size.Width + 50, this.VnowwtT27x.comboColor.Height);
+            Graphics graphics = this.monitorControl.comboColor.CreateGraphics();
+            Size size = graphics.MeasureString(this.monitorControl.comboColor.Text, this.monitorControl.comboSignal.Font).ToSize();
+            this.monitorControl.comboColor.Size = new Size(size.Width + 50, this.monitorControl.comboColor.Height);
             graphics.Dispose();
-            this.FdwOLyhk6K();
+            this.UpdateSignalsPenColor();
         }
     }
 }

@@ -76,7 +76,7 @@ namespace MonCtrlLib
             if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
             {
                 _logger.Warn(GetLangString("MINICO_E_PARAMETER_CANNOT_BE_ADDED")??"");
-                _infoMessageBoxService.ShowDialog(DialogType.Warning, new DialogConfiguration(MonitorControl.GetLangString("MINICO_E_PARAMETER_CANNOT_BE_ADDED"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("1545802c-8046-4ff0-8225-89196441120a")));
+                _messageWindowService.ShowDialog(DialogType.Warning, new DialogConfiguration(MonitorControl.GetLangString("MINICO_E_PARAMETER_CANNOT_BE_ADDED"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("1545802c-8046-4ff0-8225-89196441120a")));
                 return;
             }
             foreach (ParameterBaseDTO parameterDTO in parameterDtoList)
@@ -130,7 +130,7 @@ namespace MonCtrlLib
                     parameterViewModel.Type == DriveParameterType.Float64Vector)
                 {
                     _logger.Warn(GetLangString("SignalAddedFormArray") ?? "");
-                    _infoMessageBoxService.ShowDialog(DialogType.Warning, new DialogConfiguration(MonitorControl.GetLangString("SignalAddedFormArray"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("b917e09f-bfcb-481c-a945-d83ea3bb2f42")));
+                    _messageWindowService.ShowDialog(DialogType.Warning, new DialogConfiguration(MonitorControl.GetLangString("SignalAddedFormArray"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("b917e09f-bfcb-481c-a945-d83ea3bb2f42")));
                     return null;
                 }
             }
@@ -144,7 +144,7 @@ namespace MonCtrlLib
 
             if (_model.MonitorMode == MonitorMode.FileData)
             {
-                var result = _infoMessageBoxService.ShowDialog(DialogType.YesNo, new DialogConfiguration(MonitorControl.GetLangString("SIGNAL_INCOMPATIBILITY_CONFLICT") + Environment.NewLine + GetLangString("CONTINURE_MESSAGE"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("71db9c07-c08a-442d-aaad-c86d1b505eca"), MessageBoxButton.YesNo)); 
+                var result = _messageWindowService.ShowDialog(DialogType.YesNo, new DialogConfiguration(MonitorControl.GetLangString("SIGNAL_INCOMPATIBILITY_CONFLICT") + Environment.NewLine + GetLangString("CONTINURE_MESSAGE"), MonitorControl.GetLangString("MINICO_E_ERROR"), new Guid("71db9c07-c08a-442d-aaad-c86d1b505eca"), MessageBoxButton.YesNo)); 
                 if (result == MessageBoxResult.No)
                 {
                     return null;
@@ -168,11 +168,11 @@ namespace MonCtrlLib
 
             if (appParameterDTO != null)
             {
-                signal = new Signal(appParameterDTO, _model.UseMonitorLogger, _infoMessageBoxService);
+                signal = new Signal(appParameterDTO, _model.UseMonitorLogger, _messageWindowService);
             }
             else
             {
-                signal = new Signal(parameterDTO, parameterViewModel.Parameter, _model.UseMonitorLogger, bitNames, _infoMessageBoxService);
+                signal = new Signal(parameterDTO, parameterViewModel.Parameter, _model.UseMonitorLogger, bitNames, _messageWindowService);
             }
 
             _model.Signals.Add(signal);

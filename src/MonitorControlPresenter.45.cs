@@ -52,7 +52,7 @@ namespace MonCtrlLib
             if (_model.Signals.Count >= _model.MaxNumberOfSignals)
             {
                 _logger.Debug(Core.Lib.Properties.Resources.MonCtrl_AdditionOfMoreSignals);
-                _messageWindow.ShowDialog(DialogType.INFORMATION,
+                _messageWindowService.ShowDialog(DialogType.INFORMATION,
                     new DialogConfiguration(Core.Lib.Properties.Resources.MonCtrl_DisplayHorizontalSignalsCaption,
                         Core.Lib.Properties.Resources.MonCtrl_DisplayHorizontalSignalsMessage,
                         new Guid("D363AE4B-73C7-46EC-A952-7DCF72653FD9"), MessageBoxButton.OK));
@@ -105,7 +105,7 @@ namespace MonCtrlLib
             catch (Exception ex)
             {
                 _logger.Debug(Core.Lib.Properties.Resources.Common_ExceptionTryingToAccessUIElement + Environment.NewLine + ex.ToString());
-                this._messageWindow.ShowDialog(DialogType.INFORMATION, new DialogConfiguration(Core.Lib.Properties.Resources.Common_ExceptionTryingToAccessUIElement,
+                this._messageWindowService.ShowDialog(DialogType.INFORMATION, new DialogConfiguration(Core.Lib.Properties.Resources.Common_ExceptionTryingToAccessUIElement,
                                         Core.Lib.Properties.Resources.MonCtrl_DisplayHorizontalSignalsMessage,
                                         new Guid("832FCA5E-3555-46D0-8498-5C28FB6E46A9"), MessageBoxButton.OK));
                 return;
@@ -113,7 +113,7 @@ namespace MonCtrlLib
             if (fontSize < 1 || fontSize > 120)
             {
                 _logger.Debug(Core.Lib.Properties.Resources.MonCtrl_FontSizeOutOfRange);
-                this._messageWindow.ShowDialog(DialogType.INFORMATION, new DialogConfiguration(Core.Lib.Properties.Resources.MonCtrl_FontSizeOutOfRange,
+                this._messageWindowService.ShowDialog(DialogType.INFORMATION, new DialogConfiguration(Core.Lib.Properties.Resources.MonCtrl_FontSizeOutOfRange,
                                         Core.Lib.Properties.Resources.MonCtrl_DisplayHorizontalSignalsMessage,
                                         new Guid("E0F147B7-9BD8-424B-A15F-32D88B667557"), MessageBoxButton.OK));
                 if (fontSize < 1) fontSize = 1;

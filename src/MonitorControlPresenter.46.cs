@@ -32,7 +32,7 @@ namespace MonCtrlLib
         /// </summary>
         public void toolboxButtonExport_Click(object sender, EventArgs e)
         {
-            if (_monitorContrl == null || IsDemoOrOffline || _model.IfApplicationIsShuttingDown)
+            if (monitorControl == null || IsDemoOrOffline || _model.IfApplicationIsShuttingDown)
                 return;
 
             // convertZ is true only when the monitor is neither running nor paused, for example
@@ -194,12 +194,12 @@ namespace MonCtrlLib
                                 if (dialogExportGraph.RadioButtonVisibleSamples.Checked)
                                 {
                                     x0 = 0;
-                                    x1 = _monitorContrl.GetMeasurementTimeInSeconds();
+                                    x1 = monitorControl.GetMeasurementTimeInSeconds();
                                 }
                                 else
                                 {
-                                    x0 = TimeAtPosition(DcVOSxvlrZ());
-                                    x1 = TimeAtPosition(OtUOTtSWiZ());
+                                    x0 = TimeAtPosition(GetLeftCursorPosition());
+                                    x1 = TimeAtPosition(GetRightCursorPosition());
                                 }
 
                                 // Negative bounds are clamped to zero, so From -2 and To 5 export

@@ -14,11 +14,11 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 {
     private bool WriteCSVFile(string fileName, double minTime, double maxTime, string header)
     {
-        if (VnowwtT27x == null)
+        if (monitorControl == null)
             return false;
 
         double alignStart = PositionToTime(0d);
-        double alignEnd = PositionToTime(VnowwtT27x.ChartCtrl.Width);
+        double alignEnd = PositionToTime(monitorControl.ChartCtrl.Width);
         if (alignStart < 0)
             alignStart = 0;
         if (alignEnd < 0)
@@ -31,55 +31,55 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
                 WriteHeader(file, header);
 
                 // the samples from alignStart to alignEnd, both included: the newest one, at alignEnd, is at DisplayBufferFillIndex
-                int sampleCount = (int)(1e6 * (alignEnd - alignStart) / M5kwR2JPqD.MonitorSettings.SampleInterval) + 1;
-                int index = M5kwR2JPqD.DisplayBufferFillIndex - sampleCount + 1;
+                int sampleCount = (int)(1e6 * (alignEnd - alignStart) / _model.MonitorSettings.SampleInterval) + 1;
+                int index = _model.DisplayBufferFillIndex - sampleCount + 1;
                 if (index < 0)
-                    index += M5kwR2JPqD.DisplayBufferLen;
+                    index += _model.DisplayBufferLen;
 
                 int sampleOffset = 0;
                 while (sampleCount > 0)
                 {
-                    double t = alignStart + M5kwR2JPqD.MonitorSettings.SampleInterval * (double)sampleOffset / 1e6;
+                    double t = alignStart + _model.MonitorSettings.SampleInterval * (double)sampleOffset / 1e6;
                     sampleOffset++;
                     if ((t >= minTime) && (t <= maxTime))
                     {
                         string line;
-                        if (M5kwR2JPqD.MonitorSettings.SampleInterval % 1000000 == 0)
+                        if (_model.MonitorSettings.SampleInterval % 1000000 == 0)
                             line = t.ToString("G8", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 100000 == 0)
+                        else if (_model.MonitorSettings.SampleInterval % 100000 == 0)
                             line = t.ToString("F4", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 10000 == 0)
+                        else if (_model.MonitorSettings.SampleInterval % 10000 == 0)
                             line = t.ToString("F5", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 1000 == 0)
+                        else if (_model.MonitorSettings.SampleInterval % 1000 == 0)
                             line = t.ToString("F6", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 100 == 0)
+                        else if (_model.MonitorSettings.SampleInterval % 100 == 0)
                             line = t.ToString("F6", CultureInfo.CurrentCulture);
-                        else if (M5kwR2JPqD.MonitorSettings.SampleInterval % 10 == 0)
+                        else if (_model.MonitorSettings.SampleInterval % 10 == 0)
                             line = t.ToString("F7", CultureInfo.CurrentCulture);
                         else
                             line = t.ToString("F8", CultureInfo.CurrentCulture);
                         file.Write(line);
 
-                        for (int signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count && signalIndex <= M5kwR2JPqD.SignalTimeValues.GetUpperBound(0); signalIndex++) 
+                        for (int signalIndex = 0; signalIndex < _model.Signals.Count && signalIndex <= _model.SignalTimeValues.GetUpperBound(0); signalIndex++) 
                         {
-                            if (index < 0 || index > M5kwR2JPqD.SignalTimeValues.GetUpperBound(1))
+                            if (index < 0 || index > _model.SignalTimeValues.GetUpperBound(1))
                                 continue;
 
-                            double value = M5kwR2JPqD.SignalTimeValues[signalIndex, index];
+                            double value = _model.SignalTimeValues[signalIndex, index];
                             string text;
                             if (value == 9.87654321E+9)
                                 text = "";
                             else if (value == 1.122334455667789E+17)
                                 text = "";
                             else
-                                text = M5kwR2JPqD.Signals[signalIndex].GetValueAsString(value);
+                                text = _model.Signals[signalIndex].GetValueAsString(value);
                             file.Write(";" + text);
                         }
                         file.WriteLine();
                     }
 
                     index++;
-                    if (index >= M5kwR2JPqD.DisplayBufferLen)
+                    if (index >= _model.DisplayBufferLen)
                         index = 0;
                     sampleCount--;
                 }
@@ -87,8 +87,8 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         }
         catch (Exception excp)
         {
-            GdSwGeEhmU.Error(Resources.ExportError + ": Error in WriteCSVFile : " + excp.ToString());
-            wj1wIKuZ2c.ShowDialog(DialogType.Error, 
+            _logger.Error(Resources.ExportError + ": Error in WriteCSVFile : " + excp.ToString());
+            _messageWindowService.ShowDialog(DialogType.Error, 
                 new DialogConfiguration(Resources.ExportError + Resources.IoException + Resources.FileNotLocked + ": " + excp.ToString(), "MonitorControl", new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, ContentDisplayMethod.ListItem, null, null), null, null);
             return false;
         }
@@ -100,12 +100,12 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         file.WriteLine("Monitor data export");
         file.WriteLine(Resources.Comment + ": " + header);
         file.WriteLine();
-        file.WriteLine(Resources.AcquisitionPeriod + ";" + M5kwR2JPqD.MonitorSettings.SampleInterval.ToString());
+        file.WriteLine(Resources.AcquisitionPeriod + ";" + _model.MonitorSettings.SampleInterval.ToString());
         file.WriteLine();
 
         string line = Resources.Time;
-        for (int signalIndex = 0; signalIndex < M5kwR2JPqD.Signals.Count; signalIndex++)
-            line = line + ";" + M5kwR2JPqD.Signals[signalIndex].Name;
+        for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
+            line = line + ";" + _model.Signals[signalIndex].Name;
         file.WriteLine(line);
         file.WriteLine();
     }
@@ -114,38 +114,38 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void toolboxAlignSignals_Click(object sender, EventArgs e)
     {
-        if (VnowwtT27x == null)
+        if (monitorControl == null)
             return;
-        if (hG8wK8s3FD)
+        if (_disposed)
             return;
-        if (M5kwR2JPqD.MonitorState == MonitorState.running)
+        if (_model.MonitorState == MonitorState.running)
             return;
-        if (M5kwR2JPqD.bSignalAligned)
+        if (_model.bSignalAligned)
             return;
 
-        M5kwR2JPqD.bSignalAligned = true;
-        M5kwR2JPqD.AlignmentTime1 = 0.0;
-        M5kwR2JPqD.AlignmentTime2 = 0.0;
-        GetAlignmentWindow().Position1 = M5kwR2JPqD.AlignmentTime1;
-        GetAlignmentWindow().Position2 = M5kwR2JPqD.AlignmentTime2;
+        _model.bSignalAligned = true;
+        _model.AlignmentTime1 = 0.0;
+        _model.AlignmentTime2 = 0.0;
+        GetAlignmentWindow().Position1 = _model.AlignmentTime1;
+        GetAlignmentWindow().Position2 = _model.AlignmentTime2;
         GetAlignmentWindow().Show();
     }
 
     public void AlignCancelled()
     {
-        M5kwR2JPqD.bSignalAligned = false;
+        _model.bSignalAligned = false;
         GetAlignmentWindow().Hide();
     }
 
     public void SelectAlignmentPosition1()
     {
-        M5kwR2JPqD.AlignmentTime1 = PositionToTime(DcVOSxvlrZ());
-        GetAlignmentWindow().Position1 = M5kwR2JPqD.AlignmentTime1;
+        _model.AlignmentTime1 = PositionToTime(GetLeftCursorPosition());
+        GetAlignmentWindow().Position1 = _model.AlignmentTime1;
     }
 
     public void SelectAlignmentPosition2()
     {
-        M5kwR2JPqD.AlignmentTime2 = PositionToTime(DcVOSxvlrZ());
-        GetAlignmentWindow().Position2 = M5kwR2JPqD.AlignmentTime2;
+        _model.AlignmentTime2 = PositionToTime(GetLeftCursorPosition());
+        GetAlignmentWindow().Position2 = _model.AlignmentTime2;
     }
 }

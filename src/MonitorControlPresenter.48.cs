@@ -27,21 +27,21 @@ namespace MonCtrlLib
             int step;
             double time;
 
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
             Cursor.Current = (Cursor)GetWaitCursor();
 
             // calculate number of samples
-            numSamples = (int)(1e+06 * (M5kwR2JPqD.AlignmentPosition2 - M5kwR2JPqD.AlignmentPosition1) / M5kwR2JPqD.MonitorSettings.SampleInterval);
+            numSamples = (int)(1e+06 * (_model.AlignmentPosition2 - _model.AlignmentPosition1) / _model.MonitorSettings.SampleInterval);
 
             firstSample = 0;
             lastSample = -1;
 
             // find the file holding the cursor sample
-            for (i = 0; i < M5kwR2JPqD.FilesOnMonitor.Count; i++)
+            for (i = 0; i < _model.FilesOnMonitor.Count; i++)
             {
-                fileSamples = GetSampleCount(M5kwR2JPqD.FilesOnMonitor[i]);
+                fileSamples = GetSampleCount(_model.FilesOnMonitor[i]);
 
                 if (fileSamples > 0)
                 {
@@ -54,34 +54,34 @@ namespace MonCtrlLib
             }
 
             // a recording not yet in a file: all its signals
-            if (M5kwR2JPqD.FilesOnMonitor.Count == 0)
-                lastSample = M5kwR2JPqD.Signals.Count - 1;
+            if (_model.FilesOnMonitor.Count == 0)
+                lastSample = _model.Signals.Count - 1;
 
             // save filenames
-            oldFileList = new List<string>(M5kwR2JPqD.FilesOnMonitor);
+            oldFileList = new List<string>(_model.FilesOnMonitor);
 
-            tempFile = c43wBlxPJP.Path.GetTempFileName();
-            P0eVDWeQiH(tempFile, firstSample, lastSample, numSamples);
+            tempFile = _fileSystem.Path.GetTempFileName();
+            SaveFile(tempFile, firstSample, lastSample, numSamples);
 
-            M5kwR2JPqD.FreezeMonitor = true;
+            _model.FreezeMonitor = true;
             CloseFiles();
-            TKFVcf59kF(tempFile);
-            c43wBlxPJP.File.Delete(tempFile);
+            LoadFile(tempFile);
+            _fileSystem.File.Delete(tempFile);
 
-            M5kwR2JPqD.FilesOnMonitor = oldFileList;
+            _model.FilesOnMonitor = oldFileList;
             UpdateSignalLists();
-            M5kwR2JPqD.FreezeMonitor = false;
+            _model.FreezeMonitor = false;
 
             FetchDataIntoDisplayBuffer(-1);
-            VnowwtT27x.ListViewLegend.Invalidate();
+            monitorControl.ListViewLegend.Invalidate();
 
-            rVEVJSnvAE();
-            dF5Os0bAk2();
+            ResetTraceBuffers();
+            ReadyForDisplay();
             InitLegend();
             OpenLegend(true);
-            eAwOrwFvVY();
+            SetSignalColor();
 
-            if (VnowwtT27x.ScrollBar.Enabled)
+            if (monitorControl.ScrollBar.Enabled)
             {
                 step = 1000;
                 time = 0.0;
@@ -90,43 +90,43 @@ namespace MonCtrlLib
                 {
                     step /= 10;
 
-                    time = zrMV3oKqRp(DcVOSxvlrZ());
+                    time = TimeAtPosition(GetLeftCursorPosition());
 
-                    while (time > M5kwR2JPqD.AlignmentPosition1 && VnowwtT27x.ScrollBar.Value < VnowwtT27x.ScrollBar.Maximum)
+                    while (time > _model.AlignmentPosition1 && monitorControl.ScrollBar.Value < monitorControl.ScrollBar.Maximum)
                     {
-                        if (VnowwtT27x.ScrollBar.Value + step <= VnowwtT27x.ScrollBar.Maximum)
-                            VnowwtT27x.ScrollBar.Value = VnowwtT27x.ScrollBar.Value + step;
+                        if (monitorControl.ScrollBar.Value + step <= monitorControl.ScrollBar.Maximum)
+                            monitorControl.ScrollBar.Value = monitorControl.ScrollBar.Value + step;
                         else
-                            VnowwtT27x.ScrollBar.Value = VnowwtT27x.ScrollBar.Maximum;
+                            monitorControl.ScrollBar.Value = monitorControl.ScrollBar.Maximum;
 
-                        time = zrMV3oKqRp(DcVOSxvlrZ());
+                        time = TimeAtPosition(GetLeftCursorPosition());
                     }
 
-                    time = zrMV3oKqRp(DcVOSxvlrZ());
+                    time = TimeAtPosition(GetLeftCursorPosition());
 
-                    while (time < M5kwR2JPqD.AlignmentPosition1 && VnowwtT27x.ScrollBar.Value > 0)
+                    while (time < _model.AlignmentPosition1 && monitorControl.ScrollBar.Value > 0)
                     {
-                        if (VnowwtT27x.ScrollBar.Value - step >= 0)
-                            VnowwtT27x.ScrollBar.Value = VnowwtT27x.ScrollBar.Value - step;
+                        if (monitorControl.ScrollBar.Value - step >= 0)
+                            monitorControl.ScrollBar.Value = monitorControl.ScrollBar.Value - step;
                         else
-                            VnowwtT27x.ScrollBar.Value = 0;
+                            monitorControl.ScrollBar.Value = 0;
 
-                        time = zrMV3oKqRp(DcVOSxvlrZ());
+                        time = TimeAtPosition(GetLeftCursorPosition());
                     }
                 }
             }
 
             // move the cursor onto the matching sample
-            pos = DcVOSxvlrZ();
+            pos = GetLeftCursorPosition();
 
-            while (zrMV3oKqRp(pos) > M5kwR2JPqD.AlignmentPosition1 && pos > 0)
+            while (TimeAtPosition(pos) > _model.AlignmentPosition1 && pos > 0)
                 pos--;
 
-            while (zrMV3oKqRp(pos) < M5kwR2JPqD.AlignmentPosition1 && pos < VnowwtT27x.ChartCtrl.Width)
+            while (TimeAtPosition(pos) < _model.AlignmentPosition1 && pos < monitorControl.ChartCtrl.Width)
                 pos++;
 
-            CeGO3o0y2M(pos);
-            VnowwtT27x.ChartCtrl.Invalidate();
+            SetLeftCursorPosition(pos);
+            monitorControl.ChartCtrl.Invalidate();
 
         }
 
@@ -159,8 +159,8 @@ namespace MonCtrlLib
                     }
                     else
                     {
-                        GdSwGeEhmU.Info(SanitizeResultFiles(14380) ?? "");
-                        _ = wj1wIKuZ2c.ShowDialog(DialogType.Information, new DialogConfiguration(SanitizeResultFiles(14380),
+                        _logger.Info(SanitizeResultFiles(14380) ?? "");
+                        _ = _messageWindowService.ShowDialog(DialogType.Information, new DialogConfiguration(SanitizeResultFiles(14380),
                                 SanitizeResultFiles(770),
                                 new Guid(SanitizeResultFiles(14432)),
                                 System.Windows.MessageBoxButton.OK));
@@ -174,7 +174,7 @@ namespace MonCtrlLib
             }
             catch (Exception x)
             {
-                GdSwGeEhmU.Info(string.Format(SanitizeResultFiles(23548), c, SanitizeResultFiles(10138), x.Message));
+                _logger.Info(string.Format(SanitizeResultFiles(23548), c, SanitizeResultFiles(10138), x.Message));
                 size = 0;
             }
 
@@ -187,12 +187,12 @@ namespace MonCtrlLib
             DataLoggerData data;
 
             // If there has no data been loaded
-            if (M5kwR2JPqD.DataLoggerData == null)
+            if (_model.DataLoggerData == null)
             {
-                M5kwR2JPqD.StartTime = startTime;
+                _model.StartTime = startTime;
 
                 data = new DataLoggerData(sampleInterval_us, conf, samplesets);
-                M5kwR2JPqD.DataLoggerData = data;
+                _model.DataLoggerData = data;
                 return true;
             }
 

@@ -9,79 +9,79 @@ namespace MonCtrlLib
 
 	public bool HandleDataloggerData()
 	{
-		if (VnowwtT27x == null)
+		if (monitorControl == null)
 		{
 			return false;
 		}
 
-		if (M5kwR2JPqD.IsLoadingLoggerData)
+		if (_model.IsLoadingLoggerData)
 		{
 			return false;
 		}
 
-		M5kwR2JPqD.IsLoadingLoggerData = true;
-		if (M5kwR2JPqD.DataLoggerData == null)
+		_model.IsLoadingLoggerData = true;
+		if (_model.DataLoggerData == null)
 		{
-			M5kwR2JPqD.IsLoadingLoggerData = false;
+			_model.IsLoadingLoggerData = false;
 			return true;
 		}
 
 		if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
 		{
-			M5kwR2JPqD.DataLoggerData = null;
-			M5kwR2JPqD.IsLoadingLoggerData = false;
+			_model.DataLoggerData = null;
+			_model.IsLoadingLoggerData = false;
 			return false;
 		}
 
-		M5kwR2JPqD.IsUpdateSuspended = true;
-		M5kwR2JPqD.MonitorState = MonitorState.idle;
-		MonitorMode previousMode = M5kwR2JPqD.MonitorMode;
-		M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
-		if (previousMode != M5kwR2JPqD.MonitorMode)
+		_model.IsUpdateSuspended = true;
+		_model.MonitorState = MonitorState.idle;
+		MonitorMode previousMode = _model.MonitorMode;
+		_model.MonitorMode = MonitorMode.OnLineData;
+		if (previousMode != _model.MonitorMode)
 		{
 			OnMonitorModeChanged();
 		}
 
-		M5kwR2JPqD.Signals.Clear();
-		M5kwR2JPqD.ArithmeticSignals.Clear();
-		M5kwR2JPqD.MonitorSettings.SampleInterval = (int)M5kwR2JPqD.DataLoggerData.sampleInterval_us;
-		if (((DataloggerConfiguration)M5kwR2JPqD.DataLoggerData.conf).SignalDTOTable.Count == 0)
+		_model.Signals.Clear();
+		_model.ArithmeticSignals.Clear();
+		_model.MonitorSettings.SampleInterval = (int)_model.DataLoggerData.sampleInterval_us;
+		if (((DataloggerConfiguration)_model.DataLoggerData.conf).SignalDTOTable.Count == 0)
 		{
 			ProcessNoData();
 			return false;
 		}
 
-		foreach (ParameterDTO item in ((DataloggerConfiguration)M5kwR2JPqD.DataLoggerData.conf).SignalDTOTable)
+		foreach (ParameterDTO item in ((DataloggerConfiguration)_model.DataLoggerData.conf).SignalDTOTable)
 		{
-			AddParameter(item, false, (IDriveParameterSource)((DataloggerConfiguration)M5kwR2JPqD.DataLoggerData.conf).ParameterSource);
+			AddParameter(item, false, (IDriveParameterSource)((DataloggerConfiguration)_model.DataLoggerData.conf).ParameterSource);
 		}
 
-		for (int num4 = 0; num4 < M5kwR2JPqD.Signals.Count; num4++)
+		for (int num4 = 0; num4 < _model.Signals.Count; num4++)
 		{
-			M5kwR2JPqD.CheckBoxShowSignal[num4].Checked = true;
+			_model.CheckBoxShowSignal[num4].Checked = true;
 		}
 
 		UpdateSignalLists();
 		ResetDisplayBuffer();
 		PrepareTemporaryFolder();
 		InitializeSaveItemList();
-		if (M5kwR2JPqD.Signals.Count > 0)
+		if (_model.Signals.Count > 0)
 		{
-			double[] array = new double[M5kwR2JPqD.Signals.Count];
-			if (M5kwR2JPqD.DataLoggerData.samplesets.SampleSet[0].Samples != null)
+			double[] array = new double[_model.Signals.Count];
+			if (_model.DataLoggerData.samplesets.SampleSet[0].Samples != null)
 			{
-				for (int num5 = 0; num5 < M5kwR2JPqD.DataLoggerData.samplesets.SampleSet[0].Samples.Length; num5++)
+				for (int num5 = 0; num5 < _model.DataLoggerData.samplesets.SampleSet[0].Samples.Length; num5++)
 				{
-					for (int num6 = 0; num6 < M5kwR2JPqD.Signals.Count && num6 < M5kwR2JPqD.DataLoggerData.samplesets.SampleSet.Length; num6++)
+					for (int num6 = 0; num6 < _model.Signals.Count && num6 < _model.DataLoggerData.samplesets.SampleSet.Length; num6++)
 					{
-						array[num6] = M5kwR2JPqD.DataLoggerData.samplesets.SampleSet[num6].Samples[num5];
+						array[num6] = _model.DataLoggerData.samplesets.SampleSet[num6].Samples[num5];
 						if (double.IsNaN(array[num6]))
 						{
 							array[num6] = 9.87654321e+09;
 						}
 					}
 
-					savePeriodicalyMonitoredData(array, M5kwR2JPqD.Signals.Count, true);
+					savePeriodicalyMonitoredData(array, _model.Signals.Count, true);
 				}
 			}
 		}
@@ -89,53 +89,53 @@ namespace MonCtrlLib
 		double num = GetMeasurementTimeInSeconds();
 		if (num <= 0.0)
 		{
-			if (M5kwR2JPqD.DataLoggerData.samplesets.SampleSet[0].Samples == null)
+			if (_model.DataLoggerData.samplesets.SampleSet[0].Samples == null)
 			{
 				ProcessNoData();
 				return false;
 			}
 
-			double num2 = M5kwR2JPqD.DataLoggerData.samplesets.SampleSet[0].Samples.Length * (long)M5kwR2JPqD.DataLoggerData.sampleInterval_us;
-			double num3 = ((DataloggerConfiguration)M5kwR2JPqD.DataLoggerData.conf).PreTriggerSamples * M5kwR2JPqD.DataLoggerData.sampleInterval_us;
-			M5kwR2JPqD.MonitorSettings.MeasurementDurationInSeconds = (int)((num2 - num3) / 1000000.0);
+			double num2 = _model.DataLoggerData.samplesets.SampleSet[0].Samples.Length * (long)_model.DataLoggerData.sampleInterval_us;
+			double num3 = ((DataloggerConfiguration)_model.DataLoggerData.conf).PreTriggerSamples * _model.DataLoggerData.sampleInterval_us;
+			_model.MonitorSettings.MeasurementDurationInSeconds = (int)((num2 - num3) / 1000000.0);
 			num = num2 / 1000000.0;
 		}
 		else
 		{
-			M5kwR2JPqD.MonitorSettings.MeasurementDurationInSeconds = (int)(num - ((DataloggerConfiguration)M5kwR2JPqD.DataLoggerData.conf).PreTriggerSamples * M5kwR2JPqD.DataLoggerData.sampleInterval_us / 1000000.0);
+			_model.MonitorSettings.MeasurementDurationInSeconds = (int)(num - ((DataloggerConfiguration)_model.DataLoggerData.conf).PreTriggerSamples * _model.DataLoggerData.sampleInterval_us / 1000000.0);
 		}
 
 		if (num < 100.0)
 		{
-			M5kwR2JPqD.TimeRange = (int)num + 1;
-			if (M5kwR2JPqD.TimeRange > 100)
+			_model.TimeRange = (int)num + 1;
+			if (_model.TimeRange > 100)
 			{
-				M5kwR2JPqD.TimeRange = 100;
+				_model.TimeRange = 100;
 			}
 		}
 
-		VnowwtT27x.TextBoxScaleX.Text = M5kwR2JPqD.TimeRange.ToString();
-		M5kwR2JPqD.MonitorMode = MonitorMode.LoggerData;
-		M5kwR2JPqD.LoggerDataSaved = false;
+		monitorControl.TextBoxScaleX.Text = _model.TimeRange.ToString();
+		_model.MonitorMode = MonitorMode.LoggerData;
+		_model.LoggerDataSaved = false;
 		OnMonitorModeChanged();
 		ResetDisplayBuffer();
 		FetchDataIntoDisplayBuffer(-1);
-		VnowwtT27x.ChartCtrl.Invalidate();
-		VnowwtT27x.ChartCtrl.Update();
+		monitorControl.ChartCtrl.Invalidate();
+		monitorControl.ChartCtrl.Update();
 		UpdateActualRanges();
-		VnowwtT27x.ChartCtrl.Invalidate();
+		monitorControl.ChartCtrl.Invalidate();
 		InitLegend();
 		OpenLegend(true);
-		M5kwR2JPqD.IsUpdateSuspended = false;
-		M5kwR2JPqD.DataLoggerData = null;
-		M5kwR2JPqD.IsLoadingLoggerData = false;
+		_model.IsUpdateSuspended = false;
+		_model.DataLoggerData = null;
+		_model.IsLoadingLoggerData = false;
 		return true;
 
 		void ProcessNoData()
 		{
-			M5kwR2JPqD.DataLoggerData = null;
-			M5kwR2JPqD.IsLoadingLoggerData = false;
-			M5kwR2JPqD.IsUpdateSuspended = false;
+			_model.DataLoggerData = null;
+			_model.IsLoadingLoggerData = false;
+			_model.IsUpdateSuspended = false;
 			InitLegend();
 			UpdateToolbarStates();
 		}

@@ -30,8 +30,8 @@ namespace MonCtrlLib
             if (fileCount == 0)
                 return false;
 
-            int maxFiles = Math.Min(fileCount, (int)M5kwR2JPqD.Files);
-            if (maxFiles != (int)M5kwR2JPqD.Files && !IsValidFileCount(maxFiles))
+            int maxFiles = Math.Min(fileCount, (int)_model.Files);
+            if (maxFiles != (int)_model.Files && !IsValidFileCount(maxFiles))
                 return false;
 
             if (fileCount > maxFiles)
@@ -43,18 +43,18 @@ namespace MonCtrlLib
             string fileToLoad = f;
             string tempFile = "";
             bool result = true;
-            if (fileCount > (int)M5kwR2JPqD.Files)
+            if (fileCount > (int)_model.Files)
             {
                 try
                 {
-                    tempFile = c43wBlxPJP.Path.GetTempFileName();
+                    tempFile = _fileSystem.Path.GetTempFileName();
                 }
                 catch (Exception ex)
                 {
-                    GdSwGeEhmU.Error($"Add_next_file {f} & {tempFile} failed : {ex}");
+                    _logger.Error($"Add_next_file {f} & {tempFile} failed : {ex}");
 
                     // Notify failure
-                    wj1wIKuZ2c.ShowDialog(DialogType.OkOnly,
+                    _messageWindowService.ShowDialog(DialogType.OkOnly,
                         new DialogConfiguration(Strings.ErrorString, Strings.FileNotFoundError, Guid.NewGuid(), MessageBoxButton.OK), null);
                     return false;
                 }
@@ -66,16 +66,16 @@ namespace MonCtrlLib
             if (result)
             {
                 result = LoadFile(fileToLoad);
-                if (result) M5kwR2JPqD.FilesOnMonitor.Add(f);
+                if (result) _model.FilesOnMonitor.Add(f);
             }
 
             try
             {
-                if (tempFile.Length > 0) c43wBlxPJP.File.Delete(tempFile);
+                if (tempFile.Length > 0) _fileSystem.File.Delete(tempFile);
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.Error($"Add_next_file {tempFile} failed : {ex}");
+                _logger.Error($"Add_next_file {tempFile} failed : {ex}");
             }
 
             return result;
@@ -90,14 +90,14 @@ namespace MonCtrlLib
         {
             bool is_extended = false;
             int signal_num = 0;
-            M5kwR2JPqD.FileAddingError = 0;
+            _model.FileAddingError = 0;
 
             try
             {
                 WaitDialog.Progress = 0;
 
                 // Create a new instance of the binary reader.
-                BinaryReader binaryReader = new(File.Open(M5kwR2JPqD.SignalConfigFile, FileMode.Open, FileAccess.Read));
+                BinaryReader binaryReader = new(File.Open(_model.SignalConfigFile, FileMode.Open, FileAccess.Read));
                 try
                 {
                     // Read the Dat file header.
@@ -116,7 +116,7 @@ namespace MonCtrlLib
                         case "xyz1":
                             break;
                         default:
-                            M5kwR2JPqD.FileAddingError = 1;
+                            _model.FileAddingError = 1;
                             return;
                     }
 
@@ -124,12 +124,12 @@ namespace MonCtrlLib
                     binaryReader.ReadInt64();
                     int num2 = binaryReader.ReadInt32();
                     int num3 = binaryReader.ReadInt32();
-                    M5kwR2JPqD.MonitorSettings.SampleInterval = (int)binaryReader.ReadDouble();
+                    _model.MonitorSettings.SampleInterval = (int)binaryReader.ReadDouble();
                     signal_num = num2;
-                    if (M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count + num2 + num3 > M5kwR2JPqD.MaxNumberOfSignals)
+                    if (_model.Signals.Count + _model.ArithmeticSignals.Count + num2 + num3 > _model.MaxNumberOfSignals)
                     {
                         is_extended = true;
-                        int num4 = M5kwR2JPqD.MaxNumberOfSignals - M5kwR2JPqD.Signals.Count - M5kwR2JPqD.ArithmeticSignals.Count;
+                        int num4 = _model.MaxNumberOfSignals - _model.Signals.Count - _model.ArithmeticSignals.Count;
                         if (num4 < 1)
                         {
                             signal_num = 0;
@@ -142,7 +142,7 @@ namespace MonCtrlLib
 
                     if (!is_extended || signal_num > 0)
                     {
-                        int count = M5kwR2JPqD.Signals.Count;
+                        int count = _model.Signals.Count;
                         for (int index = 0; index < num2; ++index)
                         {
                             string bit_name = (string)ReadString(binaryReader);
@@ -177,7 +177,7 @@ namespace MonCtrlLib
 
                             if (index < signal_num)
                             {
-                                var signal = new Signal(bit_name, 0.0, 0.0, null, this.wj1wIKuZ2c);
+                                var signal = new Signal(bit_name, 0.0, 0.0, null, this._messageWindowService);
                                 signal.Mask = (uint)num4;
                                 signal.Group = num5;
                                 signal.Unit = unit;
@@ -191,19 +191,19 @@ namespace MonCtrlLib
                                 if (str == "moncontrol version o" || str == "moncontrol version n" || str.StartsWith("xyz"))
                                     signal1.BitNames = bitNames;
 
-                                M5kwR2JPqD.Signals.Add(signal1);
+                                _model.Signals.Add(signal1);
                             }
                         }
 
                         for (int index = 0; index < num3; ++index)
                         {
-                            ArithmeticSignal arithmeticSignal = new ArithmeticSignal(wj1wIKuZ2c);
+                            ArithmeticSignal arithmeticSignal = new ArithmeticSignal(_messageWindowService);
                             arithmeticSignal.Name = (string)ReadString(binaryReader);
                             ArithmeticSignal signal1 = arithmeticSignal;
                             int index1 = binaryReader.ReadInt32();
-                            signal1.SignalA = M5kwR2JPqD.Signals[index1 + count];
+                            signal1.SignalA = _model.Signals[index1 + count];
                             int index2 = binaryReader.ReadInt32();
-                            signal1.SignalB = M5kwR2JPqD.Signals[index2 + count];
+                            signal1.SignalB = _model.Signals[index2 + count];
                             var op = (string)ReadString(binaryReader);
                             if (op == ArithmeticOprator.ADD.ToString())
                                 signal1.Operator = ArithmeticOprator.ADD;
@@ -222,7 +222,7 @@ namespace MonCtrlLib
                             signal1.Pen.Width = binaryReader.ReadSingle();
                             binaryReader.ReadBoolean();
                             binaryReader.ReadBoolean();
-                            M5kwR2JPqD.ArithmeticSignals.Add(signal1);
+                            _model.ArithmeticSignals.Add(signal1);
                         }
 
                         int fullFiles = num1 / DataBufferLength;
@@ -231,7 +231,7 @@ namespace MonCtrlLib
                             WaitDialog.Progress = (int)(100.0 * index / signal_num);
                             for (int mfNum = 0; mfNum < fullFiles; ++mfNum)
                             {
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, mfNum, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -245,10 +245,10 @@ namespace MonCtrlLib
                                 }
                             }
 
-                            if (fullFiles < M5kwR2JPqD.NumberOfFiles)
+                            if (fullFiles < _model.NumberOfFiles)
                             {
                                 int numDataToLastFile = num1 - fullFiles * DataBufferLength;
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, fullFiles, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(_model.FileDirectory, fullFiles, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -268,9 +268,9 @@ namespace MonCtrlLib
                                   binaryWriter?.Dispose();
                                 }
 
-                                for (int mfNum = fullFiles + 1; mfNum < M5kwR2JPqD.NumberOfFiles; ++mfNum)
+                                for (int mfNum = fullFiles + 1; mfNum < _model.NumberOfFiles; ++mfNum)
                                 {
-                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, mfNum, M5kwR2JPqD.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                     try
                                     {
                                         for (int i = 0; i < DataBufferLength; ++i)
@@ -284,26 +284,26 @@ namespace MonCtrlLib
                                     }
                                 }
 
-                                if (M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index] == null)
-                                    M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index] = new double[DataBufferLength];
+                                if (_model._buffer[_model.Signals.Count - signal_num + index] == null)
+                                    _model._buffer[_model.Signals.Count - signal_num + index] = new double[DataBufferLength];
 
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
-                                    ((double[])M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                    ((double[])_model._buffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
                                 }
                             }
                             else
                             {
-                                if (M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index] == null)
-                                    M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index] = new double[DataBufferLength];
+                                if (_model._buffer[_model.Signals.Count - signal_num + index] == null)
+                                    _model._buffer[_model.Signals.Count - signal_num + index] = new double[DataBufferLength];
 
                                 int numDataToLastFile = num1 - fullFiles * DataBufferLength;
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
                                     if (i < numDataToLastFile)
-                                        ((double[])M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index])[i] = ReadDouble(binaryReader);
+                                        ((double[])_model._buffer[_model.Signals.Count - signal_num + index])[i] = ReadDouble(binaryReader);
                                     else
-                                        ((double[])M5kwR2JPqD._buffer[M5kwR2JPqD.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                        ((double[])_model._buffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
                                 }
                             }
                         }
@@ -311,8 +311,8 @@ namespace MonCtrlLib
                         if (count == 0)
                         {
                             // a first file: its buffer files and the rest in the data buffer
-                            M5kwR2JPqD.NumberOfFiles = fullFiles;
-                            M5kwR2JPqD.DataBufferFillIndex = num1 - fullFiles * DataBufferLength;
+                            _model.NumberOfFiles = fullFiles;
+                            _model.DataBufferFillIndex = num1 - fullFiles * DataBufferLength;
                         }
 
                         // make sure it´s 100% at the end
@@ -330,10 +330,10 @@ namespace MonCtrlLib
             }
             catch (Exception ex)
             {
-                GdSwGeEhmU.Error($"Load {M5kwR2JPqD.SignalConfigFile} error : {ex}");
-                var ex1 = new Exception("Load " + M5kwR2JPqD.SignalConfigFile + " error : " + ex.ToString());
+                _logger.Error($"Load {_model.SignalConfigFile} error : {ex}");
+                var ex1 = new Exception("Load " + _model.SignalConfigFile + " error : " + ex.ToString());
                 ex1.Data.Add(0, "LoadSignalsError");
-                ex1.Data.Add(1, M5kwR2JPqD.SignalConfigFile);
+                ex1.Data.Add(1, _model.SignalConfigFile);
                 throw ex1;
             }
 
@@ -343,7 +343,7 @@ namespace MonCtrlLib
             {
                 var ex1 = new Exception("No Memory-Mapped Files allocated...");
                 ex1.Data.Add(0, "LoadSignalsError");
-                ex1.Data.Add(1, M5kwR2JPqD.SignalConfigFile);
+                ex1.Data.Add(1, _model.SignalConfigFile);
                 throw ex1;
             }
             else
@@ -351,7 +351,7 @@ namespace MonCtrlLib
                 // just to throw some exception to go to the sample file by the caller
                 var ex1 = new Exception("Insufficient data buffer: " + signal_num.ToString() + " for sample");
                 ex1.Data.Add(0, "LoadSignalsError");
-                ex1.Data.Add(1, M5kwR2JPqD.SignalConfigFile);
+                ex1.Data.Add(1, _model.SignalConfigFile);
                 throw ex1;
             }
         }
@@ -362,20 +362,20 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void FileAddingThread()
         {
-            M5kwR2JPqD.AddException = null;
+            _model.AddException = null;
             try
             {
                 LoadSignals();
             }
             catch (ThreadAbortException)
             {
-                this.GdSwGeEhmU.Info("File_adding_thread aborted");
+                this._logger.Info("File_adding_thread aborted");
                 return;
             }
             catch (Exception ex)
             {
-                this.GdSwGeEhmU.Error($"File_adding_thread failed : {ex}");
-                M5kwR2JPqD.AddException = ex;
+                this._logger.Error($"File_adding_thread failed : {ex}");
+                _model.AddException = ex;
             }
 
             Thread.Sleep(3000);

@@ -24,23 +24,23 @@ namespace MonCtrlLib
         /// </summary>
         public void toolboxButtonChangeDrive_Click(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
-            if (M5kwR2JPqD.MonitorState == MonitorState.running)
+            if (_model.MonitorState == MonitorState.running)
             {
                 return;
             }
 
             int driveKey = 0;
-            for (int index = 0; index < M5kwR2JPqD.Signals.Count; index++)
+            for (int index = 0; index < _model.Signals.Count; index++)
             {
-                ISignal signal = M5kwR2JPqD.Signals[index];
+                ISignal signal = _model.Signals[index];
                 if (signal.ParameterDto == null)
                 {
                     continue;
@@ -54,11 +54,11 @@ namespace MonCtrlLib
                 {
                     continue;
                 }
-                wj1wIKuZ2c.ShowDialog(DialogType.Warning,
+                _messageWindowService.ShowDialog(DialogType.Warning,
                     new DialogConfiguration(GetLangString("MsgSignalsOfDifferentDrives"), GetLangString("Hinweis"), new Guid("00000000-0000-0000-0000-000000000000"),
                         MessageBoxButton.OKCancel, null, null, ContentDisplayMethod.Default, null, null),
                     null, null);
-                if (wj1wIKuZ2c.Result == MessageBoxResult.Cancel)
+                if (_messageWindowService.Result == MessageBoxResult.Cancel)
                 {
                     return;
                 }
@@ -74,11 +74,11 @@ namespace MonCtrlLib
             IList<IDeviceDrive> drives = OPCServer.GetDrives();
             foreach (IDeviceDrive drive in drives)
             {
-                if (M5kwR2JPqD.Signals.Count == 0 || drive.Channel != M5kwR2JPqD.Signals[0].Channel)
+                if (_model.Signals.Count == 0 || drive.Channel != _model.Signals[0].Channel)
                 {
                     continue;
                 }
-                if (drive.DriveNumber != M5kwR2JPqD.Signals[0].DriveNode)
+                if (drive.DriveNumber != _model.Signals[0].DriveNode)
                 {
                     continue;
                 }
@@ -88,7 +88,7 @@ namespace MonCtrlLib
 
             using (IDialogSelecetDrive dialog = CreateDialogSelecetDrive())
             {
-                dialog.Location = VnowwtT27x.PointToScreen(VnowwtT27x.ClientRectangle.Location);
+                dialog.Location = monitorControl.PointToScreen(monitorControl.ClientRectangle.Location);
                 if (currentDrive != null)
                 {
                     dialog.SelectedDrive = currentDrive.Name;
@@ -115,7 +115,7 @@ namespace MonCtrlLib
                         waitDialog.Location = dialog.Location;
                         waitDialog.SetWaitText("");
                         waitDialog.Show();
-                        foreach (ISignal signal in M5kwR2JPqD.Signals)
+                        foreach (ISignal signal in _model.Signals)
                         {
                             if (signal.ParameterDto != null)
                             {
@@ -139,16 +139,16 @@ namespace MonCtrlLib
 
                     foreach (ISignal signal in signalsToRemove)
                     {
-                        M5kwR2JPqD.Signals.Remove(signal);
+                        _model.Signals.Remove(signal);
                     }
                     signalsToRemove.Clear();
 
-                    for (int first = 0; first < M5kwR2JPqD.Signals.Count; first++)
+                    for (int first = 0; first < _model.Signals.Count; first++)
                     {
-                        for (int second = first + 1; second < M5kwR2JPqD.Signals.Count; second++)
+                        for (int second = first + 1; second < _model.Signals.Count; second++)
                         {
-                            ISignal firstSignal = M5kwR2JPqD.Signals[first];
-                            ISignal secondSignal = M5kwR2JPqD.Signals[second];
+                            ISignal firstSignal = _model.Signals[first];
+                            ISignal secondSignal = _model.Signals[second];
                             if (firstSignal.Channel == secondSignal.Channel
                                 && firstSignal.DriveNode == secondSignal.DriveNode
                                 && firstSignal.Group == secondSignal.Group
@@ -161,19 +161,19 @@ namespace MonCtrlLib
 
                     foreach (ISignal signal in signalsToRemove)
                     {
-                        M5kwR2JPqD.Signals.Remove(signal);
+                        _model.Signals.Remove(signal);
                     }
-                    M5kwR2JPqD.DriveOfSignals = selectedDrive;
+                    _model.DriveOfSignals = selectedDrive;
                 }
             }
 
-            M5kwR2JPqD.MonitorMode = MonitorMode.OnLineData;
+            _model.MonitorMode = MonitorMode.OnLineData;
             RaiseMonitorUpdated();
-            M5kwR2JPqD.MonitorState = MonitorState.idle;
+            _model.MonitorState = MonitorState.idle;
             UpdateSignalLists();
-            jFKVoXc0vW();
-            rVEVJSnvAE();
-            dF5Os0bAk2();
+            AdjustFont();
+            ResetTraceBuffers();
+            ReadyForDisplay();
             InitLegend();
             OpenLegend(true);
         }
@@ -182,55 +182,55 @@ namespace MonCtrlLib
         {
             get
             {
-                if (M5kwR2JPqD.AlignSignalsDialog == null)
+                if (_model.AlignSignalsDialog == null)
                 {
-                    M5kwR2JPqD.AlignSignalsDialog = (CreateDialogAlignSignals(VnowwtT27x));
+                    _model.AlignSignalsDialog = (CreateDialogAlignSignals(monitorControl));
                 }
-                return (IDialogAlignSignals)M5kwR2JPqD.AlignSignalsDialog;
+                return (IDialogAlignSignals)_model.AlignSignalsDialog;
             }
         }
         private IDialogArithmeticSignals ArithmeticSignalsDialog
         {
             get
             {
-                if (M5kwR2JPqD.ArithmeticSignalsDialog == null)
+                if (_model.ArithmeticSignalsDialog == null)
                 {
-                    M5kwR2JPqD.ArithmeticSignalsDialog = (CreateDialogArithmeticSignals(VnowwtT27x, wj1wIKuZ2c));
+                    _model.ArithmeticSignalsDialog = (CreateDialogArithmeticSignals(monitorControl, _messageWindowService));
                 }
-                return (IDialogArithmeticSignals)M5kwR2JPqD.ArithmeticSignalsDialog;
+                return (IDialogArithmeticSignals)_model.ArithmeticSignalsDialog;
             }
         }
         private IDialogSearchData SearchDataDialog
         {
             get
             {
-                if (M5kwR2JPqD.SearchDataDialog == null)
+                if (_model.SearchDataDialog == null)
                 {
-                    M5kwR2JPqD.SearchDataDialog = (CreateDialogSearchData(VnowwtT27x));
+                    _model.SearchDataDialog = (CreateDialogSearchData(monitorControl));
                 }
-                return (IDialogSearchData)M5kwR2JPqD.SearchDataDialog;
+                return (IDialogSearchData)_model.SearchDataDialog;
             }
         }
         private IDialogWait WaitDialog
         {
             get
             {
-                if (M5kwR2JPqD.WaitDialog == null)
+                if (_model.WaitDialog == null)
                 {
-                    M5kwR2JPqD.WaitDialog = (CreateWaitDialog(wj1wIKuZ2c));
+                    _model.WaitDialog = (CreateWaitDialog(_messageWindowService));
                 }
-                return (IDialogWait)M5kwR2JPqD.WaitDialog;
+                return (IDialogWait)_model.WaitDialog;
             }
         }
         private IDialogZoom ZoomDialog
         {
             get
             {
-                if (M5kwR2JPqD.ZoomDialog == null)
+                if (_model.ZoomDialog == null)
                 {
-                    M5kwR2JPqD.ZoomDialog = (CreateDialogZoom(wj1wIKuZ2c));
+                    _model.ZoomDialog = (CreateDialogZoom(_messageWindowService));
                 }
-                return (IDialogZoom)M5kwR2JPqD.ZoomDialog;
+                return (IDialogZoom)_model.ZoomDialog;
             }
         }
         /// <summary>
@@ -238,75 +238,75 @@ namespace MonCtrlLib
         /// </summary>
         public void toolboxButtonZoom_Click(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null) { return; }
-            if (hG8wK8s3FD) { return; }
-            if (M5kwR2JPqD.MonitorState == MonitorState.running) { return; }
+            if (monitorControl == null) { return; }
+            if (_disposed) { return; }
+            if (_model.MonitorState == MonitorState.running) { return; }
             Point location = ZoomDialog.Location;
             if (location.X == 0)
             {
-                ZoomDialog.Location = VnowwtT27x.PointToScreen(new Point(0, 0));
+                ZoomDialog.Location = monitorControl.PointToScreen(new Point(0, 0));
             }
             ZoomDialog.Show();
         }
         #endregion toolboxButton handlers
         #region create dialog
-        internal Func<bool, IDialogExportGraph> CreateDialogExportGraph { get => vhiwNyEpP7; set => vhiwNyEpP7 = value; }
-        internal Func<IMonitorControl, int, IDialogSignalMask> CreateDialogSignalMask { get => OXiwnVWXw3; set => OXiwnVWXw3 = value; }
-        internal Func<IDialogSelecetDrive> CreateDialogSelecetDrive { get => EUmwxXAuVN; set => EUmwxXAuVN = value; }
-        internal Func<IDlgWait> CreateDialogWait { get => TtcwhkELZx; set => TtcwhkELZx = value; }
-        internal Func<IMonitorControl, IDialogAlignSignals> CreateDialogAlignSignals { get => eKXw47Shvc; set => eKXw47Shvc = value; }
-        internal Func<IMonitorControl, IDialogSearchData> CreateDialogSearchData { get => kIywjcvyIM; set => kIywjcvyIM = value; }
-        internal Func<IMonitorControl, IMessageWindowService, IDialogArithmeticSignals> CreateDialogArithmeticSignals { get => UiOwbdr38v; set => UiOwbdr38v = value; }
-        internal Func<IMessageWindowService, IDialogMonitorSettings> CreateDialogMonitorSettings { get => sgew5BalV6; set => sgew5BalV6 = value; }
-        internal Func<IDialogChartSetting> CreateDialogChartSettings { get => crmwZo6NO4; set => crmwZo6NO4 = value; }
-        internal Func<IMessageWindowService, IDialogWait> CreateWaitDialog { get => kxxwuVJ4lT; set => kxxwuVJ4lT = value; }
-        internal Func<IMessageWindowService, IDialogZoom> CreateDialogZoom { get => l2Yw0iw102; set => l2Yw0iw102 = value; }
+        internal Func<bool, IDialogExportGraph> CreateDialogExportGraph { get => _createDialogExportGraph; set => _createDialogExportGraph = value; }
+        internal Func<IMonitorControl, int, IDialogSignalMask> CreateDialogSignalMask { get => _createDialogSignalMask; set => _createDialogSignalMask = value; }
+        internal Func<IDialogSelecetDrive> CreateDialogSelecetDrive { get => _createDialogSelecetDrive; set => _createDialogSelecetDrive = value; }
+        internal Func<IDlgWait> CreateDialogWait { get => _createDialogWait; set => _createDialogWait = value; }
+        internal Func<IMonitorControl, IDialogAlignSignals> CreateDialogAlignSignals { get => _createDialogAlignSignals; set => _createDialogAlignSignals = value; }
+        internal Func<IMonitorControl, IDialogSearchData> CreateDialogSearchData { get => _createDialogSearchData; set => _createDialogSearchData = value; }
+        internal Func<IMonitorControl, IMessageWindowService, IDialogArithmeticSignals> CreateDialogArithmeticSignals { get => _createDialogArithmeticSignals; set => _createDialogArithmeticSignals = value; }
+        internal Func<IMessageWindowService, IDialogMonitorSettings> CreateDialogMonitorSettings { get => _createDialogMonitorSettings; set => _createDialogMonitorSettings = value; }
+        internal Func<IDialogChartSetting> CreateDialogChartSettings { get => _createDialogChartSettings; set => _createDialogChartSettings = value; }
+        internal Func<IMessageWindowService, IDialogWait> CreateWaitDialog { get => _createWaitDialog; set => _createWaitDialog = value; }
+        internal Func<IMessageWindowService, IDialogZoom> CreateDialogZoom { get => _createDialogZoom; set => _createDialogZoom = value; }
 
         #endregion
 
         #region Helper
         private void RaiseMonitorUpdated()
         {
-            System.EventHandler<MonitorUpdatedEventArgs> handler = r3Zw1RcoO1;
+            System.EventHandler<MonitorUpdatedEventArgs> handler = MonitorUpdated;
             if (handler == null)
             {
                 return;
             }
-            IMonitorControl control = VnowwtT27x;
+            IMonitorControl control = monitorControl;
             MonitorUpdatedEventArgs args = new MonitorUpdatedEventArgs
             {
-                Mode = M5kwR2JPqD.MonitorMode,
+                Mode = _model.MonitorMode,
                 FileNames = null
             };
             handler(control, args);
         }
         private void RaiseMonitorUpdatedWithFiles()
         {
-            System.EventHandler<MonitorUpdatedEventArgs> handler = r3Zw1RcoO1;
+            System.EventHandler<MonitorUpdatedEventArgs> handler = MonitorUpdated;
             if (handler == null)
             {
                 return;
             }
-            IMonitorControl control = VnowwtT27x;
+            IMonitorControl control = monitorControl;
             MonitorUpdatedEventArgs args = new MonitorUpdatedEventArgs
             {
-                Mode = M5kwR2JPqD.MonitorMode,
-                FileNames = M5kwR2JPqD.FilesOnMonitor
+                Mode = _model.MonitorMode,
+                FileNames = _model.FilesOnMonitor
             };
             handler(control, args);
         }
 
         protected virtual void Dispose(bool disposing)
         {
-            if (hG8wK8s3FD)
+            if (_disposed)
             {
                 return;
             }
-            if (disposing && M5kwR2JPqD != null)
+            if (disposing && _model != null)
             {
-                M5kwR2JPqD.Dispose();
+                _model.Dispose();
             }
-            hG8wK8s3FD = true;
+            _disposed = true;
         }
         /// <summary>Implement IDisposable.</summary>
         public void Dispose()
@@ -323,7 +323,7 @@ namespace MonCtrlLib
         // Initialize static read-only fields in static constructor.
         static MonitorControlPresenter()
         {
-            YP9woUkKhJ = null;
+            _languageTranslations = null;
         }
         #endregion
     }

@@ -103,7 +103,7 @@ namespace MonCtrlLib
         /// </summary>
         internal static int ComputeIntValue(int first, int second)
         {
-            return a4dOiUTApC(first, second);
+            return GreatestCommonDivisor(first, second);
         }
 
         /// <summary>

@@ -11,8 +11,8 @@ namespace MonCtrlLib
     {
         private bool LoadFile(string fileName)
         {
-            M5kwR2JPqD.NameOfFileToAdd = fileName;
-            if (M5kwR2JPqD.Signals.Count == 0)
+            _model.NameOfFileToAdd = fileName;
+            if (_model.Signals.Count == 0)
             {
                 // a first file: a new temporary folder and empty data buffers
                 PrepareTemporaryFolder();
@@ -22,28 +22,28 @@ namespace MonCtrlLib
             WaitDialog.InfoMessage = TryGetText("Loading file...");
             WaitDialog.ShowModeless(new ThreadStart(FileAddingThread));
 
-            Exception error = M5kwR2JPqD.AddException;
+            Exception error = _model.AddException;
             if (error != null)
             {
                 string source = (string)error.Data[0];
                 if ((string)error.Data[1] == "InvalidSignals")
                 {
-                    GdSwGeEhmU.Log(source + "\tDetails: " + error.Message);
-                    wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(error.Message, source, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
-                    M5kwR2JPqD.Signals.Clear();
-                    M5kwR2JPqD.ArithmeticSignals.Clear();
+                    _logger.Log(source + "\tDetails: " + error.Message);
+                    _messageWindowService.ShowDialog(DialogType.Warning, new DialogConfiguration(error.Message, source, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+                    _model.Signals.Clear();
+                    _model.ArithmeticSignals.Clear();
                     InitLegend();
                     PrivateRepaint(true);
                     return false;
                 }
-                GdSwGeEhmU.Log(source + "\tDetails: " + error.Message);
-                wj1wIKuZ2c.ShowDialog(DialogType.Error, new DialogConfiguration(error.Message, source, new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+                _logger.Log(source + "\tDetails: " + error.Message);
+                _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(error.Message, source, new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
                 return false;
             }
-            else if (M5kwR2JPqD.FileAddingError == 1)
+            else if (_model.FileAddingError == 1)
             {
-                GdSwGeEhmU.Log(TryGetText("Input file is empty.") ?? "");
-                wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(GetText("Input file is empty."), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000003"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+                _logger.Log(TryGetText("Input file is empty.") ?? "");
+                _messageWindowService.ShowDialog(DialogType.Warning, new DialogConfiguration(GetText("Input file is empty."), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000003"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
                 return false;
             }
 
@@ -51,8 +51,8 @@ namespace MonCtrlLib
                 return false;
 
             // the file's data on the chart
-            M5kwR2JPqD.NumberOfMeasurements = GetTotalNumberOfSamples();
-            M5kwR2JPqD.MonitorMode = MonitorMode.FileData;
+            _model.NumberOfMeasurements = GetTotalNumberOfSamples();
+            _model.MonitorMode = MonitorMode.FileData;
             ResetTraceBuffers();
             UpdateAxes();
             FetchDataIntoDisplayBuffer(-1);
@@ -66,11 +66,11 @@ namespace MonCtrlLib
             const double InvalidValue = 9.87654321e+09;
             const double MissingValue = 1.122334455667789e+17;
 
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            double[,] buffer = M5kwR2JPqD.DisplayBuffer;
-            M5kwR2JPqD.IndexBeginWithZero = 0;
+            double[,] buffer = _model.DisplayBuffer;
+            _model.IndexBeginWithZero = 0;
             for (int i = 0; i <= buffer.GetUpperBound(0); i++)
             {
                 for (int m = 0; m <= buffer.GetUpperBound(1); m++)
@@ -78,42 +78,42 @@ namespace MonCtrlLib
             }
 
             int endIndex;
-            if (VnowwtT27x.HScrollBar.Value > 0)
-                endIndex = GetTotalNumberOfSamples() - 1 - VnowwtT27x.HScrollBar.Value;
+            if (monitorControl.HScrollBar.Value > 0)
+                endIndex = GetTotalNumberOfSamples() - 1 - monitorControl.HScrollBar.Value;
             else
                 endIndex = GetTotalNumberOfSamples() - 1;
             if (endIndex < 0)
                 return;
 
-            int beginIndex = endIndex - M5kwR2JPqD.DisplayBufferLen + 1;
+            int beginIndex = endIndex - _model.DisplayBufferLen + 1;
             if (beginIndex < 0)
                 beginIndex = 0;
 
             ReadSignalData(beginIndex, endIndex, signal);
 
-            M5kwR2JPqD.IndexBeginWithZero = endIndex - beginIndex;
-            if (M5kwR2JPqD.IndexBeginWithZero >= M5kwR2JPqD.DisplayBufferLen)
-                M5kwR2JPqD.IndexBeginWithZero = 0;
-            M5kwR2JPqD.DisplayBufferDataCounter = endIndex - beginIndex + 1;
+            _model.IndexBeginWithZero = endIndex - beginIndex;
+            if (_model.IndexBeginWithZero >= _model.DisplayBufferLen)
+                _model.IndexBeginWithZero = 0;
+            _model.DisplayBufferDataCounter = endIndex - beginIndex + 1;
 
             if (signal != -1)
                 return;
 
-            int signalCount = M5kwR2JPqD.Signals.Count;
-            for (int j = 0; j < M5kwR2JPqD.ArithmeticSignals.Count; j++)
+            int signalCount = _model.Signals.Count;
+            for (int j = 0; j < _model.ArithmeticSignals.Count; j++)
             {
                 int source1 = 0;
                 int source2 = 0;
                 for (int i = 0; i < signalCount; i++)
                 {
-                    if ((object)M5kwR2JPqD.Signals[i] == M5kwR2JPqD.ArithmeticSignals[j].SignalA)
+                    if ((object)_model.Signals[i] == _model.ArithmeticSignals[j].SignalA)
                         source1 = i;
-                    if ((object)M5kwR2JPqD.Signals[i] == M5kwR2JPqD.ArithmeticSignals[j].SignalB)
+                    if ((object)_model.Signals[i] == _model.ArithmeticSignals[j].SignalB)
                         source2 = i;
                 }
 
                 int target = signalCount + j;
-                for (int m = 0; m < M5kwR2JPqD.DisplayBufferLen; m++)
+                for (int m = 0; m < _model.DisplayBufferLen; m++)
                 {
                     // if any source signal is invalid, the result is invalid too
                     if (buffer[source1, m] == InvalidValue || buffer[source2, m] == InvalidValue)
@@ -127,7 +127,7 @@ namespace MonCtrlLib
                         continue;
                     }
 
-                    ArithmeticOprator iArithmeticOprator = M5kwR2JPqD.ArithmeticSignals[j].ArithmeticOper;
+                    ArithmeticOprator iArithmeticOprator = _model.ArithmeticSignals[j].ArithmeticOper;
                     switch (iArithmeticOprator)
                     {
                         case ArithmeticOprator.ADD:
@@ -160,7 +160,7 @@ namespace MonCtrlLib
             try
             {
                 // Load data from the per-signal files, or from the history when no file is available
-                for (int i = 0; i < M5kwR2JPqD.Signals.Count; i++)
+                for (int i = 0; i < _model.Signals.Count; i++)
                 {
                     if (signal != -1 && i != signal)
                         continue;
@@ -182,8 +182,8 @@ namespace MonCtrlLib
                                 reader = null;
                             }
                             int fileIndex = line / DataBufferLength;
-                            if (fileIndex < M5kwR2JPqD.NumberOfFiles)
-                                reader = new BinaryReader(File.Open(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, fileIndex, i), FileMode.Open, FileAccess.Read));
+                            if (fileIndex < _model.NumberOfFiles)
+                                reader = new BinaryReader(File.Open(GetTemporaryFilePath(_model.FileDirectory, fileIndex, i), FileMode.Open, FileAccess.Read));
                         }
 
                         if (reader != null)
@@ -199,14 +199,14 @@ namespace MonCtrlLib
                         {
                             if (line < beginIndex)
                                 line = beginIndex;
-                            value = M5kwR2JPqD.DataBuffer[i][line % DataBufferLength];
+                            value = _model.DataBuffer[i][line % DataBufferLength];
                         }
 
-                        uint mask = M5kwR2JPqD.Signals[i].Mask;
+                        uint mask = _model.Signals[i].Mask;
                         if (mask == uint.MaxValue || value == InvalidValue || value == MissingValue)
-                            M5kwR2JPqD.DisplayBuffer[i, position] = value;
+                            _model.DisplayBuffer[i, position] = value;
                         else
-                            M5kwR2JPqD.DisplayBuffer[i, position] = (uint)value & mask;
+                            _model.DisplayBuffer[i, position] = (uint)value & mask;
                         position++;
                     }
                 }
@@ -217,8 +217,8 @@ namespace MonCtrlLib
             catch (Exception ex)
             {
                 reader?.Close();
-                GdSwGeEhmU.Log(TryGetText("Reading monitor data failed.") + "\nDetails: " + ex.Message);
-                wj1wIKuZ2c.ShowDialog(DialogType.Warning, new DialogConfiguration(string.Concat(new string[] { GetText("Reading monitor data failed."), "\n", TryGetText("This error will now close application."), "\nDetails: ", ex.Message }), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000004"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+                _logger.Log(TryGetText("Reading monitor data failed.") + "\nDetails: " + ex.Message);
+                _messageWindowService.ShowDialog(DialogType.Warning, new DialogConfiguration(string.Concat(new string[] { GetText("Reading monitor data failed."), "\n", TryGetText("This error will now close application."), "\nDetails: ", ex.Message }), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000004"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
             }
         }
     }

@@ -32,49 +32,49 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SignalArithmeticCalculation(double[] dataBuffer, int belrorexXlabDataLength)
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.MonitorMode != MonitorMode.OnLineData)
+            if (_model.MonitorMode != MonitorMode.OnLineData)
             {
                 return;
             }
 
-            if (M5kwR2JPqD.MonitorState != MonitorState.running)
+            if (_model.MonitorState != MonitorState.running)
             {
                 return;
             }
 
-            M5kwR2JPqD.DataAccessIndex = M5kwR2JPqD.DataAccessIndex + 1;
+            _model.DataAccessIndex = _model.DataAccessIndex + 1;
 
-            if (M5kwR2JPqD.DataAccessIndex >= M5kwR2JPqD.DisplayBufferLen)
+            if (_model.DataAccessIndex >= _model.DisplayBufferLen)
             {
-                M5kwR2JPqD.DataAccessIndex = 0;
+                _model.DataAccessIndex = 0;
             }
 
-            if (M5kwR2JPqD.DisplayBufferDataCounter < M5kwR2JPqD.DisplayBufferLen)
+            if (_model.DisplayBufferDataCounter < _model.DisplayBufferLen)
             {
-                M5kwR2JPqD.DisplayBufferDataCounter = M5kwR2JPqD.DisplayBufferDataCounter + 1;
+                _model.DisplayBufferDataCounter = _model.DisplayBufferDataCounter + 1;
             }
 
-            for (int t = 0; t < belrorexXlabDataLength && t < M5kwR2JPqD.Signals.Count && t <= M5kwR2JPqD.MeasurementBuffer.GetUpperBound(0); t++)
+            for (int t = 0; t < belrorexXlabDataLength && t < _model.Signals.Count && t <= _model.MeasurementBuffer.GetUpperBound(0); t++)
             {
-                if (M5kwR2JPqD.Signals[t].Bits == uint.MaxValue || dataBuffer[t] == InvalidValue || dataBuffer[t] == OverflowValue)
+                if (_model.Signals[t].Bits == uint.MaxValue || dataBuffer[t] == InvalidValue || dataBuffer[t] == OverflowValue)
                 {
-                    M5kwR2JPqD.MeasurementBuffer[t, M5kwR2JPqD.DataAccessIndex] = dataBuffer[t];
+                    _model.MeasurementBuffer[t, _model.DataAccessIndex] = dataBuffer[t];
                 }
                 else
                 {
-                    M5kwR2JPqD.MeasurementBuffer[t, M5kwR2JPqD.DataAccessIndex] = (uint)dataBuffer[t] & M5kwR2JPqD.Signals[t].Bits;
+                    _model.MeasurementBuffer[t, _model.DataAccessIndex] = (uint)dataBuffer[t] & _model.Signals[t].Bits;
                 }
             }
 
-            for (int i = 0; i < M5kwR2JPqD.ArithmeticSignals.Count; i++)
+            for (int i = 0; i < _model.ArithmeticSignals.Count; i++)
             {
-                int row = M5kwR2JPqD.Signals.Count + i;
-                if (row > M5kwR2JPqD.MeasurementBuffer.GetUpperBound(0))
+                int row = _model.Signals.Count + i;
+                if (row > _model.MeasurementBuffer.GetUpperBound(0))
                 {
                     return;
                 }
@@ -82,14 +82,14 @@ namespace MonCtrlLib
                 int indexA = 0;
                 int indexB = 0;
 
-                for (int j = 0; j < M5kwR2JPqD.Signals.Count; j++)
+                for (int j = 0; j < _model.Signals.Count; j++)
                 {
-                    if (M5kwR2JPqD.ArithmeticSignals[i].SignalA == M5kwR2JPqD.Signals[j])
+                    if (_model.ArithmeticSignals[i].SignalA == _model.Signals[j])
                     {
                         indexA = j;
                     }
 
-                    if (M5kwR2JPqD.ArithmeticSignals[i].SignalB == M5kwR2JPqD.Signals[j])
+                    if (_model.ArithmeticSignals[i].SignalB == _model.Signals[j])
                     {
                         indexB = j;
                     }
@@ -97,37 +97,37 @@ namespace MonCtrlLib
 
                 if (dataBuffer[indexA] == InvalidValue || dataBuffer[indexB] == InvalidValue)
                 {
-                    M5kwR2JPqD.MeasurementBuffer[row, M5kwR2JPqD.DataAccessIndex] = InvalidValue;
+                    _model.MeasurementBuffer[row, _model.DataAccessIndex] = InvalidValue;
                     continue;
                 }
 
                 if (dataBuffer[indexA] == OverflowValue || dataBuffer[indexB] == OverflowValue)
                 {
-                    M5kwR2JPqD.MeasurementBuffer[row, M5kwR2JPqD.DataAccessIndex] = OverflowValue;
+                    _model.MeasurementBuffer[row, _model.DataAccessIndex] = OverflowValue;
                     continue;
                 }
 
                 double valueA = dataBuffer[indexA];
                 double valueB = dataBuffer[indexB];
-                switch (M5kwR2JPqD.ArithmeticSignals[i].Operator)
+                switch (_model.ArithmeticSignals[i].Operator)
                 {
                     case ArithmeticOprator.ADD:
-                        M5kwR2JPqD.MeasurementBuffer[row, M5kwR2JPqD.DataAccessIndex] = valueA + valueB;
+                        _model.MeasurementBuffer[row, _model.DataAccessIndex] = valueA + valueB;
                         break;
                     case ArithmeticOprator.SUB:
-                        M5kwR2JPqD.MeasurementBuffer[row, M5kwR2JPqD.DataAccessIndex] = valueA - valueB;
+                        _model.MeasurementBuffer[row, _model.DataAccessIndex] = valueA - valueB;
                         break;
                     case ArithmeticOprator.MUL:
-                        M5kwR2JPqD.MeasurementBuffer[row, M5kwR2JPqD.DataAccessIndex] = valueA * valueB;
+                        _model.MeasurementBuffer[row, _model.DataAccessIndex] = valueA * valueB;
                         break;
                     case ArithmeticOprator.DIV:
                         if (valueB == 0.0)
                         {
-                            M5kwR2JPqD.MeasurementBuffer[row, M5kwR2JPqD.DataAccessIndex] = InvalidValue;
+                            _model.MeasurementBuffer[row, _model.DataAccessIndex] = InvalidValue;
                         }
                         else
                         {
-                            M5kwR2JPqD.MeasurementBuffer[row, M5kwR2JPqD.DataAccessIndex] = valueA / valueB;
+                            _model.MeasurementBuffer[row, _model.DataAccessIndex] = valueA / valueB;
                         }
                         break;
                 }
@@ -141,7 +141,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private int GetTotalNumberOfSamples()
         {
-            return M5kwR2JPqD.NumberOfFiles * DataBufferLength + M5kwR2JPqD.DataBufferFillIndex;
+            return _model.NumberOfFiles * DataBufferLength + _model.DataBufferFillIndex;
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double GetMeasurementTimeInSeconds()
         {
-            return (double)M5kwR2JPqD.MonitorSettings.SampleInterval * GetTotalNumberOfSamples() / 1000000.0;
+            return (double)_model.MonitorSettings.SampleInterval * GetTotalNumberOfSamples() / 1000000.0;
         }
 
         /// <summary>
@@ -221,10 +221,10 @@ namespace MonCtrlLib
         private void SaveFile()
         {
             OnConvertFileChanged(0);
-            BinaryWriter bwZip = new BinaryWriter(new FileStream(M5kwR2JPqD.NameOfFileToSave, FileMode.Create));
+            BinaryWriter bwZip = new BinaryWriter(new FileStream(_model.NameOfFileToSave, FileMode.Create));
             try
             {
-                if (M5kwR2JPqD.MonVersion == ComposerVersion.Entry)
+                if (_model.MonVersion == ComposerVersion.Entry)
                 {
                     bwZip.Write("XYZ0");
                 }
@@ -234,9 +234,9 @@ namespace MonCtrlLib
                 }
 
                 int measurementLength = 0;
-                if (M5kwR2JPqD.SkipMeasurementEnd < 0)
+                if (_model.SkipMeasurementEnd < 0)
                 {
-                    measurementLength = GetTotalNumberOfSamples() + M5kwR2JPqD.SkipMeasurementEnd;
+                    measurementLength = GetTotalNumberOfSamples() + _model.SkipMeasurementEnd;
                 }
                 else
                 {
@@ -249,90 +249,90 @@ namespace MonCtrlLib
                 }
 
                 bwZip.Write(measurementLength);
-                bwZip.Write(M5kwR2JPqD.StartTime.ToBinary());
-                bwZip.Write(M5kwR2JPqD.Signals.Count);
-                bwZip.Write(M5kwR2JPqD.ArithmeticSignals.Count);
-                bwZip.Write((double)M5kwR2JPqD.MonitorSettings.SampleInterval);
+                bwZip.Write(_model.StartTime.ToBinary());
+                bwZip.Write(_model.Signals.Count);
+                bwZip.Write(_model.ArithmeticSignals.Count);
+                bwZip.Write((double)_model.MonitorSettings.SampleInterval);
 
-                for (int j = 0; j < M5kwR2JPqD.Signals.Count; j++)
+                for (int j = 0; j < _model.Signals.Count; j++)
                 {
-                    bwZip.Write(M5kwR2JPqD.Signals[j].Name);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].Bits);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].Group);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].SignalPen.Color.ToArgb().ToString());
-                    bwZip.Write((int)M5kwR2JPqD.Signals[j].SignalPen.DashStyle);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].SignalPen.Width);
+                    bwZip.Write(_model.Signals[j].Name);
+                    bwZip.Write(_model.Signals[j].Bits);
+                    bwZip.Write(_model.Signals[j].Group);
+                    bwZip.Write(_model.Signals[j].SignalPen.Color.ToArgb().ToString());
+                    bwZip.Write((int)_model.Signals[j].SignalPen.DashStyle);
+                    bwZip.Write(_model.Signals[j].SignalPen.Width);
 
-                    bwZip.Write(M5kwR2JPqD.CheckBoxShowSignal[j].Checked);
-                    bwZip.Write(M5kwR2JPqD.CheckBoxScaleValue[j].Checked);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].MaxValue);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].MinValue);
-                    bwZip.Write(M5kwR2JPqD.AutoScale);
-                    bwZip.Write(M5kwR2JPqD.Signals[j].Unit);
-                    if (M5kwR2JPqD.Signals[j].BitNames == null)
+                    bwZip.Write(_model.CheckBoxShowSignal[j].Checked);
+                    bwZip.Write(_model.CheckBoxScaleValue[j].Checked);
+                    bwZip.Write(_model.Signals[j].MaxValue);
+                    bwZip.Write(_model.Signals[j].MinValue);
+                    bwZip.Write(_model.AutoScale);
+                    bwZip.Write(_model.Signals[j].Unit);
+                    if (_model.Signals[j].BitNames == null)
                     {
                         bwZip.Write(0);
                     }
                     else
                     {
-                        bwZip.Write((int)M5kwR2JPqD.Signals[j].BitNames.Count);
-                        for (int k = 0; k < M5kwR2JPqD.Signals[j].BitNames.Count; k++)
+                        bwZip.Write((int)_model.Signals[j].BitNames.Count);
+                        for (int k = 0; k < _model.Signals[j].BitNames.Count; k++)
                         {
-                            bwZip.Write(M5kwR2JPqD.Signals[j].BitNames[k]);
+                            bwZip.Write(_model.Signals[j].BitNames[k]);
                         }
                     }
                 }
 
-                for (int i = 0; i < M5kwR2JPqD.ArithmeticSignals.Count; i++)
+                for (int i = 0; i < _model.ArithmeticSignals.Count; i++)
                 {
-                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].Name);
+                    bwZip.Write(_model.ArithmeticSignals[i].Name);
 
-                    for (int j = 0; j < M5kwR2JPqD.Signals.Count; j++)
+                    for (int j = 0; j < _model.Signals.Count; j++)
                     {
-                        if (M5kwR2JPqD.ArithmeticSignals[i].SignalA == M5kwR2JPqD.Signals[j])
+                        if (_model.ArithmeticSignals[i].SignalA == _model.Signals[j])
                         {
                             bwZip.Write(j);
                             break;
                         }
                     }
 
-                    for (int j = 0; j < M5kwR2JPqD.Signals.Count; j++)
+                    for (int j = 0; j < _model.Signals.Count; j++)
                     {
-                        if (M5kwR2JPqD.ArithmeticSignals[i].SignalB == M5kwR2JPqD.Signals[j])
+                        if (_model.ArithmeticSignals[i].SignalB == _model.Signals[j])
                         {
                             bwZip.Write(j);
                             break;
                         }
                     }
 
-                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].Operator.ToString());
-                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].SignalPen.Color.ToArgb().ToString());
-                    bwZip.Write((int)M5kwR2JPqD.ArithmeticSignals[i].SignalPen.DashStyle);
-                    bwZip.Write(M5kwR2JPqD.ArithmeticSignals[i].SignalPen.Width);
-                    bwZip.Write(M5kwR2JPqD.CheckBoxShowSignal[M5kwR2JPqD.Signals.Count + i].Checked);
-                    bwZip.Write(M5kwR2JPqD.CheckBoxScaleValue[M5kwR2JPqD.Signals.Count + i].Checked);
+                    bwZip.Write(_model.ArithmeticSignals[i].Operator.ToString());
+                    bwZip.Write(_model.ArithmeticSignals[i].SignalPen.Color.ToArgb().ToString());
+                    bwZip.Write((int)_model.ArithmeticSignals[i].SignalPen.DashStyle);
+                    bwZip.Write(_model.ArithmeticSignals[i].SignalPen.Width);
+                    bwZip.Write(_model.CheckBoxShowSignal[_model.Signals.Count + i].Checked);
+                    bwZip.Write(_model.CheckBoxScaleValue[_model.Signals.Count + i].Checked);
                 }
 
-                for (int j = 0; j < M5kwR2JPqD.Signals.Count; j++)
+                for (int j = 0; j < _model.Signals.Count; j++)
                 {
                     int measurementIndex = 0;
-                    if (j >= M5kwR2JPqD.FirstSignalToAlign && j <= M5kwR2JPqD.LastSignalToAlign)
+                    if (j >= _model.FirstSignalToAlign && j <= _model.LastSignalToAlign)
                     {
-                        if (M5kwR2JPqD.SkipMeasurementEnd < 0)
+                        if (_model.SkipMeasurementEnd < 0)
                         {
-                            measurementIndex = M5kwR2JPqD.SkipMeasurementEnd;
+                            measurementIndex = _model.SkipMeasurementEnd;
                         }
 
-                        for (int i = 0; i < M5kwR2JPqD.SkipMeasurementEnd; i++)
+                        for (int i = 0; i < _model.SkipMeasurementEnd; i++)
                         {
                             bwZip.Write(InvalidValue);
                             measurementIndex++;
                         }
                     }
 
-                    for (int i = 0; i < M5kwR2JPqD.NumberOfFiles; i++)
+                    for (int i = 0; i < _model.NumberOfFiles; i++)
                     {
-                        using (var br = new BinaryReader(new FileStream(GenerateFilePath(M5kwR2JPqD.FileDirectory, i, j), FileMode.Open, FileAccess.Read)))
+                        using (var br = new BinaryReader(new FileStream(GenerateFilePath(_model.FileDirectory, i, j), FileMode.Open, FileAccess.Read)))
                         {
                             for (int k = 0; k < DataBufferLength && measurementIndex < measurementLength; k++)
                             {
@@ -350,13 +350,13 @@ namespace MonCtrlLib
                         }
                     }
 
-                    OnConvertFileChanged(50 * (j + 1) / M5kwR2JPqD.Signals.Count);
+                    OnConvertFileChanged(50 * (j + 1) / _model.Signals.Count);
 
-                    for (int i = 0; i < M5kwR2JPqD.DataBufferFillIndex && measurementIndex < measurementLength; measurementIndex++, i++)
+                    for (int i = 0; i < _model.DataBufferFillIndex && measurementIndex < measurementLength; measurementIndex++, i++)
                     {
                         if (measurementIndex >= 0)
                         {
-                            bwZip.Write(M5kwR2JPqD.DataBuffer[j][i]);
+                            bwZip.Write(_model.DataBuffer[j][i]);
                         }
                     }
 
@@ -367,10 +367,10 @@ namespace MonCtrlLib
                         bwZip.Write(InvalidValue);
                     }
 
-                    OnConvertFileChanged(100 * (j + 1) / M5kwR2JPqD.Signals.Count);
+                    OnConvertFileChanged(100 * (j + 1) / _model.Signals.Count);
                 }
 
-                bwZip.Write(M5kwR2JPqD.TriggerTimeInSeconds);
+                bwZip.Write(_model.TriggerTimeInSeconds);
                 bwZip.Flush();
             }
             finally
@@ -388,22 +388,22 @@ namespace MonCtrlLib
             }
             catch (ThreadAbortException)
             {
-                GdSwGeEhmU.Info("Task has been cancelled");
+                _logger.Info("Task has been cancelled");
                 try
                 {
-                    c43wBlxPJP.File.Delete(M5kwR2JPqD.NameOfFileToSave);
+                    _fileSystem.File.Delete(_model.NameOfFileToSave);
                 }
                 catch (Exception ex)
                 {
-                    GdSwGeEhmU.Error("Failed to delete file " + M5kwR2JPqD.NameOfFileToSave + "|" + ex.Message);
+                    _logger.Error("Failed to delete file " + _model.NameOfFileToSave + "|" + ex.Message);
                 }
 
                 return;
             }
             catch (Exception e)
             {
-                GdSwGeEhmU.Error("Failed to store file " + M5kwR2JPqD.NameOfFileToSave + "|" + e.Message);
-                M5kwR2JPqD.FileSavingException = e;
+                _logger.Error("Failed to store file " + _model.NameOfFileToSave + "|" + e.Message);
+                _model.FileSavingException = e;
             }
             Thread.Sleep(3000);
         }

@@ -17,21 +17,21 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool SaveFile(string fileName, int fileNumber, int fileSplitSize, int dataBufferLength)
         {
-            M5kwR2JPqD.FileSavingException = null;
-            if (c43wBlxPJP.DriveInfo.New(fileName).AvailableFreeSpace / (1024d * 1024d) - GetTotalSizeOfTemporaryFilesMB() < 100d)
+            _model.FileSavingException = null;
+            if (_fileSystem.DriveInfo.New(fileName).AvailableFreeSpace / (1024d * 1024d) - GetTotalSizeOfTemporaryFilesMB() < 100d)
             {
-                GdSwGeEhmU.Error(string.Concat(new string[] { Translate("File "), "", Translate(""), "", fileName }));
-                wj1wIKuZ2c.ShowDialog(DialogType.Error,
+                _logger.Error(string.Concat(new string[] { Translate("File "), "", Translate(""), "", fileName }));
+                _messageWindowService.ShowDialog(DialogType.Error,
                     new DialogConfiguration(string.Concat(Translate(""), "", fileName, ""), Translate("File "),
                         new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null),
                     null, null);
                 return false;
             }
-            M5kwR2JPqD.FirstSignalToAlign = fileNumber;
-            M5kwR2JPqD.LastSignalToAlign = fileSplitSize;
-            M5kwR2JPqD.AlignmentCount = dataBufferLength;
-            M5kwR2JPqD.MonVersion = this.ComposerVersion;
-            M5kwR2JPqD.SaveFileName = fileName;
+            _model.FirstSignalToAlign = fileNumber;
+            _model.LastSignalToAlign = fileSplitSize;
+            _model.AlignmentCount = dataBufferLength;
+            _model.MonVersion = this.ComposerVersion;
+            _model.SaveFileName = fileName;
             GetFileWorker().IsEnabled = true;
             GetFileWorker().Title = Translate("");
             GetFileWorker().Start(new ThreadStart(FileSavingThread));
@@ -39,13 +39,13 @@ namespace MonCtrlLib
             {
                 return false;
             }
-            if (M5kwR2JPqD.FileSavingException == null)
+            if (_model.FileSavingException == null)
             {
                 return true;
             }
-            GdSwGeEhmU.Error(string.Concat(new string[] { Translate(""), "", M5kwR2JPqD.FileSavingException?.ToString(), "", M5kwR2JPqD.SaveFileName }));
-            wj1wIKuZ2c.ShowDialog(DialogType.Error,
-                new DialogConfiguration(string.Concat(new string[] { Translate(""), "", M5kwR2JPqD.SaveFileName, "", Translate(""), "", M5kwR2JPqD.FileSavingException.ToString() }), Translate(""),
+            _logger.Error(string.Concat(new string[] { Translate(""), "", _model.FileSavingException?.ToString(), "", _model.SaveFileName }));
+            _messageWindowService.ShowDialog(DialogType.Error,
+                new DialogConfiguration(string.Concat(new string[] { Translate(""), "", _model.SaveFileName, "", Translate(""), "", _model.FileSavingException.ToString() }), Translate(""),
                     new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null),
                 null, null);
             return false;
@@ -53,14 +53,14 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void FileReading()
         {
-            M5kwR2JPqD.FileReadingError = 0;
+            _model.FileReadingError = 0;
             GetFileWorker().ReportProgress(0);
-            using (BinaryReader br = new BinaryReader(System.IO.File.Open(M5kwR2JPqD.NameOfFileToRead, FileMode.Open, FileAccess.Read)))
+            using (BinaryReader br = new BinaryReader(System.IO.File.Open(_model.NameOfFileToRead, FileMode.Open, FileAccess.Read)))
             {
                 string version = br.ReadString();
                 if (version != "" && version != "" && version != "" && version != "" && version != "" && version != "" && version != "")
                 {
-                    M5kwR2JPqD.FileReadingError = 1;
+                    _model.FileReadingError = 1;
                     return;
                 }
                 int cnt = br.ReadInt32();
@@ -68,11 +68,11 @@ namespace MonCtrlLib
                 int signalNumber = br.ReadInt32();
                 int arithmeticSignalNumber = br.ReadInt32();
                 br.ReadInt32();
-                M5kwR2JPqD.Signals.Clear();
-                M5kwR2JPqD.ArithmeticSignals.Clear();
+                _model.Signals.Clear();
+                _model.ArithmeticSignals.Clear();
                 for (int i = 0; i < signalNumber; i++)
                 {
-                    Signal signal = new Signal(br.ReadString(), 0d, 0d, null, wj1wIKuZ2c);
+                    Signal signal = new Signal(br.ReadString(), 0d, 0d, null, _messageWindowService);
                     br.ReadInt32();
                     br.ReadInt32();
                     signal.Unit = br.ReadString();
@@ -99,14 +99,14 @@ namespace MonCtrlLib
                             signal.BitNames = SignalNames;
                         }
                     }
-                    M5kwR2JPqD.Signals.Add(signal);
+                    _model.Signals.Add(signal);
                 }
                 for (int k = 0; k < arithmeticSignalNumber; k++)
                 {
-                    ArithmeticSignal signal = new ArithmeticSignal(wj1wIKuZ2c);
+                    ArithmeticSignal signal = new ArithmeticSignal(_messageWindowService);
                     signal.Name = br.ReadString();
-                    signal.SignalA = M5kwR2JPqD.Signals[br.ReadInt32()];
-                    signal.SignalB = M5kwR2JPqD.Signals[br.ReadInt32()];
+                    signal.SignalA = _model.Signals[br.ReadInt32()];
+                    signal.SignalB = _model.Signals[br.ReadInt32()];
                     string oprString = br.ReadString();
                     if (oprString == ArithmeticOprator.ADD.ToString())
                         signal.Oprator = ArithmeticOprator.ADD;
@@ -123,23 +123,23 @@ namespace MonCtrlLib
                     signal.AlarmLow = br.ReadDouble();
                     signal.MaxValue = br.ReadDouble();
                     signal.MinValue = br.ReadDouble();
-                    M5kwR2JPqD.ArithmeticSignals.Add(signal);
+                    _model.ArithmeticSignals.Add(signal);
                 }
                 DeleteTemporaryFiles();
                 InitializeSaveItemList();
                 ResetTraceBuffers();
-                for (int l = 0; l < M5kwR2JPqD.Signals.Count; l++)
+                for (int l = 0; l < _model.Signals.Count; l++)
                 {
                     int remainingSample = cnt;
                     int chunk = 0;
                     while (remainingSample > DataBufferLength)
                     {
-                        using (BinaryWriter writer = new BinaryWriter(new FileStream(GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, chunk, l), FileMode.Create)))
+                        using (BinaryWriter writer = new BinaryWriter(new FileStream(GetTemporaryFilePath(_model.FileDirectory, chunk, l), FileMode.Create)))
                         {
                             for (int m = 0; m < DataBufferLength; m++)
                             {
                                 writer.Write(br.ReadDouble());
-                                GetFileWorker().ReportProgress((int)(100.0 * (l * cnt + chunk * DataBufferLength + m) / (M5kwR2JPqD.Signals.Count * cnt)));
+                                GetFileWorker().ReportProgress((int)(100.0 * (l * cnt + chunk * DataBufferLength + m) / (_model.Signals.Count * cnt)));
                             }
                         }
                         remainingSample -= DataBufferLength;
@@ -147,18 +147,18 @@ namespace MonCtrlLib
                     }
                     for (int o = 0; o < remainingSample; o++)
                     {
-                        M5kwR2JPqD.DataBuffer[l][o] = br.ReadDouble();
+                        _model.DataBuffer[l][o] = br.ReadDouble();
                     }
-                    M5kwR2JPqD.NumberOfFiles = chunk;
-                    M5kwR2JPqD.DataBufferFillIndex = remainingSample;
+                    _model.NumberOfFiles = chunk;
+                    _model.DataBufferFillIndex = remainingSample;
                 }
                 if (version == "" || version == "" || version == "" || version == "")
                 {
-                    M5kwR2JPqD.TriggerTimeInSeconds = br.ReadDouble();
+                    _model.TriggerTimeInSeconds = br.ReadDouble();
                 }
                 else
                 {
-                    M5kwR2JPqD.TriggerTimeInSeconds = 0;
+                    _model.TriggerTimeInSeconds = 0;
                 }
                 GetFileWorker().ReportProgress(100);
             }
@@ -176,20 +176,20 @@ namespace MonCtrlLib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected void FileReadingThread()
         {
-            M5kwR2JPqD.ReadingException = null;
+            _model.ReadingException = null;
             try
             {
                 FileReading();
             }
             catch (ThreadAbortException)
             {
-                GdSwGeEhmU.Error("");
+                _logger.Error("");
                 return;
             }
             catch (Exception exp)
             {
-                GdSwGeEhmU.Error(string.Concat("", M5kwR2JPqD.NameOfFileToRead, "", exp.ToString()));
-                M5kwR2JPqD.ReadingException = exp;
+                _logger.Error(string.Concat("", _model.NameOfFileToRead, "", exp.ToString()));
+                _model.ReadingException = exp;
             }
             Thread.Sleep(3000);
         }

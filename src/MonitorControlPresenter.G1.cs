@@ -108,7 +108,7 @@ namespace MonCtrlLib
 		/// <summary>
 		/// The buffer files are named after the start time of the recording: digits only.
 		/// </summary>
-		private string FileNameDate => M5kwR2JPqD.StartTime.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+		private string FileNameDate => _model.StartTime.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 
 		/// <summary>
 		/// A folder that CreateTemporaryFilePath made: its name has digits only.
@@ -138,7 +138,7 @@ namespace MonCtrlLib
 			}
 			catch (Exception ex)
 			{
-				GdSwGeEhmU.Error(fileName + Strings.LogExceptionOccurred + ex.Message);
+				_logger.Error(fileName + Strings.LogExceptionOccurred + ex.Message);
 				return 0;
 			}
 
@@ -157,7 +157,7 @@ namespace MonCtrlLib
 		{
 			for (int signal = 0; signal < signalCount; signal++)
 			{
-				string filePath = GetTemporaryFilePath(M5kwR2JPqD.FileDirectory, M5kwR2JPqD.NumberOfFiles, signal);
+				string filePath = GetTemporaryFilePath(_model.FileDirectory, _model.NumberOfFiles, signal);
 				using (var writer = new BinaryWriter(File.Open(filePath, overwrite ? FileMode.Create : FileMode.CreateNew)))
 				{
 					for (int i = 0; i < dataBuffer.Length; i++)
@@ -167,7 +167,7 @@ namespace MonCtrlLib
 				}
 			}
 
-			M5kwR2JPqD.NumberOfFiles += 1;
+			_model.NumberOfFiles += 1;
 		}
 	}
 }

@@ -81,7 +81,6 @@ namespace MonCtrlLib
         private FileProgress GetFileWorker() => new FileProgress(WaitDialog);
         private FileProgress GetLoadingProgress() => GetFileWorker();
         private FileProgress GetProgressWindow() => GetFileWorker();
-        private FileProgress TpZwM7BROv() => GetFileWorker();
 
         /// <summary>Encoded string accessor: gives the number as text (nothing is decoded).</summary>
         private static string SWmwgar0k3DMIT9jQYS(int id) => id.ToString();
@@ -89,21 +88,17 @@ namespace MonCtrlLib
         private string Translate(string key) => GetLangString(key);
 
         /// <summary>The acquisition loop is asked to stop.</summary>
-        private bool XQMOQZCb7L() => SignalsFromDevice;
-
-        private void MTNV41YJ0w(double[] inputSignals, int signalNumber, bool saveDirectly) => savePeriodicalyMonitoredData(inputSignals, signalNumber, saveDirectly);
-
-        private void JmCVLl37LF(double[] dataBuffer, int dataLength) => SignalArithmeticCalculation(dataBuffer, dataLength);
+        private bool IsStopRequested() => StopDataReadingThread;
 
         /// <summary>
         /// The acquisition loop tells that it is no longer running: the model then holds no
         /// reading thread (a newer thread stays).
         /// </summary>
-        private void PLCOE8m2ig(bool running)
+        private void SetUpdateThreadRunning(bool running)
         {
-            if (!running && M5kwR2JPqD.DataReadingThread == Thread.CurrentThread)
+            if (!running && _model.DataReadingThread == Thread.CurrentThread)
             {
-                M5kwR2JPqD.DataReadingThread = null;
+                _model.DataReadingThread = null;
             }
         }
 

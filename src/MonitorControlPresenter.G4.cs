@@ -24,9 +24,6 @@ namespace MonCtrlLib
         /// <summary>Samples, that is horizontal scroll units, per pixel of the chart (StepSize).</summary>
         private double GetScrollUnitsPerPixel() => StepSize();
 
-        /// <summary>Pixel position of the right cursor (the "needle").</summary>
-        private int GetNeedlePosition() => OtUOTtSWiZ();
-
         /// <summary>
         /// Takes the arithmetic signals of the dialog (P.23): sizes the trace buffers for them and
         /// shows each on its range MinValue..MaxValue, as a reset zoom does (DialogZoom.ResetZoom);
@@ -35,10 +32,10 @@ namespace MonCtrlLib
         private void ApplyOperatorSelection()
         {
             ResetTraceBuffers();
-            for (int i = 0; i < M5kwR2JPqD.ArithmeticSignals.Count; i++)
+            for (int i = 0; i < _model.ArithmeticSignals.Count; i++)
             {
-                M5kwR2JPqD.ActualMin[M5kwR2JPqD.Signals.Count + i] = M5kwR2JPqD.ArithmeticSignals[i].MinValue;
-                M5kwR2JPqD.ActualMax[M5kwR2JPqD.Signals.Count + i] = M5kwR2JPqD.ArithmeticSignals[i].MaxValue;
+                _model.ActualMin[_model.Signals.Count + i] = _model.ArithmeticSignals[i].MinValue;
+                _model.ActualMax[_model.Signals.Count + i] = _model.ArithmeticSignals[i].MaxValue;
             }
         }
 
@@ -47,10 +44,10 @@ namespace MonCtrlLib
         /// </summary>
         private void RefreshScales()
         {
-            VnowwtT27x.HorzScale.Invalidate();
-            VnowwtT27x.VertScaleLeft.Invalidate();
-            VnowwtT27x.VertScaleRight.Invalidate();
-            VnowwtT27x.ChartCtrl.Invalidate();
+            monitorControl.HorzScale.Invalidate();
+            monitorControl.VertScaleLeft.Invalidate();
+            monitorControl.VertScaleRight.Invalidate();
+            monitorControl.ChartCtrl.Invalidate();
         }
 
         /// <summary>
@@ -58,42 +55,42 @@ namespace MonCtrlLib
         /// the position as a percentage of the chart width (CursorLeftPercent), so the cursor keeps
         /// its place when the chart is resized.
         /// </summary>
-        private int DcVOSxvlrZ()
+        private int GetLeftCursorPosition()
         {
-            if (M5kwR2JPqD.CursorLeftPercent < 0)
+            if (_model.CursorLeftPercent < 0)
                 return -1;
 
-            return (int)Math.Round(M5kwR2JPqD.CursorLeftPercent * VnowwtT27x.ChartCtrl.Width / 100.0);
+            return (int)Math.Round(_model.CursorLeftPercent * monitorControl.ChartCtrl.Width / 100.0);
         }
 
         /// <summary>
         /// Moves the left cursor to a pixel position of the chart; -1 hides it.
         /// </summary>
-        private void CeGO3o0y2M(int position)
+        private void SetLeftCursorPosition(int position)
         {
             if (position < 0)
             {
-                M5kwR2JPqD.CursorLeftPercent = -1;
+                _model.CursorLeftPercent = -1;
                 return;
             }
 
-            M5kwR2JPqD.CursorLeftPercent = 100.0 * position / VnowwtT27x.ChartCtrl.Width;
+            _model.CursorLeftPercent = 100.0 * position / monitorControl.ChartCtrl.Width;
         }
 
         /// <summary>
         /// Pixel position of the right cursor on the chart (CursorRightPercent of the chart width).
         /// </summary>
-        private int OtUOTtSWiZ()
+        private int GetRightCursorPosition()
         {
-            return (int)Math.Round(M5kwR2JPqD.CursorRightPercent * VnowwtT27x.ChartCtrl.Width / 100.0);
+            return (int)Math.Round(_model.CursorRightPercent * monitorControl.ChartCtrl.Width / 100.0);
         }
 
         /// <summary>
         /// Moves the right cursor to a pixel position of the chart.
         /// </summary>
-        private void id9O9lqqFG(int position)
+        private void SetRightCursorPosition(int position)
         {
-            M5kwR2JPqD.CursorRightPercent = 100.0 * position / VnowwtT27x.ChartCtrl.Width;
+            _model.CursorRightPercent = 100.0 * position / monitorControl.ChartCtrl.Width;
         }
     
         /// <summary>
@@ -104,33 +101,33 @@ namespace MonCtrlLib
         /// </summary>
         private void UpdateCursorLabels()
         {
-            int count = M5kwR2JPqD.Signals.Count + M5kwR2JPqD.ArithmeticSignals.Count;
-            if (count == 0 || M5kwR2JPqD.DisplayBuffer == null)
+            int count = _model.Signals.Count + _model.ArithmeticSignals.Count;
+            if (count == 0 || _model.DisplayBuffer == null)
                 return;
 
-            if (M5kwR2JPqD.LabelY1 == null || M5kwR2JPqD.LabelY1.Length < count)
+            if (_model.LabelY1 == null || _model.LabelY1.Length < count)
             {
-                M5kwR2JPqD.LabelY1 = new Label[count];
-                M5kwR2JPqD.LabelY2 = new Label[count];
-                M5kwR2JPqD.LabelY2Y1 = new Label[count];
-                M5kwR2JPqD.LabelX2X1 = new Label[count];
+                _model.LabelY1 = new Label[count];
+                _model.LabelY2 = new Label[count];
+                _model.LabelY2Y1 = new Label[count];
+                _model.LabelX2X1 = new Label[count];
                 for (int i = 0; i < count; i++)
                 {
-                    M5kwR2JPqD.LabelY1[i] = new Label();
-                    M5kwR2JPqD.LabelY2[i] = new Label();
-                    M5kwR2JPqD.LabelY2Y1[i] = new Label();
-                    M5kwR2JPqD.LabelX2X1[i] = new Label();
+                    _model.LabelY1[i] = new Label();
+                    _model.LabelY2[i] = new Label();
+                    _model.LabelY2Y1[i] = new Label();
+                    _model.LabelX2X1[i] = new Label();
                 }
             }
 
             UpdateMonitorControlView();
             UpdateDisplay(false);
 
-            int active = M5kwR2JPqD.ActiveSignal < count ? M5kwR2JPqD.ActiveSignal : 0;
-            VnowwtT27x.labelSignalY1.Text = "y1 = " + M5kwR2JPqD.LabelY1[active].Text;
-            VnowwtT27x.labelSignalY2.Text = "y2 = " + M5kwR2JPqD.LabelY2[active].Text;
-            VnowwtT27x.labelSignalY2Y1.Text = "y2-y1 = " + M5kwR2JPqD.LabelY2Y1[active].Text;
-            VnowwtT27x.labelSignalX2X1.Text = "t2-t1 = " + M5kwR2JPqD.LabelX2X1[active].Text;
+            int active = _model.ActiveSignal < count ? _model.ActiveSignal : 0;
+            monitorControl.labelSignalY1.Text = "y1 = " + _model.LabelY1[active].Text;
+            monitorControl.labelSignalY2.Text = "y2 = " + _model.LabelY2[active].Text;
+            monitorControl.labelSignalY2Y1.Text = "y2-y1 = " + _model.LabelY2Y1[active].Text;
+            monitorControl.labelSignalX2X1.Text = "t2-t1 = " + _model.LabelX2X1[active].Text;
         }
     }
 }

@@ -53,14 +53,14 @@ namespace MonCtrlLib
 
         private void ResizeMonitorControl() => AdjustSplitResult();
 
-        private double GetSampleIntervalInSeconds() => M5kwR2JPqD.MonitorSettings.SampleInterval / 1e6;
+        private double GetSampleIntervalInSeconds() => _model.MonitorSettings.SampleInterval / 1e6;
 
         /// <summary>
         /// Number of sample intervals in the time span the chart shows.
         /// </summary>
         private double GetViewableSampleCount()
         {
-            return M5kwR2JPqD.MonCtrlStyle.TimeScaleLength / GetSampleIntervalInSeconds();
+            return _model.MonCtrlStyle.TimeScaleLength / GetSampleIntervalInSeconds();
         }
 
         /// <summary>
@@ -68,17 +68,17 @@ namespace MonCtrlLib
         /// </summary>
         private MessageBoxResult AskToStopMonitoring()
         {
-            if (M5kwR2JPqD.MonitorState != MonitorState.running && M5kwR2JPqD.MonitorState != MonitorState.paused)
+            if (_model.MonitorState != MonitorState.running && _model.MonitorState != MonitorState.paused)
             {
                 return MessageBoxResult.Yes;
             }
 
-            wj1wIKuZ2c.ShowDialog(DialogType.Question,
+            _messageWindowService.ShowDialog(DialogType.Question,
                 new DialogConfiguration(GetLangString(LoggerText.MsgBoxContentConfirmMonitorClose),
                                         GetLangString(LoggerText.MsgCaptionConfirmClose),
                                         new Guid("00000000-0000-0000-0000-000000000001"),
                                         MessageBoxButton.YesNo));
-            return wj1wIKuZ2c.Result;
+            return _messageWindowService.Result;
         }
 
         /// <summary>
@@ -87,17 +87,17 @@ namespace MonCtrlLib
         /// </summary>
         private MessageBoxResult ConfirmSignalsChange()
         {
-            if (M5kwR2JPqD.ArithmeticSignals.Count == 0)
+            if (_model.ArithmeticSignals.Count == 0)
             {
                 return MessageBoxResult.Yes;
             }
 
-            wj1wIKuZ2c.ShowDialog(DialogType.Question,
+            _messageWindowService.ShowDialog(DialogType.Question,
                 new DialogConfiguration(GetLangString(nameof(ConfirmSignalsChange)),
                                         GetLangString(nameof(ConfirmSignalsChange)),
                                         new Guid("00000000-0000-0000-0000-000000000001"),
                                         MessageBoxButton.YesNo));
-            return wj1wIKuZ2c.Result;
+            return _messageWindowService.Result;
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace MonCtrlLib
         /// </summary>
         private void OnMonitorModeChanged()
         {
-            MonitorUpdated?.Invoke(this, new MonitorUpdatedEventArgs { Mode = M5kwR2JPqD.MonitorMode });
+            MonitorUpdated?.Invoke(this, new MonitorUpdatedEventArgs { Mode = _model.MonitorMode });
             UpdateToolbarStates();
         }
 
@@ -114,7 +114,7 @@ namespace MonCtrlLib
         /// </summary>
         private void StopTimerOnlineData()
         {
-            if (M5kwR2JPqD.MonitorState == MonitorState.running || M5kwR2JPqD.MonitorState == MonitorState.paused)
+            if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
             {
                 ButtonStopMonitor();
             }
@@ -125,8 +125,8 @@ namespace MonCtrlLib
         /// </summary>
         private void ClearDisplayBuffer()
         {
-            M5kwR2JPqD.DisplayBufferFillIndex = 0;
-            M5kwR2JPqD.DisplayBufferDataCounter = 0;
+            _model.DisplayBufferFillIndex = 0;
+            _model.DisplayBufferDataCounter = 0;
         }
 
         /// <summary>
@@ -134,8 +134,8 @@ namespace MonCtrlLib
         /// </summary>
         private void ClearCharts()
         {
-            M5kwR2JPqD.ArithmeticSignals.Clear();
-            M5kwR2JPqD.Signals.Clear();
+            _model.ArithmeticSignals.Clear();
+            _model.Signals.Clear();
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace MonCtrlLib
         /// </summary>
         private void CloseFiles()
         {
-            M5kwR2JPqD.FilesOnMonitor.Clear();
+            _model.FilesOnMonitor.Clear();
             ClearCharts();
             ClearDisplayBuffer();
         }

@@ -17,23 +17,15 @@ namespace MonCtrlLib
         private bool isDragStarted;
         private bool isChangingChart;
 
-        private int GetCursor1Position() => DcVOSxvlrZ();
-
-        /// <summary>
-        /// Moves the left cursor to the pixel position (-1 hides it); the static
-        /// SetCursorPosition(Point) moves the mouse pointer instead.
-        /// </summary>
-        private void SetCursorPosition(int position) => CeGO3o0y2M(position);
-
         /// <summary>
         /// The form that hosts the control, or the control itself when it is not on a form.
         /// </summary>
-        private Control GetHostForm() => (Control)VnowwtT27x.FindForm() ?? VnowwtT27x;
+        private Control GetHostForm() => (Control)monitorControl.FindForm() ?? monitorControl;
 
         /// <summary>
         /// Scroll step of the data search: one visible page of the time scroll bar.
         /// </summary>
-        private double GetScrollStep() => VnowwtT27x.HScrollBar.LargeChange;
+        private double GetScrollStep() => monitorControl.HScrollBar.LargeChange;
 
         /// <summary>
         /// Lets the time scroll bar reach the whole recording before a search: a page is a little
@@ -41,8 +33,8 @@ namespace MonCtrlLib
         /// </summary>
         private void SetTimeScrollRange()
         {
-            ScrollBar scrollBar = VnowwtT27x.HScrollBar;
-            int visible = (int)(StepSize() * VnowwtT27x.ChartCtrl.Width);
+            ScrollBar scrollBar = monitorControl.HScrollBar;
+            int visible = (int)(StepSize() * monitorControl.ChartCtrl.Width);
             int page = Math.Max(1, visible - 2);
             scrollBar.Maximum = Math.Max(0, GetTotalNumberOfSamples() - visible) + page - 1;
             scrollBar.LargeChange = page;
@@ -54,9 +46,9 @@ namespace MonCtrlLib
         /// </summary>
         private void fill_combo_search()
         {
-            VnowwtT27x.ComboBoxSearch.Items.Clear();
-            VnowwtT27x.ComboBoxSearch.Items.AddRange(new object[] { GetLangString("Rising"), GetLangString("Falling"), GetLangString("Rising or falling") });
-            VnowwtT27x.ComboBoxSearch.SelectedIndex = 0;
+            monitorControl.ComboBoxSearch.Items.Clear();
+            monitorControl.ComboBoxSearch.Items.AddRange(new object[] { GetLangString("Rising"), GetLangString("Falling"), GetLangString("Rising or falling") });
+            monitorControl.ComboBoxSearch.SelectedIndex = 0;
         }
 
         /// <summary>
@@ -65,13 +57,13 @@ namespace MonCtrlLib
         /// </summary>
         private void FillParametersBoxes()
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            ListView legend = VnowwtT27x.ListViewLegend;
-            int signalCount = M5kwR2JPqD.Signals.Count;
+            ListView legend = monitorControl.ListViewLegend;
+            int signalCount = _model.Signals.Count;
 
-            for (int i = 0; i < legend.Items.Count && i < signalCount + M5kwR2JPqD.ArithmeticSignals.Count; i++)
+            for (int i = 0; i < legend.Items.Count && i < signalCount + _model.ArithmeticSignals.Count; i++)
             {
                 ListViewItem.ListViewSubItemCollection subItems = legend.Items[i].SubItems;
                 if (subItems.Count <= 12)
@@ -79,7 +71,7 @@ namespace MonCtrlLib
 
                 if (i < signalCount)
                 {
-                    ISignal signal = M5kwR2JPqD.Signals[i];
+                    ISignal signal = _model.Signals[i];
                     subItems[5].Text = signal.GetValueAsString(signal.MinValue);
                     subItems[6].Text = signal.GetValueAsString(signal.MaxValue);
                     subItems[11].Text = signal.GetValueAsString(signal.AlarmLimitLow);
@@ -87,7 +79,7 @@ namespace MonCtrlLib
                 }
                 else
                 {
-                    IArithmeticSignal signal = M5kwR2JPqD.ArithmeticSignals[i - signalCount];
+                    IArithmeticSignal signal = _model.ArithmeticSignals[i - signalCount];
                     subItems[5].Text = signal.GetValueAsString(signal.MinValue);
                     subItems[6].Text = signal.GetValueAsString(signal.MaxValue);
                     subItems[11].Text = signal.GetValueAsString(signal.AlarmLow);
@@ -104,21 +96,19 @@ namespace MonCtrlLib
         /// </summary>
         private void SetSignalColor()
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
             FillParametersBoxes();
-            if (M5kwR2JPqD.LabelY1 != null)
+            if (_model.LabelY1 != null)
             {
                 PrivateRepaint(true);
                 UpdateCursorLabels();
             }
-            VnowwtT27x.ListViewLegend.Invalidate();
-            VnowwtT27x.VertScaleLeft.Invalidate();
-            VnowwtT27x.ChartCtrl.Invalidate();
+            monitorControl.ListViewLegend.Invalidate();
+            monitorControl.VertScaleLeft.Invalidate();
+            monitorControl.ChartCtrl.Invalidate();
         }
-
-        private void eAwOrwFvVY() => SetSignalColor();
 
         /// <summary>
         /// Ids of the message windows of the minimum-value box.

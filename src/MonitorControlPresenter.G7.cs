@@ -28,11 +28,6 @@ namespace MonCtrlLib
 
         // Other names of existing methods.
         private int UpdateMonitorControl(IMonitorConfiguration configuration) => Load(configuration);
-        private MessageBoxResult yRmOMaSXZM(bool allowCancel) => AskToSaveMonitorData(allowCancel);
-        private void WbAOPIjTIq() => UpdateMonitorMode();
-        private void YDGOWDHGxR() => UpdateLineType();
-        private void vvZOvZGUo8() => UpdateLineWidth();
-        private void FdwOLyhk6K() => UpdateSignalsPenColor();
         private Color GetNewColor(int signalCount) => NextChannelColor(signalCount);
         private double GetValueAtPosition(double position) => TimeAtPosition(position);
 
@@ -67,22 +62,22 @@ namespace MonCtrlLib
         /// </summary>
         private void UpdateAxes()
         {
-            if (M5kwR2JPqD.AutoScale)
+            if (_model.AutoScale)
             {
                 UpdateActualRanges();
                 return;
             }
 
-            for (int n = 0; n < M5kwR2JPqD.Signals.Count; n++)
+            for (int n = 0; n < _model.Signals.Count; n++)
             {
-                M5kwR2JPqD.ActualMin[n] = M5kwR2JPqD.Signals[n].MinValue;
-                M5kwR2JPqD.ActualMax[n] = M5kwR2JPqD.Signals[n].MaxValue;
+                _model.ActualMin[n] = _model.Signals[n].MinValue;
+                _model.ActualMax[n] = _model.Signals[n].MaxValue;
             }
 
-            for (int i = 0; i < M5kwR2JPqD.ArithmeticSignals.Count; i++)
+            for (int i = 0; i < _model.ArithmeticSignals.Count; i++)
             {
-                M5kwR2JPqD.ActualMin[M5kwR2JPqD.Signals.Count + i] = M5kwR2JPqD.ArithmeticSignals[i].MinValue;
-                M5kwR2JPqD.ActualMax[M5kwR2JPqD.Signals.Count + i] = M5kwR2JPqD.ArithmeticSignals[i].MaxValue;
+                _model.ActualMin[_model.Signals.Count + i] = _model.ArithmeticSignals[i].MinValue;
+                _model.ActualMax[_model.Signals.Count + i] = _model.ArithmeticSignals[i].MaxValue;
             }
         }
 
@@ -120,15 +115,15 @@ namespace MonCtrlLib
         /// </summary>
         private void UpdateSignalsPenColor()
         {
-            if (VnowwtT27x == null)
+            if (monitorControl == null)
                 return;
 
-            if (penColorSignal != VnowwtT27x.comboSignal.SelectedIndex)
+            if (penColorSignal != monitorControl.comboSignal.SelectedIndex)
             {
-                penColorSignal = VnowwtT27x.comboSignal.SelectedIndex;
+                penColorSignal = monitorControl.comboSignal.SelectedIndex;
                 comboColor_update_text();
             }
-            VnowwtT27x.panelActiveSignal.Invalidate();
+            monitorControl.panelActiveSignal.Invalidate();
         }
 
         /// <summary>
@@ -136,10 +131,10 @@ namespace MonCtrlLib
         /// </summary>
         private void AdjustFont()
         {
-            if (VnowwtT27x == null || MonCtrlStyle == null)
+            if (monitorControl == null || MonCtrlStyle == null)
                 return;
 
-            VnowwtT27x.listViewLegend.Font = MonCtrlStyle.LegendTextFont;
+            monitorControl.listViewLegend.Font = MonCtrlStyle.LegendTextFont;
         }
 
         /// <summary>
@@ -153,7 +148,7 @@ namespace MonCtrlLib
         private void ReadyForDisplay()
         {
             FetchDataIntoDisplayBuffer(-1);
-            VnowwtT27x?.Invalidate(true);
+            monitorControl?.Invalidate(true);
         }
 
     }

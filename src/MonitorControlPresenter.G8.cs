@@ -44,55 +44,55 @@ namespace MonCtrlLib
         /// </summary>
         public void PaintTimer_Tick(object sender, EventArgs e)
         {
-            if (VnowwtT27x == null || hG8wK8s3FD)
+            if (monitorControl == null || _disposed)
                 return;
 
-            if (M5kwR2JPqD.AskedToSearch != 0)
+            if (_model.AskedToSearch != 0)
             {
-                bool backwards = M5kwR2JPqD.AskedToSearch == 2;
-                M5kwR2JPqD.AskedToSearch = 0;
+                bool backwards = _model.AskedToSearch == 2;
+                _model.AskedToSearch = 0;
                 SearchFromLevel(backwards);
             }
 
-            if (M5kwR2JPqD.DataLoggerData != null)
+            if (_model.DataLoggerData != null)
                 HandleDataloggerData();
 
             // the host reported a new size (HostSizeChanged): the layout follows once the size stays
-            if (M5kwR2JPqD.SizeChanging > 0 && --M5kwR2JPqD.SizeChanging == 0)
+            if (_model.SizeChanging > 0 && --_model.SizeChanging == 0)
             {
                 MonitorControl_Resize(this, EventArgs.Empty);
-                VnowwtT27x.Invalidate(true);
+                monitorControl.Invalidate(true);
             }
 
             // start at the start time, stop after the measurement duration; each condition then goes back to "by hand"
-            object settings = M5kwR2JPqD.MonitorSettings;
+            object settings = _model.MonitorSettings;
             if (MonitorStart(settings) == StartStopCondition.byTime && zeitVergleichen(DateTime.Now, MonitorStartTime(settings)))
             {
                 SetzeMonitoringCondition(settings, StartStopCondition.byHand);
                 toolboxButtonStartMonitor_Click(this, EventArgs.Empty);
             }
-            if (M5kwR2JPqD.MonitorState == MonitorState.running && MonitorKonfigStop(settings) == StartStopCondition.byTime
-                && zeitVergleichen(DateTime.Now, M5kwR2JPqD.StartTime.AddSeconds(MonitorKonfigMessdauerInSekunden(settings))))
+            if (_model.MonitorState == MonitorState.running && MonitorKonfigStop(settings) == StartStopCondition.byTime
+                && zeitVergleichen(DateTime.Now, _model.StartTime.AddSeconds(MonitorKonfigMessdauerInSekunden(settings))))
             {
                 SetzeMonitorCondition(settings, StartStopCondition.byHand);
                 toolboxButtonStopMonitor_Click(this, EventArgs.Empty);
             }
 
-            if (M5kwR2JPqD.MonitorState != MonitorState.running || M5kwR2JPqD.FreezeMonitor)
+            if (_model.MonitorState != MonitorState.running || _model.FreezeMonitor)
                 return;
 
-            if (M5kwR2JPqD.AutoScale)
+            if (_model.AutoScale)
                 UpdateActualRanges();
-            VnowwtT27x.ChartCtrl?.Invalidate();
-            VnowwtT27x.HorzScale?.Invalidate();
-            VnowwtT27x.VertScaleLeft?.Invalidate();
-            VnowwtT27x.VertScaleRight?.Invalidate();
+            monitorControl.ChartCtrl?.Invalidate();
+            monitorControl.HorzScale?.Invalidate();
+            monitorControl.VertScaleLeft?.Invalidate();
+            monitorControl.VertScaleRight?.Invalidate();
 
             // an open signal list follows the recording: filled again for each new sample
-            NumericSignalList list = M5kwR2JPqD.NumericSignals;
-            if (list != null && !list.IsDisposed && list.Visible && signalListCounter != M5kwR2JPqD.DisplayBufferFillIndex)
+            NumericSignalList list = _model.NumericSignals;
+            if (list != null && !list.IsDisposed && list.Visible && signalListCounter != _model.DisplayBufferFillIndex)
             {
-                signalListCounter = M5kwR2JPqD.DisplayBufferFillIndex;
+                signalListCounter = _model.DisplayBufferFillIndex;
                 refreshingSignalList = true;
                 try
                 {
@@ -116,23 +116,16 @@ namespace MonCtrlLib
 
         // Other names of existing methods.
         private bool SaveMonitorData(string fileName, int fileNumber, int fileSplitSize, int dataBufferLength) => SaveFile(fileName, fileNumber, fileSplitSize, dataBufferLength);
-        private bool P0eVDWeQiH(string fileName, int fileNumber, int fileSplitSize, int dataBufferLength) => SaveFile(fileName, fileNumber, fileSplitSize, dataBufferLength);
-        private bool TKFVcf59kF(string fileName) => LoadFile(fileName);
         private double PositionToTime(double position) => TimeAtPosition(position);
-        private double zrMV3oKqRp(int position) => TimeAtPosition(position);
         private IDialogAlignSignals GetAlignmentWindow() => AlignSignalsDialog;
-        private void jFKVoXc0vW() => AdjustFont();
-        private void rVEVJSnvAE() => ResetTraceBuffers();
-        private void dF5Os0bAk2() => ReadyForDisplay();
 
         /// <summary>
         /// Index of the sample under the left cursor: its time over the sample interval.
         /// </summary>
         private int GetCursorSample()
         {
-            return (int)(1e+06 * TimeAtPosition(DcVOSxvlrZ()) / M5kwR2JPqD.MonitorSettings.SampleInterval);
+            return (int)(1e+06 * TimeAtPosition(GetLeftCursorPosition()) / _model.MonitorSettings.SampleInterval);
         }
-
 
     }
 

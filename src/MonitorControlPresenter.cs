@@ -54,33 +54,33 @@ namespace MonCtrlLib
 
 		#region IOC Delegates
 
-        private Func<bool, IDialogExportGraph> vhiwNyEpP7 = b => new DialogExportGraph(b);
+        private Func<bool, IDialogExportGraph> _createDialogExportGraph = b => new DialogExportGraph(b);
 
-        private Func<IMonitorControl, int, IDialogSignalMask> OXiwnVWXw3 =
+        private Func<IMonitorControl, int, IDialogSignalMask> _createDialogSignalMask =
                         (p, m) => new DialogSignalMask(p, m);
 
-        private Func<IDialogSelecetDrive> EUmwxXAuVN = () => new DialogSelecetDrive();
+        private Func<IDialogSelecetDrive> _createDialogSelecetDrive = () => new DialogSelecetDrive();
 
-        private Func<IDlgWait> TtcwhkELZx = () => new DlgWait();
+        private Func<IDlgWait> _createDialogWait = () => new DlgWait();
 
-        private Func<IMonitorControl, IDialogAlignSignals> eKXw47Shvc =
+        private Func<IMonitorControl, IDialogAlignSignals> _createDialogAlignSignals =
                         (p) => new DialogAlignSignals(p);
 
-        private Func<IMonitorControl, IDialogSearchData> kIywjcvyIM = 
+        private Func<IMonitorControl, IDialogSearchData> _createDialogSearchData = 
                         (p) => new DialogSearchData(p);
 
         private Func<IMonitorControl, IMessageWindowService,
-                    IDialogArithmeticSignals> UiOwbdr38v =
+                    IDialogArithmeticSignals> _createDialogArithmeticSignals =
                         (p, m) => new DialogArithmeticSignals(p, m);
 
-        private Func<IMessageWindowService, IDialogMonitorSettings> sgew5BalV6 = 
+        private Func<IMessageWindowService, IDialogMonitorSettings> _createDialogMonitorSettings = 
                          (m) => new DialogMonitorSettings(m);
 
-        private Func<IDialogChartSetting> crmwZo6NO4 = () => new DialogChartSetting();
+        private Func<IDialogChartSetting> _createDialogChartSettings = () => new DialogChartSetting();
 
-        private Func<IMessageWindowService, IDialogWait> kxxwuVJ4lT = (m) => new DialogWait(m);
+        private Func<IMessageWindowService, IDialogWait> _createWaitDialog = (m) => new DialogWait(m);
 
-        private Func<IMessageWindowService, IDialogZoom> l2Yw0iw102 = (m) => new DialogZoom(m);
+        private Func<IMessageWindowService, IDialogZoom> _createDialogZoom = (m) => new DialogZoom(m);
 
 
         #endregion
