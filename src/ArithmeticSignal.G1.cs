@@ -6,13 +6,9 @@ namespace MonCtrlLib
 {
 	public partial interface IArithmeticSignal
 	{
-		IChartPen Pen { get; set; }
-		ArithmeticOprator Operator { get; set; }
 	}
 
 	internal partial class ArithmeticSignal
 	{
-		public IChartPen Pen { get => SignalPen; set => SignalPen = value; }
-		public ArithmeticOprator Operator { get => ArithmeticOper; set => ArithmeticOper = value; }
 	}
 }

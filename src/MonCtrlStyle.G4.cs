@@ -8,17 +8,9 @@ namespace MonCtrlLib
 {
     public partial interface IMonCtrlStyle
     {
-        /// <summary>Font of the time scale (TimeScaleFont).</summary>
-        Font TextFont { get; }
-
-        /// <summary>Font of the Y scales (YScaleFont).</summary>
-        Font DisplayFont { get; }
     }
 
     internal partial class MonCtrlStyle
     {
-        Font IMonCtrlStyle.TextFont => TimeScaleFont;
-
-        Font IMonCtrlStyle.DisplayFont => YScaleFont;
     }
 }

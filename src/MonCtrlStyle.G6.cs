@@ -9,16 +9,9 @@ namespace MonCtrlLib
 {
 	public partial interface IMonCtrlStyle
 	{
-		Color ForeColor { get; }
-		Color BackColor { get; }
 	}
 
 	internal partial class MonCtrlStyle
 	{
-		[Browsable(false)]
-		public Color ForeColor => LegendTextColor;
-
-		[Browsable(false)]
-		public Color BackColor => LegendBackGroundColor;
 	}
 }

@@ -7,12 +7,6 @@ namespace MonCtrlLib
 {
 	public partial class MonitorControl
 	{
-		internal ListView lvLegend => listViewLegend;
-		internal ToolboxButton ShowValuesButton => toolboxButtonShowValues;
-		internal ToolboxButton MonitorConfigurationButton => toolboxButtonMonitorConfiguration;
-		internal ToolboxButton StartButton => toolboxButtonStartMonitor;
-		internal ToolboxButton PauseButton => toolboxButtonPauseMonitor;
-		internal ToolboxButton StopButton => toolboxButtonStopMonitor;
 		/// <summary>
 		/// The add button of another version (it adds the signal picked in a drive's signal combo);
 		/// this control has none: the Add Signal button asks the host's LaunchDialog instead.

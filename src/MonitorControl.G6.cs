@@ -9,19 +9,5 @@ namespace MonCtrlLib
 	public partial class MonitorControl
 	{
 		// In-place edit boxes of the legend columns 5, 6, 11 and 12.
-		internal TextBox TextBoxColumn5 => textBoxMinValue;
-		internal TextBox TextBoxColumn6 => textBoxMaxValue;
-		internal TextBox TextBoxColumn11 => textBoxAlarmLow;
-		internal TextBox TextBoxColumn12 => textBoxAlarmHigh;
-		internal TextBox Column5Control => textBoxMinValue;
-		internal TextBox Column6Control => textBoxMaxValue;
-		internal TextBox Column11Control => textBoxAlarmLow;
-		internal TextBox Column12Control => textBoxAlarmHigh;
-		internal TextBox TextBoxLowAlarmValue => textBoxAlarmLow;
-		internal TextBox TextBoxHighAlarmValue => textBoxAlarmHigh;
-
-		internal ListView ListLegend => listViewLegend;
-		internal ListView LegendPanel => listViewLegend;
-		internal PictureBox CursorPanel => cursorCtrl;
 	}
 }

@@ -8,7 +8,5 @@ namespace MonCtrlLib
 {
 	public partial class MonitorControl
 	{
-		/// <summary>The time scroll bar of the chart (hScrollBar).</summary>
-		internal HScrollBar ScrollBar => hScrollBar;
 	}
 }

@@ -7,20 +7,9 @@ namespace MonCtrlLib
 {
     public partial interface IMonitorControlModel
     {
-        List<ISignal> SelectedSignals { get; }
-        IMonitorSetting TriggerSettings { get; }
-        bool SuppressKeyPress { get; set; }
     }
 
     public partial class MonitorControlModel
     {
-        /// <summary>The signals chosen for monitoring.</summary>
-        public List<ISignal> SelectedSignals => Signals;
-
-        /// <summary>The start / stop conditions live in the monitor settings.</summary>
-        public IMonitorSetting TriggerSettings => MonitorSettings;
-
-        /// <summary>Set by a key-down that the key-press handler is to swallow.</summary>
-        public bool SuppressKeyPress { get => NonNumberEntered; set => NonNumberEntered = value; }
     }
 }

@@ -52,20 +52,20 @@ namespace MonCtrlLib
 
             _model.NameOfFileToConvert = fileName;
             _model.NameOfConvertedFile = targetFolder;
-            GetProgressWindow().IsIndeterminate = true;
-            GetProgressWindow().Message = Constants.ConvertingData;
-            GetProgressWindow().Run(new ThreadStart(FileConvertingThread));
-            if (GetProgressWindow().IsCancelled)
+            GetFileWorker().IsIndeterminate = true;
+            GetFileWorker().Message = Constants.ConvertingData;
+            GetFileWorker().Run(new ThreadStart(FileConvertingThread));
+            if (GetFileWorker().IsCancelled)
             {
                 return false;
             }
 
-            if (_model.ConvertingException != null)
+            if (_model.FileConvertingException != null)
             {
-                _logger.Info(Constants.ConvertingFailedMessage + Constants.CollonColonExpression + _model.ConvertingException?.Message);
+                _logger.Info(Constants.ConvertingFailedMessage + Constants.CollonColonExpression + _model.FileConvertingException?.Message);
                 _messageWindowService.ShowDialog(DialogType.Error,
                     new DialogConfiguration(Constants.ConvertingFailedMessage + Constants.DoubleNewLineExpression +
-                    Constants.ErrorDetailExpression + Constants.CollonColonExpression + _model.ConvertingException.Message,
+                    Constants.ErrorDetailExpression + Constants.CollonColonExpression + _model.FileConvertingException.Message,
                     Constants.ErrorCaption, new Guid(Constants.ConvertingFailedDialogGuid), MessageBoxButton.OK));
                 return false;
             }
@@ -87,23 +87,23 @@ namespace MonCtrlLib
         {
             get
             {
-                if (_model.LoadedNumberofSignals < 0d)
+                if (_model.CursorLeftPercent < 0d)
                 {
                     return -1;
                 }
-                if (_model.LoadedNumberofSignals > 100d)
+                if (_model.CursorLeftPercent > 100d)
                 {
                     if (monitorControl == null)
                     {
                         return -1;
                     }
-                    return monitorControl.PlotPanel.Width + 1;
+                    return monitorControl.ChartCtrl.Width + 1;
                 }
                 if (monitorControl == null)
                 {
                     return -1;
                 }
-                return (int)(_model.LoadedNumberofSignals * (monitorControl.PlotPanel.Width / 100d));
+                return (int)(_model.CursorLeftPercent * (monitorControl.ChartCtrl.Width / 100d));
             }
             set
             {
@@ -111,7 +111,7 @@ namespace MonCtrlLib
                 {
                     return;
                 }
-                _model.LoadedNumberofSignals = 100d * value / monitorControl.PlotPanel.Width;
+                _model.CursorLeftPercent = 100d * value / monitorControl.ChartCtrl.Width;
             }
         }
 
@@ -119,23 +119,23 @@ namespace MonCtrlLib
         {
             get
             {
-                if (_model.DownsampledNumberofSignals < 0d)
+                if (_model.CursorRightPercent < 0d)
                 {
                     return -1;
                 }
-                if (_model.DownsampledNumberofSignals > 100d)
+                if (_model.CursorRightPercent > 100d)
                 {
                     if (monitorControl == null)
                     {
                         return -1;
                     }
-                    return monitorControl.PlotPanel.Width + 1;
+                    return monitorControl.ChartCtrl.Width + 1;
                 }
                 if (monitorControl == null)
                 {
                     return -1;
                 }
-                return (int)(_model.DownsampledNumberofSignals * (monitorControl.PlotPanel.Width / 100d));
+                return (int)(_model.CursorRightPercent * (monitorControl.ChartCtrl.Width / 100d));
             }
             set
             {
@@ -143,7 +143,7 @@ namespace MonCtrlLib
                 {
                     return;
                 }
-                _model.DownsampledNumberofSignals = 100d * value / monitorControl.PlotPanel.Width;
+                _model.CursorRightPercent = 100d * value / monitorControl.ChartCtrl.Width;
             }
         }
 
@@ -191,10 +191,10 @@ namespace MonCtrlLib
                 text += Constants.CloseBracket;
             }
 
-            if (text != monitorControl.FileNameLabel.Text)
+            if (text != monitorControl.LabelTitle.Text)
             {
-                monitorControl.FileNameLabel.Text = text;
-                monitorControl.FileNameLabel.Refresh();
+                monitorControl.LabelTitle.Text = text;
+                monitorControl.LabelTitle.Refresh();
             }
         }
 
@@ -233,15 +233,15 @@ namespace MonCtrlLib
         {
             get
             {
-                if (_model.HandCursor == null)
+                if (_model.PanCursor == null)
                 {
                     // the pan cursor of the resources
                     {
-                        _model.HandCursor = Properties.Resources.cursor_pan;
+                        _model.PanCursor = Properties.Resources.cursor_pan;
                     }
                 }
 
-                return _model.HandCursor;
+                return _model.PanCursor;
             }
         }
     }

@@ -74,111 +74,111 @@ namespace MonCtrlLib
             monitorControl.vScrollBar.Value = 0;
 
             // 布置数据显示空间
-            _model.PC_list_checkBox = new CheckBox[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_selectBox = new CheckBox[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_channelNumber = new Label[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_signalName = new Label[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_value = new Label[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_unit = new Label[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_format = new Label[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_maxValue = new Label[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_minValue = new Label[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_height = new double[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_change = new double[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_rate = new double[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_average = new double[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_checkBox = new CheckBox[_model.CURRENT_CHANNEL_NUMBER];
-            _model.PC_list_selectBox = new CheckBox[_model.CURRENT_CHANNEL_NUMBER];
+            _model.CheckBoxShowSignal = new CheckBox[_model.MaxNumberOfSignals];
+            _model.CheckBoxScaleValue = new CheckBox[_model.MaxNumberOfSignals];
+            _model.LabelY1 = new Label[_model.MaxNumberOfSignals];
+            _model.LabelY2 = new Label[_model.MaxNumberOfSignals];
+            _model.LabelY2Y1 = new Label[_model.MaxNumberOfSignals];
+            _model.LabelX2X1 = new Label[_model.MaxNumberOfSignals];
+            _model.LabelAvg = new Label[_model.MaxNumberOfSignals];
+            _model.LabelMax = new Label[_model.MaxNumberOfSignals];
+            _model.LabelMin = new Label[_model.MaxNumberOfSignals];
+            _model.ActualMin = new double[_model.MaxNumberOfSignals];
+            _model.ActualMax = new double[_model.MaxNumberOfSignals];
+            _model.SignalMin = new double[_model.MaxNumberOfSignals];
+            _model.SignalMax = new double[_model.MaxNumberOfSignals];
+            _model.CheckBoxShowSignal = new CheckBox[_model.MaxNumberOfSignals];
+            _model.CheckBoxScaleValue = new CheckBox[_model.MaxNumberOfSignals];
 
             // 数据列表的行内容
-            for (i = 0; i < _model.CURRENT_CHANNEL_NUMBER; i++)
+            for (i = 0; i < _model.MaxNumberOfSignals; i++)
             {
-                _model.PC_list_checkBox[i] = new CheckBox
+                _model.CheckBoxShowSignal[i] = new CheckBox
                 {
                     Text = (i + 1).ToString()
                 };
-                _model.PC_list_checkBox[i].Top = -30;
-                _model.PC_list_checkBox[i].Left = 14;
-                _model.PC_list_checkBox[i].Height = 14;
-                _model.PC_list_checkBox[i].Checked = true;
-                _model.PC_list_checkBox[i].Parent = monitorControl.panelChannels;
-                _model.PC_list_checkBox[i].CheckedChanged += checkBoxSignal_CheckedChanged;
-                _model.PC_list_checkBox[i].AutoSize = true;
+                _model.CheckBoxShowSignal[i].Top = -30;
+                _model.CheckBoxShowSignal[i].Left = 14;
+                _model.CheckBoxShowSignal[i].Height = 14;
+                _model.CheckBoxShowSignal[i].Checked = true;
+                _model.CheckBoxShowSignal[i].Parent = monitorControl.ListViewLegend;
+                _model.CheckBoxShowSignal[i].CheckedChanged += checkBoxSignal_CheckedChanged;
+                _model.CheckBoxShowSignal[i].AutoSize = true;
 
-                _model.PC_list_selectBox[i] = new CheckBox
+                _model.CheckBoxScaleValue[i] = new CheckBox
                 {
                     Text = (i + 1).ToString()
                 };
-                _model.PC_list_selectBox[i].Top = -30;
-                _model.PC_list_selectBox[i].Left = 14;
-                _model.PC_list_selectBox[i].Height = 14;
-                _model.PC_list_selectBox[i].Checked = true;
-                _model.PC_list_selectBox[i].Parent = monitorControl.panelChannels;
-                _model.PC_list_selectBox[i].CheckedChanged += control_Changed;
-                _model.PC_list_selectBox[i].AutoSize = true;
+                _model.CheckBoxScaleValue[i].Top = -30;
+                _model.CheckBoxScaleValue[i].Left = 14;
+                _model.CheckBoxScaleValue[i].Height = 14;
+                _model.CheckBoxScaleValue[i].Checked = true;
+                _model.CheckBoxScaleValue[i].Parent = monitorControl.ListViewLegend;
+                _model.CheckBoxScaleValue[i].CheckedChanged += control_Changed;
+                _model.CheckBoxScaleValue[i].AutoSize = true;
 
-                _model.PC_list_channelNumber[i] = new Label
+                _model.LabelY1[i] = new Label
                 {
-                    Parent = monitorControl.panelChannels,
+                    Parent = monitorControl.ListViewLegend,
                     TextAlign = ContentAlignment.MiddleCenter
                 };
-                _model.PC_list_channelNumber[i].MouseDown += ChannelLabel_MouseDown;
+                _model.LabelY1[i].MouseDown += listViewLegend_MouseDown;
 
-                _model.PC_list_signalName[i] = new Label
+                _model.LabelY2[i] = new Label
                 {
-                    Parent = monitorControl.panelChannels,
+                    Parent = monitorControl.ListViewLegend,
                     TextAlign = ContentAlignment.MiddleCenter
                 };
-                _model.PC_list_signalName[i].MouseDown += ChannelLabel_MouseDown;
+                _model.LabelY2[i].MouseDown += listViewLegend_MouseDown;
 
-                _model.PC_list_value[i] = new Label
+                _model.LabelY2Y1[i] = new Label
                 {
-                    Parent = monitorControl.panelChannels,
+                    Parent = monitorControl.ListViewLegend,
                     TextAlign = ContentAlignment.MiddleCenter
                 };
-                _model.PC_list_value[i].MouseDown += ChannelLabel_MouseDown;
+                _model.LabelY2Y1[i].MouseDown += listViewLegend_MouseDown;
 
-                _model.PC_list_unit[i] = new Label
+                _model.LabelX2X1[i] = new Label
                 {
-                    Parent = monitorControl.panelChannels,
+                    Parent = monitorControl.ListViewLegend,
                     TextAlign = ContentAlignment.MiddleCenter
                 };
-                _model.PC_list_unit[i].MouseDown += ChannelLabel_MouseDown;
+                _model.LabelX2X1[i].MouseDown += listViewLegend_MouseDown;
 
-                _model.PC_list_format[i] = new Label
+                _model.LabelAvg[i] = new Label
                 {
-                    Parent = monitorControl.panelStatistic,
+                    Parent = monitorControl.VertScaleRight,
                     TextAlign = ContentAlignment.MiddleLeft
                 };
 
-                _model.PC_list_maxValue[i] = new Label
+                _model.LabelMax[i] = new Label
                 {
-                    Parent = monitorControl.panelStatistic,
+                    Parent = monitorControl.VertScaleRight,
                     TextAlign = ContentAlignment.MiddleLeft
                 };
 
-                _model.PC_list_minValue[i] = new Label
+                _model.LabelMin[i] = new Label
                 {
-                    Parent = monitorControl.panelStatistic,
+                    Parent = monitorControl.VertScaleRight,
                     TextAlign = ContentAlignment.MiddleLeft
                 };
 
-                _model.PC_list_height[i] = 0d;
-                _model.PC_list_change[i] = 0d;
-                _model.PC_list_height[i] = 0d;
-                _model.PC_list_change[i] = 0d;
-                _model.PC_list_rate[i] = 0d;
-                _model.PC_list_average[i] = 0d;
-                _model.PC_list_rate[i] = 0d;
-                _model.PC_list_average[i] = 0d;
+                _model.ActualMin[i] = 0d;
+                _model.ActualMax[i] = 0d;
+                _model.ActualMin[i] = 0d;
+                _model.ActualMax[i] = 0d;
+                _model.SignalMin[i] = 0d;
+                _model.SignalMax[i] = 0d;
+                _model.SignalMin[i] = 0d;
+                _model.SignalMax[i] = 0d;
             }
 
             monitorControl.checkBoxSignalVisible.Checked = true;
 
-            _model.TitleLabel.BackColor = Color.Transparent;
-            _model.TitleLabel.Font = new Font("", 10f, FontStyle.Bold);
-            _model.TitleLabel.TextAlign = ContentAlignment.MiddleLeft;
-            _model.TitleLabel.BringToFront();
+            _model.MessageLabel.BackColor = Color.Transparent;
+            _model.MessageLabel.Font = new Font("", 10f, FontStyle.Bold);
+            _model.MessageLabel.TextAlign = ContentAlignment.MiddleLeft;
+            _model.MessageLabel.BringToFront();
 
             fill_combo_line_style();
             fill_combo_line_width();

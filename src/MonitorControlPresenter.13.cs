@@ -65,14 +65,14 @@ namespace MonCtrlLib
         return;
       }
 
-      if (_model.BackgroundBrush == null)
+      if (_model.MonitorBackBrush == null)
       {
-        _model.BackgroundBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
+        _model.MonitorBackBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
       }
 
       e.Graphics.FillRectangle
       (
-        _model.BackgroundBrush,
+        _model.MonitorBackBrush,
         0,
         0,
         monitorControl.Width,

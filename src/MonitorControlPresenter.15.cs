@@ -34,13 +34,13 @@ namespace MonCtrlLib
       if (monitorControl == null)
         return 1;
 
-      return 1e6 * MonCtrlStyle.TimeScaleLength / (_model.Acquisition.SampleInterval *
-        ZoomDialog.ZoomFactorX * monitorControl.ClientArea.Width);
+      return 1e6 * MonCtrlStyle.TimeScaleLength / (_model.MonitorSettings.SampleInterval *
+        ZoomDialog.ZoomFactorX * monitorControl.ChartCtrl.Width);
     }
 
     private double StepSizeOversampling()
     {
-      return 1e6 * MonCtrlStyle.TimeScaleLength / (_model.Acquisition.SampleInterval *
+      return 1e6 * MonCtrlStyle.TimeScaleLength / (_model.MonitorSettings.SampleInterval *
         ZoomDialog.ZoomFactorX);
     }
 
@@ -60,7 +60,7 @@ namespace MonCtrlLib
       if (_model.Signals.Count == 0)
         return 0;
 
-      o = ZoomDialog.ZoomFactorY * monitorControl.ClientArea.Height;
+      o = ZoomDialog.ZoomFactorY * monitorControl.ChartCtrl.Height;
       s = ActualMax[c] - ActualMin[c];
       x = monitorControl.VScrollBar.Value;
       y = ActualMin[c];
@@ -79,8 +79,8 @@ namespace MonCtrlLib
           y = bottom;
       }
 
-      return y + (max - y) * (monitorControl.ClientArea.Height - e) /
-        monitorControl.ClientArea.Height;
+      return y + (max - y) * (monitorControl.ChartCtrl.Height - e) /
+        monitorControl.ChartCtrl.Height;
     }
 
     private double TimeAtPositionFloor(double c)
@@ -90,17 +90,17 @@ namespace MonCtrlLib
 
       e = TimeAtPosition(c);
 
-      if (_model.Acquisition.SampleInterval % 1000000 == 0)
+      if (_model.MonitorSettings.SampleInterval % 1000000 == 0)
         o = 0;
-      else if (_model.Acquisition.SampleInterval % 100000 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 100000 == 0)
         o = 10;
-      else if (_model.Acquisition.SampleInterval % 10000 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 10000 == 0)
         o = 100;
-      else if (_model.Acquisition.SampleInterval % 1000 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 1000 == 0)
         o = 1000;
-      else if (_model.Acquisition.SampleInterval % 100 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 100 == 0)
         o = 10000;
-      else if (_model.Acquisition.SampleInterval % 10 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 10 == 0)
         o = 100000;
       else
         o = 1000000;
@@ -123,17 +123,17 @@ namespace MonCtrlLib
 
       e = TimeAtPosition(c);
 
-      if (_model.Acquisition.SampleInterval % 1000000 == 0)
+      if (_model.MonitorSettings.SampleInterval % 1000000 == 0)
         o = 0;
-      else if (_model.Acquisition.SampleInterval % 100000 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 100000 == 0)
         o = 10;
-      else if (_model.Acquisition.SampleInterval % 10000 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 10000 == 0)
         o = 100;
-      else if (_model.Acquisition.SampleInterval % 1000 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 1000 == 0)
         o = 1000;
-      else if (_model.Acquisition.SampleInterval % 100 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 100 == 0)
         o = 10000;
-      else if (_model.Acquisition.SampleInterval % 10 == 0)
+      else if (_model.MonitorSettings.SampleInterval % 10 == 0)
         o = 100000;
       else
         o = 1000000;
@@ -168,9 +168,9 @@ namespace MonCtrlLib
       s = GetTotalNumberOfSamples();
       x = MonCtrlStyle.TimeScaleLength;
 
-      return _model.Acquisition.SampleInterval * (s - 1 - e) / o -
-        (monitorControl.ClientArea.Width - c) * x /
-        (monitorControl.ClientArea.Width * ZoomDialog.ZoomFactorX);
+      return _model.MonitorSettings.SampleInterval * (s - 1 - e) / o -
+        (monitorControl.ChartCtrl.Width - c) * x /
+        (monitorControl.ChartCtrl.Width * ZoomDialog.ZoomFactorX);
     }
 
     private void UpdateActualRanges()
@@ -180,15 +180,15 @@ namespace MonCtrlLib
 
       for (c = 0; c < _model.MaxNumberOfSignals && c < _model.Signals.Count; c++)
       {
-        if (_model.MeasuredMin[c] > _model.MeasuredMax[c])
+        if (_model.SignalMin[c] > _model.SignalMax[c])
           UpdateMeasuredRange(c);
 
-        if (_model.MeasuredMin[c] > _model.MeasuredMax[c])
+        if (_model.SignalMin[c] > _model.SignalMax[c])
           continue;
 
-        e = _model.MeasuredMax[c] - _model.MeasuredMin[c];
-        ActualMin[c] = _model.MeasuredMin[c] - 0.01 * e;
-        ActualMax[c] = _model.MeasuredMax[c] + 0.01 * e;
+        e = _model.SignalMax[c] - _model.SignalMin[c];
+        ActualMin[c] = _model.SignalMin[c] - 0.01 * e;
+        ActualMax[c] = _model.SignalMax[c] + 0.01 * e;
 
         e = ActualMax[c] - ActualMin[c];
 
@@ -208,8 +208,8 @@ namespace MonCtrlLib
       if (_model.DisplayBufferDataCounter == 0)
         return;
 
-      _model.MeasuredMin[c] = 9.99999e9;
-      _model.MeasuredMax[c] = -9.99999e9;
+      _model.SignalMin[c] = 9.99999e9;
+      _model.SignalMax[c] = -9.99999e9;
 
       o = _model.DisplayBufferFillIndex - 1;
       e = _model.DisplayBufferDataCounter;
@@ -219,11 +219,11 @@ namespace MonCtrlLib
         if (o < 0)
           o = _model.DisplayBufferLen - 1;
 
-        if (_model.Buffer[c, o] > _model.MeasuredMax[c])
-          _model.MeasuredMax[c] = _model.Buffer[c, o];
+        if (_model.DisplayBuffer[c, o] > _model.SignalMax[c])
+          _model.SignalMax[c] = _model.DisplayBuffer[c, o];
 
-        if (_model.Buffer[c, o] < _model.MeasuredMin[c])
-          _model.MeasuredMin[c] = _model.Buffer[c, o];
+        if (_model.DisplayBuffer[c, o] < _model.SignalMin[c])
+          _model.SignalMin[c] = _model.DisplayBuffer[c, o];
 
         o--;
         e--;
@@ -284,7 +284,7 @@ namespace MonCtrlLib
       int e;
 
       for (e = 0; e < _model.Signals.Count; e++)
-        if (_model.Signals[e].Pen.Color == c)
+        if (_model.Signals[e].SignalPen.Color == c)
           return true;
 
       return false;

@@ -44,9 +44,9 @@ namespace MonCtrlLib
             PerformanceMeasure performanceMeasure = new PerformanceMeasure();
             int msInterval = _model.MonitorSettings.SampleInterval;
             long Querycounter = 0;
-            cmdLineup = new ushort[_model.MaxSignals];
-            uint[] rawData = new uint[_model.MaxSignals];
-            double[] rSignalData = new double[_model.MaxSignals];
+            cmdLineup = new ushort[_model.MaxNumberOfSignals];
+            uint[] rawData = new uint[_model.MaxNumberOfSignals];
+            double[] rSignalData = new double[_model.MaxNumberOfSignals];
 
             #endregion
 
@@ -223,7 +223,7 @@ namespace MonCtrlLib
                         // Signals of the same group are read with one request
                         while (!allItemsRead)
                         {
-                            for (int i = 0; i < _model.MaxSignals; i++)
+                            for (int i = 0; i < _model.MaxNumberOfSignals; i++)
                             {
                                 cmdLineup[i] = 0;
                             }

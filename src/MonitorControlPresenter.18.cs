@@ -14,7 +14,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (this._disposed || this._model.IsBusy)
+            if (this._disposed || this._model.IsLocked)
             {
                 return;
             }
@@ -25,8 +25,8 @@ namespace MonCtrlLib
             }
 
             this.FetchDataIntoDisplayBuffer(-1);
-            this.monitorControl.ChartControl.Refresh();
-            this.monitorControl.ScaleControl.Refresh();
+            this.monitorControl.ChartCtrl.Refresh();
+            this.monitorControl.VertScaleLeft.Refresh();
         }
 
         public void hScrollBar_ValueChanged(object sender, EventArgs e)
@@ -36,14 +36,14 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (this._disposed || this._model.IsBusy)
+            if (this._disposed || this._model.IsLocked)
             {
                 return;
             }
 
             if (this.monitorControl.HScrollBar.Value == 0)
             {
-                this._model.FineScrollX = 0.0;
+                this._model.MouseDragX = 0.0;
                 if (this._model.MonitorState == MonitorState.paused)
                 {
                     this._model.MonitorState = MonitorState.running;
@@ -55,7 +55,7 @@ namespace MonCtrlLib
             }
 
             this.FetchDataIntoDisplayBuffer(-1);
-            this.monitorControl.ChartControl.Refresh();
+            this.monitorControl.ChartCtrl.Refresh();
             this.monitorControl.HorzScale.Refresh();
         }
 
@@ -66,13 +66,13 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (this._disposed || this._model.IsBusy)
+            if (this._disposed || this._model.IsLocked)
             {
                 return;
             }
 
-            this.monitorControl.ChartControl.Refresh();
-            this.monitorControl.ScaleControl.Refresh();
+            this.monitorControl.ChartCtrl.Refresh();
+            this.monitorControl.VertScaleLeft.Refresh();
             this.monitorControl.VertScaleRight.Refresh();
         }
 
@@ -83,31 +83,31 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (this._disposed || this._model.IsBusy)
+            if (this._disposed || this._model.IsLocked)
             {
                 return;
             }
 
-            var chart = this.monitorControl.ChartControl;
+            var chart = this.monitorControl.ChartCtrl;
             var vScrollBar = this.monitorControl.VScrollBar;
 
-            if (this._model.LastChartHeight == 0)
+            if (this._model.OldHeight == 0)
             {
-                this._model.LastChartHeight = chart.Height;
+                this._model.OldHeight = chart.Height;
             }
 
-            if (this._model.LastChartHeight == chart.Height)
+            if (this._model.OldHeight == chart.Height)
             {
                 return;
             }
 
-            int maximum = chart.Height * vScrollBar.Maximum / this._model.LastChartHeight;
-            int value = chart.Height * vScrollBar.Value / this._model.LastChartHeight;
+            int maximum = chart.Height * vScrollBar.Maximum / this._model.OldHeight;
+            int value = chart.Height * vScrollBar.Value / this._model.OldHeight;
             vScrollBar.Value = 0;
             vScrollBar.Maximum = maximum;
             vScrollBar.Value = value;
             chart.Refresh();
-            this._model.LastChartHeight = chart.Height;
+            this._model.OldHeight = chart.Height;
         }
 
         public void chartCtrl_MouseDown(object sender, MouseEventArgs e)
@@ -117,7 +117,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (this._disposed || this._model.IsBusy)
+            if (this._disposed || this._model.IsLocked)
             {
                 return;
             }
@@ -129,21 +129,21 @@ namespace MonCtrlLib
 
             if (e.Button == MouseButtons.Left && this._model.Signals.Count > 0)
             {
-                this._model.SelectionStart = e.Location;
-                this._model.SelectionEnd = this._model.NoSelectionPoint;
-                this._model.LastSelectionEnd = this._model.NoSelectionPoint;
+                this._model.PointZoomStart = e.Location;
+                this._model.PointZooming = this._model.PointNoZooming;
+                this._model.PointZoomEnd = this._model.PointNoZooming;
             }
 
             if (e.Button == MouseButtons.Right && this.monitorControl.HScrollBar.Enabled)
             {
-                this._model.DragStart = e.Location;
-                this._model.DragCurrent = this._model.NoDragPoint;
-                this._model.DragOffsetX = 0.0;
-                this._model.DragOffsetY = 0.0;
-                this.monitorControl.ChartControl.Cursor = this._model.PanCursor;
+                this._model.PointMovingStart = e.Location;
+                this._model.PointMovingEnd = this._model.PointNoMoving;
+                this._model.MovePositionX = 0.0;
+                this._model.MovePositionY = 0.0;
+                this.monitorControl.ChartCtrl.Cursor = this._model.PanCursor;
             }
 
-            this.monitorControl.ChartControl.Focus();
+            this.monitorControl.ChartCtrl.Focus();
         }
 
         public void chartCtrl_MouseMove(object sender, MouseEventArgs e)
@@ -153,7 +153,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (this._disposed || this._model.IsBusy)
+            if (this._disposed || this._model.IsLocked)
             {
                 return;
             }
@@ -163,25 +163,25 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (e.Button == MouseButtons.Left && this._model.SelectionStart != this._model.NoSelectionPoint)
+            if (e.Button == MouseButtons.Left && this._model.PointZoomStart != this._model.PointNoZooming)
             {
-                this._model.SelectionEnd = e.Location;
-                this.monitorControl.ChartControl.Refresh();
-                this.monitorControl.ScaleControl.Refresh();
+                this._model.PointZooming = e.Location;
+                this.monitorControl.ChartCtrl.Refresh();
+                this.monitorControl.VertScaleLeft.Refresh();
             }
 
-            if (e.Button == MouseButtons.Right && this._model.DragStart != this._model.NoDragPoint)
+            if (e.Button == MouseButtons.Right && this._model.PointMovingStart != this._model.PointNoMoving)
             {
-                var chart = this.monitorControl.ChartControl;
+                var chart = this.monitorControl.ChartCtrl;
                 var hScrollBar = this.monitorControl.HScrollBar;
                 var vScrollBar = this.monitorControl.VScrollBar;
 
-                this._model.DragCurrent = e.Location;
-                double unitsPerPixel = this.GetScrollUnitsPerPixel();
+                this._model.PointMovingEnd = e.Location;
+                double unitsPerPixel = this.StepSize();
 
-                this._model.DragOffsetX = this._model.DragOffsetX + hScrollBar.Value + unitsPerPixel * (this._model.DragCurrent.X - this._model.DragStart.X);
-                int newHorizontalValue = (int)this._model.DragOffsetX;
-                this._model.DragOffsetX -= newHorizontalValue;
+                this._model.MovePositionX = this._model.MovePositionX + hScrollBar.Value + unitsPerPixel * (this._model.PointMovingEnd.X - this._model.PointMovingStart.X);
+                int newHorizontalValue = (int)this._model.MovePositionX;
+                this._model.MovePositionX -= newHorizontalValue;
                 if (newHorizontalValue < 0)
                 {
                     newHorizontalValue = 0;
@@ -194,46 +194,46 @@ namespace MonCtrlLib
 
                 int oldHorizontalValue = hScrollBar.Value;
                 hScrollBar.Value = newHorizontalValue;
-                this._model.FineScrollX = this._model.FineScrollX + this._model.DragStart.X - this._model.DragCurrent.X;
+                this._model.MouseDragX = this._model.MouseDragX + this._model.PointMovingStart.X - this._model.PointMovingEnd.X;
 
                 while (oldHorizontalValue > newHorizontalValue)
                 {
-                    this._model.FineScrollX -= 1.0 / unitsPerPixel;
+                    this._model.MouseDragX -= 1.0 / unitsPerPixel;
                     --oldHorizontalValue;
                 }
 
                 while (oldHorizontalValue < newHorizontalValue)
                 {
-                    this._model.FineScrollX += 1.0 / unitsPerPixel;
+                    this._model.MouseDragX += 1.0 / unitsPerPixel;
                     ++oldHorizontalValue;
                 }
 
-                while (this._model.FineScrollX > 1.0 / unitsPerPixel)
+                while (this._model.MouseDragX > 1.0 / unitsPerPixel)
                 {
-                    this._model.FineScrollX -= 1.0 / unitsPerPixel;
+                    this._model.MouseDragX -= 1.0 / unitsPerPixel;
                     if (hScrollBar.Value > 0)
                     {
                         hScrollBar.Value = hScrollBar.Value - 1;
                     }
                 }
 
-                while (this._model.FineScrollX < -1.0 / unitsPerPixel)
+                while (this._model.MouseDragX < -1.0 / unitsPerPixel)
                 {
-                    this._model.FineScrollX += 1.0 / unitsPerPixel;
+                    this._model.MouseDragX += 1.0 / unitsPerPixel;
                     if (hScrollBar.Value < hScrollBar.Maximum - hScrollBar.LargeChange + hScrollBar.SmallChange)
                     {
                         hScrollBar.Value = hScrollBar.Value + 1;
                     }
                 }
 
-                if (hScrollBar.Value >= hScrollBar.Maximum - hScrollBar.LargeChange + hScrollBar.SmallChange && this._model.FineScrollX < 0.0)
+                if (hScrollBar.Value >= hScrollBar.Maximum - hScrollBar.LargeChange + hScrollBar.SmallChange && this._model.MouseDragX < 0.0)
                 {
-                    this._model.FineScrollX = 0.0;
+                    this._model.MouseDragX = 0.0;
                 }
 
-                this._model.DragOffsetY = this._model.DragOffsetY + vScrollBar.Value + (this._model.DragStart.Y - this._model.DragCurrent.Y);
-                int newVerticalValue = (int)this._model.DragOffsetY;
-                this._model.DragOffsetY -= newVerticalValue;
+                this._model.MovePositionY = this._model.MovePositionY + vScrollBar.Value + (this._model.PointMovingStart.Y - this._model.PointMovingEnd.Y);
+                int newVerticalValue = (int)this._model.MovePositionY;
+                this._model.MovePositionY -= newVerticalValue;
                 if (newVerticalValue < 0)
                 {
                     newVerticalValue = 0;
@@ -245,9 +245,9 @@ namespace MonCtrlLib
                 }
 
                 vScrollBar.Value = newVerticalValue;
-                this._model.DragStart = this._model.DragCurrent;
+                this._model.PointMovingStart = this._model.PointMovingEnd;
                 chart.Refresh();
-                this.monitorControl.ScaleControl.Refresh();
+                this.monitorControl.VertScaleLeft.Refresh();
             }
         }
     }

@@ -33,67 +33,67 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (e.Button == MouseButtons.Left && _model.LeftMouseDownPosition != _model.UnsetLeftPosition)
+            if (e.Button == MouseButtons.Left && _model.PointZoomStart != _model.PointNoZooming)
             {
-                _model.PointZooming = _model.UnsetLeftPosition;
-                _model.LeftMouseUpPosition = e.Location;
+                _model.PointZooming = _model.PointNoZooming;
+                _model.PointZoomEnd = e.Location;
 
-                Point up = _model.LeftMouseUpPosition;
-                Point down = _model.LeftMouseDownPosition;
+                Point up = _model.PointZoomEnd;
+                Point down = _model.PointZoomStart;
                 if (up.Y - down.Y > -MinDragDistance && up.Y - down.Y < MinDragDistance
                     && up.X - down.X > -MinDragDistance && up.X - down.X < MinDragDistance)
                 {
                     // Too small for a selection: treat as a plain click
-                    _model.LeftMouseDownPosition = _model.UnsetLeftPosition;
-                    _model.LeftMouseUpPosition = _model.UnsetLeftPosition;
-                    _view.Chart.Refresh();
+                    _model.PointZoomStart = _model.PointNoZooming;
+                    _model.PointZoomEnd = _model.PointNoZooming;
+                    _view.ChartCtrl.Refresh();
                     return;
                 }
 
                 // Keep the selection inside the chart
-                if (_model.LeftMouseUpPosition.Y > _view.Chart.Height)
+                if (_model.PointZoomEnd.Y > _view.ChartCtrl.Height)
                 {
-                    _model.LeftMouseUpPosition = new Point(_model.LeftMouseUpPosition.X, _view.Chart.Height);
+                    _model.PointZoomEnd = new Point(_model.PointZoomEnd.X, _view.ChartCtrl.Height);
                 }
-                if (_model.LeftMouseUpPosition.Y < 0)
+                if (_model.PointZoomEnd.Y < 0)
                 {
-                    _model.LeftMouseUpPosition = new Point(_model.LeftMouseUpPosition.X, 0);
+                    _model.PointZoomEnd = new Point(_model.PointZoomEnd.X, 0);
                 }
-                if (_model.LeftMouseUpPosition.X < 0)
+                if (_model.PointZoomEnd.X < 0)
                 {
-                    _model.LeftMouseUpPosition = new Point(0, _model.LeftMouseUpPosition.Y);
+                    _model.PointZoomEnd = new Point(0, _model.PointZoomEnd.Y);
                 }
-                if (_model.LeftMouseUpPosition.X > _view.Chart.Width)
+                if (_model.PointZoomEnd.X > _view.ChartCtrl.Width)
                 {
-                    _model.LeftMouseUpPosition = new Point(_view.Chart.Width, _model.LeftMouseUpPosition.Y);
+                    _model.PointZoomEnd = new Point(_view.ChartCtrl.Width, _model.PointZoomEnd.Y);
                 }
 
-                MonitorState state = _model.State;
-                if (_model.State == MonitorState.running)
+                MonitorState state = _model.MonitorState;
+                if (_model.MonitorState == MonitorState.running)
                 {
-                    _model.State = MonitorState.paused;
+                    _model.MonitorState = MonitorState.paused;
                 }
 
                 // Horizontal zoom
-                if (_model.LeftMouseUpPosition.X != _model.LeftMouseDownPosition.X)
+                if (_model.PointZoomEnd.X != _model.PointZoomStart.X)
                 {
-                    if (_model.LeftMouseUpPosition.X < _model.LeftMouseDownPosition.X)
+                    if (_model.PointZoomEnd.X < _model.PointZoomStart.X)
                     {
-                        Point swap = _model.LeftMouseUpPosition;
-                        _model.LeftMouseUpPosition = _model.LeftMouseDownPosition;
-                        _model.LeftMouseDownPosition = swap;
+                        Point swap = _model.PointZoomEnd;
+                        _model.PointZoomEnd = _model.PointZoomStart;
+                        _model.PointZoomStart = swap;
                     }
 
-                    double horizontalFactor = (double)_view.Chart.Width
-                        / (_model.LeftMouseUpPosition.X - _model.LeftMouseDownPosition.X);
+                    double horizontalFactor = (double)_view.ChartCtrl.Width
+                        / (_model.PointZoomEnd.X - _model.PointZoomStart.X);
                     if (horizontalFactor * ZoomDialog.ZoomFactorX > 1000d)
                     {
                         horizontalFactor = 1000d / ZoomDialog.ZoomFactorX;
                     }
-                    double selectionEndTime = PixelToTime(_model.LeftMouseUpPosition.X);
+                    double selectionEndTime = TimeAtPosition(_model.PointZoomEnd.X);
                     ZoomDialog.ZoomFactorX = ZoomDialog.ZoomFactorX * horizontalFactor;
 
-                    double visibleLength = GetVisibleLength();
+                    double visibleLength = StepSizeOversampling();
                     double scrollMaximum = _model.DisplayBufferDataCounter - visibleLength + _view.HScrollBar.LargeChange;
                     if (scrollMaximum < 0d)
                     {
@@ -108,7 +108,7 @@ namespace MonCtrlLib
                     while (step > 1)
                     {
                         step /= 10;
-                        while (PixelToTime(_view.Chart.Width - 1) > selectionEndTime
+                        while (TimeAtPosition(_view.ChartCtrl.Width - 1) > selectionEndTime
                                && _view.HScrollBar.Value < _view.HScrollBar.Maximum)
                         {
                             if (_view.HScrollBar.Value + step <= _view.HScrollBar.Maximum)
@@ -120,7 +120,7 @@ namespace MonCtrlLib
                                 _view.HScrollBar.Value = _view.HScrollBar.Maximum;
                             }
                         }
-                        while (PixelToTime(_view.Chart.Width - 1) < selectionEndTime
+                        while (TimeAtPosition(_view.ChartCtrl.Width - 1) < selectionEndTime
                                && _view.HScrollBar.Value > 0)
                         {
                             if (_view.HScrollBar.Value - step >= 0)
@@ -137,32 +137,32 @@ namespace MonCtrlLib
                 }
 
                 // Vertical zoom
-                if (_model.LeftMouseUpPosition.Y != _model.LeftMouseDownPosition.Y)
+                if (_model.PointZoomEnd.Y != _model.PointZoomStart.Y)
                 {
-                    if (_model.LeftMouseUpPosition.Y < _model.LeftMouseDownPosition.Y)
+                    if (_model.PointZoomEnd.Y < _model.PointZoomStart.Y)
                     {
-                        Point swap = _model.LeftMouseUpPosition;
-                        _model.LeftMouseUpPosition = _model.LeftMouseDownPosition;
-                        _model.LeftMouseDownPosition = swap;
+                        Point swap = _model.PointZoomEnd;
+                        _model.PointZoomEnd = _model.PointZoomStart;
+                        _model.PointZoomStart = swap;
                     }
 
-                    double verticalFactor = (double)_view.Chart.Height
-                        / (_model.LeftMouseUpPosition.Y - _model.LeftMouseDownPosition.Y);
+                    double verticalFactor = (double)_view.ChartCtrl.Height
+                        / (_model.PointZoomEnd.Y - _model.PointZoomStart.Y);
                     if (verticalFactor * ZoomDialog.ZoomFactorY > 1000d)
                     {
                         verticalFactor = 1000d / ZoomDialog.ZoomFactorY;
                     }
                     _view.VScrollBar.Minimum = 0;
-                    _view.VScrollBar.Maximum = (int)(verticalFactor * ZoomDialog.ZoomFactorY * _view.Chart.Height);
+                    _view.VScrollBar.Maximum = (int)(verticalFactor * ZoomDialog.ZoomFactorY * _view.ChartCtrl.Height);
 
-                    if (_model.LeftMouseDownPosition.Y > _model.LeftMouseUpPosition.Y)
+                    if (_model.PointZoomStart.Y > _model.PointZoomEnd.Y)
                     {
-                        int upY = _model.LeftMouseUpPosition.Y;
-                        _model.LeftMouseUpPosition = new Point(_model.LeftMouseUpPosition.X, _model.LeftMouseDownPosition.Y);
-                        _model.LeftMouseDownPosition = new Point(_model.LeftMouseDownPosition.X, upY);
+                        int upY = _model.PointZoomEnd.Y;
+                        _model.PointZoomEnd = new Point(_model.PointZoomEnd.X, _model.PointZoomStart.Y);
+                        _model.PointZoomStart = new Point(_model.PointZoomStart.X, upY);
                     }
 
-                    double selectionTopValue = PixelToValue(_model.SelectedChannel, _model.LeftMouseDownPosition.Y);
+                    double selectionTopValue = ValueAtPosition(_model.ActiveSignal, _model.PointZoomStart.Y);
                     ZoomDialog.ZoomFactorY = ZoomDialog.ZoomFactorY * verticalFactor;
 
                     // Scroll in ever finer steps until the top edge shows the top of the selection
@@ -170,7 +170,7 @@ namespace MonCtrlLib
                     while (step > 1)
                     {
                         step /= 10;
-                        while (PixelToValue(_model.SelectedChannel, 0d) > selectionTopValue
+                        while (ValueAtPosition(_model.ActiveSignal, 0d) > selectionTopValue
                                && _view.VScrollBar.Value < _view.VScrollBar.Maximum)
                         {
                             if (_view.VScrollBar.Value + step <= _view.VScrollBar.Maximum)
@@ -182,7 +182,7 @@ namespace MonCtrlLib
                                 _view.VScrollBar.Value = _view.VScrollBar.Maximum;
                             }
                         }
-                        while (PixelToValue(_model.SelectedChannel, 0d) < selectionTopValue
+                        while (ValueAtPosition(_model.ActiveSignal, 0d) < selectionTopValue
                                && _view.VScrollBar.Value > 0)
                         {
                             if (_view.VScrollBar.Value - step >= 0)
@@ -198,26 +198,26 @@ namespace MonCtrlLib
                     ZoomDialog.ZoomFactorY = ZoomDialog.ZoomFactorY;
                 }
 
-                _model.LeftMouseDownPosition = _model.UnsetLeftPosition;
-                _model.LeftMouseUpPosition = _model.UnsetLeftPosition;
+                _model.PointZoomStart = _model.PointNoZooming;
+                _model.PointZoomEnd = _model.PointNoZooming;
 
                 if (_model.MonitorMode == MonitorMode.OnLineData && state == MonitorState.running)
                 {
                     _view.HScrollBar.Value = 0;
-                    _model.State = state;
+                    _model.MonitorState = state;
                 }
-                _view.Chart.Refresh();
+                _view.ChartCtrl.Refresh();
                 RefreshScales();
             }
 
-            if (e.Button == MouseButtons.Right && _model.RightMouseDownPosition != _model.UnsetRightPosition)
+            if (e.Button == MouseButtons.Right && _model.PointMovingStart != _model.PointNoMoving)
             {
-                _model.RightMouseUpPosition = e.Location;
+                _model.PointMovingEnd = e.Location;
 
                 // Pan sideways
-                double scrollPerPixel = GetScrollUnitsPerPixel();
+                double scrollPerPixel = StepSize();
                 int scrollValue = (int)(_view.HScrollBar.Value
-                    + scrollPerPixel * (_model.RightMouseUpPosition.X - _model.RightMouseDownPosition.X));
+                    + scrollPerPixel * (_model.PointMovingEnd.X - _model.PointMovingStart.X));
                 if (scrollValue < 0)
                 {
                     scrollValue = 0;
@@ -229,26 +229,26 @@ namespace MonCtrlLib
                 _view.HScrollBar.Value = scrollValue;
 
                 // Pan vertically, keeping the fraction of a pixel in the model
-                _model.VerticalOffset = _model.VerticalOffset + _view.VScrollBar.Value
-                    + (_model.RightMouseDownPosition.Y - _model.RightMouseUpPosition.Y);
-                scrollValue = (int)_model.VerticalOffset;
-                _model.VerticalOffset = _model.VerticalOffset - scrollValue;
+                _model.MovePositionY = _model.MovePositionY + _view.VScrollBar.Value
+                    + (_model.PointMovingStart.Y - _model.PointMovingEnd.Y);
+                scrollValue = (int)_model.MovePositionY;
+                _model.MovePositionY = _model.MovePositionY - scrollValue;
                 if (scrollValue < 0)
                 {
                     scrollValue = 0;
                 }
-                if (scrollValue > _view.VScrollBar.Maximum - _view.Chart.Height)
+                if (scrollValue > _view.VScrollBar.Maximum - _view.ChartCtrl.Height)
                 {
-                    scrollValue = _view.VScrollBar.Maximum - _view.Chart.Height;
+                    scrollValue = _view.VScrollBar.Maximum - _view.ChartCtrl.Height;
                 }
                 _view.VScrollBar.Value = scrollValue;
 
-                _model.RightMouseDownPosition = _model.UnsetRightPosition;
-                _model.RightMouseUpPosition = _model.UnsetRightPosition;
-                _view.Chart.Refresh();
+                _model.PointMovingStart = _model.PointNoMoving;
+                _model.PointMovingEnd = _model.PointNoMoving;
+                _view.ChartCtrl.Refresh();
             }
 
-            _view.Chart.Cursor = Cursors.Default;
+            _view.ChartCtrl.Cursor = Cursors.Default;
         }
 
         #endregion Public events, methods

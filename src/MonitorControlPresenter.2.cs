@@ -28,7 +28,7 @@ namespace MonCtrlLib
             /// Checking the composer version is pro or not
             if (_model.ComposerVersion == ComposerVersion.Pro)
             {
-                if (_model.TraceState == MonitorState.running || _model.TraceState == MonitorState.paused)
+                if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
                 {
                     /// Write data onto log file
                     _logger.Error(Strings.ErrorInvalidParameters + Strings.LogMonitorParameters + Strings.ErrorInformationHeaderText);
@@ -55,7 +55,7 @@ namespace MonCtrlLib
 
                     if (this.ComposerVersion == ComposerVersion.Entry)
                     {
-                        if (_model.TraceState == MonitorState.running || _model.TraceState == MonitorState.paused)
+                        if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
                         {
                             /// Write data onto log file
                             _logger.Error(Strings.ErrorInvalidParameters + Strings.LogMonitorParameters + Strings.ErrorInformationHeaderText);
@@ -68,9 +68,9 @@ namespace MonCtrlLib
                         }
                     }
 
-                    if (_model.TraceState == MonitorState.stopped)
+                    if (_model.MonitorState == MonitorState.stopped)
                     {
-                        _model.TraceState = MonitorState.idle;
+                        _model.MonitorState = MonitorState.idle;
                     }
 
                     _model.MonitorMode = MonitorMode.OnLineData;
@@ -142,7 +142,7 @@ namespace MonCtrlLib
             double FileSize = 0;
 
             TotalReccordedSize = 0.782 * DataBufferLength / 100000;
-            sFile = GetTemporaryFilePath(_model.TemporaryFilePath, 0, 0);
+            sFile = GenerateFilePath(_model.FileDirectory, 0, 0);
             FileSize = GetFileSizeMB(sFile);
             if (FileSize < 0.001)
             {
@@ -200,14 +200,14 @@ namespace MonCtrlLib
             _model.DisplayBufferLen = 30 + 1000000 * this.MonCtrlStyle.TimeScaleLength / _model.MonitorSettings.SampleInterval;
 
             /// Creates XY array for storing signal parameters
-            _model.TraceValues = new double[_model.Signals.Count + _model.ArithmeticSignals.Count, _model.DisplayBufferLen];
+            _model.DisplayBuffer = new double[_model.Signals.Count + _model.ArithmeticSignals.Count, _model.DisplayBufferLen];
 
-            for (t = 0; t <= _model.TraceValues.GetUpperBound(0); t++)
+            for (t = 0; t <= _model.DisplayBuffer.GetUpperBound(0); t++)
             {
-                for (i = 0; i <= _model.TraceValues.GetUpperBound(1); i++)
+                for (i = 0; i <= _model.DisplayBuffer.GetUpperBound(1); i++)
                 {
                     /// Marking every value as not recorded
-                    _model.TraceValues[t, i] = 9.87654321e+09;
+                    _model.DisplayBuffer[t, i] = 9.87654321e+09;
                 }
             }
         }
@@ -232,7 +232,7 @@ namespace MonCtrlLib
             }
 
             _model.DataBufferFillIndex = 0;
-            _model.SaveBuffers = new double[_model.MaxNumberOfSignals][];
+            _model.DataBuffer = new double[_model.MaxNumberOfSignals][];
             _model.NumberOfFiles = 0;
 
             for (i = 0; i < _model.MaxNumberOfSignals; i++)
@@ -240,17 +240,17 @@ namespace MonCtrlLib
                 if (i < _model.Signals.Count)
                 {
                     /// Each signal saves its values into its own buffer
-                    _model.SaveBuffers[i] = new double[DataBufferLength];
+                    _model.DataBuffer[i] = new double[DataBufferLength];
 
                     for (x = 0; x < DataBufferLength; x++)
                     {
                         /// Each value for per signal
-                        _model.SaveBuffers[i][x] = 9.87654321e+09;
+                        _model.DataBuffer[i][x] = 9.87654321e+09;
                     }
                 }
                 else
                 {
-                    _model.SaveBuffers[i] = null;
+                    _model.DataBuffer[i] = null;
                 }
             }
         }
@@ -272,7 +272,7 @@ namespace MonCtrlLib
                 _logger.Error(Strings.LogMonitorParameters + Strings.LogFilePathCreate + DumpDirectoryPath + Strings.LogExceptionOccurred + ex.ToString());
                 _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Strings.LogCaption, ':', DumpDirectoryPath), Strings.InfoFileNotCreated, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK));
             }
-            _model.TemporaryFilePath = CreateTemporaryFilePath();
+            _model.FileDirectory = CreateTemporaryFilePath();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -314,22 +314,22 @@ namespace MonCtrlLib
         private void DeleteTemporaryFolder()
         {
             /// If all signal file path is empty
-            if (string.IsNullOrEmpty(_model.TemporaryFilePath))
+            if (string.IsNullOrEmpty(_model.FileDirectory))
             {
                 return;
             }
             try
             {
                 /// Delete allsignal file which available at the path
-                if (_fileSystem.Directory.Exists(_model.TemporaryFilePath))
+                if (_fileSystem.Directory.Exists(_model.FileDirectory))
                 {
-                    _fileSystem.Directory.Delete(_model.TemporaryFilePath, true);
+                    _fileSystem.Directory.Delete(_model.FileDirectory, true);
                 }
             }
             catch (Exception ex)
             {
                 /// Write data onto log file
-                _logger.Error(Strings.LogMonitorParameters + Strings.LogTemporaryFilesDelete + _model.TemporaryFilePath + Strings.LogExceptionOccurred + ex.ToString());
+                _logger.Error(Strings.LogMonitorParameters + Strings.LogTemporaryFilesDelete + _model.FileDirectory + Strings.LogExceptionOccurred + ex.ToString());
             }
         }
 

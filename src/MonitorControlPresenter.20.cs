@@ -21,7 +21,7 @@ namespace MonCtrlLib
       if (monitorControl == null) return;
       if (e == null) return;
       if (_disposed) return;
-      if (_model.IsBusy) return;
+      if (_model.IsLocked) return;
       if (_model.Signals.Count == 0) return;
       if (_model.FreezeMonitor) return;
 
@@ -46,7 +46,7 @@ namespace MonCtrlLib
           p.Dispose();
         }
 
-        double tv = PixelToTime(start.X);
+        double tv = TimeAtPosition(start.X);
         string tvStr;
         if (_model.HorzDivSize % 1000000 == 0)
           tvStr = tv.ToString("F0", CultureInfo.InvariantCulture);
@@ -68,15 +68,15 @@ namespace MonCtrlLib
         if (position == numTicks)
         {
           SizeF tvSize = new SizeF();
-          tvSize = e.Graphics.MeasureString(tvStr, MonCtrlStyle.TextFont);
+          tvSize = e.Graphics.MeasureString(tvStr, MonCtrlStyle.TimeScaleFont);
           SolidBrush textBrush = new SolidBrush(MonCtrlStyle.TimeScaleTextColor);
-          e.Graphics.DrawString(tvStr, MonCtrlStyle.TextFont, textBrush, end.X - tvSize.Width - 3f, 1f);
+          e.Graphics.DrawString(tvStr, MonCtrlStyle.TimeScaleFont, textBrush, end.X - tvSize.Width - 3f, 1f);
           textBrush.Dispose();
         }
         else
         {
           SolidBrush textBrush = new SolidBrush(MonCtrlStyle.TimeScaleTextColor);
-          e.Graphics.DrawString(tvStr, MonCtrlStyle.TextFont, textBrush, end.X, 1f);
+          e.Graphics.DrawString(tvStr, MonCtrlStyle.TimeScaleFont, textBrush, end.X, 1f);
           textBrush.Dispose();
         }
       }
@@ -91,7 +91,7 @@ namespace MonCtrlLib
     {
       if (monitorControl == null) return;
       if (_disposed) return;
-      if (_model.IsBusy) return;
+      if (_model.IsLocked) return;
       monitorControl.horzScale.Invalidate();
     }
 
@@ -108,7 +108,7 @@ namespace MonCtrlLib
         monitorControl.comboActiveSignal.Items.Add(new KeyValuePair<string, string>(i.ToString(),
           "m" + i + _model.Signals[i].FaceName));
         activeIndex = i;
-        if (i == _model.ActiveSignalIndex)
+        if (i == _model.ActiveSignal)
           monitorControl.comboActiveSignal.SelectedIndex = monitorControl.comboActiveSignal.Items.Count - 1;
       }
       for (int i = 0; i < _model.ArithmeticSignals.Count; i++)
@@ -118,12 +118,12 @@ namespace MonCtrlLib
         monitorControl.comboActiveSignal.Items.Add(new KeyValuePair<string, string>((_model.Signals.Count + i).ToString(),
           "m" + (_model.Signals.Count + i) + _model.ArithmeticSignals[i].Name));
         activeIndex = _model.Signals.Count + i;
-        if (_model.Signals.Count + i == _model.ActiveSignalIndex)
+        if (_model.Signals.Count + i == _model.ActiveSignal)
           monitorControl.comboActiveSignal.SelectedIndex = monitorControl.comboActiveSignal.Items.Count - 1;
       }
       if (monitorControl.comboActiveSignal.Items.Count == 1)
       {
-        _model.ActiveSignalIndex = activeIndex;
+        _model.ActiveSignal = activeIndex;
         monitorControl.comboActiveSignal.SelectedIndex = 0;
       }
     }
@@ -137,16 +137,16 @@ namespace MonCtrlLib
     {
       if (monitorControl == null) return;
       if (_disposed) return;
-      if (_model.IsBusy) return;
+      if (_model.IsLocked) return;
 
       try
       {
         string selected = ((KeyValuePair<string, string>)monitorControl.comboActiveSignal.SelectedItem).Key;
-        _model.ActiveSignalIndex = Int32.Parse(selected);
+        _model.ActiveSignal = Int32.Parse(selected);
       }
       catch (Exception)
       {
-        _model.ActiveSignalIndex = 0;
+        _model.ActiveSignal = 0;
       }
 
       try

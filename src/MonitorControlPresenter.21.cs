@@ -39,11 +39,11 @@ namespace MonCtrlLib
 
             Color seriesColour;
 
-            if (_model.Current < _model.Signals.Count)
+            if (_model.ActiveSignal < _model.Signals.Count)
             {
                 try
                 {
-                    seriesColour = _model.Signals[_model.Current].SignalPen.Color;
+                    seriesColour = _model.Signals[_model.ActiveSignal].SignalPen.Color;
                 }
                 catch
                 {
@@ -52,12 +52,12 @@ namespace MonCtrlLib
             }
             else
             {
-                if (_model.Current >= _model.Signals.Count + _model.ArithmeticSignals.Count)
+                if (_model.ActiveSignal >= _model.Signals.Count + _model.ArithmeticSignals.Count)
                     return;
 
                 try
                 {
-                    seriesColour = _model.ArithmeticSignals[_model.Current - _model.Signals.Count].SignalPen.Color;
+                    seriesColour = _model.ArithmeticSignals[_model.ActiveSignal - _model.Signals.Count].SignalPen.Color;
                 }
                 catch
                 {
@@ -86,15 +86,15 @@ namespace MonCtrlLib
 
                         Double dblval = (Double)(i * monitorControl.VertScaleLeft.Height) / xLines;
 
-                        double val = CalculateYDrawPoints(_model.Current, dblval);
+                        double val = ValueAtPosition(_model.ActiveSignal, dblval);
 
                         string sVal;
 
-                        if (_model.Current < _model.Signals.Count)
+                        if (_model.ActiveSignal < _model.Signals.Count)
                         {
                             try
                             {
-                                sVal = _model.Signals[_model.Current].GetValueAsString(val);
+                                sVal = _model.Signals[_model.ActiveSignal].GetValueAsString(val);
                             }
                             catch
                             {
@@ -105,7 +105,7 @@ namespace MonCtrlLib
                         {
                             try
                             {
-                                sVal = _model.ArithmeticSignals[_model.Current - _model.Signals.Count].GetValueAsString(val);
+                                sVal = _model.ArithmeticSignals[_model.ActiveSignal - _model.Signals.Count].GetValueAsString(val);
                             }
                             catch
                             {
@@ -127,12 +127,12 @@ namespace MonCtrlLib
                         if (!alreadyExists)
                         {
                             units.Add(sVal);
-                            SizeF sz = e.Graphics.MeasureString(sVal, MonCtrlStyle.DisplayFont);
+                            SizeF sz = e.Graphics.MeasureString(sVal, MonCtrlStyle.YScaleFont);
 
                             if (i == xLines)
-                                e.Graphics.DrawString(sVal, MonCtrlStyle.DisplayFont, sb, ptText.X - sz.Width - 3, ptText.Y - (MonCtrlStyle.DisplayFont.Height) - 3);
+                                e.Graphics.DrawString(sVal, MonCtrlStyle.YScaleFont, sb, ptText.X - sz.Width - 3, ptText.Y - (MonCtrlStyle.YScaleFont.Height) - 3);
                             else
-                                e.Graphics.DrawString(sVal, MonCtrlStyle.DisplayFont, sb, ptText.X - sz.Width - 3, ptText.Y);
+                                e.Graphics.DrawString(sVal, MonCtrlStyle.YScaleFont, sb, ptText.X - sz.Width - 3, ptText.Y);
 
                             if (sz.Width + 10 > maxWidth)
                                 maxWidth = ((int)(sz.Width + 10));
@@ -255,8 +255,8 @@ namespace MonCtrlLib
                     minText.Visible = true;
                     midText.Visible = true;
 
-                    double minPos = CalculateYDrawPoints(i, monitorControl.ChartCtrl.Height);
-                    double maxPos = CalculateYDrawPoints(i, 0);
+                    double minPos = ValueAtPosition(i, monitorControl.ChartCtrl.Height);
+                    double maxPos = ValueAtPosition(i, 0);
 
                     if (i < _model.Signals.Count)
                     {

@@ -48,8 +48,8 @@ namespace MonCtrlLib
                 return;
             }
 
-            monitorControl.CursorCtrl.Width = monitorControl.SceneCtrl.Width + _model.GetLeftMargin() + _model.GetRightMargin();
-            monitorControl.CursorCtrl.Left = monitorControl.SceneCtrl.Left - _model.GetLeftMargin();
+            monitorControl.CursorCtrl.Width = monitorControl.ChartCtrl.Width + _model.GetLeftMargin() + _model.GetRightMargin();
+            monitorControl.CursorCtrl.Left = monitorControl.ChartCtrl.Left - _model.GetLeftMargin();
 
             if (monitorControl.CursorCtrl.Height != 3 + monitorControl.labelLeftCursor.Height + monitorControl.labelLeftCursor2.Height)
             {
@@ -170,7 +170,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            Point mousePosition = monitorControl.SceneCtrl.PointToClient(monitorControl.CursorCtrl.PointToScreen(e.Location));
+            Point mousePosition = monitorControl.ChartCtrl.PointToClient(monitorControl.CursorCtrl.PointToScreen(e.Location));
 
             if (e.Button != MouseButtons.Left)
             {
@@ -196,7 +196,7 @@ namespace MonCtrlLib
                 if (_model.GetMouseOnCursorCtrl() == 1)
                 {
                     SetLeftCursorPosition(mousePosition.X);
-                    if (GetLeftCursorPosition() < 0 || GetLeftCursorPosition() >= monitorControl.SceneCtrl.Width)
+                    if (GetLeftCursorPosition() < 0 || GetLeftCursorPosition() >= monitorControl.ChartCtrl.Width)
                     {
                         SetLeftCursorPosition(-1);
                     }
@@ -210,9 +210,9 @@ namespace MonCtrlLib
                 if (_model.GetMouseOnCursorCtrl() == 2)
                 {
                     SetRightCursorPosition(mousePosition.X);
-                    if (GetRightCursorPosition() < 0 || GetRightCursorPosition() >= monitorControl.SceneCtrl.Width)
+                    if (GetRightCursorPosition() < 0 || GetRightCursorPosition() >= monitorControl.ChartCtrl.Width)
                     {
-                        SetRightCursorPosition(monitorControl.SceneCtrl.Width);
+                        SetRightCursorPosition(monitorControl.ChartCtrl.Width);
                     }
 
                     if (GetLeftCursorPosition() > GetRightCursorPosition())
@@ -230,7 +230,7 @@ namespace MonCtrlLib
             }
 
             monitorControl.CursorCtrl.Invalidate();
-            monitorControl.SceneCtrl.Invalidate();
+            monitorControl.ChartCtrl.Invalidate();
         }
 
         public void cursorCtrl_MouseUp(object sender, MouseEventArgs e)

@@ -58,17 +58,17 @@ namespace MonCtrlLib
             if (monitorControl == null)
                 return;
 
-            monitorControl.CursorNameLabel.Font = monitorControl.Font;
-            monitorControl.CursorValueLabel.Font = monitorControl.Font;
-            monitorControl.NeedleNameLabel.Font = monitorControl.Font;
-            monitorControl.NeedleValueLabel.Font = monitorControl.Font;
+            monitorControl.LabelLeftCursor.Font = monitorControl.Font;
+            monitorControl.LabelLeftCursor2.Font = monitorControl.Font;
+            monitorControl.LabelRightCursor.Font = monitorControl.Font;
+            monitorControl.LabelRightCursor2.Font = monitorControl.Font;
 
             // first cursor
             cursorTime = TimeAtPosition(GetLeftCursorPosition());
             if (GetLeftCursorPosition() < 0)
             {
-                monitorControl.CursorNameLabel.Visible = false;
-                monitorControl.CursorValueLabel.Visible = false;
+                monitorControl.LabelLeftCursor.Visible = false;
+                monitorControl.LabelLeftCursor2.Visible = false;
             }
             else
             {
@@ -77,23 +77,23 @@ namespace MonCtrlLib
                     buf = "";
                     if (_model.Signals.Count > 0)
                     {
-                        if (_model.SelectedSignalIndex < _model.Signals.Count)
-                            buf = _model.Signals[_model.SelectedSignalIndex].Name;
+                        if (_model.SelectedSignal < _model.Signals.Count)
+                            buf = _model.Signals[_model.SelectedSignal].Name;
                         else
-                            buf = _model.ArithmeticSignals[_model.SelectedSignalIndex - _model.Signals.Count].Name;
+                            buf = _model.ArithmeticSignals[_model.SelectedSignal - _model.Signals.Count].Name;
                         time = _model.StartTime.AddSeconds(cursorTime);
                         buf = buf + " " + time.ToShortDateString() + " " + time.ToLongTimeString();
                     }
-                    monitorControl.CursorNameLabel.Text = buf;
-                    monitorControl.CursorNameLabel.Top = 0;
-                    monitorControl.CursorNameLabel.Visible = true;
-                    monitorControl.CursorNameLabel.BackColor = SystemColors.Info;
-                    monitorControl.CursorNameLabel.BorderStyle = BorderStyle.None;
+                    monitorControl.LabelLeftCursor.Text = buf;
+                    monitorControl.LabelLeftCursor.Top = 0;
+                    monitorControl.LabelLeftCursor.Visible = true;
+                    monitorControl.LabelLeftCursor.BackColor = SystemColors.Info;
+                    monitorControl.LabelLeftCursor.BorderStyle = BorderStyle.None;
 
-                    monitorControl.CursorValueLabel.Top = monitorControl.CursorNameLabel.Height;
-                    monitorControl.CursorValueLabel.Visible = true;
-                    monitorControl.CursorValueLabel.BackColor = SystemColors.Info;
-                    monitorControl.CursorValueLabel.BorderStyle = BorderStyle.None;
+                    monitorControl.LabelLeftCursor2.Top = monitorControl.LabelLeftCursor.Height;
+                    monitorControl.LabelLeftCursor2.Visible = true;
+                    monitorControl.LabelLeftCursor2.BackColor = SystemColors.Info;
+                    monitorControl.LabelLeftCursor2.BorderStyle = BorderStyle.None;
 
                     resolution = Convert.ToInt32(_model.MonitorSettings.SampleInterval);
                     buf = "t1 = ";
@@ -111,26 +111,26 @@ namespace MonCtrlLib
                         buf += cursorTime.ToString("0.00000");
                     else
                         buf += cursorTime.ToString("0.000000");
-                    buf = buf + " : " + _model.LabelY1[_model.SelectedSignalIndex].Text;
-                    monitorControl.CursorValueLabel.Text = buf;
+                    buf = buf + " : " + _model.LabelY1[_model.SelectedSignal].Text;
+                    monitorControl.LabelLeftCursor2.Text = buf;
                 }
 
-                if (monitorControl.CursorNameLabel.Width > monitorControl.CursorValueLabel.Width)
-                    left = _model.ChartLeft + GetLeftCursorPosition() - 10 - monitorControl.CursorNameLabel.Width;
+                if (monitorControl.LabelLeftCursor.Width > monitorControl.LabelLeftCursor2.Width)
+                    left = _model.CurWidthOnLeft + GetLeftCursorPosition() - 10 - monitorControl.LabelLeftCursor.Width;
                 else
-                    left = _model.ChartLeft + GetLeftCursorPosition() - 10 - monitorControl.CursorValueLabel.Width;
+                    left = _model.CurWidthOnLeft + GetLeftCursorPosition() - 10 - monitorControl.LabelLeftCursor2.Width;
                 if (left < 0)
                     left = 0;
-                monitorControl.CursorNameLabel.Left = left;
-                monitorControl.CursorValueLabel.Left = left;
+                monitorControl.LabelLeftCursor.Left = left;
+                monitorControl.LabelLeftCursor2.Left = left;
             }
 
             // second cursor
             needleTime = TimeAtPosition(GetRightCursorPosition());
             if (GetRightCursorPosition() >= monitorControl.ChartCtrl.Width)
             {
-                monitorControl.NeedleNameLabel.Visible = false;
-                monitorControl.NeedleValueLabel.Visible = false;
+                monitorControl.LabelRightCursor.Visible = false;
+                monitorControl.LabelRightCursor2.Visible = false;
             }
             else
             {
@@ -140,23 +140,23 @@ namespace MonCtrlLib
                     buf = "";
                     if (_model.Signals.Count > 0)
                     {
-                        if (_model.SelectedSignalIndex < _model.Signals.Count)
-                            buf = _model.Signals[_model.SelectedSignalIndex].Name;
+                        if (_model.SelectedSignal < _model.Signals.Count)
+                            buf = _model.Signals[_model.SelectedSignal].Name;
                         else
-                            buf = _model.ArithmeticSignals[_model.SelectedSignalIndex - _model.Signals.Count].Name;
+                            buf = _model.ArithmeticSignals[_model.SelectedSignal - _model.Signals.Count].Name;
                         time = _model.StartTime.AddSeconds(needleTime);
                         buf = buf + " " + time.ToShortDateString() + " " + time.ToLongTimeString();
                     }
-                    monitorControl.NeedleNameLabel.Text = buf;
-                    monitorControl.NeedleNameLabel.Top = 0;
-                    monitorControl.NeedleNameLabel.Visible = true;
-                    monitorControl.NeedleNameLabel.BackColor = SystemColors.Info;
-                    monitorControl.NeedleNameLabel.BorderStyle = BorderStyle.None;
+                    monitorControl.LabelRightCursor.Text = buf;
+                    monitorControl.LabelRightCursor.Top = 0;
+                    monitorControl.LabelRightCursor.Visible = true;
+                    monitorControl.LabelRightCursor.BackColor = SystemColors.Info;
+                    monitorControl.LabelRightCursor.BorderStyle = BorderStyle.None;
 
-                    monitorControl.NeedleValueLabel.Top = monitorControl.NeedleNameLabel.Height;
-                    monitorControl.NeedleValueLabel.Visible = true;
-                    monitorControl.NeedleValueLabel.BackColor = SystemColors.Info;
-                    monitorControl.NeedleValueLabel.BorderStyle = BorderStyle.None;
+                    monitorControl.LabelRightCursor2.Top = monitorControl.LabelRightCursor.Height;
+                    monitorControl.LabelRightCursor2.Visible = true;
+                    monitorControl.LabelRightCursor2.BackColor = SystemColors.Info;
+                    monitorControl.LabelRightCursor2.BorderStyle = BorderStyle.None;
 
                     resolution = Convert.ToInt32(_model.MonitorSettings.SampleInterval);
                     buf = "t2 = ";
@@ -174,21 +174,21 @@ namespace MonCtrlLib
                         buf += needleTime.ToString("0.00000");
                     else
                         buf += needleTime.ToString("0.000000");
-                    buf = buf + " : " + _model.LabelY2[_model.SelectedSignalIndex].Text;
-                    monitorControl.NeedleValueLabel.Text = buf;
+                    buf = buf + " : " + _model.LabelY2[_model.SelectedSignal].Text;
+                    monitorControl.LabelRightCursor2.Text = buf;
                 }
 
-                labelWidth = monitorControl.NeedleValueLabel.Width;
-                if (monitorControl.NeedleNameLabel.Width > monitorControl.NeedleValueLabel.Width)
-                    labelWidth = monitorControl.NeedleNameLabel.Width;
+                labelWidth = monitorControl.LabelRightCursor2.Width;
+                if (monitorControl.LabelRightCursor.Width > monitorControl.LabelRightCursor2.Width)
+                    labelWidth = monitorControl.LabelRightCursor.Width;
 
                 if (_model.CurWidthOnRight + monitorControl.ChartCtrl.Width - GetRightCursorPosition() - 20 >= labelWidth)
-                    monitorControl.NeedleNameLabel.Left = _model.ChartLeft + GetRightCursorPosition() + 10;
+                    monitorControl.LabelRightCursor.Left = _model.CurWidthOnLeft + GetRightCursorPosition() + 10;
                 else if (GetRightCursorPosition() - GetLeftCursorPosition() - 20 >= labelWidth)
-                    monitorControl.NeedleNameLabel.Left = _model.ChartLeft + GetRightCursorPosition() - 10 - labelWidth;
+                    monitorControl.LabelRightCursor.Left = _model.CurWidthOnLeft + GetRightCursorPosition() - 10 - labelWidth;
                 else
-                    monitorControl.NeedleNameLabel.Left = _model.ChartLeft + GetRightCursorPosition() + 10;
-                monitorControl.NeedleValueLabel.Left = monitorControl.NeedleNameLabel.Left;
+                    monitorControl.LabelRightCursor.Left = _model.CurWidthOnLeft + GetRightCursorPosition() + 10;
+                monitorControl.LabelRightCursor2.Left = monitorControl.LabelRightCursor.Left;
             }
 
             _model.OldSecondsLeft = cursorTime;

@@ -25,7 +25,7 @@ namespace MonCtrlLib
             if (_disposed)
                 return;
 
-            if (_model.IsBusy)
+            if (_model.IsLocked)
                 return;
 
             if (!monitorControl.ToolboxButtonShowMeasuringPoints.Enabled)
@@ -73,7 +73,7 @@ namespace MonCtrlLib
             if (_disposed)
                 return;
 
-            if (_model.IsBusy)
+            if (_model.IsLocked)
                 return;
 
             ConfirmSaveBeforeMonitoring();
@@ -126,7 +126,7 @@ namespace MonCtrlLib
             if (_disposed)
                 return;
 
-            if (_model.IsBusy)
+            if (_model.IsLocked)
             {
                 monitorControl.Cursor = Cursors.Default;
                 return;

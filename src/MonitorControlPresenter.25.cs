@@ -63,21 +63,21 @@ namespace MonCtrlLib
             // Формирование конфигураций DataLogger для каждого PLC
             foreach (var Sig in _model.Signals)
             {
-                if (Sig.Parameter != null)
+                if (Sig.ParameterDto != null)
                 {
-                    if (!IdList.Contains(Sig.NumberStation))
-                        IdList.Add(Sig.NumberStation);
-                    if (!SubIdList.Contains(Sig.NumberPLC))
-                        SubIdList.Add(Sig.NumberPLC);
-                    Pname = string.Format("{0}_{1}", Sig.NumberStation, Sig.NumberPLC);
+                    if (!IdList.Contains(Sig.Channel))
+                        IdList.Add(Sig.Channel);
+                    if (!SubIdList.Contains(Sig.DriveNode))
+                        SubIdList.Add(Sig.DriveNode);
+                    Pname = string.Format("{0}_{1}", Sig.Channel, Sig.DriveNode);
                 }
-                else if (Sig.Variable != null)
+                else if (Sig.AppParameterDto != null)
                 {
-                    if (!IdList.Contains(Sig.NumberStation))
-                        IdList.Add(Sig.NumberStation);
-                    if (!SubIdList.Contains(Sig.NumberPLC))
-                        SubIdList.Add(Sig.NumberPLC);
-                    Pname = string.Format("{0}_{1}", Sig.NumberStation, Sig.NumberPLC);
+                    if (!IdList.Contains(Sig.Channel))
+                        IdList.Add(Sig.Channel);
+                    if (!SubIdList.Contains(Sig.DriveNode))
+                        SubIdList.Add(Sig.DriveNode);
+                    Pname = string.Format("{0}_{1}", Sig.Channel, Sig.DriveNode);
                 }
                 else
                 {
@@ -96,15 +96,15 @@ namespace MonCtrlLib
             for (int i = 0; i < _model.Signals.Count; i++)
             {
                 RecordArray[i] = new DataLoggerSignal();
-                if (_model.Signals[i].Parameter != null)
+                if (_model.Signals[i].ParameterDto != null)
                 {
                     RecordArray[i].Type = 1;
                     RecordArray[i].Id = (uint)(256 * _model.Signals[i].Group + _model.Signals[i].Index);
                 }
-                else if (_model.Signals[i].Variable != null)
+                else if (_model.Signals[i].AppParameterDto != null)
                 {
                     RecordArray[i].Type = 2;
-                    RecordArray[i].Id = (_model.Signals[i].Variable.Area << 24) + _model.Signals[i].Variable.Offset;
+                    RecordArray[i].Id = (_model.Signals[i].AppParameterDto.Area << 24) + _model.Signals[i].AppParameterDto.Offset;
                 }
                 else
                 {
@@ -112,7 +112,7 @@ namespace MonCtrlLib
                 }
                 RecordArray[i].DataFormat = 8;
 
-                Pname = string.Format("{0}_{1}", _model.Signals[i].NumberStation, _model.Signals[i].NumberPLC);
+                Pname = string.Format("{0}_{1}", _model.Signals[i].Channel, _model.Signals[i].DriveNode);
 
                 if (DataloggerConfigurations.ContainsKey(Pname))
                     DataloggerConfigurations[Pname].SignalTable.Add(RecordArray[i]);
@@ -121,21 +121,21 @@ namespace MonCtrlLib
                     continue;
 
                 Channel = DataloggerChannels[Pname];
-                APStrings[i] = string.Format("{0}/{1}", _model.Signals[i].NumberStation, _model.Signals[i].NumberPLC);
+                APStrings[i] = string.Format("{0}/{1}", _model.Signals[i].Channel, _model.Signals[i].DriveNode);
 
-                dl = OPCServer.GetDrive(_model.Signals[i].NumberStation, _model.Signals[i].NumberPLC).GetDataLogger();
+                dl = OPCServer.GetDrive(_model.Signals[i].Channel, _model.Signals[i].DriveNode).GetDataLogger();
 
-                if (dl != null && OPCServer.GetDrive(_model.Signals[i].NumberStation, _model.Signals[i].NumberPLC).Properties.NumberOfDataloggers > 0u)
+                if (dl != null && OPCServer.GetDrive(_model.Signals[i].Channel, _model.Signals[i].DriveNode).Properties.NumberOfDataloggers > 0u)
                 {
                     APStrings[i] = APStrings[i].Replace("{Channel}", Channel.ToString("00"));
                 }
-                else if (_model.Signals[i].Parameter != null)
+                else if (_model.Signals[i].ParameterDto != null)
                 {
                     APStrings[i] += string.Format("_MAXQ_{0}_{1}", _model.Signals[i].Group, _model.Signals[i].Index);
                 }
-                else if (_model.Signals[i].Variable != null)
+                else if (_model.Signals[i].AppParameterDto != null)
                 {
-                    APStrings[i] += _model.Signals[i].Variable.OpcAddress;
+                    APStrings[i] += _model.Signals[i].AppParameterDto.OpcAddress;
                 }
 
                 Channel++;
@@ -146,7 +146,7 @@ namespace MonCtrlLib
 
             for (int j = 0; j < _model.Signals.Count; j++)
             {
-                PLCStrings[j] = string.Format("{0}/{1}", _model.Signals[j].NumberStation, _model.Signals[j].NumberPLC);
+                PLCStrings[j] = string.Format("{0}/{1}", _model.Signals[j].Channel, _model.Signals[j].DriveNode);
             }
 
             OPCServer.ClearItemsFromMonitoring();
@@ -175,7 +175,7 @@ namespace MonCtrlLib
 
                 dl = OPCServer.GetDrive(NumberStation, NumberPLC).GetDataLogger();
 
-                if (dl == null || dl.ReadDataLoggerProperties(_model.DataloggerName, ref properties) == -1)
+                if (dl == null || dl.ReadDataLoggerProperties(_model.LoggerId, ref properties) == -1)
                     continue;
 
                 DataloggerConfiguration config = DataloggerConfigurations[Pname];
@@ -261,11 +261,11 @@ namespace MonCtrlLib
                     LowFrequency = (uint)((properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel));
                 }
 
-                dl.WriteDataLoggerCommand(_model.DataloggerName, DataloggerCommand.End);
-                dl.WriteDataLoggerCommand(_model.DataloggerName, DataloggerCommand.ReadyToStart);
+                dl.WriteDataLoggerCommand(_model.LoggerId, DataloggerCommand.End);
+                dl.WriteDataLoggerCommand(_model.LoggerId, DataloggerCommand.ReadyToStart);
 
                 // Запись конфигурации на сервер
-                dl.WriteDataLoggerConfiguration(_model.DataloggerName, ref config);
+                dl.WriteDataLoggerConfiguration(_model.LoggerId, ref config);
             }
 
             if (_model.MonitorSettings.UseAutoInterval)

@@ -21,7 +21,7 @@ namespace MonCtrlLib
             {
                 return;
             }
-            if (_model.IsUsingNonSelectableModeWithNoReturn)
+            if (_model.IsLocked)
             {
                 return;
             }
@@ -129,18 +129,18 @@ namespace MonCtrlLib
                     ISignal secondOperand = null;
                     foreach (var signal in _model.Signals)
                     {
-                        if (signal.Name == arithmeticSignal.FirstOperand.Name)
+                        if (signal.Name == arithmeticSignal.SignalA.Name)
                         {
                             firstOperand = signal;
                         }
-                        if (signal.Name == arithmeticSignal.SecondOperand.Name)
+                        if (signal.Name == arithmeticSignal.SignalB.Name)
                         {
                             secondOperand = signal;
                         }
                         if (firstOperand != null && secondOperand != null)
                         {
-                            arithmeticSignal.FirstOperand = firstOperand;
-                            arithmeticSignal.SecondOperand = secondOperand;
+                            arithmeticSignal.SignalA = firstOperand;
+                            arithmeticSignal.SignalB = secondOperand;
                             break;
                         }
                     }
@@ -191,7 +191,7 @@ namespace MonCtrlLib
             }
             if (result == MessageBoxResult.Yes)
             {
-                if (SaveMonitorData())
+                if (SaveDataToFile())
                 {
                     return result;
                 }
@@ -217,7 +217,7 @@ namespace MonCtrlLib
             {
                 return;
             }
-            if (_model.IsUsingNonSelectableModeWithNoReturn) return;
+            if (_model.IsLocked) return;
             ButtonStopMonitor();
         }
 
@@ -243,7 +243,7 @@ namespace MonCtrlLib
             {
                 return;
             }
-            if(_model.IsUsingNonSelectableModeWithNoReturn)
+            if(_model.IsLocked)
             {
                 return;
             }

@@ -14,7 +14,7 @@ namespace MonCtrlLib
         {
             if (_disposed) return;
 
-            if (!_model.IsBusy) RefreshMonitorData();
+            if (!_model.IsLocked) RefreshMonitorData();
         }
 
         private void RefreshMonitorData()
@@ -43,18 +43,18 @@ namespace MonCtrlLib
         {
             if (monitorControl == null) return;
             if (_disposed) return;
-            if (_model.IsBusy) return;
-            if (!monitorControl.ShowValuesButton.Enabled) return;
+            if (_model.IsLocked) return;
+            if (!monitorControl.ToolboxButtonShowValues.Enabled) return;
 
-            _model.DisplayTimer = !_model.DisplayTimer;
+            _model.ShowMeasuringPointValues = !_model.ShowMeasuringPointValues;
 
-            if (!_model.DisplayTimer)
+            if (!_model.ShowMeasuringPointValues)
             {
-                _model.ToolTip.SetToolTip(monitorControl.ShowValuesButton, GetLangString(GetResourceText(16718)));
+                _model.ToolTip.SetToolTip(monitorControl.ToolboxButtonShowValues, GetLangString(GetResourceText(16718)));
             }
             else
             {
-                _model.ToolTip.SetToolTip(monitorControl.ShowValuesButton, GetLangString(GetResourceText(20202)));
+                _model.ToolTip.SetToolTip(monitorControl.ToolboxButtonShowValues, GetLangString(GetResourceText(20202)));
             }
 
             monitorControl.ChartCtrl.Invalidate();
@@ -64,7 +64,7 @@ namespace MonCtrlLib
         { 
             if (monitorControl == null) return;
             if (_disposed) return;
-            if (_model.IsBusy) return;
+            if (_model.IsLocked) return;
             if (!monitorControl.ToolboxButtonChartConfiguration.Enabled) return;
 
             var dlgChartSettings = CreateDialogChartSettings();
@@ -91,14 +91,14 @@ namespace MonCtrlLib
         {
             if (monitorControl == null) return;
             if (_disposed) return;
-            if (_model.IsBusy) return;
-            if (!monitorControl.MonitorConfigurationButton.Enabled) return;
+            if (_model.IsLocked) return;
+            if (!monitorControl.ToolboxButtonMonitorConfiguration.Enabled) return;
 
             if (AskToStopMonitoring() != System.Windows.MessageBoxResult.Yes) return;
             if (AskToSaveMonitorData(true) == System.Windows.MessageBoxResult.Cancel) return;
 
             GetChartZoom().ResetZoom();
-            StopMonitor();
+            ButtonStopMonitor();
 
             _model.MonitorState = MonitorState.idle;
             MonitorMode monitorMode = _model.MonitorMode;
@@ -136,40 +136,40 @@ namespace MonCtrlLib
 
             if (IsDemoOrOffline || _model.IsLocked)
             {
-                monitorControl.PauseButton.Enabled = false;
-                monitorControl.StartButton.Enabled = false;
-                monitorControl.StopButton.Enabled = false;
+                monitorControl.ToolboxButtonPauseMonitor.Enabled = false;
+                monitorControl.ToolboxButtonStartMonitor.Enabled = false;
+                monitorControl.ToolboxButtonStopMonitor.Enabled = false;
             }
             else
             {
                 bool flag = _model.Signals.Count() > 0;
 
-                monitorControl.PauseButton.Enabled = _model.MonitorState == MonitorState.running;
-                monitorControl.StartButton.Enabled = ComposerVersion != ComposerVersion.Entry
+                monitorControl.ToolboxButtonPauseMonitor.Enabled = _model.MonitorState == MonitorState.running;
+                monitorControl.ToolboxButtonStartMonitor.Enabled = ComposerVersion != ComposerVersion.Entry
                     && (flag && _model.MonitorMode == MonitorMode.OnLineData
                     && (_model.MonitorState == MonitorState.paused
                     || _model.MonitorState == MonitorState.idle || _model.MonitorState == MonitorState.stopped)
                     || _model.MonitorMode == MonitorMode.FileData);
-                monitorControl.StopButton.Enabled = _model.MonitorState == MonitorState.paused || _model.MonitorState == MonitorState.running;
+                monitorControl.ToolboxButtonStopMonitor.Enabled = _model.MonitorState == MonitorState.paused || _model.MonitorState == MonitorState.running;
             }
 
-            monitorControl.MiniToolboxButtonStartMonitor.Enabled = monitorControl.StartButton.Enabled;
-            monitorControl.MiniToolboxButtonPauseMonitor.Enabled = monitorControl.PauseButton.Enabled;
-            monitorControl.MiniToolboxButtonStopMonitor.Enabled = monitorControl.StopButton.Enabled;
+            monitorControl.MiniToolboxButtonStartMonitor.Enabled = monitorControl.ToolboxButtonStartMonitor.Enabled;
+            monitorControl.MiniToolboxButtonPauseMonitor.Enabled = monitorControl.ToolboxButtonPauseMonitor.Enabled;
+            monitorControl.MiniToolboxButtonStopMonitor.Enabled = monitorControl.ToolboxButtonStopMonitor.Enabled;
             monitorControl.ToolboxButtonSaveFile.Enabled = _model.MonitorMode != MonitorMode.OnLineData && _model.NumberOfFiles > 0
                 || _model.MonitorState == MonitorState.stopped && _model.FilesOnMonitor.Count() == 0
                 || _model.MonitorMode == MonitorMode.LoggerData && !_model.LoggerDataSaved;
-            monitorControl.MonitorConfigurationButton.Enabled = (_model.MonitorState == MonitorState.idle || _model.MonitorState == MonitorState.stopped)
+            monitorControl.ToolboxButtonMonitorConfiguration.Enabled = (_model.MonitorState == MonitorState.idle || _model.MonitorState == MonitorState.stopped)
                 && ComposerVersion != ComposerVersion.Entry;
 
             if (GetSampleIntervalInSeconds() < 0.033)
             {
-                monitorControl.ShowValuesButton.Enabled = true;
+                monitorControl.ToolboxButtonShowValues.Enabled = true;
             }
             else
             {
-                monitorControl.ShowValuesButton.Enabled = false;
-                _model.DisplayTimer = false;
+                monitorControl.ToolboxButtonShowValues.Enabled = false;
+                _model.ShowMeasuringPointValues = false;
             }
 
             string strSignal = monitorControl.ComboSignal.Text ?? "";

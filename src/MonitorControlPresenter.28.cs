@@ -49,7 +49,7 @@ namespace MonCtrlLib
             monitorControl.VertScaleLeft.Invalidate();
             monitorControl.HorzScale.Invalidate();
             OpenLegend(true);
-            ResizeMonitorControl();
+            AdjustSplitResult();
             monitorControl.ListViewLegend.Invalidate();
             monitorControl.VertScaleRight.Invalidate();
         }
@@ -81,22 +81,22 @@ namespace MonCtrlLib
             if (refreshingSignalList)
             {
                 // the open window is filled again (paint timer)
-                _model.SignalListForm.ListViewSignals.Clear();
+                _model.NumericSignals.ListViewSignals.Clear();
             }
             else
             {
-                if (_model.SignalListForm != null)
+                if (_model.NumericSignals != null)
                 {
-                    _model.SignalListForm.Dispose();
+                    _model.NumericSignals.Dispose();
                 }
-                _model.SignalListForm = new NumericSignalList();
-                _model.SignalListForm.Show();
-                _model.SignalListForm.Cursor = Cursors.WaitCursor;
-                Cursor.Position = new System.Drawing.Point(_model.SignalListForm.Left + _model.SignalListForm.Width / 2, _model.SignalListForm.Top + _model.SignalListForm.Height / 2);
+                _model.NumericSignals = new NumericSignalList();
+                _model.NumericSignals.Show();
+                _model.NumericSignals.Cursor = Cursors.WaitCursor;
+                Cursor.Position = new System.Drawing.Point(_model.NumericSignals.Left + _model.NumericSignals.Width / 2, _model.NumericSignals.Top + _model.NumericSignals.Height / 2);
             }
 
-            System.Windows.Forms.ListView v = (System.Windows.Forms.ListView)_model.SignalListForm.ListViewSignals;
-            _model.SignalListForm.Text = Translator.Translate("");
+            System.Windows.Forms.ListView v = (System.Windows.Forms.ListView)_model.NumericSignals.ListViewSignals;
+            _model.NumericSignals.Text = Translator.Translate("");
 
             v.Columns.Add(Translator.Translate("SigName"), 70, HorizontalAlignment.Left);
             for (int idx = 0; idx < _model.Signals.Count + _model.ArithmeticSignals.Count; idx++)
@@ -182,7 +182,7 @@ namespace MonCtrlLib
             }
 
             v.Items.AddRange(itms);
-            _model.SignalListForm.Cursor = Cursors.Default;
+            _model.NumericSignals.Cursor = Cursors.Default;
             monitorControl.toolboxButtonSignalList.Enabled = true;
         }
 
@@ -203,7 +203,7 @@ namespace MonCtrlLib
             else
             {
                 monitorControl.PanelMonitorControls.Visible = true;
-                ResizeMonitorControl();
+                AdjustSplitResult();
             }
         }
 
@@ -224,7 +224,7 @@ namespace MonCtrlLib
             else
             {
                 monitorControl.PanelMonitorControls.Visible = false;
-                ResizeMonitorControl();
+                AdjustSplitResult();
             }
         }
 
@@ -243,7 +243,7 @@ namespace MonCtrlLib
             }
             else
             {
-                StartMonitor();
+                ConfirmSaveBeforeMonitoring();
             }
         }
         /// <summary>

@@ -20,14 +20,14 @@ namespace MonCtrlLib
         public void miniToolboxButtonStopMonitor_Click(object sender, EventArgs e)
         {
             if (this._disposed) return;
-            if (!this._model.TransferringFrames) StopMonitor();
+            if (!this._model.FreezeMonitor) ButtonStopMonitor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
         public void miniToolboxButtonResetZoom_Click(object sender, EventArgs e)
         {
             if (this._disposed) return;
-            if (!this._model.TransferringFrames) RefreshMonitorData();
+            if (!this._model.FreezeMonitor) RefreshMonitorData();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
@@ -36,7 +36,7 @@ namespace MonCtrlLib
             // Check that we have something to save
             if (this.monitorControl == null) return;
             if (this._disposed) return;
-            if (this._model.TransferringFrames) return;
+            if (this._model.FreezeMonitor) return;
 
             if (this.monitorControl.ToolboxButtonSaveFile.Enabled) SaveDataToFile();
         }
@@ -59,9 +59,9 @@ namespace MonCtrlLib
                 }
 
                 SaveFileDialog.Title = CHART_STRINGS.Monitor_FileDialog_Save_Title;
-                if (!string.IsNullOrEmpty(this._model.FileName))
+                if (!string.IsNullOrEmpty(this._model.FilePath))
                 {
-                    SaveFileDialog.FileName = this._model.FileName;
+                    SaveFileDialog.FileName = this._model.FilePath;
                 }
 
                 if (SaveFileDialog.ShowDialog() == DialogResult.OK)
@@ -102,7 +102,7 @@ namespace MonCtrlLib
         {
             if (this._disposed) return;
 
-            if (!this._model.TransferringFrames)
+            if (!this._model.FreezeMonitor)
             {
                 _Open_File_now();
             }
@@ -129,9 +129,9 @@ namespace MonCtrlLib
                 }
 
                 OpenFileDialog.Title = CHART_STRINGS.Monitor_FileDialog_Open_Title;
-                if (!string.IsNullOrEmpty(this._model.FileName))
+                if (!string.IsNullOrEmpty(this._model.FilePath))
                 {
-                    OpenFileDialog.FileName = this._model.FileName;
+                    OpenFileDialog.FileName = this._model.FilePath;
                 }
 
                 if (OpenFileDialog.ShowDialog() == DialogResult.OK)
@@ -161,7 +161,7 @@ namespace MonCtrlLib
                     {
                         case MonitorMode.OnLineData:
                         case MonitorMode.LoggerData:
-                            this._model.TransferringFrames = true;
+                            this._model.FreezeMonitor = true;
                             if (this._model.MonitorMode != MonitorMode.LoggerData)
                             {
                                 StopTimerOnlineData();
@@ -185,7 +185,7 @@ namespace MonCtrlLib
 
                             if (answer == MessageBoxResult.Yes)
                             {
-                                this._model.TransferringFrames = true;
+                                this._model.FreezeMonitor = true;
                                 if (!this._model.FilesOnMonitor.Contains(OpenFileDialog.FileName))
                                 {
                                     StopTimerOnlineData();
@@ -203,7 +203,7 @@ namespace MonCtrlLib
                             else if (answer == MessageBoxResult.No)
                             {
                                 this._model.FilesOnMonitor.Clear();
-                                this._model.TransferringFrames = true;
+                                this._model.FreezeMonitor = true;
                                 if (this._model.MonitorMode != MonitorMode.LoggerData)
                                 {
                                     StopTimerOnlineData();
@@ -216,7 +216,7 @@ namespace MonCtrlLib
                             break;
                     }
 
-                    this._model.FileName = this._fileSystem.Path.GetFileName(OpenFileDialog.FileName);
+                    this._model.FilePath = this._fileSystem.Path.GetFileName(OpenFileDialog.FileName);
                     if (this._model.MonitorMode == MonitorMode.FileData)
                     {
                         OnMonitorModeChanged();
@@ -231,7 +231,7 @@ namespace MonCtrlLib
             UpdateToolbarStates();
             this.monitorControl.ChartCtrl.Invalidate();
             OpenLegend(true);
-            this._model.TransferringFrames = false;
+            this._model.FreezeMonitor = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE

@@ -31,7 +31,7 @@ namespace MonCtrlLib {
                 if (!IsTemporaryDirectory(directoryPath)) {
                     continue;
                 }
-                if (_model.RemoveDirectoryInUse || directoryPath == _model.TemporaryDirectory) {
+                if (_model.RemoveDirectoryInUse || directoryPath == _model.FileDirectory) {
                     _fileSystem.Directory.Delete(directoryPath, true);
                 }
             }
@@ -55,17 +55,17 @@ namespace MonCtrlLib {
         void Logging() {
             string filePath;   // ファイル名
 
-            while (!_model.LoggingStopRequested) {
+            while (!_model.IfApplicationIsShuttingDown) {
                 // 保存要求を待つ
                 _model.DataSavingEvent.WaitOne();
-                if (_disposed || _model.LoggingStopRequested) {
+                if (_disposed || _model.IfApplicationIsShuttingDown) {
                     return;
                 }
 
                 // 信号ごとにテンポラリファイルへ書き出す
                 for (int signalKind = 0; signalKind < _model.SaveItemList.Count; signalKind++) {
-                    filePath = GetTemporaryFilePath(_model.TemporaryDirectory, _model.FileSerialNumber, signalKind);
-                    if (_disposed || _model.LoggingStopRequested) {
+                    filePath = GenerateFilePath(_model.FileDirectory, _model.NumberOfFiles, signalKind);
+                    if (_disposed || _model.IfApplicationIsShuttingDown) {
                         break;
                     }
                     try {
@@ -92,7 +92,7 @@ namespace MonCtrlLib {
                         _model.SaveItemList[signalKind].Clear();
                     }
                 }
-                _model.FileSerialNumber += 1;
+                _model.NumberOfFiles += 1;
             }
         }
 
@@ -139,7 +139,7 @@ namespace MonCtrlLib {
 
                     // 入力信号をデータバッファに格納し、上下限を超えた信号を調べる
                     for (var signalKind = 0; signalKind < signalNumber && signalKind < _model.Signals.Count; signalKind++) {
-                        _model.DataBuffer[signalKind][_model.BufferPointer] = inputSignals[signalKind];
+                        _model.DataBuffer[signalKind][_model.DataBufferFillIndex] = inputSignals[signalKind];
 
                         if (inputSignals[signalKind] == FreezingValue && signalKind == _model.AlarmedSignal) {
                             abnormalDetected = true;
@@ -157,11 +157,11 @@ namespace MonCtrlLib {
                     }
 
                     // データベースポインタに1を加算する
-                    _model.BufferPointer++;
-                    if (_model.BufferPointer < DataBufferLength) {
+                    _model.DataBufferFillIndex++;
+                    if (_model.DataBufferFillIndex < DataBufferLength) {
                         return;
                     }
-                    _model.BufferPointer = 0;
+                    _model.DataBufferFillIndex = 0;
 
                     // 空き容量が足りなければ停止する
                     if (!(_model.MonitorSettings.GetFreeDiskSpaceForTemporaryFilesMB() > _model.MonitorSettings.MinimumFreeDiskSpace + _model.Signals.Count * GetTemporaryFileSizeMB())) {
@@ -217,7 +217,7 @@ namespace MonCtrlLib {
             string filePath;   // ファイル名
 
             for (int signalKind = 0; signalKind < _model.SaveItemList.Count; signalKind++) {
-                filePath = GetTemporaryFilePath(_model.TemporaryDirectory, _model.FileSerialNumber, signalKind);
+                filePath = GenerateFilePath(_model.FileDirectory, _model.NumberOfFiles, signalKind);
                 _fileSystem.File.Delete(filePath);
                 using (var fs = new FileStream(filePath, FileMode.Create)) {
                     using (var sw = new BinaryWriter(fs)) {
@@ -230,7 +230,7 @@ namespace MonCtrlLib {
                 // 保存データベースをクリアする
                 _model.SaveItemList[signalKind].Clear();
             }
-            _model.FileSerialNumber += 1;
+            _model.NumberOfFiles += 1;
         }
     }
 }

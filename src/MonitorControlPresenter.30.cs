@@ -16,7 +16,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (this._model.Opened)
+            if (this._model.FreezeMonitor)
             {
                 return;
             }
@@ -44,7 +44,7 @@ namespace MonCtrlLib
 
         public void MonitorControl_DragDrop(object sender, DragEventArgs e)
         {
-            if (this.monitorControl == null || this._disposed || this._model.Opened || e == null)
+            if (this.monitorControl == null || this._disposed || this._model.FreezeMonitor || e == null)
             {
                 return;
             }
@@ -91,7 +91,7 @@ namespace MonCtrlLib
                         }
                     }
 
-                    this._model.Opened = true;
+                    this._model.FreezeMonitor = true;
 
                     fileList = arrFiles;
 
@@ -148,7 +148,7 @@ namespace MonCtrlLib
             this.InitLegend();
             this.UpdateToolbarStates();
             this.OpenLegend(true);
-            this._model.Opened = false;
+            this._model.FreezeMonitor = false;
 
         }
 
@@ -162,23 +162,23 @@ namespace MonCtrlLib
             ListViewItem[] newTempView;
             int j;
 
-            this.monitorControl.lvLegend.Items.Clear();
+            this.monitorControl.ListViewLegend.Items.Clear();
 
-            if (this.monitorControl.lvLegend.Columns.Count == 0)
+            if (this.monitorControl.ListViewLegend.Columns.Count == 0)
             {
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.FILE, 300, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.TYPE, 50, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.SAMPLE_RATE, 50, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.CHANNEL, 100, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.UNIT_OF_MEASURE, 50, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.LABEL, 100, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.SCALE, 100, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.VALUE_1, 100, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.VALUE_2, 100, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.VALUE_3, 100, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.VALUE_4, 100, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.MIN, 100, HorizontalAlignment.Center);
-                this.monitorControl.lvLegend.Columns.Add(MonitorControlStrings.MAX, 100, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.FILE, 300, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.TYPE, 50, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.SAMPLE_RATE, 50, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.CHANNEL, 100, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.UNIT_OF_MEASURE, 50, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.LABEL, 100, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.SCALE, 100, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.VALUE_1, 100, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.VALUE_2, 100, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.VALUE_3, 100, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.VALUE_4, 100, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.MIN, 100, HorizontalAlignment.Center);
+                this.monitorControl.ListViewLegend.Columns.Add(MonitorControlStrings.MAX, 100, HorizontalAlignment.Center);
             }
 
             newTempView = new ListViewItem[this._model.Signals.Count + this._model.ArithmeticSignals.Count];
@@ -202,7 +202,7 @@ namespace MonCtrlLib
                 }
             }
 
-            this.monitorControl.lvLegend.Items.AddRange(newTempView);
+            this.monitorControl.ListViewLegend.Items.AddRange(newTempView);
             UpdateSignalLists();
             FillParametersBoxes();
 

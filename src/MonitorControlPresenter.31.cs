@@ -23,7 +23,7 @@ namespace MonCtrlLib
             for (int i = 0;
                  i < _model.LabelY1.Length
                  && i < _model.Signals.Count + _model.ArithmeticSignals.Count
-                 && i <= _model.Values.GetUpperBound(0);
+                 && i <= _model.DisplayBuffer.GetUpperBound(0);
                  i++)
             {
                 minValue = NoValue;
@@ -34,13 +34,13 @@ namespace MonCtrlLib
                 int y = _model.DisplayBufferFillIndex - x - 1;
                 if (y < 0)
                     y += _model.DisplayBufferLen;
-                if (y >= 0 && y <= _model.Values.GetUpperBound(1) && _model.DisplayBufferDataCounter >= x)
+                if (y >= 0 && y <= _model.DisplayBuffer.GetUpperBound(1) && _model.DisplayBufferDataCounter >= x)
                 {
-                    minValue = _model.Values[i, y];
+                    minValue = _model.DisplayBuffer[i, y];
                     while ((minValue == NoValue || minValue == InvalidValue) && y > 0)
                     {
                         y--;
-                        minValue = _model.Values[i, y];
+                        minValue = _model.DisplayBuffer[i, y];
                     }
                     if (minValue == InvalidValue)
                         minValue = NoValue;
@@ -54,13 +54,13 @@ namespace MonCtrlLib
                 y = _model.DisplayBufferFillIndex - x2 - 1;
                 if (y < 0)
                     y += _model.DisplayBufferLen;
-                if (y >= 0 && y <= _model.Values.GetUpperBound(1) && _model.DisplayBufferDataCounter >= x2)
+                if (y >= 0 && y <= _model.DisplayBuffer.GetUpperBound(1) && _model.DisplayBufferDataCounter >= x2)
                 {
-                    maxValue = _model.Values[i, y];
+                    maxValue = _model.DisplayBuffer[i, y];
                     while ((maxValue == NoValue || maxValue == InvalidValue) && y > 0)
                     {
                         y--;
-                        maxValue = _model.Values[i, y];
+                        maxValue = _model.DisplayBuffer[i, y];
                     }
                     if (maxValue == InvalidValue)
                         maxValue = NoValue;

@@ -29,7 +29,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (_model.JustDoIt)
+            if (_model.IsLocked)
             {
                 return;
             }
@@ -44,28 +44,28 @@ namespace MonCtrlLib
 
             GetLegendItemClicked(new Point(e.X, e.Y), ref sIndex, ref sColumn);
 
-            _model.CurrentSignalIndex = sIndex;
+            _model.SelectedSignal = sIndex;
 
             if (e.Button == MouseButtons.Left)
             {
                 if (sColumn == 5)
                 {
-                    monitorControl.TextBoxColumn5.Show();
-                    monitorControl.TextBoxColumn6.Hide();
-                    monitorControl.TextBoxColumn11.Hide();
-                    monitorControl.TextBoxColumn12.Hide();
-                    monitorControl.TextBoxColumn5.Text = monitorControl.ListLegend.Items[sIndex].SubItems[sColumn].Text;
-                    monitorControl.LegendPanel.Refresh();
+                    monitorControl.TextBoxMinValue.Show();
+                    monitorControl.TextBoxMaxValue.Hide();
+                    monitorControl.TextBoxAlarmLow.Hide();
+                    monitorControl.TextBoxAlarmHigh.Hide();
+                    monitorControl.TextBoxMinValue.Text = monitorControl.ListViewLegend.Items[sIndex].SubItems[sColumn].Text;
+                    monitorControl.ListViewLegend.Refresh();
                     return;
                 }
                 else if (sColumn == 6)
                 {
-                    monitorControl.TextBoxColumn5.Hide();
-                    monitorControl.TextBoxColumn6.Show();
-                    monitorControl.TextBoxColumn11.Hide();
-                    monitorControl.TextBoxColumn12.Hide();
-                    monitorControl.TextBoxColumn6.Text = monitorControl.ListLegend.Items[sIndex].SubItems[sColumn].Text;
-                    monitorControl.LegendPanel.Refresh();
+                    monitorControl.TextBoxMinValue.Hide();
+                    monitorControl.TextBoxMaxValue.Show();
+                    monitorControl.TextBoxAlarmLow.Hide();
+                    monitorControl.TextBoxAlarmHigh.Hide();
+                    monitorControl.TextBoxMaxValue.Text = monitorControl.ListViewLegend.Items[sIndex].SubItems[sColumn].Text;
+                    monitorControl.ListViewLegend.Refresh();
                     return;
                 }
                 else if (sColumn == 11)
@@ -75,12 +75,12 @@ namespace MonCtrlLib
                         return;
                     }
 
-                    monitorControl.TextBoxColumn5.Hide();
-                    monitorControl.TextBoxColumn6.Hide();
-                    monitorControl.TextBoxColumn11.Show();
-                    monitorControl.TextBoxColumn12.Hide();
-                    monitorControl.TextBoxColumn11.Text = monitorControl.ListLegend.Items[sIndex].SubItems[sColumn].Text;
-                    monitorControl.LegendPanel.Refresh();
+                    monitorControl.TextBoxMinValue.Hide();
+                    monitorControl.TextBoxMaxValue.Hide();
+                    monitorControl.TextBoxAlarmLow.Show();
+                    monitorControl.TextBoxAlarmHigh.Hide();
+                    monitorControl.TextBoxAlarmLow.Text = monitorControl.ListViewLegend.Items[sIndex].SubItems[sColumn].Text;
+                    monitorControl.ListViewLegend.Refresh();
                     return;
                 }
                 else if (sColumn == 12)
@@ -90,20 +90,20 @@ namespace MonCtrlLib
                         return;
                     }
 
-                    monitorControl.TextBoxColumn5.Hide();
-                    monitorControl.TextBoxColumn6.Hide();
-                    monitorControl.TextBoxColumn11.Hide();
-                    monitorControl.TextBoxColumn12.Show();
-                    monitorControl.TextBoxColumn12.Text = monitorControl.ListLegend.Items[sIndex].SubItems[sColumn].Text;
-                    monitorControl.LegendPanel.Refresh();
+                    monitorControl.TextBoxMinValue.Hide();
+                    monitorControl.TextBoxMaxValue.Hide();
+                    monitorControl.TextBoxAlarmLow.Hide();
+                    monitorControl.TextBoxAlarmHigh.Show();
+                    monitorControl.TextBoxAlarmHigh.Text = monitorControl.ListViewLegend.Items[sIndex].SubItems[sColumn].Text;
+                    monitorControl.ListViewLegend.Refresh();
                     return;
                 }
                 else
                 {
-                    monitorControl.TextBoxColumn5.Hide();
-                    monitorControl.TextBoxColumn6.Hide();
-                    monitorControl.TextBoxColumn11.Hide();
-                    monitorControl.TextBoxColumn12.Hide();
+                    monitorControl.TextBoxMinValue.Hide();
+                    monitorControl.TextBoxMaxValue.Hide();
+                    monitorControl.TextBoxAlarmLow.Hide();
+                    monitorControl.TextBoxAlarmHigh.Hide();
                     return;
                 }
             }
@@ -147,7 +147,7 @@ namespace MonCtrlLib
                             break;
                     }
 
-                    contextMenu.Show(monitorControl.ListLegend, new Point(e.X, e.Y));
+                    contextMenu.Show(monitorControl.ListViewLegend, new Point(e.X, e.Y));
                 }
             }
         }
@@ -156,7 +156,7 @@ namespace MonCtrlLib
         {
             if (_disposed) return;
 
-            if (_model.JustDoIt) return;
+            if (_model.IsLocked) return;
 
             _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.binary_format;
 
@@ -167,7 +167,7 @@ namespace MonCtrlLib
         {
             if (_disposed) return;
 
-            if (_model.JustDoIt) return;
+            if (_model.IsLocked) return;
 
             _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.float_format;
 
@@ -178,7 +178,7 @@ namespace MonCtrlLib
         {
             if (_disposed) return;
 
-            if (_model.JustDoIt) return;
+            if (_model.IsLocked) return;
 
             _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.default_format;
 
@@ -189,7 +189,7 @@ namespace MonCtrlLib
         {
             if (_disposed) return;
 
-            if (_model.JustDoIt) return;
+            if (_model.IsLocked) return;
 
             _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.hexa_format;
 
@@ -211,7 +211,7 @@ namespace MonCtrlLib
             if (_disposed)
                 return;
 
-            if (_model.JustDoIt)
+            if (_model.IsLocked)
                 return;
 
             if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
@@ -219,12 +219,12 @@ namespace MonCtrlLib
 
             _model.MonitorState = MonitorState.idle;
 
-            if (_model.CurrentSignalIndex >= _model.Signals.Count)
+            if (_model.SelectedSignal >= _model.Signals.Count)
                 return;
 
             _messageWindowService.ShowDialog(
                                 DialogType.YesNo,
-                                new DialogConfiguration(_model.Signals[_model.CurrentSignalIndex].Name +
+                                new DialogConfiguration(_model.Signals[_model.SelectedSignal].Name +
                                     Environment.NewLine +
                             "Are you sure you want to delete the current signal?",
                     "Delete current signal",
@@ -242,7 +242,7 @@ namespace MonCtrlLib
                 return;
 
 
-            _model.Signals.RemoveAt(_model.CurrentSignalIndex);
+            _model.Signals.RemoveAt(_model.SelectedSignal);
 
             AdjustFont();
 
@@ -262,7 +262,7 @@ namespace MonCtrlLib
 
             SaveDefaultConfiguration(true);
 
-            for (i = _model.CurrentSignalIndex; i < _model.Signals.Count; i++) {
+            for (i = _model.SelectedSignal; i < _model.Signals.Count; i++) {
                 _model.CheckBoxShowSignal[i].Checked = _model.CheckBoxShowSignal[i + 1].Checked;
                 _model.CheckBoxScaleValue[i].Checked = _model.CheckBoxScaleValue[i + 1].Checked;
             }

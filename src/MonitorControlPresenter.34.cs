@@ -72,7 +72,7 @@ namespace MonCtrlLib
                         // ¶o·  ×l 
                         Pen blackBarPen = null;
 
-                        if (e.ItemIndex == this._model.CurrentLine)
+                        if (e.ItemIndex == this._model.SelectedSignal)
                         {
                             blackBarPen = new Pen(this.MonCtrlStyle.CursorPen1.Color, this.MonCtrlStyle.CursorPen1.Width);
                             blackBarPen.DashStyle = this.MonCtrlStyle.CursorPen1.DashStyle;
@@ -198,20 +198,20 @@ namespace MonCtrlLib
                     }
                     else
                     {
-                        if (this._model.SelectedIndex == i)
+                        if (this._model.SelectedSignal == i)
                         {
                             int j = 0;
                             while (j < this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                             {
-                                this._model.SelectedIndex = this._model.SelectedIndex + 1;
-                                if (this._model.SelectedIndex >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
+                                this._model.SelectedSignal = this._model.SelectedSignal + 1;
+                                if (this._model.SelectedSignal >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                                 {
-                                    this._model.SelectedIndex = 0;
+                                    this._model.SelectedSignal = 0;
                                 }
 
-                                this._model.CurrentLine = this._model.SelectedIndex;
+                                this._model.SelectedSignal = this._model.SelectedSignal;
 
-                                if (this._model.CheckBoxShowSignal[this._model.SelectedIndex].Checked)
+                                if (this._model.CheckBoxShowSignal[this._model.SelectedSignal].Checked)
                                 {
                                     break;
                                 }
@@ -285,7 +285,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            this._model.CurrentLine = e.Item.Index;
+            this._model.SelectedSignal = e.Item.Index;
 
             this.monitorControl.ChartCtrl.Refresh();
         }

@@ -29,10 +29,10 @@ namespace MonCtrlLib
                 && _model.NumberOfListViewRows == (_model.Signals.Count + _model.ArithmeticSignals.Count)
                 && _model.ListViewHeight == listView.Height
                 && _model.ListViewWidth == listView.Width
-                && _model.SelectedIndex == _model.OldSelectedSignal)
+                && _model.SelectedSignal == _model.OldSelectedSignal)
                 return;
 
-            _model.OldSelectedSignal = _model.SelectedIndex;
+            _model.OldSelectedSignal = _model.SelectedSignal;
             _model.ListViewHeight = listView.Height;
             _model.ListViewWidth = listView.Width;
             _model.ListViewRect = viewport;
@@ -40,25 +40,25 @@ namespace MonCtrlLib
 
             for (var row = 0; row < _model.LabelY1.Length; row++)
             {
-                _model.Column7Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
-                _model.Column7Controls[row].BackColor = this.MonCtrlStyle.BackColor;
-                _model.Column8Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
-                _model.Column8Controls[row].BackColor = this.MonCtrlStyle.BackColor;
-                _model.Column9Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
-                _model.Column9Controls[row].BackColor = this.MonCtrlStyle.BackColor;
-                _model.Column10Controls[row].ForeColor = this.MonCtrlStyle.ForeColor;
-                _model.Column10Controls[row].BackColor = this.MonCtrlStyle.BackColor;
-                _model.Column7Controls[row].Font = this.MonCtrlStyle.LegendTextFont;
+                _model.LabelY1[row].ForeColor = this.MonCtrlStyle.LegendTextColor;
+                _model.LabelY1[row].BackColor = this.MonCtrlStyle.LegendBackGroundColor;
+                _model.LabelY2[row].ForeColor = this.MonCtrlStyle.LegendTextColor;
+                _model.LabelY2[row].BackColor = this.MonCtrlStyle.LegendBackGroundColor;
+                _model.LabelY2Y1[row].ForeColor = this.MonCtrlStyle.LegendTextColor;
+                _model.LabelY2Y1[row].BackColor = this.MonCtrlStyle.LegendBackGroundColor;
+                _model.LabelX2X1[row].ForeColor = this.MonCtrlStyle.LegendTextColor;
+                _model.LabelX2X1[row].BackColor = this.MonCtrlStyle.LegendBackGroundColor;
+                _model.LabelY1[row].Font = this.MonCtrlStyle.LegendTextFont;
 
                 if (row >= listView.Items.Count
                     || row >= (_model.Signals.Count + _model.ArithmeticSignals.Count))
                 {
-                    _model.Column4Controls[row].Visible = false;
-                    _model.Column2Controls[row].Visible = false;
-                    _model.Column7Controls[row].Visible = false;
-                    _model.Column8Controls[row].Visible = false;
-                    _model.Column9Controls[row].Visible = false;
-                    _model.Column10Controls[row].Visible = false;
+                    _model.CheckBoxScaleValue[row].Visible = false;
+                    _model.CheckBoxShowSignal[row].Visible = false;
+                    _model.LabelY1[row].Visible = false;
+                    _model.LabelY2[row].Visible = false;
+                    _model.LabelY2Y1[row].Visible = false;
+                    _model.LabelX2X1[row].Visible = false;
                     continue;
                 }
 
@@ -66,48 +66,48 @@ namespace MonCtrlLib
                 {
                     Rectangle panel = listView.Items[row].SubItems[sub].Bounds;
 
-                    if (row == _model.SelectedIndex)
+                    if (row == _model.SelectedSignal)
                     {
                         if (panel.Top < 10 || panel.Top >= listView.Height)
                         {
-                            monitorControl.Column5Control.Visible = false;
-                            monitorControl.Column6Control.Visible = false;
-                            monitorControl.Column11Control.Visible = false;
-                            monitorControl.Column12Control.Visible = false;
+                            monitorControl.TextBoxMinValue.Visible = false;
+                            monitorControl.TextBoxMaxValue.Visible = false;
+                            monitorControl.TextBoxAlarmLow.Visible = false;
+                            monitorControl.TextBoxAlarmHigh.Visible = false;
                         }
 
                         switch (sub)
                         {
                             case 5:
-                                monitorControl.Column5Control.Parent = listView;
-                                monitorControl.Column5Control.Left = panel.Left;
-                                monitorControl.Column5Control.Top = panel.Top;
-                                monitorControl.Column5Control.Width = panel.Width;
-                                monitorControl.Column5Control.Height = panel.Height;
+                                monitorControl.TextBoxMinValue.Parent = listView;
+                                monitorControl.TextBoxMinValue.Left = panel.Left;
+                                monitorControl.TextBoxMinValue.Top = panel.Top;
+                                monitorControl.TextBoxMinValue.Width = panel.Width;
+                                monitorControl.TextBoxMinValue.Height = panel.Height;
                                 break;
 
                             case 6:
-                                monitorControl.Column6Control.Parent = listView;
-                                monitorControl.Column6Control.Left = panel.Left;
-                                monitorControl.Column6Control.Top = panel.Top;
-                                monitorControl.Column6Control.Width = panel.Width;
-                                monitorControl.Column6Control.Height = panel.Height;
+                                monitorControl.TextBoxMaxValue.Parent = listView;
+                                monitorControl.TextBoxMaxValue.Left = panel.Left;
+                                monitorControl.TextBoxMaxValue.Top = panel.Top;
+                                monitorControl.TextBoxMaxValue.Width = panel.Width;
+                                monitorControl.TextBoxMaxValue.Height = panel.Height;
                                 break;
 
                             case 11:
-                                monitorControl.Column11Control.Parent = listView;
-                                monitorControl.Column11Control.Left = panel.Left;
-                                monitorControl.Column11Control.Top = panel.Top;
-                                monitorControl.Column11Control.Width = panel.Width;
-                                monitorControl.Column11Control.Height = panel.Height;
+                                monitorControl.TextBoxAlarmLow.Parent = listView;
+                                monitorControl.TextBoxAlarmLow.Left = panel.Left;
+                                monitorControl.TextBoxAlarmLow.Top = panel.Top;
+                                monitorControl.TextBoxAlarmLow.Width = panel.Width;
+                                monitorControl.TextBoxAlarmLow.Height = panel.Height;
                                 break;
 
                             case 12:
-                                monitorControl.Column12Control.Parent = listView;
-                                monitorControl.Column12Control.Left = panel.Left;
-                                monitorControl.Column12Control.Top = panel.Top;
-                                monitorControl.Column12Control.Width = panel.Width;
-                                monitorControl.Column12Control.Height = panel.Height;
+                                monitorControl.TextBoxAlarmHigh.Parent = listView;
+                                monitorControl.TextBoxAlarmHigh.Left = panel.Left;
+                                monitorControl.TextBoxAlarmHigh.Top = panel.Top;
+                                monitorControl.TextBoxAlarmHigh.Width = panel.Width;
+                                monitorControl.TextBoxAlarmHigh.Height = panel.Height;
                                 break;
                         }
                     }
@@ -115,55 +115,55 @@ namespace MonCtrlLib
                     switch (sub)
                     {
                         case 2:
-                            _model.Column2Controls[row].Top = panel.Top + 2;
-                            _model.Column2Controls[row].Left =
-                                panel.Left + (panel.Width - _model.Column2Controls[row].Width) / 2;
-                            _model.Column2Controls[row].BringToFront();
-                            _model.Column2Controls[row].Visible = panel.Top >= 10;
+                            _model.CheckBoxShowSignal[row].Top = panel.Top + 2;
+                            _model.CheckBoxShowSignal[row].Left =
+                                panel.Left + (panel.Width - _model.CheckBoxShowSignal[row].Width) / 2;
+                            _model.CheckBoxShowSignal[row].BringToFront();
+                            _model.CheckBoxShowSignal[row].Visible = panel.Top >= 10;
                             break;
 
                         case 4:
-                            _model.Column4Controls[row].Top = panel.Top + 2;
-                            _model.Column4Controls[row].Left =
-                                panel.Left + (panel.Width - _model.Column4Controls[row].Width) / 2;
-                            _model.Column4Controls[row].BringToFront();
-                            _model.Column4Controls[row].Visible = panel.Top >= 10;
+                            _model.CheckBoxScaleValue[row].Top = panel.Top + 2;
+                            _model.CheckBoxScaleValue[row].Left =
+                                panel.Left + (panel.Width - _model.CheckBoxScaleValue[row].Width) / 2;
+                            _model.CheckBoxScaleValue[row].BringToFront();
+                            _model.CheckBoxScaleValue[row].Visible = panel.Top >= 10;
                             break;
 
                         case 7:
-                            _model.Column7Controls[row].Left = panel.Left + 1;
-                            _model.Column7Controls[row].Top = panel.Top + 1;
-                            _model.Column7Controls[row].Width = panel.Width - 2;
-                            _model.Column7Controls[row].Height = panel.Height - 2;
-                            _model.Column7Controls[row].BringToFront();
-                            _model.Column7Controls[row].Visible = panel.Top >= 10;
+                            _model.LabelY1[row].Left = panel.Left + 1;
+                            _model.LabelY1[row].Top = panel.Top + 1;
+                            _model.LabelY1[row].Width = panel.Width - 2;
+                            _model.LabelY1[row].Height = panel.Height - 2;
+                            _model.LabelY1[row].BringToFront();
+                            _model.LabelY1[row].Visible = panel.Top >= 10;
                             break;
 
                         case 8:
-                            _model.Column8Controls[row].Left = panel.Left + 1;
-                            _model.Column8Controls[row].Top = panel.Top + 1;
-                            _model.Column8Controls[row].Width = panel.Width - 2;
-                            _model.Column8Controls[row].Height = panel.Height - 2;
-                            _model.Column8Controls[row].BringToFront();
-                            _model.Column8Controls[row].Visible = panel.Top >= 10;
+                            _model.LabelY2[row].Left = panel.Left + 1;
+                            _model.LabelY2[row].Top = panel.Top + 1;
+                            _model.LabelY2[row].Width = panel.Width - 2;
+                            _model.LabelY2[row].Height = panel.Height - 2;
+                            _model.LabelY2[row].BringToFront();
+                            _model.LabelY2[row].Visible = panel.Top >= 10;
                             break;
 
                         case 9:
-                            _model.Column9Controls[row].Left = panel.Left + 1;
-                            _model.Column9Controls[row].Top = panel.Top + 1;
-                            _model.Column9Controls[row].Width = panel.Width - 2;
-                            _model.Column9Controls[row].Height = panel.Height - 2;
-                            _model.Column9Controls[row].BringToFront();
-                            _model.Column9Controls[row].Visible = panel.Top >= 10;
+                            _model.LabelY2Y1[row].Left = panel.Left + 1;
+                            _model.LabelY2Y1[row].Top = panel.Top + 1;
+                            _model.LabelY2Y1[row].Width = panel.Width - 2;
+                            _model.LabelY2Y1[row].Height = panel.Height - 2;
+                            _model.LabelY2Y1[row].BringToFront();
+                            _model.LabelY2Y1[row].Visible = panel.Top >= 10;
                             break;
 
                         case 10:
-                            _model.Column10Controls[row].Left = panel.Left + 1;
-                            _model.Column10Controls[row].Top = panel.Top + 1;
-                            _model.Column10Controls[row].Width = panel.Width - 2;
-                            _model.Column10Controls[row].Height = panel.Height - 2;
-                            _model.Column10Controls[row].BringToFront();
-                            _model.Column10Controls[row].Visible = panel.Top >= 10;
+                            _model.LabelX2X1[row].Left = panel.Left + 1;
+                            _model.LabelX2X1[row].Top = panel.Top + 1;
+                            _model.LabelX2X1[row].Width = panel.Width - 2;
+                            _model.LabelX2X1[row].Height = panel.Height - 2;
+                            _model.LabelX2X1[row].BringToFront();
+                            _model.LabelX2X1[row].Visible = panel.Top >= 10;
                             break;
                     }
                 }
@@ -171,8 +171,8 @@ namespace MonCtrlLib
 
             // Mono stacks a control brought to the front under the list view's own item area; adding one
             // of the placed controls again stacks them all above it.
-            listView.Controls.Remove(_model.Column7Controls[0]);
-            listView.Controls.Add(_model.Column7Controls[0]);
+            listView.Controls.Remove(_model.LabelY1[0]);
+            listView.Controls.Add(_model.LabelY1[0]);
 
             // Mono also draws the list view's scroll bars inside its client area, under the placed controls: a
             // control reaching into them is sent to the back and brought to the front again (a control already

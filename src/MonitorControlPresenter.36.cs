@@ -39,9 +39,9 @@ namespace MonCtrlLib
 
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Escape)
                     {
-                        this.monitorControl.TextBoxLowAlarmValue.Visible = false;
+                        this.monitorControl.TextBoxAlarmLow.Visible = false;
                         this.FillParametersBoxes();
-                        this.monitorControl.Chart.Invalidate();
+                        this.monitorControl.ChartCtrl.Invalidate();
                     }
                 }
             }
@@ -59,13 +59,13 @@ namespace MonCtrlLib
                 if (this.monitorControl != null && !this._model.IsRunning)
                 {
                     double minLimit = 0;
-                    this.monitorControl.TextBoxLowAlarmValue.Visible = false;
+                    this.monitorControl.TextBoxAlarmLow.Visible = false;
 
-                    if (this._model.ChartIndex < this._model.Signals.Count)
+                    if (this._model.SelectedSignal < this._model.Signals.Count)
                     {
-                        if (this._model.Signals[this._model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0 && minLimit >= this._model.Signals[this._model.ChartIndex].MinValue && minLimit <= this._model.Signals[this._model.ChartIndex].MaxValue)
+                        if (this._model.Signals[this._model.SelectedSignal].GetStringAsValue(this.monitorControl.TextBoxAlarmLow.Text, out minLimit) == 0 && minLimit >= this._model.Signals[this._model.SelectedSignal].MinValue && minLimit <= this._model.Signals[this._model.SelectedSignal].MaxValue)
                         {
-                            this._model.Signals[this._model.ChartIndex].AlarmLimitLow = minLimit;
+                            this._model.Signals[this._model.SelectedSignal].AlarmLimitLow = minLimit;
                         }
                         else
                         {
@@ -87,9 +87,9 @@ namespace MonCtrlLib
                             return;
                         }
                     }
-                    else if (this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxLowAlarmValue.Text, out minLimit) == 0)
+                    else if (this._model.ArithmeticSignals[this._model.SelectedSignal - this._model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxAlarmLow.Text, out minLimit) == 0)
                     {
-                        this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].AlarmLow = minLimit;
+                        this._model.ArithmeticSignals[this._model.SelectedSignal - this._model.Signals.Count].AlarmLow = minLimit;
                     }
                     else
                     {
@@ -112,7 +112,7 @@ namespace MonCtrlLib
                     }
 
                     this.FillParametersBoxes();
-                    this.monitorControl.Chart.Invalidate();
+                    this.monitorControl.ChartCtrl.Invalidate();
                 }
             }
         }
@@ -135,9 +135,9 @@ namespace MonCtrlLib
 
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Escape)
                     {
-                        this.monitorControl.TextBoxHighAlarmValue.Visible = false;
+                        this.monitorControl.TextBoxAlarmHigh.Visible = false;
                         this.FillParametersBoxes();
-                        this.monitorControl.Chart.Invalidate();
+                        this.monitorControl.ChartCtrl.Invalidate();
                     }
                 }
             }
@@ -156,11 +156,11 @@ namespace MonCtrlLib
                 {
                     double maxLimit = 0;
 
-                    if (this._model.ChartIndex < this._model.Signals.Count)
+                    if (this._model.SelectedSignal < this._model.Signals.Count)
                     {
-                        if (this._model.Signals[this._model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0 && maxLimit >= this._model.Signals[this._model.ChartIndex].MinValue && maxLimit <= this._model.Signals[this._model.ChartIndex].MaxValue)
+                        if (this._model.Signals[this._model.SelectedSignal].GetStringAsValue(this.monitorControl.TextBoxAlarmHigh.Text, out maxLimit) == 0 && maxLimit >= this._model.Signals[this._model.SelectedSignal].MinValue && maxLimit <= this._model.Signals[this._model.SelectedSignal].MaxValue)
                         {
-                            this._model.Signals[this._model.ChartIndex].AlarmLimitHigh = maxLimit;
+                            this._model.Signals[this._model.SelectedSignal].AlarmLimitHigh = maxLimit;
                         }
                         else
                         {
@@ -182,9 +182,9 @@ namespace MonCtrlLib
                             return;
                         }
                     }
-                    else if (this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxHighAlarmValue.Text, out maxLimit) == 0)
+                    else if (this._model.ArithmeticSignals[this._model.SelectedSignal - this._model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxAlarmHigh.Text, out maxLimit) == 0)
                     {
-                        this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].AlarmHigh = maxLimit;
+                        this._model.ArithmeticSignals[this._model.SelectedSignal - this._model.Signals.Count].AlarmHigh = maxLimit;
                     }
                     else
                     {
@@ -206,9 +206,9 @@ namespace MonCtrlLib
                         return;
                     }
 
-                    this.monitorControl.TextBoxHighAlarmValue.Visible = false;
+                    this.monitorControl.TextBoxAlarmHigh.Visible = false;
                     this.FillParametersBoxes();
-                    this.monitorControl.Chart.Invalidate();
+                    this.monitorControl.ChartCtrl.Invalidate();
                 }
             }
         }
@@ -233,7 +233,7 @@ namespace MonCtrlLib
                     {
                         this.monitorControl.TextBoxMaxValue.Visible = false;
                         this.FillParametersBoxes();
-                        this.monitorControl.Chart.Invalidate();
+                        this.monitorControl.ChartCtrl.Invalidate();
                     }
                 }
             }
@@ -250,11 +250,11 @@ namespace MonCtrlLib
             {
                 double maxValue = default;
 
-                if (this._model.ChartIndex < this._model.Signals.Count)
+                if (this._model.SelectedSignal < this._model.Signals.Count)
                 {
-                    if (this._model.Signals[this._model.ChartIndex].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
+                    if (this._model.Signals[this._model.SelectedSignal].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
                     {
-                        if (maxValue <= this._model.Signals[this._model.ChartIndex].AlarmLimitLow)
+                        if (maxValue <= this._model.Signals[this._model.SelectedSignal].AlarmLimitLow)
                         {
                             this._logger.Error(Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
                             this._messageWindowService.ShowDialog(
@@ -275,7 +275,7 @@ namespace MonCtrlLib
                         }
                         else
                         {
-                            this._model.Signals[this._model.ChartIndex].MaxValue = maxValue;
+                            this._model.Signals[this._model.SelectedSignal].MaxValue = maxValue;
                         }
                     }
                     else
@@ -300,9 +300,9 @@ namespace MonCtrlLib
                 }
                 else
                 {
-                    if (this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
+                    if (this._model.ArithmeticSignals[this._model.SelectedSignal - this._model.Signals.Count].GetStringAsValue(this.monitorControl.TextBoxMaxValue.Text, out maxValue) == 0)
                     {
-                        if (maxValue <= this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].AlarmLow)
+                        if (maxValue <= this._model.ArithmeticSignals[this._model.SelectedSignal - this._model.Signals.Count].AlarmLow)
                         {
                             this._logger.Error(Localization.GetString("MSG_ERR_MAX_VALUE") ?? "");
                             this._messageWindowService.ShowDialog(
@@ -322,7 +322,7 @@ namespace MonCtrlLib
                             return;
                         }
 
-                        this._model.ArithmeticSignals[this._model.ChartIndex - this._model.Signals.Count].MaxValue = maxValue;
+                        this._model.ArithmeticSignals[this._model.SelectedSignal - this._model.Signals.Count].MaxValue = maxValue;
                     }
                     else
                     {
@@ -345,14 +345,14 @@ namespace MonCtrlLib
                     }
                 }
 
-                if (!this._model.IsAutoScale)
+                if (!this._model.AutoScale)
                 {
-                    this._model.ActualMax[this._model.ChartIndex] = maxValue;
+                    this._model.ActualMax[this._model.SelectedSignal] = maxValue;
                 }
 
                 this.monitorControl.TextBoxMaxValue.Visible = false;
                 this.FillParametersBoxes();
-                this.monitorControl.Chart.Invalidate();
+                this.monitorControl.ChartCtrl.Invalidate();
                 this.monitorControl.VertScaleLeft.Invalidate();
             }
         }

@@ -46,9 +46,9 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         }
 
         var result = 0.0;
-        if (_model.ComputingSignalIndex >= _model.Signals.Count)
+        if (_model.SelectedSignal >= _model.Signals.Count)
         {
-            var arithmeticSignal = _model.ArithmeticSignals[_model.ComputingSignalIndex - _model.Signals.Count];
+            var arithmeticSignal = _model.ArithmeticSignals[_model.SelectedSignal - _model.Signals.Count];
             if (arithmeticSignal.GetStringAsValue(monitorControl.TextBoxMinValue.Text, out result) != 0)
             {
                 _logger.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Invalid_value_ ?? "");
@@ -80,7 +80,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         }
         else
         {
-            var signal = _model.Signals[_model.ComputingSignalIndex];
+            var signal = _model.Signals[_model.SelectedSignal];
             if (signal.GetStringAsValue(monitorControl.TextBoxMinValue.Text, out result) != 0)
             {
                 _logger.Log(Resources.MonitorControlPresenter_textBoxMinValue_Leave_Invalid_value_ ?? "");
@@ -112,9 +112,9 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
             }
         }
 
-        if (!_model.IsAutoScale)
+        if (!_model.AutoScale)
         {
-            _model.ActualMin[_model.ComputingSignalIndex] = result;
+            _model.ActualMin[_model.SelectedSignal] = result;
         }
 
         monitorControl.TextBoxMinValue.Visible = false;

@@ -30,7 +30,7 @@ namespace MonCtrlLib
             if (monitorControl == null)
                 return;
 
-            if (_model.IsSearching)
+            if (_model.SearchingInProgress)
                 return;
 
             if (iSignal > _model.DisplayBuffer.GetUpperBound(0))
@@ -39,7 +39,7 @@ namespace MonCtrlLib
             if (!monitorControl.HScrollBar.Visible)
                 return;
 
-            _model.IsSearching = true;
+            _model.SearchingInProgress = true;
             _model.AbortSearching = false;
 
             while (true)
@@ -47,7 +47,7 @@ namespace MonCtrlLib
                 if (_model.AbortSearching)
                 {
                     GetHostForm().Invalidate();
-                    _model.IsSearching = false;
+                    _model.SearchingInProgress = false;
                     FetchDataIntoDisplayBuffer(-1);
                     monitorControl.SignalPanel.Invalidate();
                     return;
@@ -56,7 +56,7 @@ namespace MonCtrlLib
                 ScrollBar scrollBar = monitorControl.HScrollBar;
                 double[,] data = _model.DisplayBuffer;
                 // the display buffer is a ring: index 0 is its oldest sample, BufferLength - 1 the newest (DisplayBufferFillIndex)
-                double Sample(int index) => data[iSignal, (_model.DisplayBufferFillIndex + 1 + index) % _model.BufferLength];
+                double Sample(int index) => data[iSignal, (_model.DisplayBufferFillIndex + 1 + index) % _model.DisplayBufferLen];
 
                 // number of samples per pixel of the signal panel
                 double samplesPerPixel = StepSize();
@@ -65,14 +65,14 @@ namespace MonCtrlLib
                     * samplesPerPixel);
 
                 // data index below the cursor
-                int cursorIndex = _model.BufferLength - 1 - samplesRightOfCursor;
+                int cursorIndex = _model.DisplayBufferLen - 1 - samplesRightOfCursor;
                 if (cursorIndex < 1)
                     cursorIndex = 1;
-                if (cursorIndex >= _model.BufferLength)
-                    cursorIndex = _model.BufferLength - 1;
+                if (cursorIndex >= _model.DisplayBufferLen)
+                    cursorIndex = _model.DisplayBufferLen - 1;
 
                 // data index of left hand side of view port
-                int viewStart = _model.BufferLength - 1
+                int viewStart = _model.DisplayBufferLen - 1
                     - (int)(samplesPerPixel * monitorControl.ChartCtrl.Width);
                 if (viewStart < 0)
                     viewStart = 0;
@@ -96,7 +96,7 @@ namespace MonCtrlLib
                         if (IsLevelCrossing(value, previous, dLevel, trigger))
                         {
                             int position = (int)((index + 1 - viewStart) / samplesPerPixel);
-                            if (position != _model.CursorPosition)
+                            if (position != _model.OldCursorPosition)
                             {
                                 //found match, exit
                                 ShowSearchResult(position);
@@ -123,11 +123,11 @@ namespace MonCtrlLib
                     else
                     {
                         // start of data reached
-                        _model.IsSearching = false;
+                        _model.SearchingInProgress = false;
                         FetchDataIntoDisplayBuffer(-1);
                         monitorControl.SignalPanel.Invalidate();
                         SetLeftCursorPosition(-1);
-                        monitorControl.CursorPanel.Invalidate();
+                        monitorControl.CursorCtrl.Invalidate();
                         GetHostForm().Invalidate();
                         return;
                     }
@@ -136,7 +136,7 @@ namespace MonCtrlLib
                 {
                     double previous = Sample(cursorIndex);
 
-                    for (int index = cursorIndex + 1; index < _model.BufferLength; index++)
+                    for (int index = cursorIndex + 1; index < _model.DisplayBufferLen; index++)
                     {
                         if (index > data.GetUpperBound(1))
                             continue;
@@ -151,7 +151,7 @@ namespace MonCtrlLib
                         if (IsLevelCrossing(previous, value, dLevel, trigger))
                         {
                             int position = (int)((index - viewStart) / samplesPerPixel);
-                            if (position != _model.CursorPosition)
+                            if (position != _model.OldCursorPosition)
                             {
                                 //found match, exit
                                 ShowSearchResult(position);
@@ -177,11 +177,11 @@ namespace MonCtrlLib
                     else
                     {
                         // end of data reached
-                        _model.IsSearching = false;
+                        _model.SearchingInProgress = false;
                         FetchDataIntoDisplayBuffer(-1);
                         SetLeftCursorPosition(-1);
                         monitorControl.SignalPanel.Invalidate();
-                        monitorControl.CursorPanel.Invalidate();
+                        monitorControl.CursorCtrl.Invalidate();
                         GetHostForm().Invalidate();
                         return;
                     }
@@ -220,12 +220,12 @@ namespace MonCtrlLib
         /// </summary>
         private void ShowSearchResult(int position)
         {
-            _model.CursorPosition = position;
+            _model.OldCursorPosition = position;
             SetLeftCursorPosition(position);
-            _model.IsSearching = false;
+            _model.SearchingInProgress = false;
             FetchDataIntoDisplayBuffer(-1);
             monitorControl.SignalPanel.Invalidate();
-            monitorControl.CursorPanel.Invalidate();
+            monitorControl.CursorCtrl.Invalidate();
             GetHostForm().Invalidate();
         }
 

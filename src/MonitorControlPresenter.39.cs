@@ -57,8 +57,8 @@ namespace MonCtrlLib
                 return;
             }
 
-            monitorControl.ButtonSearchNext.Enabled = false;
-            monitorControl.ButtonSearchPrevious.Enabled = false;
+            monitorControl.ToolboxButtonSearchForwards.Enabled = false;
+            monitorControl.ToolboxButtonSearchBackwards.Enabled = false;
 
             double searchMin = 0;
             try
@@ -69,12 +69,12 @@ namespace MonCtrlLib
             {
                 _logger.Error(string.Format(GetLangString("Error_Search"), "Timeline Index", ex.Message));
                 _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Search"), GetLangString("Error_Title"), new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
-                monitorControl.ButtonSearchNext.Enabled = true;
-                monitorControl.ButtonSearchPrevious.Enabled = true;
+                monitorControl.ToolboxButtonSearchForwards.Enabled = true;
+                monitorControl.ToolboxButtonSearchBackwards.Enabled = true;
                 return;
             }
 
-            if (monitorControl.ComboSearchMode.Visible && monitorControl.ComboSearchMode.SelectedIndex == 0)
+            if (monitorControl.ComboBoxSearch.Visible && monitorControl.ComboBoxSearch.SelectedIndex == 0)
             {
                 if (_model.MonitorState == MonitorState.running)
                 {
@@ -90,7 +90,7 @@ namespace MonCtrlLib
 
             SetTimeScrollRange();
             SearchDataDialog.Show();
-            SearchData(direction, _model.ActiveSignal, searchMin, monitorControl.ComboSearchMode.SelectedIndex);
+            SearchData(direction, _model.ActiveSignal, searchMin, monitorControl.ComboBoxSearch.SelectedIndex);
             SearchDataDialog.Hide();
             monitorControl.ChartCtrl.Invalidate();
             UpdateCursorLabels();
@@ -99,8 +99,8 @@ namespace MonCtrlLib
                 _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(GetLangString("Error_Search"), GetLangString("Error_Title"), new Guid(ErrorCodes.IdSignalSearchFailed), MessageBoxButton.OK));
             }
 
-            monitorControl.ButtonSearchNext.Enabled = true;
-            monitorControl.ButtonSearchPrevious.Enabled = true;
+            monitorControl.ToolboxButtonSearchForwards.Enabled = true;
+            monitorControl.ToolboxButtonSearchBackwards.Enabled = true;
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace MonCtrlLib
                     return;
                 }
 
-                int retValue = UpdateMonitorControl(monitorConfiguration);
+                int retValue = Load(monitorConfiguration);
                 if (retValue != 0)
                 {
                     return;
@@ -221,7 +221,7 @@ namespace MonCtrlLib
             UpdateAxes();
             monitorControl.listViewLegend.Focus();
             RedrawSignals();
-            ShowCurrentControl();
+            UpdateToolbarStates();
             InitLegend();
             OpenLegend(true);
         }
@@ -258,7 +258,7 @@ namespace MonCtrlLib
                     return -1;
                 }
 
-                int retValue = UpdateMonitorControl(monitorConfiguration);
+                int retValue = Load(monitorConfiguration);
                 if (retValue != 0)
                 {
                     return retValue;
@@ -277,7 +277,7 @@ namespace MonCtrlLib
                 UpdateAxes();
                 monitorControl.listViewLegend.Focus();
                 RedrawSignals();
-                ShowCurrentControl();
+                UpdateToolbarStates();
                 InitLegend();
                 OpenLegend(true);
             }

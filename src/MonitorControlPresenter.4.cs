@@ -22,11 +22,11 @@ namespace MonCtrlLib
             BinaryWriter writer = null;
             double value = 0d;
             WaitDialog.Progress = 0;
-            for (int fileIndex = 0; fileIndex < _model.TemporaryFileCount; fileIndex++)
+            for (int fileIndex = 0; fileIndex < _model.NumberOfFiles; fileIndex++)
             {
                 for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
                 {
-                    BinaryReader reader = new BinaryReader(File.Open(GetTemporaryFilePath(_model.TemporaryDataDirectory, fileIndex, signalIndex), FileMode.Open, FileAccess.Read));
+                    BinaryReader reader = new BinaryReader(File.Open(GenerateFilePath(_model.FileDirectory, fileIndex, signalIndex), FileMode.Open, FileAccess.Read));
                     int newFileIndex = 0;
                     for (int sample = 0; sample < DataBufferLength * factor; sample++)
                     {
@@ -37,7 +37,7 @@ namespace MonCtrlLib
                                 writer.Close();
                                 writer = null;
                             }
-                            string path = GetTemporaryFilePath(newDirectory, factor * fileIndex + newFileIndex, signalIndex);
+                            string path = GenerateFilePath(newDirectory, factor * fileIndex + newFileIndex, signalIndex);
                             newFileIndex++;
                             writer = new BinaryWriter(File.Open(path, FileMode.Create));
                         }
@@ -53,7 +53,7 @@ namespace MonCtrlLib
                                 writer.Write(1.122334455667789e+17);
                             }
                         }
-                        WaitDialog.Progress = (int)(100d * (fileIndex * _model.Signals.Count * DataBufferLength + signalIndex * DataBufferLength + sample / factor) / (_model.TemporaryFileCount * _model.Signals.Count * DataBufferLength));
+                        WaitDialog.Progress = (int)(100d * (fileIndex * _model.Signals.Count * DataBufferLength + signalIndex * DataBufferLength + sample / factor) / (_model.NumberOfFiles * _model.Signals.Count * DataBufferLength));
                     }
                     reader.Close();
                 }
@@ -63,8 +63,8 @@ namespace MonCtrlLib
                 writer.Close();
                 writer = null;
             }
-            _model.TemporaryDataDirectory = newDirectory;
-            _model.TemporaryFileCount = factor * _model.TemporaryFileCount;
+            _model.FileDirectory = newDirectory;
+            _model.NumberOfFiles = factor * _model.NumberOfFiles;
 
             double[][] remainingBuffers = new double[_model.Signals.Count][];
             for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
@@ -80,7 +80,7 @@ namespace MonCtrlLib
             for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
             {
                 appendedFiles = 0;
-                for (int sample = 0; sample < _model.BufferPosition * factor; sample++)
+                for (int sample = 0; sample < _model.DataBufferFillIndex * factor; sample++)
                 {
                     if (sample % DataBufferLength == 0)
                     {
@@ -89,9 +89,9 @@ namespace MonCtrlLib
                             writer.Close();
                             writer = null;
                         }
-                        if (_model.BufferPosition * factor - sample >= DataBufferLength)
+                        if (_model.DataBufferFillIndex * factor - sample >= DataBufferLength)
                         {
-                            string path = GetTemporaryFilePath(_model.TemporaryDataDirectory, _model.TemporaryFileCount + appendedFiles, signalIndex);
+                            string path = GenerateFilePath(_model.FileDirectory, _model.NumberOfFiles + appendedFiles, signalIndex);
                             appendedFiles++;
                             writer = new BinaryWriter(File.Open(path, FileMode.Create));
                         }
@@ -100,7 +100,7 @@ namespace MonCtrlLib
                     {
                         if (sample % factor == 0)
                         {
-                            writer.Write(_model.DataBuffers[signalIndex][sample / factor]);
+                            writer.Write(_model.DataBuffer[signalIndex][sample / factor]);
                         }
                         else
                         {
@@ -111,7 +111,7 @@ namespace MonCtrlLib
                     {
                         if (sample % factor == 0)
                         {
-                            remainingBuffers[signalIndex][sample % DataBufferLength] = _model.DataBuffers[signalIndex][sample / factor];
+                            remainingBuffers[signalIndex][sample % DataBufferLength] = _model.DataBuffer[signalIndex][sample / factor];
                         }
                         else
                         {
@@ -120,7 +120,7 @@ namespace MonCtrlLib
                     }
                 }
             }
-            _model.TemporaryFileCount = _model.TemporaryFileCount + appendedFiles;
+            _model.NumberOfFiles = _model.NumberOfFiles + appendedFiles;
             if (writer != null)
             {
                 writer.Close();
@@ -131,15 +131,15 @@ namespace MonCtrlLib
             {
                 for (int sample = 0; sample < DataBufferLength; sample++)
                 {
-                    _model.DataBuffers[signalIndex][sample] = remainingBuffers[signalIndex][sample];
+                    _model.DataBuffer[signalIndex][sample] = remainingBuffers[signalIndex][sample];
                 }
             }
-            _model.BufferPosition = _model.BufferPosition * factor % DataBufferLength;
+            _model.DataBufferFillIndex = _model.DataBufferFillIndex * factor % DataBufferLength;
             for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
             {
-                for (int sample = 0; sample < _model.BufferPosition; sample++)
+                for (int sample = 0; sample < _model.DataBufferFillIndex; sample++)
                 {
-                    _model.DataBuffers[signalIndex][sample] = remainingBuffers[signalIndex][sample];
+                    _model.DataBuffer[signalIndex][sample] = remainingBuffers[signalIndex][sample];
                 }
             }
             _model.MonitorSettings.SampleInterval = _model.LevelToConvertInto;
@@ -235,7 +235,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void MonitorDataEnlargingThread()
         {
-            _model.EnlargingException = null;
+            _model.DataEnlargingException = null;
             try
             {
                 EnlargeTemporaryFiles();
@@ -247,7 +247,7 @@ namespace MonCtrlLib
             catch (Exception ex)
             {
                 _logger.Log("The enlarging thread for converting the time level of all data into 1 has been stopped by an exception: " + ex.ToString());
-                _model.EnlargingException = ex;
+                _model.DataEnlargingException = ex;
             }
         }
 
@@ -262,12 +262,12 @@ namespace MonCtrlLib
             {
                 return false;
             }
-            if (_model.EnlargingException == null)
+            if (_model.DataEnlargingException == null)
             {
                 return true;
             }
-            _logger.Log("Error occurred while attempting to convert the time level" + ": " + _model.EnlargingException?.ToString());
-            _messageWindowService.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", _model.EnlargingException.ToString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
+            _logger.Log("Error occurred while attempting to convert the time level" + ": " + _model.DataEnlargingException?.ToString());
+            _messageWindowService.ShowDialog(DialogType.ERROR, new DialogConfiguration(string.Concat(new string[] { "Error occurred while attempting to convert the time level", ". ", "The converting thread has been aborted. Please retry", ": ", _model.DataEnlargingException.ToString() }), "Warning", new Guid("00000000-0000-0000-0000-000000000002"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null), null, null);
             return false;
         }
     }

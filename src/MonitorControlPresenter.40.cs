@@ -158,7 +158,7 @@ namespace MonCtrlLib
 
             if (e.Button != System.Windows.Forms.MouseButtons.Left)
             {
-                monitorControl.Splitter.Cursor = Cursors.HSplit;
+                monitorControl.SplitCtrl.Cursor = Cursors.HSplit;
                 return;
             }
 
@@ -195,14 +195,14 @@ namespace MonCtrlLib
 
             signalListView.Height = k;
 
-            if (monitorControl.Splitter.Top == signalListView.Bottom)
+            if (monitorControl.SplitCtrl.Top == signalListView.Bottom)
             {
                 return;
             }
 
-            monitorControl.Splitter.Top = signalListView.Bottom;
+            monitorControl.SplitCtrl.Top = signalListView.Bottom;
             signalListView.Invalidate();
-            monitorControl.Splitter.Invalidate();
+            monitorControl.SplitCtrl.Invalidate();
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            Control splitter = monitorControl.Splitter;
+            Control splitter = monitorControl.SplitCtrl;
             splitter.Enabled = _model.Signals.Count != 0;
 
             Pen pen = new Pen(Color.DarkGray);
@@ -269,7 +269,7 @@ namespace MonCtrlLib
             }
 
             _model.SplitCtrlActive = true;
-            monitorControl.Splitter.Invalidate();
+            monitorControl.SplitCtrl.Invalidate();
         }
     }
 }

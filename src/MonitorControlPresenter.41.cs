@@ -14,9 +14,9 @@ namespace MonCtrlLib {
 			}
 
 			_model.SplitCtrlActive = false;
-			monitorControl.LegendPanel.Refresh();
+			monitorControl.ListViewLegend.Refresh();
 			AdjustSplitResult();
-			monitorControl.LegendSplitter.Refresh();
+			monitorControl.SplitCtrl.Refresh();
 		}
 
 		public void splitCtrl_MouseLeave(object sender, EventArgs e) {
@@ -29,9 +29,9 @@ namespace MonCtrlLib {
 			}
 
 			_model.SplitCtrlActive = false;
-			monitorControl.LegendPanel.Refresh();
+			monitorControl.ListViewLegend.Refresh();
 			AdjustSplitResult();
-			monitorControl.LegendSplitter.Refresh();
+			monitorControl.SplitCtrl.Refresh();
 		}
 
 		public void MonitorControl_Resize(object sender, EventArgs e) {
@@ -63,11 +63,11 @@ namespace MonCtrlLib {
 
 			monitorControl.ToolboxButtonOpenLegend.Visible = !open;
 			monitorControl.ToolboxButtonCloseLegend.Visible = open;
-			monitorControl.LegendPanel.Visible = open;
-			monitorControl.LegendSplitter.Visible = open;
+			monitorControl.ListViewLegend.Visible = open;
+			monitorControl.SplitCtrl.Visible = open;
 
-			if (open && monitorControl.LegendPanel.Width < 20) {
-				monitorControl.LegendPanel.Width = 42;
+			if (open && monitorControl.ListViewLegend.Width < 20) {
+				monitorControl.ListViewLegend.Width = 42;
 			}
 
 			AdjustSplitResult();
@@ -86,11 +86,11 @@ namespace MonCtrlLib {
 				return;
 			}
 
-			monitorControl.LegendPanel.Visible = false;
-			monitorControl.LegendSplitter.Visible = false;
+			monitorControl.ListViewLegend.Visible = false;
+			monitorControl.SplitCtrl.Visible = false;
 			monitorControl.ToolboxButtonOpenLegend.Visible = true;
 			monitorControl.ToolboxButtonCloseLegend.Visible = false;
-			monitorControl.LegendSplitter.Visible = false;
+			monitorControl.SplitCtrl.Visible = false;
 
 			AdjustSplitResult();
 		}
@@ -101,76 +101,76 @@ namespace MonCtrlLib {
 			}
 
 			// header label takes the place of the header panel when that is hidden
-			monitorControl.HeaderLabel.Top = 0;
-			monitorControl.HeaderLabel.Visible = !monitorControl.HeaderPanel.Visible;
+			monitorControl.LabelTitle.Top = 0;
+			monitorControl.LabelTitle.Visible = !monitorControl.PanelMonitorControls.Visible;
 
 			// shift the vertical scrollbar and the right axis to the side of the monitorControl
-			monitorControl.VerticalScrollBar.Left = monitorControl.Width - monitorControl.VerticalScrollBar.Width - 3;
-			monitorControl.RightAxisPanel.Left = monitorControl.VerticalScrollBar.Left - monitorControl.RightAxisPanel.Width;
-			monitorControl.VerticalScrollBar.Top = monitorControl.LegendPanel.Bottom;
+			monitorControl.VScrollBar.Left = monitorControl.Width - monitorControl.VScrollBar.Width - 3;
+			monitorControl.VertScaleRight.Left = monitorControl.VScrollBar.Left - monitorControl.VertScaleRight.Width;
+			monitorControl.VScrollBar.Top = monitorControl.ListViewLegend.Bottom;
 
-			if (monitorControl.HeaderPanel.Visible) {
-				monitorControl.TopAxisPanel.Top = monitorControl.HeaderPanel.Bottom;
-				monitorControl.ToolbarPanel.Height = monitorControl.HeaderPanel.Height + 3;
+			if (monitorControl.PanelMonitorControls.Visible) {
+				monitorControl.HorzScale.Top = monitorControl.PanelMonitorControls.Bottom;
+				monitorControl.PanelToolbox.Height = monitorControl.PanelMonitorControls.Height + 3;
 			} else {
-				monitorControl.ToolbarPanel.Height = monitorControl.PanelMiniToolbox.Height + 6;
-				monitorControl.TopAxisPanel.Top = monitorControl.HeaderLabel.Bottom;
+				monitorControl.PanelToolbox.Height = monitorControl.PanelMiniToolbox.Height + 6;
+				monitorControl.HorzScale.Top = monitorControl.LabelTitle.Bottom;
 			}
 
-			monitorControl.ChartPanel.Top = monitorControl.TopAxisPanel.Bottom;
-			monitorControl.RightAxisPanel.Top = monitorControl.ChartPanel.Top;
-			monitorControl.VerticalScrollBar.Top = monitorControl.ChartPanel.Top;
+			monitorControl.ChartCtrl.Top = monitorControl.HorzScale.Bottom;
+			monitorControl.VertScaleRight.Top = monitorControl.ChartCtrl.Top;
+			monitorControl.VScrollBar.Top = monitorControl.ChartCtrl.Top;
 
-			if (monitorControl.CursorPanel.Visible) {
-				monitorControl.ChartPanel.Height = monitorControl.Height - 1 - monitorControl.CursorPanel.Height - monitorControl.HorizontalScrollBar.Height - monitorControl.ChartPanel.Top;
+			if (monitorControl.CursorCtrl.Visible) {
+				monitorControl.ChartCtrl.Height = monitorControl.Height - 1 - monitorControl.CursorCtrl.Height - monitorControl.HScrollBar.Height - monitorControl.ChartCtrl.Top;
 			} else {
-				monitorControl.ChartPanel.Height = monitorControl.Height - 1 - monitorControl.HorizontalScrollBar.Height - monitorControl.ChartPanel.Top;
+				monitorControl.ChartCtrl.Height = monitorControl.Height - 1 - monitorControl.HScrollBar.Height - monitorControl.ChartCtrl.Top;
 			}
 
-			monitorControl.VerticalScrollBar.Height = monitorControl.ChartPanel.Height;
-			monitorControl.RightAxisPanel.Height = monitorControl.ChartPanel.Height;
+			monitorControl.VScrollBar.Height = monitorControl.ChartCtrl.Height;
+			monitorControl.VertScaleRight.Height = monitorControl.ChartCtrl.Height;
 
 			// place the axis next to the legend, or where the hidden legend starts
 
-			if (monitorControl.LegendPanel.Visible) {
-				monitorControl.AxisPanel.Left = monitorControl.LegendSplitter.Right + 5;
+			if (monitorControl.ListViewLegend.Visible) {
+				monitorControl.VertScaleLeft.Left = monitorControl.SplitCtrl.Right + 5;
 			} else {
-				monitorControl.AxisPanel.Left = monitorControl.LegendPanel.Left;
+				monitorControl.VertScaleLeft.Left = monitorControl.ListViewLegend.Left;
 			}
 
-			monitorControl.ChartPanel.Left = monitorControl.AxisPanel.Right;
-			monitorControl.ChartPanel.Width = monitorControl.RightAxisPanel.Left - monitorControl.ChartPanel.Left;
+			monitorControl.ChartCtrl.Left = monitorControl.VertScaleLeft.Right;
+			monitorControl.ChartCtrl.Width = monitorControl.VertScaleRight.Left - monitorControl.ChartCtrl.Left;
 
-			monitorControl.TopAxisPanel.Left = monitorControl.ChartPanel.Left;
-			monitorControl.TopAxisPanel.Width = monitorControl.ChartPanel.Width;
+			monitorControl.HorzScale.Left = monitorControl.ChartCtrl.Left;
+			monitorControl.HorzScale.Width = monitorControl.ChartCtrl.Width;
 
-			monitorControl.CursorPanel.Left = monitorControl.ChartPanel.Left;
-			monitorControl.CursorPanel.Width = monitorControl.ChartPanel.Width;
+			monitorControl.CursorCtrl.Left = monitorControl.ChartCtrl.Left;
+			monitorControl.CursorCtrl.Width = monitorControl.ChartCtrl.Width;
 
-			monitorControl.HorizontalScrollBar.Left = monitorControl.ChartPanel.Left;
-			monitorControl.HorizontalScrollBar.Width = monitorControl.ChartPanel.Width;
+			monitorControl.HScrollBar.Left = monitorControl.ChartCtrl.Left;
+			monitorControl.HScrollBar.Width = monitorControl.ChartCtrl.Width;
 
 			// the close legend button sits where the open legend button is
 			monitorControl.ToolboxButtonCloseLegend.Left = monitorControl.ToolboxButtonOpenLegend.Left;
 			monitorControl.ToolboxButtonCloseLegend.Top = monitorControl.ToolboxButtonOpenLegend.Top;
 
-			monitorControl.HeaderPanel.Left = monitorControl.ChartPanel.Left;
-			monitorControl.HeaderLabel.Left = monitorControl.ChartPanel.Left;
+			monitorControl.PanelMonitorControls.Left = monitorControl.ChartCtrl.Left;
+			monitorControl.LabelTitle.Left = monitorControl.ChartCtrl.Left;
 
-			monitorControl.ToolbarPanel.Left = monitorControl.RightAxisPanel.Left + 3;
+			monitorControl.PanelToolbox.Left = monitorControl.VertScaleRight.Left + 3;
 
 			// show / hide header buttons share one place
-			monitorControl.ButtonShowHeader.Visible = !monitorControl.HeaderPanel.Visible;
-			monitorControl.ButtonHideHeader.Visible = monitorControl.HeaderPanel.Visible;
-			monitorControl.ButtonHideHeader.Left = monitorControl.ButtonShowHeader.Left;
-			monitorControl.ButtonHideHeader.Top = monitorControl.ButtonShowHeader.Top;
-			monitorControl.PanelMiniToolbox.Visible = !monitorControl.HeaderPanel.Visible;
+			monitorControl.ToolboxButtonShowControls.Visible = !monitorControl.PanelMonitorControls.Visible;
+			monitorControl.ToolboxButtonHideControls.Visible = monitorControl.PanelMonitorControls.Visible;
+			monitorControl.ToolboxButtonHideControls.Left = monitorControl.ToolboxButtonShowControls.Left;
+			monitorControl.ToolboxButtonHideControls.Top = monitorControl.ToolboxButtonShowControls.Top;
+			monitorControl.PanelMiniToolbox.Visible = !monitorControl.PanelMonitorControls.Visible;
 
-			monitorControl.HeaderPanel.Width = monitorControl.ToolbarPanel.Left - monitorControl.HeaderPanel.Left - 10;
-			monitorControl.HeaderLabel.Width = monitorControl.HeaderPanel.Width;
+			monitorControl.PanelMonitorControls.Width = monitorControl.PanelToolbox.Left - monitorControl.PanelMonitorControls.Left - 10;
+			monitorControl.LabelTitle.Width = monitorControl.PanelMonitorControls.Width;
 
-			monitorControl.AxisPanel.Refresh();
-			monitorControl.ChartPanel.Refresh();
+			monitorControl.VertScaleLeft.Refresh();
+			monitorControl.ChartCtrl.Refresh();
 		}
 	}
 }

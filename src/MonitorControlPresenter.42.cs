@@ -121,10 +121,10 @@ namespace MonCtrlLib
 				_logger.Error("UpdateSignalValues(): " + ex.Message);
 			}
 
-			monitorControl.comboBoxColor.Left = monitorControl.comboSignal.Right + 4;
-			monitorControl.comboBoxLineType.Left = monitorControl.comboBoxColor.Right + 4;
-			monitorControl.comboBoxLineWidth.Left = monitorControl.comboBoxLineType.Right + 4;
-			monitorControl.checkBoxSignalVisible.Left = monitorControl.comboBoxLineWidth.Right + 4;
+			monitorControl.ComboColor.Left = monitorControl.comboSignal.Right + 4;
+			monitorControl.ComboLineStyle.Left = monitorControl.ComboColor.Right + 4;
+			monitorControl.ComboLineWidth.Left = monitorControl.ComboLineStyle.Right + 4;
+			monitorControl.checkBoxSignalVisible.Left = monitorControl.ComboLineWidth.Right + 4;
 		}
 
 
@@ -162,7 +162,7 @@ namespace MonCtrlLib
 					currentDashStyle = _model.ArithmeticSignals[signalIndex - _model.Signals.Count].SignalPen.DashStyle;
 				}
 
-				monitorControl.comboBoxLineType.Text = currentDashStyle.ToString();
+				monitorControl.ComboLineStyle.Text = currentDashStyle.ToString();
 			}
 		}
 
@@ -188,7 +188,7 @@ namespace MonCtrlLib
 				{
 					currentLineWidth = _model.ArithmeticSignals[signalIndex - _model.Signals.Count].SignalPen.Width;
 				}
-				monitorControl.comboBoxLineWidth.Text = ((int)currentLineWidth).ToString() + " px";
+				monitorControl.ComboLineWidth.Text = ((int)currentLineWidth).ToString() + " px";
 			}
 		}
 		#endregion

@@ -35,7 +35,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboLineStyle_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.Signals.Count <= 0)
                 return;
             int selectedIndex = this.monitorControl.comboSignal.SelectedIndex;
             if (selectedIndex < 0 || selectedIndex >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
@@ -57,7 +57,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboLineWidth_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.Signals.Count <= 0)
                 return;
             int selectedIndex = this.monitorControl.comboSignal.SelectedIndex;
             if (selectedIndex < 0 || selectedIndex >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
@@ -92,7 +92,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboColor_DrawItem(object sender, DrawItemEventArgs e)
         {
-            if (e == null || e.Index < 0 || (this._disposed || this._model.SelectedSignals.Count <= 0))
+            if (e == null || e.Index < 0 || (this._disposed || this._model.Signals.Count <= 0))
                 return;
             Graphics graphics = e.Graphics;
             Rectangle bounds = e.Bounds;
@@ -106,7 +106,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboColor_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.Signals.Count <= 0)
                 return;
             int selectedIndex = this.monitorControl.comboSignal.SelectedIndex;
             if (selectedIndex < 0 || selectedIndex >= this._model.Signals.Count + this._model.ArithmeticSignals.Count)
@@ -154,7 +154,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboSignal_TextChanged(object sender, EventArgs e)
         {
-            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.Signals.Count <= 0)
                 return;
             Graphics graphics = this.monitorControl.comboSignal.CreateGraphics();
             Size size = graphics.MeasureString(this.monitorControl.comboSignal.Text, this.monitorControl.comboSignal.Font).ToSize();
@@ -166,7 +166,7 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void comboColor_TextChanged(object sender, EventArgs e)
         {
-            if (this.monitorControl == null || this._disposed || this._model.SelectedSignals.Count <= 0)
+            if (this.monitorControl == null || this._disposed || this._model.Signals.Count <= 0)
                 return;
             Graphics graphics = this.monitorControl.comboColor.CreateGraphics();
             Size size = graphics.MeasureString(this.monitorControl.comboColor.Text, this.monitorControl.comboSignal.Font).ToSize();

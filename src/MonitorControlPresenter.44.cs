@@ -155,7 +155,7 @@ namespace MonCtrlLib
                 UpdateMonitorMode();
             }
 
-            _model.TriggerSettings.StartCondition = StartStopCondition.byHand;
+            _model.MonitorSettings.StartCondition = StartStopCondition.byHand;
             _model.MonitorState = MonitorState.idle;
             var previousMonitorMode = _model.MonitorMode;
             _model.MonitorMode = MonitorMode.OnLineData;
@@ -184,10 +184,10 @@ namespace MonCtrlLib
                 _view.ComboActiveSignal.SelectedIndex = 0;
                 _model.ActiveSignal = 0;
             }
-            _model.TriggerSettings.StartCondition = StartStopCondition.byHand;
-            _model.TriggerSettings.StopCondition = StartStopCondition.byHand;
+            _model.MonitorSettings.StartCondition = StartStopCondition.byHand;
+            _model.MonitorSettings.StopCondition = StartStopCondition.byHand;
             _model.MonitorState = MonitorState.idle;
-            signal.SignalPen.Color = GetNewColor(_model.Signals.Count);
+            signal.SignalPen.Color = NextChannelColor(_model.Signals.Count);
             _view.PanelActiveSignal.Invalidate();
             UpdateToolbarStates();
             InitLegend();

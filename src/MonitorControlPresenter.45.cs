@@ -38,7 +38,7 @@ namespace MonCtrlLib
             AdjustFont();
             _model.ArithmeticSignals.Clear();
             _view.PanelActiveSignal.Invalidate();
-            ResetDisplayBuffer();
+            ResetTraceBuffers();
             ReadyForDisplay();
             InitLegend();
             OpenLegend(true);
@@ -66,14 +66,14 @@ namespace MonCtrlLib
             if (_view == null || _lastTextBoxIsFine || _model.IsLocked) return;
             if (e == null) return;
 
-            _model.SuppressKeyPress = false;
+            _model.NonNumberEntered = false;
             if (e.KeyCode != Keys.Back)
             {
                 bool isDigit = (e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9) ||
                     (e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9);
-                if ((_view.TextBoxFontSize.Text.Length > 2 && _view.TextBoxFontSize.SelectionLength <= 0) || !isDigit)
+                if ((_view.TextBoxScaleX.Text.Length > 2 && _view.TextBoxScaleX.SelectionLength <= 0) || !isDigit)
                 {
-                    _model.SuppressKeyPress = true;
+                    _model.NonNumberEntered = true;
                 }
             }
             if (e.KeyCode == Keys.Return)
@@ -87,7 +87,7 @@ namespace MonCtrlLib
             if (_lastTextBoxIsFine) return;
             if (_model.IsLocked) return;
             if (e == null) return;
-            if (_model.SuppressKeyPress) e.Handled = true;
+            if (_model.NonNumberEntered) e.Handled = true;
         }
 
         private void UpdateSignalDisplayRangeFromTextBoxValue()
@@ -100,7 +100,7 @@ namespace MonCtrlLib
             bool corrected = false;
             try
             {
-                fontSize = Convert.ToInt32(_view.TextBoxFontSize.Text);
+                fontSize = Convert.ToInt32(_view.TextBoxScaleX.Text);
             }
             catch (Exception ex)
             {
@@ -125,13 +125,13 @@ namespace MonCtrlLib
                 return;
             }
 
-            double centerValue = GetValueAtPosition(_view.PanelHorizontalScaleBar.Width / 2);
+            double centerValue = TimeAtPosition(_view.HorzScale.Width / 2);
             MonCtrlStyle.TimeScaleLength = fontSize;
-            _view.TextBoxFontSize.Text = MonCtrlStyle.TimeScaleLength.ToString();
+            _view.TextBoxScaleX.Text = MonCtrlStyle.TimeScaleLength.ToString();
             UpdateActualRanges();
             FetchDataIntoDisplayBuffer(-1);
             _view.ChartCtrl.Invalidate();
-            ResetDisplayBuffer();
+            ResetTraceBuffers();
             ReadyForDisplay();
             InitLegend();
             OpenLegend(true);
@@ -153,25 +153,25 @@ namespace MonCtrlLib
             while (step > 1)
             {
                 step /= 10;
-                currentValue = GetValueAtPosition(_view.PanelHorizontalScaleBar.Width / 2);
+                currentValue = TimeAtPosition(_view.HorzScale.Width / 2);
                 while (currentValue > centerValue && scrollBar.Value < scrollBar.Maximum)
                 {
                     scrollBar.Value = Math.Min(scrollBar.Value + step, scrollBar.Maximum);
-                    currentValue = GetValueAtPosition(_view.PanelHorizontalScaleBar.Width / 2);
+                    currentValue = TimeAtPosition(_view.HorzScale.Width / 2);
                 }
-                currentValue = GetValueAtPosition(_view.PanelHorizontalScaleBar.Width / 2);
+                currentValue = TimeAtPosition(_view.HorzScale.Width / 2);
                 while (currentValue < centerValue && scrollBar.Value > 0)
                 {
                     scrollBar.Value = Math.Max(scrollBar.Value - step, 0);
-                    currentValue = GetValueAtPosition(_view.PanelHorizontalScaleBar.Width / 2);
+                    currentValue = TimeAtPosition(_view.HorzScale.Width / 2);
                 }
             }
 
-            currentValue = GetValueAtPosition(0d);
+            currentValue = TimeAtPosition(0d);
             while (currentValue < 0d && scrollBar.Value > 0)
             {
                 scrollBar.Value = scrollBar.Value - 1;
-                currentValue = GetValueAtPosition(0d);
+                currentValue = TimeAtPosition(0d);
             }
         }
     }

@@ -90,7 +90,7 @@ namespace MonCtrlLib
                             // When SaveMonitorData reports failure, the temporary file is removed,
                             // a monitor paused above is resumed and the export ends before any
                             // save dialog opens.
-                            if (!SaveMonitorData(_sourceFile, 0, 0, 0))
+                            if (!SaveFile(_sourceFile, 0, 0, 0))
                             {
                                 try
                                 {

@@ -17,8 +17,8 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         if (monitorControl == null)
             return false;
 
-        double alignStart = PositionToTime(0d);
-        double alignEnd = PositionToTime(monitorControl.ChartCtrl.Width);
+        double alignStart = TimeAtPosition(0d);
+        double alignEnd = TimeAtPosition(monitorControl.ChartCtrl.Width);
         if (alignStart < 0)
             alignStart = 0;
         if (alignEnd < 0)
@@ -60,12 +60,12 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
                             line = t.ToString("F8", CultureInfo.CurrentCulture);
                         file.Write(line);
 
-                        for (int signalIndex = 0; signalIndex < _model.Signals.Count && signalIndex <= _model.SignalTimeValues.GetUpperBound(0); signalIndex++) 
+                        for (int signalIndex = 0; signalIndex < _model.Signals.Count && signalIndex <= _model.DisplayBuffer.GetUpperBound(0); signalIndex++) 
                         {
-                            if (index < 0 || index > _model.SignalTimeValues.GetUpperBound(1))
+                            if (index < 0 || index > _model.DisplayBuffer.GetUpperBound(1))
                                 continue;
 
-                            double value = _model.SignalTimeValues[signalIndex, index];
+                            double value = _model.DisplayBuffer[signalIndex, index];
                             string text;
                             if (value == 9.87654321E+9)
                                 text = "";
@@ -120,32 +120,32 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
             return;
         if (_model.MonitorState == MonitorState.running)
             return;
-        if (_model.bSignalAligned)
+        if (_model.AlignmentRunning)
             return;
 
-        _model.bSignalAligned = true;
-        _model.AlignmentTime1 = 0.0;
-        _model.AlignmentTime2 = 0.0;
-        GetAlignmentWindow().Position1 = _model.AlignmentTime1;
-        GetAlignmentWindow().Position2 = _model.AlignmentTime2;
+        _model.AlignmentRunning = true;
+        _model.AlignmentPosition1 = 0.0;
+        _model.AlignmentPosition2 = 0.0;
+        GetAlignmentWindow().Position1 = _model.AlignmentPosition1;
+        GetAlignmentWindow().Position2 = _model.AlignmentPosition2;
         GetAlignmentWindow().Show();
     }
 
     public void AlignCancelled()
     {
-        _model.bSignalAligned = false;
+        _model.AlignmentRunning = false;
         GetAlignmentWindow().Hide();
     }
 
     public void SelectAlignmentPosition1()
     {
-        _model.AlignmentTime1 = PositionToTime(GetLeftCursorPosition());
-        GetAlignmentWindow().Position1 = _model.AlignmentTime1;
+        _model.AlignmentPosition1 = TimeAtPosition(GetLeftCursorPosition());
+        GetAlignmentWindow().Position1 = _model.AlignmentPosition1;
     }
 
     public void SelectAlignmentPosition2()
     {
-        _model.AlignmentTime2 = PositionToTime(GetLeftCursorPosition());
-        GetAlignmentWindow().Position2 = _model.AlignmentTime2;
+        _model.AlignmentPosition2 = TimeAtPosition(GetLeftCursorPosition());
+        GetAlignmentWindow().Position2 = _model.AlignmentPosition2;
     }
 }

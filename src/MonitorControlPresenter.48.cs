@@ -81,7 +81,7 @@ namespace MonCtrlLib
             OpenLegend(true);
             SetSignalColor();
 
-            if (monitorControl.ScrollBar.Enabled)
+            if (monitorControl.HScrollBar.Enabled)
             {
                 step = 1000;
                 time = 0.0;
@@ -92,24 +92,24 @@ namespace MonCtrlLib
 
                     time = TimeAtPosition(GetLeftCursorPosition());
 
-                    while (time > _model.AlignmentPosition1 && monitorControl.ScrollBar.Value < monitorControl.ScrollBar.Maximum)
+                    while (time > _model.AlignmentPosition1 && monitorControl.HScrollBar.Value < monitorControl.HScrollBar.Maximum)
                     {
-                        if (monitorControl.ScrollBar.Value + step <= monitorControl.ScrollBar.Maximum)
-                            monitorControl.ScrollBar.Value = monitorControl.ScrollBar.Value + step;
+                        if (monitorControl.HScrollBar.Value + step <= monitorControl.HScrollBar.Maximum)
+                            monitorControl.HScrollBar.Value = monitorControl.HScrollBar.Value + step;
                         else
-                            monitorControl.ScrollBar.Value = monitorControl.ScrollBar.Maximum;
+                            monitorControl.HScrollBar.Value = monitorControl.HScrollBar.Maximum;
 
                         time = TimeAtPosition(GetLeftCursorPosition());
                     }
 
                     time = TimeAtPosition(GetLeftCursorPosition());
 
-                    while (time < _model.AlignmentPosition1 && monitorControl.ScrollBar.Value > 0)
+                    while (time < _model.AlignmentPosition1 && monitorControl.HScrollBar.Value > 0)
                     {
-                        if (monitorControl.ScrollBar.Value - step >= 0)
-                            monitorControl.ScrollBar.Value = monitorControl.ScrollBar.Value - step;
+                        if (monitorControl.HScrollBar.Value - step >= 0)
+                            monitorControl.HScrollBar.Value = monitorControl.HScrollBar.Value - step;
                         else
-                            monitorControl.ScrollBar.Value = 0;
+                            monitorControl.HScrollBar.Value = 0;
 
                         time = TimeAtPosition(GetLeftCursorPosition());
                     }

@@ -14,26 +14,26 @@ namespace MonCtrlLib
 			return false;
 		}
 
-		if (_model.IsLoadingLoggerData)
+		if (_model.DlogDataRead_running)
 		{
 			return false;
 		}
 
-		_model.IsLoadingLoggerData = true;
+		_model.DlogDataRead_running = true;
 		if (_model.DataLoggerData == null)
 		{
-			_model.IsLoadingLoggerData = false;
+			_model.DlogDataRead_running = false;
 			return true;
 		}
 
 		if (AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
 		{
 			_model.DataLoggerData = null;
-			_model.IsLoadingLoggerData = false;
+			_model.DlogDataRead_running = false;
 			return false;
 		}
 
-		_model.IsUpdateSuspended = true;
+		_model.FreezeMonitor = true;
 		_model.MonitorState = MonitorState.idle;
 		MonitorMode previousMode = _model.MonitorMode;
 		_model.MonitorMode = MonitorMode.OnLineData;
@@ -62,7 +62,7 @@ namespace MonCtrlLib
 		}
 
 		UpdateSignalLists();
-		ResetDisplayBuffer();
+		ResetTraceBuffers();
 		PrepareTemporaryFolder();
 		InitializeSaveItemList();
 		if (_model.Signals.Count > 0)
@@ -118,7 +118,7 @@ namespace MonCtrlLib
 		_model.MonitorMode = MonitorMode.LoggerData;
 		_model.LoggerDataSaved = false;
 		OnMonitorModeChanged();
-		ResetDisplayBuffer();
+		ResetTraceBuffers();
 		FetchDataIntoDisplayBuffer(-1);
 		monitorControl.ChartCtrl.Invalidate();
 		monitorControl.ChartCtrl.Update();
@@ -126,16 +126,16 @@ namespace MonCtrlLib
 		monitorControl.ChartCtrl.Invalidate();
 		InitLegend();
 		OpenLegend(true);
-		_model.IsUpdateSuspended = false;
+		_model.FreezeMonitor = false;
 		_model.DataLoggerData = null;
-		_model.IsLoadingLoggerData = false;
+		_model.DlogDataRead_running = false;
 		return true;
 
 		void ProcessNoData()
 		{
 			_model.DataLoggerData = null;
-			_model.IsLoadingLoggerData = false;
-			_model.IsUpdateSuspended = false;
+			_model.DlogDataRead_running = false;
+			_model.FreezeMonitor = false;
 			InitLegend();
 			UpdateToolbarStates();
 		}

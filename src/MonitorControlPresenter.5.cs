@@ -97,7 +97,7 @@ namespace MonCtrlLib
                 WaitDialog.Progress = 0;
 
                 // Create a new instance of the binary reader.
-                BinaryReader binaryReader = new(File.Open(_model.SignalConfigFile, FileMode.Open, FileAccess.Read));
+                BinaryReader binaryReader = new(File.Open(_model.NameOfFileToAdd, FileMode.Open, FileAccess.Read));
                 try
                 {
                     // Read the Dat file header.
@@ -182,9 +182,9 @@ namespace MonCtrlLib
                                 signal.Group = num5;
                                 signal.Unit = unit;
                                 Signal signal1 = signal;
-                                signal1.Pen.Color = color;
-                                signal1.Pen.DashStyle = dash_style;
-                                signal1.Pen.Width = line_width;
+                                signal1.SignalPen.Color = color;
+                                signal1.SignalPen.DashStyle = dash_style;
+                                signal1.SignalPen.Width = line_width;
                                 signal1.MinValue = min;
                                 signal1.MaxValue = max;
                                 // Multi-bit signal
@@ -206,20 +206,20 @@ namespace MonCtrlLib
                             signal1.SignalB = _model.Signals[index2 + count];
                             var op = (string)ReadString(binaryReader);
                             if (op == ArithmeticOprator.ADD.ToString())
-                                signal1.Operator = ArithmeticOprator.ADD;
+                                signal1.ArithmeticOper = ArithmeticOprator.ADD;
                             else if (op == ArithmeticOprator.SUB.ToString())
                             {
-                                signal1.Operator = ArithmeticOprator.SUB;
+                                signal1.ArithmeticOper = ArithmeticOprator.SUB;
                             }
                             else if (op == ArithmeticOprator.DIV.ToString())
                             {
-                                signal1.Operator = ArithmeticOprator.DIV;
+                                signal1.ArithmeticOper = ArithmeticOprator.DIV;
                             }
                             else
-                                signal1.Operator = ArithmeticOprator.MUL;
-                            signal1.Pen.Color = Color.FromArgb(Convert.ToInt32(ReadString(binaryReader)));
-                            signal1.Pen.DashStyle = (DashStyle)binaryReader.ReadInt32();
-                            signal1.Pen.Width = binaryReader.ReadSingle();
+                                signal1.ArithmeticOper = ArithmeticOprator.MUL;
+                            signal1.SignalPen.Color = Color.FromArgb(Convert.ToInt32(ReadString(binaryReader)));
+                            signal1.SignalPen.DashStyle = (DashStyle)binaryReader.ReadInt32();
+                            signal1.SignalPen.Width = binaryReader.ReadSingle();
                             binaryReader.ReadBoolean();
                             binaryReader.ReadBoolean();
                             _model.ArithmeticSignals.Add(signal1);
@@ -231,7 +231,7 @@ namespace MonCtrlLib
                             WaitDialog.Progress = (int)(100.0 * index / signal_num);
                             for (int mfNum = 0; mfNum < fullFiles; ++mfNum)
                             {
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -248,7 +248,7 @@ namespace MonCtrlLib
                             if (fullFiles < _model.NumberOfFiles)
                             {
                                 int numDataToLastFile = num1 - fullFiles * DataBufferLength;
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(_model.FileDirectory, fullFiles, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, fullFiles, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -270,7 +270,7 @@ namespace MonCtrlLib
 
                                 for (int mfNum = fullFiles + 1; mfNum < _model.NumberOfFiles; ++mfNum)
                                 {
-                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GetTemporaryFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                     try
                                     {
                                         for (int i = 0; i < DataBufferLength; ++i)
@@ -284,26 +284,26 @@ namespace MonCtrlLib
                                     }
                                 }
 
-                                if (_model._buffer[_model.Signals.Count - signal_num + index] == null)
-                                    _model._buffer[_model.Signals.Count - signal_num + index] = new double[DataBufferLength];
+                                if (_model.DataBuffer[_model.Signals.Count - signal_num + index] == null)
+                                    _model.DataBuffer[_model.Signals.Count - signal_num + index] = new double[DataBufferLength];
 
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
-                                    ((double[])_model._buffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                    ((double[])_model.DataBuffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
                                 }
                             }
                             else
                             {
-                                if (_model._buffer[_model.Signals.Count - signal_num + index] == null)
-                                    _model._buffer[_model.Signals.Count - signal_num + index] = new double[DataBufferLength];
+                                if (_model.DataBuffer[_model.Signals.Count - signal_num + index] == null)
+                                    _model.DataBuffer[_model.Signals.Count - signal_num + index] = new double[DataBufferLength];
 
                                 int numDataToLastFile = num1 - fullFiles * DataBufferLength;
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
                                     if (i < numDataToLastFile)
-                                        ((double[])_model._buffer[_model.Signals.Count - signal_num + index])[i] = ReadDouble(binaryReader);
+                                        ((double[])_model.DataBuffer[_model.Signals.Count - signal_num + index])[i] = ReadDouble(binaryReader);
                                     else
-                                        ((double[])_model._buffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                        ((double[])_model.DataBuffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
                                 }
                             }
                         }
@@ -330,10 +330,10 @@ namespace MonCtrlLib
             }
             catch (Exception ex)
             {
-                _logger.Error($"Load {_model.SignalConfigFile} error : {ex}");
-                var ex1 = new Exception("Load " + _model.SignalConfigFile + " error : " + ex.ToString());
+                _logger.Error($"Load {_model.NameOfFileToAdd} error : {ex}");
+                var ex1 = new Exception("Load " + _model.NameOfFileToAdd + " error : " + ex.ToString());
                 ex1.Data.Add(0, "LoadSignalsError");
-                ex1.Data.Add(1, _model.SignalConfigFile);
+                ex1.Data.Add(1, _model.NameOfFileToAdd);
                 throw ex1;
             }
 
@@ -343,7 +343,7 @@ namespace MonCtrlLib
             {
                 var ex1 = new Exception("No Memory-Mapped Files allocated...");
                 ex1.Data.Add(0, "LoadSignalsError");
-                ex1.Data.Add(1, _model.SignalConfigFile);
+                ex1.Data.Add(1, _model.NameOfFileToAdd);
                 throw ex1;
             }
             else
@@ -351,7 +351,7 @@ namespace MonCtrlLib
                 // just to throw some exception to go to the sample file by the caller
                 var ex1 = new Exception("Insufficient data buffer: " + signal_num.ToString() + " for sample");
                 ex1.Data.Add(0, "LoadSignalsError");
-                ex1.Data.Add(1, _model.SignalConfigFile);
+                ex1.Data.Add(1, _model.NameOfFileToAdd);
                 throw ex1;
             }
         }

@@ -182,33 +182,33 @@ namespace MonCtrlLib
         {
             get
             {
-                if (_model.AlignSignalsDialog == null)
+                if (_model.DlgAlignSignals == null)
                 {
-                    _model.AlignSignalsDialog = (CreateDialogAlignSignals(monitorControl));
+                    _model.DlgAlignSignals = (CreateDialogAlignSignals(monitorControl));
                 }
-                return (IDialogAlignSignals)_model.AlignSignalsDialog;
+                return (IDialogAlignSignals)_model.DlgAlignSignals;
             }
         }
         private IDialogArithmeticSignals ArithmeticSignalsDialog
         {
             get
             {
-                if (_model.ArithmeticSignalsDialog == null)
+                if (_model.DlgArithmeticSignals == null)
                 {
-                    _model.ArithmeticSignalsDialog = (CreateDialogArithmeticSignals(monitorControl, _messageWindowService));
+                    _model.DlgArithmeticSignals = (CreateDialogArithmeticSignals(monitorControl, _messageWindowService));
                 }
-                return (IDialogArithmeticSignals)_model.ArithmeticSignalsDialog;
+                return (IDialogArithmeticSignals)_model.DlgArithmeticSignals;
             }
         }
         private IDialogSearchData SearchDataDialog
         {
             get
             {
-                if (_model.SearchDataDialog == null)
+                if (_model.DlgSearchData == null)
                 {
-                    _model.SearchDataDialog = (CreateDialogSearchData(monitorControl));
+                    _model.DlgSearchData = (CreateDialogSearchData(monitorControl));
                 }
-                return (IDialogSearchData)_model.SearchDataDialog;
+                return (IDialogSearchData)_model.DlgSearchData;
             }
         }
         private IDialogWait WaitDialog
@@ -226,11 +226,11 @@ namespace MonCtrlLib
         {
             get
             {
-                if (_model.ZoomDialog == null)
+                if (_model.DialogZoom == null)
                 {
-                    _model.ZoomDialog = (CreateDialogZoom(_messageWindowService));
+                    _model.DialogZoom = (CreateDialogZoom(_messageWindowService));
                 }
-                return (IDialogZoom)_model.ZoomDialog;
+                return (IDialogZoom)_model.DialogZoom;
             }
         }
         /// <summary>

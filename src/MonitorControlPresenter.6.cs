@@ -19,7 +19,7 @@ namespace MonCtrlLib
                 InitializeSaveItemList();
             }
             WaitDialog.AbortPossible = true;
-            WaitDialog.InfoMessage = TryGetText("Loading file...");
+            WaitDialog.InfoMessage = GetLangString("Loading file...");
             WaitDialog.ShowModeless(new ThreadStart(FileAddingThread));
 
             Exception error = _model.AddException;
@@ -42,8 +42,8 @@ namespace MonCtrlLib
             }
             else if (_model.FileAddingError == 1)
             {
-                _logger.Log(TryGetText("Input file is empty.") ?? "");
-                _messageWindowService.ShowDialog(DialogType.Warning, new DialogConfiguration(GetText("Input file is empty."), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000003"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+                _logger.Log(GetLangString("Input file is empty.") ?? "");
+                _messageWindowService.ShowDialog(DialogType.Warning, new DialogConfiguration(GetLangString("Input file is empty."), GetLangString("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000003"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
                 return false;
             }
 
@@ -70,7 +70,7 @@ namespace MonCtrlLib
                 return;
 
             double[,] buffer = _model.DisplayBuffer;
-            _model.IndexBeginWithZero = 0;
+            _model.DisplayBufferFillIndex = 0;
             for (int i = 0; i <= buffer.GetUpperBound(0); i++)
             {
                 for (int m = 0; m <= buffer.GetUpperBound(1); m++)
@@ -91,9 +91,9 @@ namespace MonCtrlLib
 
             ReadSignalData(beginIndex, endIndex, signal);
 
-            _model.IndexBeginWithZero = endIndex - beginIndex;
-            if (_model.IndexBeginWithZero >= _model.DisplayBufferLen)
-                _model.IndexBeginWithZero = 0;
+            _model.DisplayBufferFillIndex = endIndex - beginIndex;
+            if (_model.DisplayBufferFillIndex >= _model.DisplayBufferLen)
+                _model.DisplayBufferFillIndex = 0;
             _model.DisplayBufferDataCounter = endIndex - beginIndex + 1;
 
             if (signal != -1)
@@ -183,7 +183,7 @@ namespace MonCtrlLib
                             }
                             int fileIndex = line / DataBufferLength;
                             if (fileIndex < _model.NumberOfFiles)
-                                reader = new BinaryReader(File.Open(GetTemporaryFilePath(_model.FileDirectory, fileIndex, i), FileMode.Open, FileAccess.Read));
+                                reader = new BinaryReader(File.Open(GenerateFilePath(_model.FileDirectory, fileIndex, i), FileMode.Open, FileAccess.Read));
                         }
 
                         if (reader != null)
@@ -217,8 +217,8 @@ namespace MonCtrlLib
             catch (Exception ex)
             {
                 reader?.Close();
-                _logger.Log(TryGetText("Reading monitor data failed.") + "\nDetails: " + ex.Message);
-                _messageWindowService.ShowDialog(DialogType.Warning, new DialogConfiguration(string.Concat(new string[] { GetText("Reading monitor data failed."), "\n", TryGetText("This error will now close application."), "\nDetails: ", ex.Message }), GetText("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000004"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
+                _logger.Log(GetLangString("Reading monitor data failed.") + "\nDetails: " + ex.Message);
+                _messageWindowService.ShowDialog(DialogType.Warning, new DialogConfiguration(string.Concat(new string[] { GetLangString("Reading monitor data failed."), "\n", GetLangString("This error will now close application."), "\nDetails: ", ex.Message }), GetLangString("Error reading input file"), new Guid("00000000-0000-0000-0000-000000000004"), MessageBoxButton.OK, null, null, ContentDisplayMethod.None, null, null), null, null);
             }
         }
     }

@@ -47,11 +47,11 @@ namespace MonCtrlLib
                 return;
             }
 
-            _model.DataAccessIndex = _model.DataAccessIndex + 1;
+            _model.DisplayBufferFillIndex = _model.DisplayBufferFillIndex + 1;
 
-            if (_model.DataAccessIndex >= _model.DisplayBufferLen)
+            if (_model.DisplayBufferFillIndex >= _model.DisplayBufferLen)
             {
-                _model.DataAccessIndex = 0;
+                _model.DisplayBufferFillIndex = 0;
             }
 
             if (_model.DisplayBufferDataCounter < _model.DisplayBufferLen)
@@ -59,22 +59,22 @@ namespace MonCtrlLib
                 _model.DisplayBufferDataCounter = _model.DisplayBufferDataCounter + 1;
             }
 
-            for (int t = 0; t < belrorexXlabDataLength && t < _model.Signals.Count && t <= _model.MeasurementBuffer.GetUpperBound(0); t++)
+            for (int t = 0; t < belrorexXlabDataLength && t < _model.Signals.Count && t <= _model.DisplayBuffer.GetUpperBound(0); t++)
             {
-                if (_model.Signals[t].Bits == uint.MaxValue || dataBuffer[t] == InvalidValue || dataBuffer[t] == OverflowValue)
+                if (_model.Signals[t].Mask == uint.MaxValue || dataBuffer[t] == InvalidValue || dataBuffer[t] == OverflowValue)
                 {
-                    _model.MeasurementBuffer[t, _model.DataAccessIndex] = dataBuffer[t];
+                    _model.DisplayBuffer[t, _model.DisplayBufferFillIndex] = dataBuffer[t];
                 }
                 else
                 {
-                    _model.MeasurementBuffer[t, _model.DataAccessIndex] = (uint)dataBuffer[t] & _model.Signals[t].Bits;
+                    _model.DisplayBuffer[t, _model.DisplayBufferFillIndex] = (uint)dataBuffer[t] & _model.Signals[t].Mask;
                 }
             }
 
             for (int i = 0; i < _model.ArithmeticSignals.Count; i++)
             {
                 int row = _model.Signals.Count + i;
-                if (row > _model.MeasurementBuffer.GetUpperBound(0))
+                if (row > _model.DisplayBuffer.GetUpperBound(0))
                 {
                     return;
                 }
@@ -97,37 +97,37 @@ namespace MonCtrlLib
 
                 if (dataBuffer[indexA] == InvalidValue || dataBuffer[indexB] == InvalidValue)
                 {
-                    _model.MeasurementBuffer[row, _model.DataAccessIndex] = InvalidValue;
+                    _model.DisplayBuffer[row, _model.DisplayBufferFillIndex] = InvalidValue;
                     continue;
                 }
 
                 if (dataBuffer[indexA] == OverflowValue || dataBuffer[indexB] == OverflowValue)
                 {
-                    _model.MeasurementBuffer[row, _model.DataAccessIndex] = OverflowValue;
+                    _model.DisplayBuffer[row, _model.DisplayBufferFillIndex] = OverflowValue;
                     continue;
                 }
 
                 double valueA = dataBuffer[indexA];
                 double valueB = dataBuffer[indexB];
-                switch (_model.ArithmeticSignals[i].Operator)
+                switch (_model.ArithmeticSignals[i].ArithmeticOper)
                 {
                     case ArithmeticOprator.ADD:
-                        _model.MeasurementBuffer[row, _model.DataAccessIndex] = valueA + valueB;
+                        _model.DisplayBuffer[row, _model.DisplayBufferFillIndex] = valueA + valueB;
                         break;
                     case ArithmeticOprator.SUB:
-                        _model.MeasurementBuffer[row, _model.DataAccessIndex] = valueA - valueB;
+                        _model.DisplayBuffer[row, _model.DisplayBufferFillIndex] = valueA - valueB;
                         break;
                     case ArithmeticOprator.MUL:
-                        _model.MeasurementBuffer[row, _model.DataAccessIndex] = valueA * valueB;
+                        _model.DisplayBuffer[row, _model.DisplayBufferFillIndex] = valueA * valueB;
                         break;
                     case ArithmeticOprator.DIV:
                         if (valueB == 0.0)
                         {
-                            _model.MeasurementBuffer[row, _model.DataAccessIndex] = InvalidValue;
+                            _model.DisplayBuffer[row, _model.DisplayBufferFillIndex] = InvalidValue;
                         }
                         else
                         {
-                            _model.MeasurementBuffer[row, _model.DataAccessIndex] = valueA / valueB;
+                            _model.DisplayBuffer[row, _model.DisplayBufferFillIndex] = valueA / valueB;
                         }
                         break;
                 }
@@ -234,9 +234,9 @@ namespace MonCtrlLib
                 }
 
                 int measurementLength = 0;
-                if (_model.SkipMeasurementEnd < 0)
+                if (_model.AlignmentCount < 0)
                 {
-                    measurementLength = GetTotalNumberOfSamples() + _model.SkipMeasurementEnd;
+                    measurementLength = GetTotalNumberOfSamples() + _model.AlignmentCount;
                 }
                 else
                 {
@@ -257,7 +257,7 @@ namespace MonCtrlLib
                 for (int j = 0; j < _model.Signals.Count; j++)
                 {
                     bwZip.Write(_model.Signals[j].Name);
-                    bwZip.Write(_model.Signals[j].Bits);
+                    bwZip.Write(_model.Signals[j].Mask);
                     bwZip.Write(_model.Signals[j].Group);
                     bwZip.Write(_model.Signals[j].SignalPen.Color.ToArgb().ToString());
                     bwZip.Write((int)_model.Signals[j].SignalPen.DashStyle);
@@ -305,7 +305,7 @@ namespace MonCtrlLib
                         }
                     }
 
-                    bwZip.Write(_model.ArithmeticSignals[i].Operator.ToString());
+                    bwZip.Write(_model.ArithmeticSignals[i].ArithmeticOper.ToString());
                     bwZip.Write(_model.ArithmeticSignals[i].SignalPen.Color.ToArgb().ToString());
                     bwZip.Write((int)_model.ArithmeticSignals[i].SignalPen.DashStyle);
                     bwZip.Write(_model.ArithmeticSignals[i].SignalPen.Width);
@@ -318,12 +318,12 @@ namespace MonCtrlLib
                     int measurementIndex = 0;
                     if (j >= _model.FirstSignalToAlign && j <= _model.LastSignalToAlign)
                     {
-                        if (_model.SkipMeasurementEnd < 0)
+                        if (_model.AlignmentCount < 0)
                         {
-                            measurementIndex = _model.SkipMeasurementEnd;
+                            measurementIndex = _model.AlignmentCount;
                         }
 
-                        for (int i = 0; i < _model.SkipMeasurementEnd; i++)
+                        for (int i = 0; i < _model.AlignmentCount; i++)
                         {
                             bwZip.Write(InvalidValue);
                             measurementIndex++;

@@ -31,7 +31,7 @@ namespace MonCtrlLib
             _model.LastSignalToAlign = fileSplitSize;
             _model.AlignmentCount = dataBufferLength;
             _model.MonVersion = this.ComposerVersion;
-            _model.SaveFileName = fileName;
+            _model.NameOfFileToSave = fileName;
             GetFileWorker().IsEnabled = true;
             GetFileWorker().Title = Translate("");
             GetFileWorker().Start(new ThreadStart(FileSavingThread));
@@ -43,9 +43,9 @@ namespace MonCtrlLib
             {
                 return true;
             }
-            _logger.Error(string.Concat(new string[] { Translate(""), "", _model.FileSavingException?.ToString(), "", _model.SaveFileName }));
+            _logger.Error(string.Concat(new string[] { Translate(""), "", _model.FileSavingException?.ToString(), "", _model.NameOfFileToSave }));
             _messageWindowService.ShowDialog(DialogType.Error,
-                new DialogConfiguration(string.Concat(new string[] { Translate(""), "", _model.SaveFileName, "", Translate(""), "", _model.FileSavingException.ToString() }), Translate(""),
+                new DialogConfiguration(string.Concat(new string[] { Translate(""), "", _model.NameOfFileToSave, "", Translate(""), "", _model.FileSavingException.ToString() }), Translate(""),
                     new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, default(ContentDisplayMethod), null, null),
                 null, null);
             return false;
@@ -77,9 +77,9 @@ namespace MonCtrlLib
                     br.ReadInt32();
                     signal.Unit = br.ReadString();
                     signal.DisplayFormat = (DisplayFormat)br.ReadInt32();
-                    signal.Pen.Color = GetColorfromString(br.ReadString());
-                    signal.Pen.DashStyle = (DashStyle)br.ReadInt32();
-                    signal.Pen.Width = (float)br.ReadDouble();
+                    signal.SignalPen.Color = GetColorfromString(br.ReadString());
+                    signal.SignalPen.DashStyle = (DashStyle)br.ReadInt32();
+                    signal.SignalPen.Width = (float)br.ReadDouble();
                     signal.AlarmLimitHigh = br.ReadDouble();
                     signal.AlarmLimitLow = br.ReadDouble();
                     signal.MaxValue = br.ReadDouble();
@@ -109,16 +109,16 @@ namespace MonCtrlLib
                     signal.SignalB = _model.Signals[br.ReadInt32()];
                     string oprString = br.ReadString();
                     if (oprString == ArithmeticOprator.ADD.ToString())
-                        signal.Oprator = ArithmeticOprator.ADD;
+                        signal.ArithmeticOper = ArithmeticOprator.ADD;
                     else if (oprString == ArithmeticOprator.SUB.ToString())
-                        signal.Oprator = ArithmeticOprator.SUB;
+                        signal.ArithmeticOper = ArithmeticOprator.SUB;
                     else if (oprString == ArithmeticOprator.DIV.ToString())
-                        signal.Oprator = ArithmeticOprator.DIV;
+                        signal.ArithmeticOper = ArithmeticOprator.DIV;
                     else
-                        signal.Oprator = ArithmeticOprator.MUL;
-                    signal.Pen.Color = GetColorfromString(br.ReadString());
-                    signal.Pen.DashStyle = (DashStyle)br.ReadInt32();
-                    signal.Pen.Width = (float)br.ReadDouble();
+                        signal.ArithmeticOper = ArithmeticOprator.MUL;
+                    signal.SignalPen.Color = GetColorfromString(br.ReadString());
+                    signal.SignalPen.DashStyle = (DashStyle)br.ReadInt32();
+                    signal.SignalPen.Width = (float)br.ReadDouble();
                     signal.AlarmHigh = br.ReadDouble();
                     signal.AlarmLow = br.ReadDouble();
                     signal.MaxValue = br.ReadDouble();
@@ -134,7 +134,7 @@ namespace MonCtrlLib
                     int chunk = 0;
                     while (remainingSample > DataBufferLength)
                     {
-                        using (BinaryWriter writer = new BinaryWriter(new FileStream(GetTemporaryFilePath(_model.FileDirectory, chunk, l), FileMode.Create)))
+                        using (BinaryWriter writer = new BinaryWriter(new FileStream(GenerateFilePath(_model.FileDirectory, chunk, l), FileMode.Create)))
                         {
                             for (int m = 0; m < DataBufferLength; m++)
                             {

@@ -36,10 +36,10 @@ namespace MonCtrlLib
             _model.ComposerVersion = ComposerVersion;
             _model.NameOfFileToRead = fn;
 
-            GetLoadingProgress().IsIndeterminate = true;
-            GetLoadingProgress().Message = Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15228);
-            GetLoadingProgress().Run(new ThreadStart(FileReadingThread));
-            if (GetLoadingProgress().IsCancelled)
+            GetFileWorker().IsIndeterminate = true;
+            GetFileWorker().Message = Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15228);
+            GetFileWorker().Run(new ThreadStart(FileReadingThread));
+            if (GetFileWorker().IsCancelled)
                 _model.MonitorMode = MonitorMode.FileData;
 
             if (_model.FileReadingError != 0)
@@ -48,13 +48,13 @@ namespace MonCtrlLib
                 _messageWindowService.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(15280), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), Guid.Empty, MessageBoxButton.OK));
             }
 
-            if (GetLoadingProgress().IsCancelled)
+            if (GetFileWorker().IsCancelled)
             {
                 _logger.Error(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14380) ?? "");
                 _messageWindowService.ShowDialog(DialogType.OK, new DialogConfiguration(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(14380), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), Guid.Empty, MessageBoxButton.OK));
             }
 
-            if (_model.ReadException != null)
+            if (_model.ReadingException != null)
             {
                 _logger.Error(string.Concat(Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10088), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138), fn));
                 _messageWindowService.ShowDialog(DialogType.OK, new DialogConfiguration(string.Concat(new[]
@@ -65,7 +65,7 @@ namespace MonCtrlLib
                     Instrument.Configs.Configuration.CurrentConfiguration?.ResString(12028),
                     Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10222),
                     Instrument.Configs.Configuration.CurrentConfiguration?.ResString(10138),
-                    _model.ReadException.Message
+                    _model.ReadingException.Message
                 }), Instrument.Configs.Configuration.CurrentConfiguration?.ResString(770), Guid.Empty, MessageBoxButton.OK));
 
                 _model.Signals.Clear();
@@ -77,12 +77,12 @@ namespace MonCtrlLib
             var measurementSeconds = GetMeasurementTimeInSeconds();
             if (measurementSeconds < 100d)
             {
-                _model.DisplayTimeSpan = (int) measurementSeconds + 1;
-                if (_model.DisplayTimeSpan > 100)
-                    _model.DisplayTimeSpan = 100;
+                _model.XAxisLength = (int) measurementSeconds + 1;
+                if (_model.XAxisLength > 100)
+                    _model.XAxisLength = 100;
 
-                MonCtrlStyle.TimeScaleLength = _model.DisplayTimeSpan;
-                monitorControl.TextBoxScaleX.Text = _model.DisplayTimeSpan.ToString();
+                MonCtrlStyle.TimeScaleLength = _model.XAxisLength;
+                monitorControl.TextBoxScaleX.Text = _model.XAxisLength.ToString();
             }
 
             monitorControl.HScrollBar.Value = 0;
@@ -92,7 +92,7 @@ namespace MonCtrlLib
             monitorControl.Invalidate(true);
             FetchDataIntoDisplayBuffer(-1);
 
-            if (GetLoadingProgress().IsCancelled || _model.ReadException != null)
+            if (GetFileWorker().IsCancelled || _model.ReadingException != null)
             {
                 _model.Signals.Clear();
                 return false;

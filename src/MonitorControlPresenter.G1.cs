@@ -89,21 +89,12 @@ namespace MonCtrlLib
 			tryLogging(showWaitDialog, isOperationFromUI);
 		}
 
-		/// <summary>
-		/// The temporary file of one signal and one file number (the buffer files of SaveFile).
-		/// </summary>
-		private string GetTemporaryFilePath(string directory, int fileNumber, int signal) => GenerateFilePath(directory, fileNumber, signal);
-
 		private string GetTemporaryRootDirectory() => DumpDirectoryPath;
 
 		/// <summary>
 		/// The progress (0 - 100) of writing a monitor file, shown by the wait dialog.
 		/// </summary>
 		private void OnConvertFileChanged(int progress) => WaitDialog.Progress = progress;
-
-		private static string TryGetText(string key) => GetLangString(key);
-
-		private static string GetText(string key) => GetLangString(key);
 
 		/// <summary>
 		/// The buffer files are named after the start time of the recording: digits only.
@@ -157,7 +148,7 @@ namespace MonCtrlLib
 		{
 			for (int signal = 0; signal < signalCount; signal++)
 			{
-				string filePath = GetTemporaryFilePath(_model.FileDirectory, _model.NumberOfFiles, signal);
+				string filePath = GenerateFilePath(_model.FileDirectory, _model.NumberOfFiles, signal);
 				using (var writer = new BinaryWriter(File.Open(filePath, overwrite ? FileMode.Create : FileMode.CreateNew)))
 				{
 					for (int i = 0; i < dataBuffer.Length; i++)

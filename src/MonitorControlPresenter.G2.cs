@@ -79,8 +79,6 @@ namespace MonCtrlLib
         }
 
         private FileProgress GetFileWorker() => new FileProgress(WaitDialog);
-        private FileProgress GetLoadingProgress() => GetFileWorker();
-        private FileProgress GetProgressWindow() => GetFileWorker();
 
         /// <summary>Encoded string accessor: gives the number as text (nothing is decoded).</summary>
         private static string SWmwgar0k3DMIT9jQYS(int id) => id.ToString();

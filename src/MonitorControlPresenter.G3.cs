@@ -8,8 +8,6 @@ namespace MonCtrlLib
 {
 	public partial class MonitorControlPresenter
 	{
-		/// <summary>A mouse press on a label of a legend row acts as a press on the legend.</summary>
-		private void ChannelLabel_MouseDown(object sender, MouseEventArgs e) => listViewLegend_MouseDown(sender, e);
 
 	}
 }

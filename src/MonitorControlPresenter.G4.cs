@@ -9,20 +9,6 @@ namespace MonCtrlLib
 {
     public partial class MonitorControlPresenter
     {
-        /// <summary>Time in seconds at a pixel column of the chart (TimeAtPosition).</summary>
-        private double PixelToTime(double position) => TimeAtPosition(position);
-
-        /// <summary>Value of a signal at a pixel row of the chart (ValueAtPosition).</summary>
-        private double PixelToValue(int signal, double position) => ValueAtPosition(signal, position);
-
-        /// <summary>Value of a signal at a pixel row of a Y scale (ValueAtPosition).</summary>
-        private double CalculateYDrawPoints(int signal, double position) => ValueAtPosition(signal, position);
-
-        /// <summary>Number of samples the chart shows at once (StepSizeOversampling).</summary>
-        private double GetVisibleLength() => StepSizeOversampling();
-
-        /// <summary>Samples, that is horizontal scroll units, per pixel of the chart (StepSize).</summary>
-        private double GetScrollUnitsPerPixel() => StepSize();
 
         /// <summary>
         /// Takes the arithmetic signals of the dialog (P.23): sizes the trace buffers for them and

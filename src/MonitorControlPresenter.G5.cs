@@ -45,14 +45,6 @@ namespace MonCtrlLib
 
         private IDialogZoom GetChartZoom() => ZoomDialog;
 
-        private void StartMonitor() => ConfirmSaveBeforeMonitoring();
-
-        private void StopMonitor() => ButtonStopMonitor();
-
-        private bool SaveMonitorData() => SaveDataToFile();
-
-        private void ResizeMonitorControl() => AdjustSplitResult();
-
         private double GetSampleIntervalInSeconds() => _model.MonitorSettings.SampleInterval / 1e6;
 
         /// <summary>

@@ -27,9 +27,6 @@ namespace MonCtrlLib
         private bool _lastTextBoxIsFine;
 
         // Other names of existing methods.
-        private int UpdateMonitorControl(IMonitorConfiguration configuration) => Load(configuration);
-        private Color GetNewColor(int signalCount) => NextChannelColor(signalCount);
-        private double GetValueAtPosition(double position) => TimeAtPosition(position);
 
         /// <summary>
         /// Puts the bitmap on the clipboard; false when the clipboard could not be reached.
@@ -93,11 +90,6 @@ namespace MonCtrlLib
         }
 
         /// <summary>
-        /// Shows the toolbar buttons that fit the current state and mode.
-        /// </summary>
-        private void ShowCurrentControl() => UpdateToolbarStates();
-
-        /// <summary>
         /// Called after the monitor mode (online, file, logger data) changed: tells the host, updates the toolbar and the file name label.
         /// </summary>
         private void UpdateMonitorMode()
@@ -136,11 +128,6 @@ namespace MonCtrlLib
 
             monitorControl.listViewLegend.Font = MonCtrlStyle.LegendTextFont;
         }
-
-        /// <summary>
-        /// Empties the display buffer and sizes it anew for the current signals.
-        /// </summary>
-        private void ResetDisplayBuffer() => ResetTraceBuffers();
 
         /// <summary>
         /// Fills the display buffer and repaints the chart.

@@ -115,8 +115,6 @@ namespace MonCtrlLib
         private CultureInfo GetCultureInfo() => CultureInfo.CurrentCulture;
 
         // Other names of existing methods.
-        private bool SaveMonitorData(string fileName, int fileNumber, int fileSplitSize, int dataBufferLength) => SaveFile(fileName, fileNumber, fileSplitSize, dataBufferLength);
-        private double PositionToTime(double position) => TimeAtPosition(position);
         private IDialogAlignSignals GetAlignmentWindow() => AlignSignalsDialog;
 
         /// <summary>

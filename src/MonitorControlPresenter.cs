@@ -171,7 +171,7 @@ namespace MonCtrlLib
 
 		public bool CanClose()
 		{
-			if (_model.CurrentState == MonitorState.running || _model.CurrentState == MonitorState.paused)
+			if (_model.MonitorState == MonitorState.running || _model.MonitorState == MonitorState.paused)
 			{
 				_messageWindowService.ShowDialog(DialogType.Question,
 					new DialogConfiguration(GetLangString(LoggerText.MsgBoxContentConfirmMonitorClose),
@@ -184,7 +184,7 @@ namespace MonCtrlLib
 					return false;
 				}
 
-				_model.CurrentState = MonitorState.stopped;
+				_model.MonitorState = MonitorState.stopped;
 				StopDataReading();
 			}
 
@@ -200,14 +200,14 @@ namespace MonCtrlLib
 
 		public bool IsDemoOrOffline
 		{
-			get { return _model.IsDemoOrOffline; }
+			get { return _model.IsDemoOrOffLine; }
 			set
 			{
-				if (_model.IsDemoOrOffline && !value)
+				if (_model.IsDemoOrOffLine && !value)
 				{
 					LeaveOfflineMode();
 				}
-				_model.IsDemoOrOffline = value;
+				_model.IsDemoOrOffLine = value;
 			}
 		}
 
@@ -260,7 +260,7 @@ namespace MonCtrlLib
 
         public void OpenMonitorFile()
 		{
-			if (_model.CurrentState == MonitorState.paused || _model.CurrentState == MonitorState.running)
+			if (_model.MonitorState == MonitorState.paused || _model.MonitorState == MonitorState.running)
 			{
 				_logger.Log(string.Concat(GetLangString(LoggerText.MsgMonitorFileOpenWhileRunning), ": ",
 					GetLangString(LoggerText.MsgBoxContentConfirmMonitorClose)));

@@ -5,13 +5,9 @@ namespace MonCtrlLib
 {
 	public partial interface ISignal
 	{
-		IChartPen Pen { get; set; }
-		uint Bits { get; set; }
 	}
 
 	internal partial class Signal
 	{
-		public IChartPen Pen { get => SignalPen; set => SignalPen = value; }
-		public uint Bits { get => Mask; set => Mask = value; }
 	}
 }

@@ -52,8 +52,8 @@ namespace MonCtrlLib.Tests
 				// the recording's temporary folder is made in the chosen folder: year/month/day/hour/minute/second
 				string chosen = form.Model.MonitorSettings.PathOfTemporaryFiles;
 				Assert.Equal(folder + Path.DirectorySeparatorChar, chosen);
-				Assert.Equal(folder, Path.GetFullPath(Path.Combine(form.Model.TemporaryFilePath, "../../../../../..")));
-				Assert.True(Directory.Exists(form.Model.TemporaryFilePath));
+				Assert.Equal(folder, Path.GetFullPath(Path.Combine(form.Model.FileDirectory, "../../../../../..")));
+				Assert.True(Directory.Exists(form.Model.FileDirectory));
 				form.Close();
 				Directory.Delete(chosen, true);
 			}
