@@ -1,7 +1,6 @@
 /*
- * Group G1: declarations that the presenter parts MonitorControlPresenter.cs, .2 - .7 need: the
- * methods they call that no part had, one-line forwarders for names that stand for existing
- * members, and the keys of the texts they log and show.
+ * Members the recording and its temporary files need: the keys of the texts they log and show, the
+ * start and end of the data reading, the temporary folder and the buffer files of a monitor file.
  */
 using System;
 using System.Globalization;

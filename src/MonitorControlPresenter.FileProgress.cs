@@ -1,6 +1,6 @@
 /*
- * Names that the presenter parts P.8-P.16 use for members declared elsewhere, and the few methods
- * that they need and that no part declares.
+ * The keys of the texts shown while monitor files are read, written and converted, the progress
+ * worker behind the wait dialog, and the flags of the data reading loop.
  */
 using System;
 using System.Threading;

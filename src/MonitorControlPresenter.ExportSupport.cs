@@ -1,7 +1,6 @@
 /*
- * Declarations for the presenter parts P.46 - P.50 (export, align, data logger data, change drive,
- * dialogs): other names for declared methods (one-line forwarders), the keys of the texts they
- * show, the paint timer handler, and the few small methods their jobs need.
+ * The keys of the texts the export shows, the paint timer handler, and the small methods of the
+ * export, align and datalogger handlers.
  */
 using System;
 using System.Globalization;

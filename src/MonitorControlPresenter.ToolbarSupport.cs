@@ -1,6 +1,6 @@
 /*
- * Declarations that the presenter parts P.24-P.30 use: other names of existing members, small
- * classes of text keys, and the few missing methods their jobs need.
+ * What the toolbar buttons need: small classes of text keys, the zoom dialog, the questions asked
+ * before monitoring stops or the signals change, and the clearing of the display.
  */
 using System;
 using System.Windows;

@@ -1,8 +1,3 @@
-/*
- * Other names that the presenter parts P.24-P.30 use for widgets of the control.
- */
-using System.Windows.Forms;
-
 namespace MonCtrlLib
 {
 	public partial class MonitorControl

@@ -1,6 +1,6 @@
 /*
- * Declarations for the presenter parts P.19-P.23: other names for methods declared in other parts
- * (one-line forwarders) and the cursor positions in pixels, which the model keeps as percentages.
+ * The cursor positions in pixels, which the model keeps as percentages of the chart width, the
+ * cursor read-out labels, and the arithmetic signals taken from their dialog.
  */
 using System;
 using System.Windows.Forms;
@@ -11,7 +11,7 @@ namespace MonCtrlLib
     {
 
         /// <summary>
-        /// Takes the arithmetic signals of the dialog (P.23): sizes the trace buffers for them and
+        /// Takes the arithmetic signals of the dialog: sizes the trace buffers for them and
         /// shows each on its range MinValue..MaxValue, as a reset zoom does (DialogZoom.ResetZoom);
         /// no other part sets their ranges, so they were drawn on 0..1.
         /// </summary>

@@ -1,7 +1,6 @@
 /*
- * Declarations that the legend, limit-box, cursor read-out and search parts of the presenter
- * (MonitorControlPresenter.31 - .38) use: guard flags, other names of declared members, and the
- * small methods that exist nowhere else.
+ * What the legend, limit-box, cursor read-out and search handlers need: guard flags, the host
+ * form, the time scroll range, the search and parameter boxes, the signal colours and message ids.
  */
 using System;
 using System.Windows.Forms;

@@ -1,6 +1,6 @@
 /*
- * Declarations for the presenter parts P.39 - P.45: other names for declared members, guard fields
- * that those parts test, and the small methods they call that no other part has.
+ * Error codes, the clipboard copy, and the updates of the signal lists, axes, pens, font and
+ * monitor mode that the configuration, splitter, signal panel and signal-adding handlers call.
  */
 using System;
 using System.Drawing;
@@ -25,8 +25,6 @@ namespace MonCtrlLib
 
         /// <summary>Set while the X-scale text box is being filled by code; its key handlers wait.</summary>
         private bool _lastTextBoxIsFine;
-
-        // Other names of existing methods.
 
         /// <summary>
         /// Puts the bitmap on the clipboard; false when the clipboard could not be reached.

@@ -1,6 +1,0 @@
-namespace MonCtrlLib
-{
-	internal partial class ArithmeticSignal
-	{
-	}
-}

@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace MonCtrlLib
-{
-	public partial class MonitorControl
-	{
-	}
-}
