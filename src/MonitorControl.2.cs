@@ -2,7 +2,7 @@
  * Hands the control's child widgets to outside code as read-only properties, and releases two held
  * objects and one event hookup when disposed. Each property returns the field's current instance,
  * so a caller changes the same widget the user sees. Dispose works in a fixed order: it releases
- * KEuIXx30qf, then unhooks and releases zGyIgjgKCG, then detaches the key handler of
+ * components, then unhooks and releases presenter, then detaches the key handler of
  * comboActiveSignal, and last hands off to the base class.
  */
 using System.Windows.Forms;
@@ -216,9 +216,9 @@ namespace MonCtrlLib
                     this.components = null;
                 }
 
-                // The event is unhooked before zGyIgjgKCG is disposed, so
-                // MonitorControl_OnMonitorUpdated cannot run on a control that is being torn down,
-                // and zGyIgjgKCG keeps no reference back to this control.
+                // The event is unhooked before presenter is disposed, so
+                // OnPresenterMonitorUpdated cannot run on a control that is being torn down,
+                // and presenter keeps no reference back to this control.
                 if (this.presenter != null)
                 {
                     this.presenter.MonitorUpdated -= OnPresenterMonitorUpdated;
