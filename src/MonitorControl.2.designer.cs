@@ -807,7 +807,7 @@ namespace MonCtrlLib
             panelChart.Controls.Add(panelCursor);
             panelChart.Controls.Add(this.panelScaleX);
             panelChart.Controls.Add(this.hScrollBar);
-            // the legend lies above the chart: the splitter below it drags its height (P.40)
+            // the legend lies above the chart: the splitter below it drags its height
             this.splitCtrl.Dock = System.Windows.Forms.DockStyle.Top;
             this.splitCtrl.Height = 8;
             this.splitCtrl.Cursor = System.Windows.Forms.Cursors.HSplit;
@@ -819,7 +819,7 @@ namespace MonCtrlLib
             this.splitCtrl.MouseLeave += new System.EventHandler(this.splitCtrl_MouseLeave);
             this.listViewLegend.Dock = System.Windows.Forms.DockStyle.Top;
             this.listViewLegend.Height = 120;
-            // the legend's columns are the presenter's 13 (InitLegend, P.30): name, pen, show, mask, scale, minimum,
+            // the legend's columns are the presenter's 13 (InitLegend): name, pen, show, mask, scale, minimum,
             // maximum, the four cursor read-outs and the alarm limits
             this.listViewLegend.Columns.Clear();
             // 
@@ -856,7 +856,7 @@ namespace MonCtrlLib
             }
             this.panelToolbox.Controls.Add(this.toolboxButtonCloseLegend);
             // the row is placed at each width of the toolbox; where it is full it goes on below, and the toolbox is
-            // as high as its rows (P.41 AdjustSplitResult gives it the height of one row)
+            // as high as its rows (AdjustSplitResult gives it the height of one row)
             this.panelToolbox.Resize += (sender, e) =>
             {
                 int toolboxX = 0, toolboxY = 0;
@@ -870,7 +870,7 @@ namespace MonCtrlLib
                     control.Location = new System.Drawing.Point(toolboxX, toolboxY + (control is System.Windows.Forms.Button ? 0 : 4));
                     toolboxX += control.Width + 1;
                 }
-                // the close legend button takes the place of the open legend button (P.41 AdjustSplitResult)
+                // the close legend button takes the place of the open legend button (AdjustSplitResult)
                 this.toolboxButtonCloseLegend.Bounds = this.toolboxButtonOpenLegend.Bounds;
                 this.panelToolbox.Height = System.Math.Max(this.panelToolbox.Height, toolboxY + 30);
             };
@@ -885,7 +885,7 @@ namespace MonCtrlLib
             this.comboBoxSearch.Width = 60;
             this.textBoxLevel.Width = 60;
             this.checkBoxDisablePolling.AutoSize = true;
-            // the mini toolbox covers the toolbox while the controls are hidden (P.41 AdjustSplitResult); the show
+            // the mini toolbox covers the toolbox while the controls are hidden (AdjustSplitResult); the show
             // controls button sits where the hide controls button is, the title on the right
             this.panelMiniToolbox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelMiniToolbox.Height = 30;
