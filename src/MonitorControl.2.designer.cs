@@ -26,11 +26,6 @@ namespace MonCtrlLib
         private System.Windows.Forms.ImageList imageListButtons;
         private System.Windows.Forms.Timer hScrollBarTimer;
 
-        // The designer's names of three widgets that the class declares under other names.
-        private ToolboxButton toolboxButtonOpen { get => toolboxButtonOpenFile; set => toolboxButtonOpenFile = value; }
-        private ToolboxButton toolboxButtonSave { get => toolboxButtonSaveFile; set => toolboxButtonSaveFile = value; }
-        private CheckBox checkBoxVisible { get => checkBoxSignalVisible; set => checkBoxSignalVisible = value; }
-
         #region Component Designer generated code
 
         /// <summary> 
@@ -62,16 +57,16 @@ namespace MonCtrlLib
             this.comboColor = new System.Windows.Forms.ComboBox();
             this.textBoxMaxValue = new System.Windows.Forms.TextBox();
             this.textBoxMinValue = new System.Windows.Forms.TextBox();
-            this.checkBoxVisible = new System.Windows.Forms.CheckBox();
+            this.checkBoxSignalVisible = new System.Windows.Forms.CheckBox();
             this.textBoxAlarmHigh = new System.Windows.Forms.TextBox();
             this.textBoxAlarmLow = new System.Windows.Forms.TextBox();
             this.comboLineWidth = new System.Windows.Forms.ComboBox();
             this.comboLineStyle = new System.Windows.Forms.ComboBox();
             this.comboActiveSignal = new System.Windows.Forms.ComboBox();
             this.textBoxScaleX = new System.Windows.Forms.TextBox();
-            this.toolboxButtonOpen = new ToolboxButton();
+            this.toolboxButtonOpenFile = new ToolboxButton();
             this.imageListButtons = new System.Windows.Forms.ImageList(this.components);
-            this.toolboxButtonSave = new ToolboxButton();
+            this.toolboxButtonSaveFile = new ToolboxButton();
             this.toolboxButtonZoom = new ToolboxButton();
             this.toolboxButtonChartConfiguration = new ToolboxButton();
             this.toolboxButtonMonitorConfiguration = new ToolboxButton();
@@ -267,14 +262,14 @@ namespace MonCtrlLib
             this.textBoxMinValue.Leave += new System.EventHandler(this.textBoxMinValue_Leave);
             this.textBoxMinValue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxMinValue_KeyPress);
             // 
-            // checkBoxVisible
+            // checkBoxSignalVisible
             // 
-            this.checkBoxVisible.AllowDrop = true;
-            this.checkBoxVisible.Location = new System.Drawing.Point(57, 514);
-            this.checkBoxVisible.Name = "checkBoxVisible";
-            this.checkBoxVisible.Size = new System.Drawing.Size(16, 16);
-            this.checkBoxVisible.TabIndex = 6;
-            this.checkBoxVisible.CheckedChanged += new System.EventHandler(this.checkBoxVisible_CheckedChanged);
+            this.checkBoxSignalVisible.AllowDrop = true;
+            this.checkBoxSignalVisible.Location = new System.Drawing.Point(57, 514);
+            this.checkBoxSignalVisible.Name = "checkBoxVisible";
+            this.checkBoxSignalVisible.Size = new System.Drawing.Size(16, 16);
+            this.checkBoxSignalVisible.TabIndex = 6;
+            this.checkBoxSignalVisible.CheckedChanged += new System.EventHandler(this.checkBoxVisible_CheckedChanged);
             // 
             // textBoxAlarmHigh
             // 
@@ -346,19 +341,19 @@ namespace MonCtrlLib
             this.textBoxScaleX.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBoxScaleX_KeyDown);
             this.textBoxScaleX.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxScaleX_KeyPress);
             // 
-            // toolboxButtonOpen
+            // toolboxButtonOpenFile
             // 
-            this.toolboxButtonOpen.Font = new System.Drawing.Font("Tahoma", 8.25F);
-            this.toolboxButtonOpen.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.toolboxButtonOpen.ImageIndex = 13;
-            this.toolboxButtonOpen.ImageList = this.imageListButtons;
-            this.toolboxButtonOpen.Location = new System.Drawing.Point(0, 0);
-            this.toolboxButtonOpen.Name = "toolboxButtonOpen";
-            this.toolboxButtonOpen.Size = new System.Drawing.Size(28, 28);
-            this.toolboxButtonOpen.TabIndex = 125;
-            this.toolboxButtonOpen.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.toolboxButtonOpen.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.toolboxButtonOpen.Click += new System.EventHandler(this.toolboxButtonOpen_Click);
+            this.toolboxButtonOpenFile.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.toolboxButtonOpenFile.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolboxButtonOpenFile.ImageIndex = 13;
+            this.toolboxButtonOpenFile.ImageList = this.imageListButtons;
+            this.toolboxButtonOpenFile.Location = new System.Drawing.Point(0, 0);
+            this.toolboxButtonOpenFile.Name = "toolboxButtonOpen";
+            this.toolboxButtonOpenFile.Size = new System.Drawing.Size(28, 28);
+            this.toolboxButtonOpenFile.TabIndex = 125;
+            this.toolboxButtonOpenFile.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolboxButtonOpenFile.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.toolboxButtonOpenFile.Click += new System.EventHandler(this.toolboxButtonOpen_Click);
             // 
             // imageListButtons
             // 
@@ -371,19 +366,19 @@ namespace MonCtrlLib
                 this.imageListButtons.Images.Add(new System.Drawing.Bitmap(24, 24));
             }
             // 
-            // toolboxButtonSave
+            // toolboxButtonSaveFile
             // 
-            this.toolboxButtonSave.Font = new System.Drawing.Font("Tahoma", 8.25F);
-            this.toolboxButtonSave.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.toolboxButtonSave.ImageIndex = 9;
-            this.toolboxButtonSave.ImageList = this.imageListButtons;
-            this.toolboxButtonSave.Location = new System.Drawing.Point(27, 0);
-            this.toolboxButtonSave.Name = "toolboxButtonSave";
-            this.toolboxButtonSave.Size = new System.Drawing.Size(28, 28);
-            this.toolboxButtonSave.TabIndex = 126;
-            this.toolboxButtonSave.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.toolboxButtonSave.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.toolboxButtonSave.Click += new System.EventHandler(this.toolboxButtonSave_Click);
+            this.toolboxButtonSaveFile.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.toolboxButtonSaveFile.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolboxButtonSaveFile.ImageIndex = 9;
+            this.toolboxButtonSaveFile.ImageList = this.imageListButtons;
+            this.toolboxButtonSaveFile.Location = new System.Drawing.Point(27, 0);
+            this.toolboxButtonSaveFile.Name = "toolboxButtonSave";
+            this.toolboxButtonSaveFile.Size = new System.Drawing.Size(28, 28);
+            this.toolboxButtonSaveFile.TabIndex = 126;
+            this.toolboxButtonSaveFile.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolboxButtonSaveFile.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.toolboxButtonSaveFile.Click += new System.EventHandler(this.toolboxButtonSave_Click);
             // 
             // toolboxButtonZoom
             // 
@@ -688,11 +683,11 @@ namespace MonCtrlLib
             this.Controls.Add(this.toolboxButtonChartConfiguration);
             this.Controls.Add(this.toolboxButtonPauseMonitor);
             this.Controls.Add(this.toolboxButtonMonitorConfiguration);
-            this.Controls.Add(this.toolboxButtonSave);
+            this.Controls.Add(this.toolboxButtonSaveFile);
             this.Controls.Add(this.toolboxButtonStartMonitor);
             this.Controls.Add(this.comboActiveSignal);
             this.Controls.Add(this.panelActiveSignal);
-            this.Controls.Add(this.toolboxButtonOpen);
+            this.Controls.Add(this.toolboxButtonOpenFile);
             this.Controls.Add(this.toolboxButtonStopMonitor);
             this.Controls.Add(this.panelToolbox);
             this.Controls.Add(this.listViewLegend);
@@ -701,7 +696,7 @@ namespace MonCtrlLib
             this.Controls.Add(this.comboLineWidth);
             this.Controls.Add(this.textBoxAlarmHigh);
             this.Controls.Add(this.textBoxAlarmLow);
-            this.Controls.Add(this.checkBoxVisible);
+            this.Controls.Add(this.checkBoxSignalVisible);
             this.Controls.Add(this.textBoxMaxValue);
             this.Controls.Add(this.textBoxMinValue);
             this.Controls.Add(this.comboColor);
@@ -836,7 +831,7 @@ namespace MonCtrlLib
             this.panelToolbox.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelToolbox.Height = 30;
             System.Windows.Forms.Control[] toolbox = {
-                this.toolboxButtonHideControls, this.toolboxButtonOpen, this.toolboxButtonSave, this.toolboxButtonStartMonitor, this.toolboxButtonPauseMonitor,
+                this.toolboxButtonHideControls, this.toolboxButtonOpenFile, this.toolboxButtonSaveFile, this.toolboxButtonStartMonitor, this.toolboxButtonPauseMonitor,
                 this.toolboxButtonStopMonitor, this.toolboxButtonMonitorConfiguration, this.toolboxButtonChartConfiguration,
                 this.toolboxButtonAddSignal, this.toolboxButtonArithmeticSignals, this.toolboxButtonZoom, this.toolboxButtonResetZoom,
                 this.toolboxButtonAutoScale, this.toolboxButtonShowMeasuringPoints, this.toolboxButtonShowValues,
