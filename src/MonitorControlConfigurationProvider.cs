@@ -52,15 +52,11 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IMonitorConfiguration GetMonitorConfiguration(IMonitorControlModel model)
         {
-            IMonitorConfiguration config = null;
-
             if (null == model) return null;
 
-            config = new MonitorConfiguration(this._logger, model.StartTime, (IMonCtrlStyle)model.MonCtrlStyle.Clone(),
-                (IMonitorSetting)model.MonitorSettings, model.Signals, model.MaxNumberOfSignals, model.ArithmeticSignals,
+            return new MonitorConfiguration(this._logger, model.StartTime, model.MonCtrlStyle.Clone(),
+                model.MonitorSettings, model.Signals, model.MaxNumberOfSignals, model.ArithmeticSignals,
                 model.CheckBoxShowSignal, model.CheckBoxScaleValue);
-
-            return config;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -77,7 +73,7 @@ namespace MonCtrlLib
                 chkBScaleValue[i].Enabled = true;
             }
 
-            var config = new MonitorConfiguration(this._logger, DateTime.Now, (IMonCtrlStyle)model.MonCtrlStyle.Clone(),
+            var config = new MonitorConfiguration(this._logger, DateTime.Now, model.MonCtrlStyle.Clone(),
                 new MonitorSetting(), new List<ISignal>(), model.MaxNumberOfSignals, new List<IArithmeticSignal>(),
                 chkBShowSignal, chkBScaleValue);
 

@@ -63,7 +63,7 @@ namespace MonCtrlLib
                 return (-1, 0);
             }
 
-            if (userDisplayFormat != 0 && (userDisplayFormat != UserDisplayFormat.float_format || numberOfDecimals <= 0))
+            if (userDisplayFormat != UserDisplayFormat.default_format && (userDisplayFormat != UserDisplayFormat.float_format || numberOfDecimals <= 0))
             {
                 if (userDisplayFormat == UserDisplayFormat.binary_format)
                 {
