@@ -367,7 +367,7 @@ namespace MonCtrlLib
 		Label LabelActiveSignal { get; }
 		Label LabelSearch { get; }
 		Label LabelScaleX { get; }
-		void SetStyle(System.Windows.Forms.ControlStyles userPaint, bool value);
+		void SetStyle(System.Windows.Forms.ControlStyles flag, bool value);
 		System.Windows.Forms.Timer PaintTimer { get; }
 		PictureBox HorzScale { get; }
 		PictureBox CursorCtrl { get; }
@@ -411,7 +411,7 @@ namespace MonCtrlLib
 		int Left { get; }
 		int Right { get; }
 		Point PointToScreen(Point point);
-		void Invalidate(bool update);
+		void Invalidate(bool invalidateChildren);
 		Cursor Cursor { get; set; }
 		Rectangle ClientRectangle { get; }
 		Font Font { get; set; }

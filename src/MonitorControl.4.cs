@@ -37,6 +37,6 @@ namespace MonCtrlLib
         /// The flag is Invalidate's invalidate-children argument, so true also repaints child
         /// controls; painting is queued, not immediate.
         /// </summary>
-        void IMonitorControl.Invalidate(bool update) => Invalidate(update);
+        void IMonitorControl.Invalidate(bool invalidateChildren) => Invalidate(invalidateChildren);
     }
 }

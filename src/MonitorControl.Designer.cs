@@ -8,10 +8,10 @@ namespace MonCtrlLib
     {
         #region local methods
 
-        public new void SetStyle(System.Windows.Forms.ControlStyles userPaint, bool value)
+        public new void SetStyle(System.Windows.Forms.ControlStyles flag, bool value)
         {
             // Call the base class method
-            base.SetStyle(userPaint, value);
+            base.SetStyle(flag, value);
         }
 
         #endregion

@@ -30,7 +30,7 @@ namespace MonCtrlLib
 
 		#region ----- Constructor ------
 
-		internal Signal(ParameterDTO parameterDto, IDriveParameter dataItem, bool bMonitoLoggerInUse,
+		internal Signal(ParameterDTO parameterDto, IDriveParameter dataItem, bool monitorLoggerInUse,
 		                List<string> bitNames, IMessageWindowService messageWindowService)
 		{
 			ParameterDto     = parameterDto;
@@ -45,7 +45,7 @@ namespace MonCtrlLib
 			}
 
 			// floating point values are not supported, assume an integer
-			if (bMonitoLoggerInUse && parDataType == ParDataType.Float)
+			if (monitorLoggerInUse && parDataType == ParDataType.Float)
 			{
 				parDataType = ParDataType.I32;
 			}
@@ -182,7 +182,7 @@ namespace MonCtrlLib
 			Mask            = 0xFFFFFFFF;
 		}
 
-		internal Signal(AppParameterDTO AppParameterDto, bool bMonitoLoggerInUse, IMessageWindowService messageWindowService)
+		internal Signal(AppParameterDTO AppParameterDto, bool monitorLoggerInUse, IMessageWindowService messageWindowService)
 		{
 			SignalPen             = new ChartPen(messageWindowService);
 			parDataType           = ParDataType.U32;

@@ -149,14 +149,14 @@ namespace MonCtrlLib
             return (0, result);
         }
 
-        private static string CleanAndExtractBaseValue(string inputValue, string suffix)
+        private static string CleanAndExtractBaseValue(string inputValue, string prefix)
         {
-            if (!inputValue.StartsWith(suffix, StringComparison.OrdinalIgnoreCase))
+            if (!inputValue.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
             {
                 return inputValue;
             }
 
-            return inputValue.Substring(suffix.Length);
+            return inputValue.Substring(prefix.Length);
         }
 
         private static string RemoveAllWhitespace(string value)
