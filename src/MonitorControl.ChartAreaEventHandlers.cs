@@ -1,7 +1,7 @@
 /*
  * Relays the events of the widgets that InitializeComponent creates around the chart (cursor
  * strip, scales, splitter, legend and controls buttons, mini toolbox) to the presenter, like the
- * relays of MonitorControl.5.cs.
+ * relays of MonitorControl.EventHandlers.cs.
  */
 using System;
 using System.Windows.Forms;
