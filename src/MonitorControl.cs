@@ -1,7 +1,7 @@
 /*
  * Provides a Windows Forms user control that works only as a view over an
  * IMonitorControlPresenter, which holds the monitor's state and logic. The constructor hands the
- * control to the presenter with SetView, subscribes to the presenter's MonitorUpdated and then
+ * control to the presenter with Attach, subscribes to the presenter's MonitorUpdated and then
  * builds the widgets. Nearly every public property and method passes straight through to the
  * presenter and returns its result unchanged. The private Handle methods pass the widgets' sender
  * and event arguments on without changes. Apart from Logger, every member reads the presenter
@@ -254,7 +254,7 @@ namespace MonCtrlLib
         public VScrollBar VScrollBar => vScrollBar;
 
         /// <summary>
-        /// SetView runs before the subscription, so the presenter already knows its view by the
+        /// Attach runs before the subscription, so the presenter already knows its view by the
         /// time it can raise MonitorUpdated. With a null presenter, the wiring is skipped but the
         /// widgets are still built.
         /// </summary>
