@@ -12,7 +12,7 @@ namespace MonCtrlLib
 		}
 		public override String Description {
 			get {
-				String mainCategory = (String)basePropertyDescriptor.DisplayName;
+				String mainCategory = basePropertyDescriptor.DisplayName;
 
 				if (mainCategory == "mainCategory_DownsamplingSettings") {
 					return MonitorControl.GetLangString("mainCategory_DownsamplingSettings_desc");
@@ -24,9 +24,7 @@ namespace MonCtrlLib
 		}
 		public override String DisplayName {
 			get {
-				String displayName = (String)basePropertyDescriptor.DisplayName;
-				String translatedValue = MonitorControl.GetLangString(displayName);
-				return translatedValue;
+				return MonitorControl.GetLangString(basePropertyDescriptor.DisplayName);
 			}
 		}
 		public override Boolean IsReadOnly {
@@ -36,7 +34,7 @@ namespace MonCtrlLib
 		}
 		public override String Name {
 			get {
-				return (String)basePropertyDescriptor.Name;
+				return basePropertyDescriptor.Name;
 			}
 		}
 		public override Type PropertyType {
