@@ -234,13 +234,13 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         void IDialogExportGraph.Show()
         {
-            ((Control)this).Show();
+            Show();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void IDialogExportGraph.Hide()
         {
-            ((Control)this).Hide();
+            Hide();
         }
     }
 }

@@ -107,10 +107,7 @@ namespace MonCtrlLib
             // 
             // listViewSignals
             //
-            var anchorStyles = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
-                        | AnchorStyles.Left)
-                        | AnchorStyles.Right));
-            listViewSignals.Anchor = anchorStyles;
+            listViewSignals.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             listViewSignals.HeaderStyle = ColumnHeaderStyle.Nonclickable;
             listViewSignals.Location = new Point(0, 0);
             listViewSignals.Name = "listViewSignals";
