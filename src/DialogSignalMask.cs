@@ -8,8 +8,8 @@ using Core.Lib.BaseClass;
 
 namespace MonCtrlLib {
     class DialogSignalMask : Form, IDialogSignalMask {
-        private int iMask;
-        private IMonitorControl mc;
+        private int signalIndex;
+        private IMonitorControl monitorCtrl;
         private IContainer components;
         private Button btnOK;
         private Button btnCancel;
@@ -52,11 +52,11 @@ namespace MonCtrlLib {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal DialogSignalMask(IMonitorControl monitorControl, int iSignal) {
             InitializeComponent();
-            iMask = iSignal;
-            mc = monitorControl;
-            List<string> bitNames = mc.Signals[iSignal].BitNames;
-            uint sigmask = mc.Signals[iSignal].Mask;
-            this.Text = MonitorControl.GetLangString(InStrs.iStr_BitMask) + " : " + mc.Signals[iSignal].FaceName;
+            signalIndex = iSignal;
+            monitorCtrl = monitorControl;
+            List<string> bitNames = monitorCtrl.Signals[iSignal].BitNames;
+            uint sigmask = monitorCtrl.Signals[iSignal].Mask;
+            this.Text = MonitorControl.GetLangString(InStrs.iStr_BitMask) + " : " + monitorCtrl.Signals[iSignal].FaceName;
             btnAllSet.Text = MonitorControl.GetLangString(InStrs.iStr_AllSet);
             btnAllClear.Text = MonitorControl.GetLangString(InStrs.iStr_AllClear);
             btnOK.Text = MonitorControl.GetLangString(InStrs.iStr_OK);
@@ -195,7 +195,7 @@ namespace MonCtrlLib {
             chkBit31.Checked = (sigmask & (0x80000000)) != 0;
 
             // 16-bit signals use only the lower 16 bits
-            if (mc.Signals[iSignal].ParDataType == ParDataType.I16 || mc.Signals[iSignal].ParDataType == ParDataType.U16) {
+            if (monitorCtrl.Signals[iSignal].ParDataType == ParDataType.I16 || monitorCtrl.Signals[iSignal].ParDataType == ParDataType.U16) {
                 chkBit16.Enabled = false;
                 chkBit17.Enabled = false;
                 chkBit18.Enabled = false;
@@ -314,7 +314,7 @@ namespace MonCtrlLib {
             if (chkBit31.Checked) {
                 bitmask |= 0x80000000;
             }
-            mc.Signals[iMask].Mask = bitmask;
+            monitorCtrl.Signals[signalIndex].Mask = bitmask;
             Close();
         }
 
