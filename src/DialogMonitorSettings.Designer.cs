@@ -16,11 +16,11 @@ namespace MonCtrlLib
 {
     class DialogMonitorSettings : System.Windows.Forms.Form, IDialogMonitorSettings
     {
-        readonly IMessageWindowService _mws;
+        readonly IMessageWindowService _messageWindowService;
 
         internal DialogMonitorSettings(IMessageWindowService messageWindowService)
         { 
-            _mws = messageWindowService;
+            _messageWindowService = messageWindowService;
 
             InitializeComponent();
 
@@ -68,13 +68,13 @@ namespace MonCtrlLib
                     {
                         if (i == 0)
                         {
-                            selectedSignals.Add(new Signal("Node #" + (i + 1), 0, 32767, null, _mws));
+                            selectedSignals.Add(new Signal("Node #" + (i + 1), 0, 32767, null, _messageWindowService));
 
                             selectedSignals[i].DisplayFormat = DisplayFormat.Binary;
                         }
                         else
                         {
-                            selectedSignals.Add(new Signal("Node #" + (i + 1), -1000, 1000, null, _mws));
+                            selectedSignals.Add(new Signal("Node #" + (i + 1), -1000, 1000, null, _messageWindowService));
 
                             selectedSignals[i].DisplayFormat = DisplayFormat.INT2;
                         }
@@ -101,24 +101,24 @@ namespace MonCtrlLib
 
         void OnImportButtonClick(object c, EventArgs e)
         {
-            using (OpenFileDialog fOpenPPFileDialog = new OpenFileDialog())
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
             {
                 if (_monitorControl.ComposerVersion == ComposerVersion.Entry)
                 {
-                    fOpenPPFileDialog.Filter = "Monitor configuration (*.xml)|*.xml";
+                    openFileDialog.Filter = "Monitor configuration (*.xml)|*.xml";
                 }
 
                 else
                 {
-                    fOpenPPFileDialog.Filter = "Monitor configuration (*.xml)|*.xml|All files (*.*)|*.*";
+                    openFileDialog.Filter = "Monitor configuration (*.xml)|*.xml|All files (*.*)|*.*";
                 }
 
-                if (fOpenPPFileDialog.ShowDialog() == DialogResult.OK)
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    if (string.IsNullOrWhiteSpace(fOpenPPFileDialog.FileName))
+                    if (string.IsNullOrWhiteSpace(openFileDialog.FileName))
                         return;
 
-                    using (StreamReader streamReader = new StreamReader(fOpenPPFileDialog.FileName))
+                    using (StreamReader streamReader = new StreamReader(openFileDialog.FileName))
                     {
                         StringBuilder inStr = new StringBuilder();
 
@@ -136,14 +136,14 @@ namespace MonCtrlLib
 
                             if (driveList != null && driveList.Count > 0)
                             {
-                                _mws.ShowDialog(DialogType.WarningDialog,
+                                _messageWindowService.ShowDialog(DialogType.WarningDialog,
                                     new DialogConfiguration(
                                         MonitorControl.GetLangString("Hinweis"),
                                         MonitorControl.GetLangString("MsgAskForDriveSelectionForMeasurement"),
                                         new System.Guid("d201a051-e4a9-465c-81e9-bd772d3cbf40"),
                                         System.Windows.MessageBoxButton.YesNo));
 
-                                if (_mws.Result == MessageBoxResult.Yes)
+                                if (_messageWindowService.Result == MessageBoxResult.Yes)
                                 {
                                     using (DialogSelecetDrive dialogSelectDrive = new DialogSelecetDrive())
                                     {
@@ -205,7 +205,7 @@ namespace MonCtrlLib
                         }
                     }
 
-                    _mws.ShowDialog(DialogType.HintDialog,
+                    _messageWindowService.ShowDialog(DialogType.HintDialog,
                         new DialogConfiguration(
                         MonitorControl.GetLangString("Hinweis"),
                         MonitorControl.GetLangString("MsgUseProjectsettingViaButtons"),
@@ -219,26 +219,26 @@ namespace MonCtrlLib
 
         void OnExportButtonClick(object c, EventArgs e)
         {
-            using (SaveFileDialog fSavePPFileDialog = new SaveFileDialog())
+            using (SaveFileDialog saveFileDialog = new SaveFileDialog())
             {
                 if (_monitorControl.ComposerVersion == ComposerVersion.Entry)
                 {
-                    fSavePPFileDialog.Filter = "Monitor configuration (*.xml)|*.xml";
+                    saveFileDialog.Filter = "Monitor configuration (*.xml)|*.xml";
                 }
 
                 else
                 {
-                    fSavePPFileDialog.Filter = "Monitor configuration (*.xml)|*.xml|All files (*.*)|*.*";
+                    saveFileDialog.Filter = "Monitor configuration (*.xml)|*.xml|All files (*.*)|*.*";
                 }
 
-                if (fSavePPFileDialog.ShowDialog() == DialogResult.OK)
+                if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    if (string.IsNullOrWhiteSpace(fSavePPFileDialog.FileName))
+                    if (string.IsNullOrWhiteSpace(saveFileDialog.FileName))
                         return;
 
-                    _monitorControl.SaveConfiguration(fSavePPFileDialog.FileName);
+                    _monitorControl.SaveConfiguration(saveFileDialog.FileName);
 
-                    _mws.ShowDialog(DialogType.HintDialog,
+                    _messageWindowService.ShowDialog(DialogType.HintDialog,
                         new DialogConfiguration(
                             MonitorControl.GetLangString("Hinweis"),
                             MonitorControl.GetLangString("MsgFeatureLockedSignalSettings"),
@@ -260,17 +260,17 @@ namespace MonCtrlLib
 
         bool CheckInput()
         {
-            errorProvider1.Clear();
+            errorProvider.Clear();
 
             if (_monitorSettings.StartCondition == StartStopCondition.byTime
                 && _monitorSettings.StartTime < DateTime.Now)
             {
-                errorProvider1.SetError(dateTimePickerStart, MonitorControl.GetLangString("DayTime"));
+                errorProvider.SetError(dateTimePickerStart, MonitorControl.GetLangString("DayTime"));
 
                 return false;
             }
 
-            errorProvider1.SetError(dateTimePickerStart, "");
+            errorProvider.SetError(dateTimePickerStart, "");
 
             if (_monitorSettings.StopCondition != StartStopCondition.byTime)
                 return true;
@@ -284,7 +284,7 @@ namespace MonCtrlLib
             }
             catch
             {
-                errorProvider1.SetError(labelMinutes,
+                errorProvider.SetError(labelMinutes,
                     MonitorControl.GetLangString("Hours") + ": " + MonitorControl.GetLangString("Number"));
 
                 return false;
@@ -299,7 +299,7 @@ namespace MonCtrlLib
             }
             catch
             {
-                errorProvider1.SetError(labelMinutes,
+                errorProvider.SetError(labelMinutes,
                     MonitorControl.GetLangString("Minutes") + " " + MonitorControl.GetLangString("Number"));
 
                 return false;
@@ -307,13 +307,13 @@ namespace MonCtrlLib
 
             if (_monitorSettings.MeasurementDurationInSeconds == 0)
             {
-                errorProvider1.SetError(labelMinutes,
+                errorProvider.SetError(labelMinutes,
                     MonitorControl.GetLangString("MeasurementDuration") + " " + MonitorControl.GetLangString("Number"));
 
                 return false;
             }
 
-            errorProvider1.SetError(labelMinutes, "");
+            errorProvider.SetError(labelMinutes, "");
 
             return true;
         }
@@ -338,7 +338,7 @@ namespace MonCtrlLib
             }
             catch
             {
-                _mws.ShowDialog(DialogType.WarningDialog,
+                _messageWindowService.ShowDialog(DialogType.WarningDialog,
                     new DialogConfiguration(
                         MonitorControl.GetLangString("MsgPathNotWritable") + ": " + PathForPaths.Text,
                         MonitorControl.GetLangString("MsgSelectOtherPath"),
@@ -417,20 +417,20 @@ namespace MonCtrlLib
 
             int tmpSeconds = (int)(_monitorControl.DataBufferLength * (double)_monitorSettings.SampleInterval / 1000000);
 
-            string tmpString = MonitorControl.GetLangString("FreeDiskSpace")
+            string infoText = MonitorControl.GetLangString("FreeDiskSpace")
                 + ": "
                 + _monitorSettings.GetFreeDiskSpaceForTemporaryFilesMB()
                 + " "
                 + MonitorControl.GetLangString("MB");
 
-            tmpString += "\r\n";
+            infoText += "\r\n";
 
             if (_monitorControl.ComposerVersion != ComposerVersion.Pro || !checkBoxInterval.Checked)
             {
-                tmpString += string.Format(MonitorControl.GetLangString("MsgTemporaryFileSize"),
+                infoText += string.Format(MonitorControl.GetLangString("MsgTemporaryFileSize"),
                     numberOfSignals * _monitorControl.GetTemporaryFileSizeMB());
 
-                tmpString += " ";
+                infoText += " ";
 
                 int hours = tmpSeconds / 3600;
 
@@ -440,7 +440,7 @@ namespace MonCtrlLib
 
                 if (hours > 0)
                 {
-                    tmpString += hours + " "
+                    infoText += hours + " "
                         + MonitorControl.GetLangString("Hour") + " "
                         + minutes + " "
                         + MonitorControl.GetLangString("Minute") + " "
@@ -450,7 +450,7 @@ namespace MonCtrlLib
 
                 else if (minutes > 0)
                 {
-                    tmpString += minutes + " "
+                    infoText += minutes + " "
                         + MonitorControl.GetLangString("Minute") + " "
                         + seconds + " "
                         + MonitorControl.GetLangString("Sekunde");
@@ -458,11 +458,11 @@ namespace MonCtrlLib
 
                 else
                 {
-                    tmpString += seconds + " "
+                    infoText += seconds + " "
                         + MonitorControl.GetLangString("Sekunde");
                 }
 
-                tmpString += "\r\n";
+                infoText += "\r\n";
 
                 double requiredDiskSpace = 0;
 
@@ -473,7 +473,7 @@ namespace MonCtrlLib
                         * numberOfSignals
                         * _monitorControl.GetTemporaryFileSizeMB();
 
-                    tmpString += MonitorControl.GetLangString("RequiredDiskSpace")
+                    infoText += MonitorControl.GetLangString("RequiredDiskSpace")
                         + ": "
                         + ((int)requiredDiskSpace).ToString()
                         + " "
@@ -484,7 +484,7 @@ namespace MonCtrlLib
                 if (_monitorSettings.GetFreeDiskSpaceForTemporaryFilesMB()
                     < _monitorSettings.MinimumFreeDiskSpace + requiredDiskSpace)
                 {
-                    tmpString += " "
+                    infoText += " "
                         + MonitorControl.GetLangString("MsgNotEnoughDiskSpace")
                         + " "
                         + MonitorControl.GetLangString("MsgReduceDuration")
@@ -499,7 +499,7 @@ namespace MonCtrlLib
                 }
             }
 
-            this.labelInfo.Text = tmpString;
+            this.labelInfo.Text = infoText;
 
             if (_monitorControl.ComposerVersion == ComposerVersion.Pro)
             {
@@ -869,7 +869,7 @@ namespace MonCtrlLib
             this.buttonOK = new System.Windows.Forms.Button();
             this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
             this.labelInfo = new System.Windows.Forms.Label();
-            this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.radioButtonStartByHand = new System.Windows.Forms.RadioButton();
             this.radioButtonStartByTime = new System.Windows.Forms.RadioButton();
             this.dateTimePickerStart = new System.Windows.Forms.DateTimePicker();
@@ -895,7 +895,7 @@ namespace MonCtrlLib
             this.checkBoxInterval = new System.Windows.Forms.CheckBox();
             this.buttonExport = new System.Windows.Forms.Button();
             this.buttonImport = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.groupBoxStart.SuspendLayout();
             this.groupBoxStop.SuspendLayout();
             this.SuspendLayout();
@@ -922,9 +922,9 @@ namespace MonCtrlLib
             this.labelInfo.Size = new System.Drawing.Size(809, 87);
             this.labelInfo.TabIndex = 12;
             // 
-            // errorProvider1
+            // errorProvider
             // 
-            this.errorProvider1.ContainerControl = this;
+            this.errorProvider.ContainerControl = this;
             // 
             // radioButtonStartByHand
             // 
@@ -1248,7 +1248,7 @@ namespace MonCtrlLib
             this.ShowIcon = false;
             this.Text = "Monitor Settings";
             this.Load += new System.EventHandler(this.OnLoad);
-            ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
             this.groupBoxStart.ResumeLayout(false);
             this.groupBoxStart.PerformLayout();
             this.groupBoxStop.ResumeLayout(false);
@@ -1261,7 +1261,7 @@ namespace MonCtrlLib
         System.Windows.Forms.Button buttonOK;
         System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
         System.Windows.Forms.Label labelInfo;
-        System.Windows.Forms.ErrorProvider errorProvider1;
+        System.Windows.Forms.ErrorProvider errorProvider;
         System.Windows.Forms.ComboBox comboBoxInterval;
         System.Windows.Forms.Label labelInterval;
         System.Windows.Forms.DateTimePicker dateTimePickerStart;
