@@ -10,10 +10,10 @@ namespace MonCtrlLib
         #region private data members
         private readonly Core.Lib.UserControls.MessageWindowServices.IMessageWindowService messageWindowService;
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label Label1;
+        private System.Windows.Forms.Label labelInfoMessage;
         private Button Button_Abort;
         private ProgressBar ProgressBar;
-        private Panel panel2;
+        private Panel panelAbort;
         private static readonly Mutex AbortedLock = new Mutex();
         private static readonly Mutex AbortPossibleLock = new Mutex();
         private static readonly Mutex InfoMessageLock = new Mutex();
@@ -24,7 +24,7 @@ namespace MonCtrlLib
         private string _InfoMessage = null;
         private int _Progress = 0;
         private bool _Running = false;
-        private Thread Thread = null;
+        private Thread workerThread = null;
         #endregion private data members
 
         #region public properties
@@ -108,18 +108,18 @@ namespace MonCtrlLib
         public void ShowModeless(ThreadStart tsDelegate)
         {
             Running = true;
-            Thread = new Thread(tsDelegate);
-            Thread.Start();
+            workerThread = new Thread(tsDelegate);
+            workerThread.Start();
             this.Show();
             Aborted = false;
             ProgressBar.Value = 0;
-            int _TimerValue = DateTime.Now.Second;
-            while (Thread.IsAlive)
+            int startSecond = DateTime.Now.Second;
+            while (workerThread.IsAlive)
             {
                 NativeMethods.SwitchToThread();
-                if (InfoMessage != null) Label1.Text = InfoMessage;
+                if (InfoMessage != null) labelInfoMessage.Text = InfoMessage;
                 System.Windows.Forms.Application.DoEvents();
-                if (_TimerValue != DateTime.Now.Second)
+                if (startSecond != DateTime.Now.Second)
                 {
                     int progress = Progress;
                     if (progress < ProgressBar.Minimum)
@@ -150,8 +150,8 @@ namespace MonCtrlLib
         /// <param name="e">event's arguments</param>
         private void Abort_Click(object sender, EventArgs e)
 		{
-            if (Thread == null) return;
-            if (!Thread.IsAlive) return;
+            if (workerThread == null) return;
+            if (!workerThread.IsAlive) return;
             messageWindowService.ShowDialog(
                 Core.Lib.UserControls.MessageWindowServices.DialogType.Question,
                 new Core.Lib.UserControls.MessageWindowServices.DialogConfiguration(
@@ -161,7 +161,7 @@ namespace MonCtrlLib
                     MessageBoxButton.YesNo));
             if (messageWindowService.Result == MessageBoxResult.Yes)
             {
-                Thread.Abort();
+                workerThread.Abort();
                 Hide();
                 Aborted = true;
             }
@@ -176,7 +176,7 @@ namespace MonCtrlLib
         {
             if (InfoMessage != null)
             {
-                Label1.Text = InfoMessage;
+                labelInfoMessage.Text = InfoMessage;
             }
         }
 
@@ -200,24 +200,24 @@ namespace MonCtrlLib
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.Label1 = new System.Windows.Forms.Label();
+            this.labelInfoMessage = new System.Windows.Forms.Label();
             this.Button_Abort = new System.Windows.Forms.Button();
             this.ProgressBar = new System.Windows.Forms.ProgressBar();
-            this.panel2 = new System.Windows.Forms.Panel();
-            this.panel2.SuspendLayout();
+            this.panelAbort = new System.Windows.Forms.Panel();
+            this.panelAbort.SuspendLayout();
             this.SuspendLayout();
             // 
-            // Label1
+            // labelInfoMessage
             // 
-            this.Label1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.Label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Label1.Location = new System.Drawing.Point(12, 47);
-            this.Label1.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.Label1.Name = "Label1";
-            this.Label1.Size = new System.Drawing.Size(281, 64);
-            this.Label1.TabIndex = 0;
-            this.Label1.Text = "Busy switching input...";
-            this.Label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelInfoMessage.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.labelInfoMessage.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelInfoMessage.Location = new System.Drawing.Point(12, 47);
+            this.labelInfoMessage.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.labelInfoMessage.Name = "Label1";
+            this.labelInfoMessage.Size = new System.Drawing.Size(281, 64);
+            this.labelInfoMessage.TabIndex = 0;
+            this.labelInfoMessage.Text = "Busy switching input...";
+            this.labelInfoMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // Button_Abort
             // 
@@ -241,15 +241,15 @@ namespace MonCtrlLib
             this.ProgressBar.Style = System.Windows.Forms.ProgressBarStyle.Continuous;
             this.ProgressBar.TabIndex = 2;
             // 
-            // panel2
+            // panelAbort
             // 
-            this.panel2.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.panel2.BackColor = System.Drawing.Color.LightGray;
-            this.panel2.Controls.Add(this.Button_Abort);
-            this.panel2.Location = new System.Drawing.Point(0, 116);
-            this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(304, 50);
-            this.panel2.TabIndex = 3;
+            this.panelAbort.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.panelAbort.BackColor = System.Drawing.Color.LightGray;
+            this.panelAbort.Controls.Add(this.Button_Abort);
+            this.panelAbort.Location = new System.Drawing.Point(0, 116);
+            this.panelAbort.Name = "panel2";
+            this.panelAbort.Size = new System.Drawing.Size(304, 50);
+            this.panelAbort.TabIndex = 3;
             // 
             // DialogWait
             // 
@@ -257,9 +257,9 @@ namespace MonCtrlLib
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(304, 167);
             this.ControlBox = false;
-            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panelAbort);
             this.Controls.Add(this.ProgressBar);
-            this.Controls.Add(this.Label1);
+            this.Controls.Add(this.labelInfoMessage);
             this.Margin = new System.Windows.Forms.Padding(4);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -267,7 +267,7 @@ namespace MonCtrlLib
             this.Text = "Please wait";
             this.TopMost = true;
             this.Load += new System.EventHandler(this.OnDisplayText);
-            this.panel2.ResumeLayout(false);
+            this.panelAbort.ResumeLayout(false);
             this.ResumeLayout(false);
 		}
 		#endregion private methods
