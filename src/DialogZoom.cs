@@ -15,7 +15,7 @@ namespace MonCtrlLib
         private IContainer components;
         private Label label_ZoomFactorX;
         private ComboBox comboBox_ZoomX;
-        private Label label18;
+        private Label label_ZoomFactorY;
         private ComboBox comboBox_ZoomY;
         private Button btOK;
         private double _zoomFactorX;
@@ -248,7 +248,7 @@ namespace MonCtrlLib
 
             if (_zoomFactorY > 1.0)
             {
-                int x = MonitorCtrl.VScrollBar.Value;
+                int previousValue = MonitorCtrl.VScrollBar.Value;
 
                 try
                 {
@@ -256,7 +256,7 @@ namespace MonCtrlLib
                 }
                 catch (Exception ex)
                 {
-                    MonitorCtrl.VScrollBar.Value = x;
+                    MonitorCtrl.VScrollBar.Value = previousValue;
                     Core.Lib.BaseClass.Logger.Instance.Error("Error hscroll is " + ex.Message);
                 }
             }
@@ -298,22 +298,22 @@ namespace MonCtrlLib
         /// </summary>
         private void InitializeComponent()
         {
-            this.label18 = new System.Windows.Forms.Label();
+            this.label_ZoomFactorY = new System.Windows.Forms.Label();
             this.comboBox_ZoomY = new System.Windows.Forms.ComboBox();
             this.label_ZoomFactorX = new System.Windows.Forms.Label();
             this.comboBox_ZoomX = new System.Windows.Forms.ComboBox();
             this.btOK = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // label18
+            // label_ZoomFactorY
             // 
-            this.label18.AutoSize = true;
-            this.label18.Location = new System.Drawing.Point(19, 46);
-            this.label18.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.label18.Name = "label18";
-            this.label18.Size = new System.Drawing.Size(19, 17);
-            this.label18.TabIndex = 19;
-            this.label18.Text = "Y:";
+            this.label_ZoomFactorY.AutoSize = true;
+            this.label_ZoomFactorY.Location = new System.Drawing.Point(19, 46);
+            this.label_ZoomFactorY.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.label_ZoomFactorY.Name = "label18";
+            this.label_ZoomFactorY.Size = new System.Drawing.Size(19, 17);
+            this.label_ZoomFactorY.TabIndex = 19;
+            this.label_ZoomFactorY.Text = "Y:";
             // 
             // comboBox_ZoomY
             // 
@@ -363,7 +363,7 @@ namespace MonCtrlLib
             this.ClientSize = new System.Drawing.Size(159, 117);
             this.ControlBox = false;
             this.Controls.Add(this.btOK);
-            this.Controls.Add(this.label18);
+            this.Controls.Add(this.label_ZoomFactorY);
             this.Controls.Add(this.label_ZoomFactorX);
             this.Controls.Add(this.comboBox_ZoomX);
             this.Controls.Add(this.comboBox_ZoomY);
