@@ -6,39 +6,39 @@ namespace MonCtrlLib
 {
      public class ToolboxButton : Button
      {
-          private Bitmap tbimage;
-          private bool ButMouseOver;
-          private bool MouseClk;
+          private Bitmap grayImage;
+          private bool mouseOver;
+          private bool mousePressed;
           private System.ComponentModel.IContainer components;
 
           public ToolboxButton()
           {
                this.InitializeComponent();
-               this.MouseClk = false;
+               this.mousePressed = false;
           }
 
-          private void m_MouseDown(object c, MouseEventArgs e)
+          private void ToolboxButton_MouseDown(object c, MouseEventArgs e)
           {
-               this.MouseClk = true;
+               this.mousePressed = true;
           }
 
-          private void m_MouseEnter(object c, System.EventArgs e)
+          private void ToolboxButton_MouseEnter(object c, System.EventArgs e)
           {
-               this.ButMouseOver = true;
+               this.mouseOver = true;
           }
 
-          private void m_MouseLeave(object c, System.EventArgs e)
+          private void ToolboxButton_MouseLeave(object c, System.EventArgs e)
           {
-               this.ButMouseOver = false;
+               this.mouseOver = false;
           }
 
-          private void m_MouseUp(object c, MouseEventArgs e)
+          private void ToolboxButton_MouseUp(object c, MouseEventArgs e)
           {
-               this.MouseClk = false;
+               this.mousePressed = false;
                this.Invalidate();
           }
 
-          private void m_paint(object c, PaintEventArgs e)
+          private void ToolboxButton_Paint(object c, PaintEventArgs e)
           {
                SolidBrush B = default;
                Point s = default, x = default, y = default;
@@ -54,7 +54,7 @@ namespace MonCtrlLib
                x = new Point(this.Width - 2, 2);
                y = new Point(2, this.Height - 2);
 
-               if (this.MouseClk)
+               if (this.mousePressed)
                {
                     s = new Point(3, 2);
                     x = new Point(this.Width - 1, 2);
@@ -70,16 +70,16 @@ namespace MonCtrlLib
 
                if (this.BackgroundImage != null)
                {
-                    if (this.tbimage == null)
+                    if (this.grayImage == null)
                     {
-                         this.tbimage = new Bitmap(this.BackgroundImage);
-                         for (j = 0; j < this.tbimage.Width; j = j + 1)
+                         this.grayImage = new Bitmap(this.BackgroundImage);
+                         for (j = 0; j < this.grayImage.Width; j = j + 1)
                          {
-                              for (i = 0; i < this.tbimage.Height; i = i + 1)
+                              for (i = 0; i < this.grayImage.Height; i = i + 1)
                               {
-                                   p1 = this.tbimage.GetPixel(j, i);
+                                   p1 = this.grayImage.GetPixel(j, i);
                                    g = (int)(p1.R * 0.3 + p1.G * 0.59 + p1.B * 0.11);
-                                   this.tbimage.SetPixel(j, i, Color.FromArgb(p1.A, g, g, g));
+                                   this.grayImage.SetPixel(j, i, Color.FromArgb(p1.A, g, g, g));
                               }
                          }
                     }
@@ -90,12 +90,12 @@ namespace MonCtrlLib
                     }
                     else
                     {
-                         e.Graphics.DrawImage(this.tbimage, st);
+                         e.Graphics.DrawImage(this.grayImage, st);
                     }
                }
 
                p = null;
-               if (this.ButMouseOver)
+               if (this.mouseOver)
                {
                     p = new Pen(Color.SteelBlue);
                }
@@ -109,7 +109,7 @@ namespace MonCtrlLib
                e.Graphics.DrawLine(p, this.Width - 2, this.Height - 1, 1, this.Height - 1);
                e.Graphics.DrawLine(p, 0, this.Height - 2, 0, 1);
 
-               if (this.ButMouseOver || this.MouseClk)
+               if (this.mouseOver || this.mousePressed)
                {
                     e.Graphics.DrawLine(p, 1, 1, this.Width - 2, 1);
                     e.Graphics.DrawLine(p, this.Width - 2, 1, this.Width - 2, this.Height - 2);
@@ -122,10 +122,10 @@ namespace MonCtrlLib
 
           protected override void OnBackgroundImageChanged(EventArgs e)
           {
-               if (this.tbimage != null)
+               if (this.grayImage != null)
                {
-                    this.tbimage.Dispose();
-                    this.tbimage = null;
+                    this.grayImage.Dispose();
+                    this.grayImage = null;
                }
 
                base.OnBackgroundImageChanged(e);
@@ -142,9 +142,9 @@ namespace MonCtrlLib
                               this.components.Dispose();
                          }
 
-                         if (this.tbimage != null)
+                         if (this.grayImage != null)
                          {
-                              this.tbimage.Dispose();
+                              this.grayImage.Dispose();
                          }
                     }
                }
@@ -157,11 +157,11 @@ namespace MonCtrlLib
           private void InitializeComponent()
           {
                this.SuspendLayout();
-               this.MouseEnter += new System.EventHandler(this.m_MouseEnter);
-               this.Paint += new System.Windows.Forms.PaintEventHandler(this.m_paint);
-               this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_MouseDown);
-               this.MouseLeave += new System.EventHandler(this.m_MouseLeave);
-               this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_MouseUp);
+               this.MouseEnter += new System.EventHandler(this.ToolboxButton_MouseEnter);
+               this.Paint += new System.Windows.Forms.PaintEventHandler(this.ToolboxButton_Paint);
+               this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ToolboxButton_MouseDown);
+               this.MouseLeave += new System.EventHandler(this.ToolboxButton_MouseLeave);
+               this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ToolboxButton_MouseUp);
                this.ResumeLayout(false);
           }
      }
