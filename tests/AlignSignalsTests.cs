@@ -23,7 +23,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void AligningTwoPositionsOfAnOpenFile_ShiftsTheDataByTheirDistance()
 		{
-			string path = Path.Combine(Path.GetTempPath(), "k5-" + Guid.NewGuid().ToString("N") + ".mon");
+			string path = Path.Combine(Path.GetTempPath(), "MonCtrlAlignTest-" + Guid.NewGuid().ToString("N") + ".mon");
 			using (var form = ShowForm(MessageBoxResult.Yes))
 			using (new FileDialogAnswerer(form, () => path))
 			{

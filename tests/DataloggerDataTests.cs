@@ -67,7 +67,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void DataloggerData_SaveIsOffered_AndExportOfAllSamplesWritesThem()
 		{
-			string path = Path.Combine(Path.GetTempPath(), "k27-" + Guid.NewGuid().ToString("N") + ".csv");
+			string path = Path.Combine(Path.GetTempPath(), "MonCtrlDataloggerTest-" + Guid.NewGuid().ToString("N") + ".csv");
 			using (MonitorForm form = ShowForm(MessageBoxResult.No))
 			{
 				Assert.True(HandIn(form, 2, out double[][] samples));

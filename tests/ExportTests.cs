@@ -34,7 +34,7 @@ namespace MonCtrlLib.Tests
 
 				string[] lines = File.ReadAllLines(path);
 				var signals = form.Model.Signals;
-				Assert.Equal("k4 comment", lines[0]);
+				Assert.Equal("export comment", lines[0]);
 				Assert.Equal(new[] { "Time" }.Concat(signals.Select(s => s.Name)), lines[1].Split(','));
 				Assert.Equal(Samples, lines.Length - 2);
 				double sampleTime = form.Model.MonitorSettings.SampleInterval / 1e6;
@@ -110,7 +110,7 @@ namespace MonCtrlLib.Tests
 			File.Delete(path);
 		}
 
-		private static string NewPath() => Path.Combine(Path.GetTempPath(), "k4-" + Guid.NewGuid().ToString("N") + ".csv");
+		private static string NewPath() => Path.Combine(Path.GetTempPath(), "MonCtrlExportTest-" + Guid.NewGuid().ToString("N") + ".csv");
 
 		private static double Number(string text) => double.Parse(text, CultureInfo.CurrentCulture);
 
@@ -140,7 +140,7 @@ namespace MonCtrlLib.Tests
 						if (choice != null)
 						{
 							choice.Checked = true;
-							controls.OfType<TextBox>().First().Text = "k4 comment";
+							controls.OfType<TextBox>().First().Text = "export comment";
 							controls.OfType<Button>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
 							continue;
 						}

@@ -114,7 +114,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void SaveToAPathThatCannotBeWritten_ShowsTheError()
 		{
-			string path = Path.Combine(Path.GetTempPath(), "j3-no-such-folder-" + Guid.NewGuid().ToString("N"), "data.mon");
+			string path = Path.Combine(Path.GetTempPath(), "MonCtrlFileTest-no-such-folder-" + Guid.NewGuid().ToString("N"), "data.mon");
 			using (var form = ShowForm(MessageBoxResult.Yes))
 			using (new FileDialogAnswerer(form, () => path))
 			{
@@ -151,7 +151,7 @@ namespace MonCtrlLib.Tests
 			File.Delete(path);
 		}
 
-		private static string NewPath() => Path.Combine(Path.GetTempPath(), "j3-" + Guid.NewGuid().ToString("N") + ".mon");
+		private static string NewPath() => Path.Combine(Path.GetTempPath(), "MonCtrlFileTest-" + Guid.NewGuid().ToString("N") + ".mon");
 
 		/// <summary>A stopped recording (see the base's Record): signal j holds j * 100 plus a sine.</summary>
 		private static double[][] Record(MonitorForm form) => Record(form, Samples, (j, i) => j * 100.0 + Math.Sin(i / 7.0) * (j + 1));

@@ -21,7 +21,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void StartAfterARecording_OffersToSaveIt_AndTheSavedFileOpensBack()
 		{
-			string path = Path.Combine(Path.GetTempPath(), "k8-" + Guid.NewGuid().ToString("N") + ".mon");
+			string path = Path.Combine(Path.GetTempPath(), "MonCtrlSaveTest-" + Guid.NewGuid().ToString("N") + ".mon");
 			using (var form = new MonitorForm())
 			{
 				var answer = MessageBoxResult.Yes;

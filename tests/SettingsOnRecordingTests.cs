@@ -19,7 +19,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void SampleIntervalAndTemporaryPathOfTheDialog_AreUsedByTheNextRecording()
 		{
-			string folder = Path.Combine(Path.GetTempPath(), "k8-settings-" + Guid.NewGuid().ToString("N"));
+			string folder = Path.Combine(Path.GetTempPath(), "MonCtrlRecordingSettingsTest-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			using (var form = ShowForm(MessageBoxResult.No))
 			{
