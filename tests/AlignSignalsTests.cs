@@ -15,7 +15,7 @@ namespace MonCtrlLib.Tests
 	/// the left cursor is placed and taken as position 1 and position 2 with the dialog's buttons,
 	/// then Align shifts the data by the samples between them, Cancel leaves them.
 	/// </summary>
-	public class AlignSignalsTests : TestLayoutFolder
+	public class AlignSignalsTests : MonitorFormTestBase
 	{
 		private const int Samples = 100;
 		private const double InvalidValue = 9.87654321e+09;

@@ -15,7 +15,7 @@ namespace MonCtrlLib.Tests
 	/// Arithmetic signals defined in their dialog, recorded live, shown on their own range and read at
 	/// the left cursor.
 	/// </summary>
-	public class ArithmeticCursorTests : TestLayoutFolder
+	public class ArithmeticCursorTests : MonitorFormTestBase
 	{
 		private static double Number(string text) => double.Parse(text, CultureInfo.CurrentCulture);
 

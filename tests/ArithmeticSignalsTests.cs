@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class ArithmeticSignalsTests : TestLayoutFolder
+	public class ArithmeticSignalsTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void SumAndProductOfTwoSignals_AreComputedForEverySampleWhileMonitoring()

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class ChangeDriveTests : TestLayoutFolder
+	public class ChangeDriveTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void ChangeDrive_MovesTheSignalsToTheSecondDriveAndTellsTheHost()

@@ -12,7 +12,7 @@ namespace MonCtrlLib.Tests
 	/// Zoom by mouse through the presenter's own chart handlers, on a stopped recording put into the
 	/// model: signal 0 is a ramp (its value is its sample number), the others a sine.
 	/// </summary>
-	public class ChartNavigationTests : TestLayoutFolder
+	public class ChartNavigationTests : MonitorFormTestBase
 	{
 		internal static MonitorForm ShowRecording()
 		{

@@ -11,7 +11,7 @@ namespace MonCtrlLib.Tests
 	/// The zoom dialog, the scroll bars, reset zoom and the min value box, on the stopped recording of
 	/// <see cref="ChartNavigationTests.ShowRecording"/> (signal 0 is a ramp: its value is its sample number).
 	/// </summary>
-	public class ChartScrollZoomDialogTests : TestLayoutFolder
+	public class ChartScrollZoomDialogTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void ZoomDialog_AndScrollBar_ChangeTheShownWindow_ResetZoomReturnsWithoutMessage()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class ChartSettingsTests : TestLayoutFolder
+	public class ChartSettingsTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void ChartSettingsDialog_OkGivesBackgroundAndGridColourToTheChartStyle()

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class ConfigurationTests : TestLayoutFolder
+	public class ConfigurationTests : MonitorFormTestBase
 	{
 		/// <summary>
 		/// An arithmetic signal as the arithmetic signals dialog makes it; the class and the dialog

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class CopyToClipboardTests : TestLayoutFolder
+	public class CopyToClipboardTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void CopyToClipboard_PutsAnImageOfTheControlOnTheClipboardWithoutDialog()

@@ -17,7 +17,7 @@ namespace MonCtrlLib.Tests
 	/// A host hands in the data it read from a drive's datalogger (MonitorControl.ShowDataloggerData):
 	/// the monitor shows them as its signals, as it shows a file.
 	/// </summary>
-	public class DataloggerDataTests : TestLayoutFolder
+	public class DataloggerDataTests : MonitorFormTestBase
 	{
 		private const int Samples = 200;
 		private const uint Interval_us = 10000;

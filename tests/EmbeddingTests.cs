@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class EmbeddingTests : TestLayoutFolder
+	public class EmbeddingTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void AddParameters_ListsTheDriveSignalsInModelLegendAndCombos()

@@ -18,7 +18,7 @@ namespace MonCtrlLib.Tests
 	/// choice clicked, a comment typed, OK pressed), then the save dialog (the path typed, Save
 	/// pressed), and the comma-separated file is read back.
 	/// </summary>
-	public class ExportTests : TestLayoutFolder
+	public class ExportTests : MonitorFormTestBase
 	{
 		private const int Samples = 100;
 

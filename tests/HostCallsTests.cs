@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class HostCallsTests : TestLayoutFolder
+	public class HostCallsTests : MonitorFormTestBase
 	{
 		private static IArithmeticSignal NewArithmeticSignal(MonitorForm form, string name, ISignal a, ISignal b)
 		{

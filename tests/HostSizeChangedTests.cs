@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class HostSizeChangedTests : TestLayoutFolder
+	public class HostSizeChangedTests : MonitorFormTestBase
 	{
 		private static Rectangle OnForm(MonitorForm form, System.Windows.Forms.Control control)
 		{

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class LayoutTests : TestLayoutFolder
+	public class LayoutTests : MonitorFormTestBase
 	{
 		private static MonitorForm ShowForm()
 		{

@@ -15,7 +15,7 @@ namespace MonCtrlLib.Tests
 	/// The legend's columns (the presenter's 13: minimum 5, maximum 6, alarm limits 11 and 12) and its
 	/// right-click menu (display formats, Delete signal).
 	/// </summary>
-	public class LegendMenuTests : TestLayoutFolder
+	public class LegendMenuTests : MonitorFormTestBase
 	{
 		private static MonitorForm ShowForm(Func<DialogType, MessageBoxResult> answer)
 		{

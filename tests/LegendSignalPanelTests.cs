@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class LegendSignalPanelTests : TestLayoutFolder
+	public class LegendSignalPanelTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void SignalPanelCombos_ChangeColourStyleWidthAndVisibilityOfTheChosenSignal()

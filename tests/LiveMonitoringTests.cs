@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class LiveMonitoringTests : TestLayoutFolder
+	public class LiveMonitoringTests : MonitorFormTestBase
 	{
 		private const double NoData = 9.87654321e+09;
 

@@ -14,7 +14,7 @@ namespace MonCtrlLib.Tests
 	/// the recording of <see cref="ChartNavigationTests.ShowRecording"/>: signal 0 (active) is a ramp
 	/// whose value is its sample number.
 	/// </summary>
-	public class MeasurementCursorTests : TestLayoutFolder
+	public class MeasurementCursorTests : MonitorFormTestBase
 	{
 		private static void Drag(MonitorForm form, double fromPercent, int toChartX)
 		{

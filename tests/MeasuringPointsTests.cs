@@ -14,7 +14,7 @@ namespace MonCtrlLib.Tests
 	/// The Show measuring points / Show values toggles on a recording made with Start/Stop, and the
 	/// place of the cursor read-outs in the legend.
 	/// </summary>
-	public class MeasuringPointsTests : TestLayoutFolder
+	public class MeasuringPointsTests : MonitorFormTestBase
 	{
 		private static MonitorForm ShowStoppedRecording()
 		{

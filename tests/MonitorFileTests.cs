@@ -17,7 +17,7 @@ namespace MonCtrlLib.Tests
 	/// window: the file dialogs and the success message box are answered as a person would (the
 	/// file name typed, then Save / Open / OK clicked).
 	/// </summary>
-	public class MonitorFileTests : TestLayoutFolder
+	public class MonitorFileTests : MonitorFormTestBase
 	{
 		private const int Samples = 100;
 

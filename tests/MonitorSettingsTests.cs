@@ -11,7 +11,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class MonitorSettingsTests : TestLayoutFolder
+	public class MonitorSettingsTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void MonitorSettingsDialog_OkGivesSampleIntervalAndTemporaryPathToTheModel()

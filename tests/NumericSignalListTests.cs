@@ -14,7 +14,7 @@ namespace MonCtrlLib.Tests
 	/// The Signal list button of the toolbox: a window listing the samples shown on the chart, the
 	/// newest first, one column per signal in its display format.
 	/// </summary>
-	public class NumericSignalListTests : TestLayoutFolder
+	public class NumericSignalListTests : MonitorFormTestBase
 	{
 		private const double NoData = 9.87654321e+09;
 

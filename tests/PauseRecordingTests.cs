@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MonCtrlLib.Tests
 {
-	public class PauseRecordingTests : TestLayoutFolder
+	public class PauseRecordingTests : MonitorFormTestBase
 	{
 		private const double NoData = 9.87654321e+09;
 

@@ -16,7 +16,7 @@ namespace MonCtrlLib.Tests
 	/// A recording made with Start/Stop: Start again offers to save it; Yes saves it through the save
 	/// file dialog and the file opens back with the recorded signals and samples.
 	/// </summary>
-	public class SaveBeforeRecordingTests : TestLayoutFolder
+	public class SaveBeforeRecordingTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void StartAfterARecording_OffersToSaveIt_AndTheSavedFileOpensBack()

@@ -17,7 +17,7 @@ namespace MonCtrlLib.Tests
 	/// samples, longer than the chart shows: signal 0 (active) rises through the level 5005 once per
 	/// 1000 samples, at samples 501, 1501 ... 4501, whose values 5010, 5011 ... 5014 tell them apart.
 	/// </summary>
-	public class SearchTests : TestLayoutFolder
+	public class SearchTests : MonitorFormTestBase
 	{
 		private const int Samples = 5000;
 

@@ -14,7 +14,7 @@ namespace MonCtrlLib.Tests
 	/// The monitor settings dialog's sample interval and temporary path, set through the dialog's own
 	/// controls, are used by the next recording started with the Start button.
 	/// </summary>
-	public class SettingsOnRecordingTests : TestLayoutFolder
+	public class SettingsOnRecordingTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void SampleIntervalAndTemporaryPathOfTheDialog_AreUsedByTheNextRecording()

@@ -18,9 +18,9 @@ namespace MonCtrlLib.Tests
 	/// layout of another test (or of the user) is loaded. It also drives what a test can not reach
 	/// by the public members: modal dialogs and the widgets' protected event raisers.
 	/// </summary>
-	public abstract class TestLayoutFolder
+	public abstract class MonitorFormTestBase
 	{
-		protected TestLayoutFolder()
+		protected MonitorFormTestBase()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "MonCtrlTests-" + System.Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
