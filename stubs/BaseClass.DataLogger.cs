@@ -39,7 +39,6 @@ namespace Core.Lib.BaseClass
 		}
 	}
 
-	/// <summary>One recorded signal of a data logger configuration.</summary>
 	/// <summary>What a data logger offers: its number of signals and its time levels.</summary>
 	public class DataloggerProperties
 	{
@@ -47,6 +46,7 @@ namespace Core.Lib.BaseClass
 		public List<uint> TimeLevels { get; set; } = new List<uint>();
 	}
 
+	/// <summary>One recorded signal of a data logger configuration.</summary>
 	public class DataLoggerSignal
 	{
 		public ushort Type { get; set; }
