@@ -41,31 +41,31 @@ namespace MonCtrlLib
           private void ToolboxButton_Paint(object c, PaintEventArgs e)
           {
                SolidBrush B = default;
-               Point s = default, x = default, y = default;
-               Point[] st = default;
+               Point upperLeft = default, upperRight = default, lowerLeft = default;
+               Point[] destinationPoints = default;
                Pen p = default;
                int i = default, j = default;
-               Color p1 = default;
-               int g = default;
+               Color pixel = default;
+               int gray = default;
                B = new SolidBrush(this.BackColor);
                e.Graphics.FillRectangle(B, 0, 0, this.Width, this.Height);
                B.Dispose();
-               s = new Point(2, 2);
-               x = new Point(this.Width - 2, 2);
-               y = new Point(2, this.Height - 2);
+               upperLeft = new Point(2, 2);
+               upperRight = new Point(this.Width - 2, 2);
+               lowerLeft = new Point(2, this.Height - 2);
 
                if (this.mousePressed)
                {
-                    s = new Point(3, 2);
-                    x = new Point(this.Width - 1, 2);
-                    y = new Point(3, this.Height - 1);
+                    upperLeft = new Point(3, 2);
+                    upperRight = new Point(this.Width - 1, 2);
+                    lowerLeft = new Point(3, this.Height - 1);
                }
 
-               st = new Point[]
+               destinationPoints = new Point[]
                {
-                   s,
-                   x,
-                   y
+                   upperLeft,
+                   upperRight,
+                   lowerLeft
                };
 
                if (this.BackgroundImage != null)
@@ -77,20 +77,20 @@ namespace MonCtrlLib
                          {
                               for (i = 0; i < this.grayImage.Height; i = i + 1)
                               {
-                                   p1 = this.grayImage.GetPixel(j, i);
-                                   g = (int)(p1.R * 0.3 + p1.G * 0.59 + p1.B * 0.11);
-                                   this.grayImage.SetPixel(j, i, Color.FromArgb(p1.A, g, g, g));
+                                   pixel = this.grayImage.GetPixel(j, i);
+                                   gray = (int)(pixel.R * 0.3 + pixel.G * 0.59 + pixel.B * 0.11);
+                                   this.grayImage.SetPixel(j, i, Color.FromArgb(pixel.A, gray, gray, gray));
                               }
                          }
                     }
 
                     if (this.Enabled)
                     {
-                         e.Graphics.DrawImage(this.BackgroundImage, st);
+                         e.Graphics.DrawImage(this.BackgroundImage, destinationPoints);
                     }
                     else
                     {
-                         e.Graphics.DrawImage(this.grayImage, st);
+                         e.Graphics.DrawImage(this.grayImage, destinationPoints);
                     }
                }
 
