@@ -17,7 +17,7 @@ namespace MonCtrlLib.Tests
 	/// A host hands in the data it read from a drive's datalogger (MonitorControl.ShowDataloggerData):
 	/// the monitor shows them as its signals, as it shows a file.
 	/// </summary>
-	public class DataloggerDataTests : TestLayoutFolder
+	public class DataloggerDataTests : MonitorFormTestBase
 	{
 		private const int Samples = 200;
 		private const uint Interval_us = 10000;
@@ -67,7 +67,7 @@ namespace MonCtrlLib.Tests
 		[Fact]
 		public void DataloggerData_SaveIsOffered_AndExportOfAllSamplesWritesThem()
 		{
-			string path = Path.Combine(Path.GetTempPath(), "k27-" + Guid.NewGuid().ToString("N") + ".csv");
+			string path = Path.Combine(Path.GetTempPath(), "MonCtrlDataloggerTest-" + Guid.NewGuid().ToString("N") + ".csv");
 			using (MonitorForm form = ShowForm(MessageBoxResult.No))
 			{
 				Assert.True(HandIn(form, 2, out double[][] samples));

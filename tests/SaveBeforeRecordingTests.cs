@@ -16,12 +16,12 @@ namespace MonCtrlLib.Tests
 	/// A recording made with Start/Stop: Start again offers to save it; Yes saves it through the save
 	/// file dialog and the file opens back with the recorded signals and samples.
 	/// </summary>
-	public class SaveBeforeRecordingTests : TestLayoutFolder
+	public class SaveBeforeRecordingTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void StartAfterARecording_OffersToSaveIt_AndTheSavedFileOpensBack()
 		{
-			string path = Path.Combine(Path.GetTempPath(), "k8-" + Guid.NewGuid().ToString("N") + ".mon");
+			string path = Path.Combine(Path.GetTempPath(), "MonCtrlSaveTest-" + Guid.NewGuid().ToString("N") + ".mon");
 			using (var form = new MonitorForm())
 			{
 				var answer = MessageBoxResult.Yes;

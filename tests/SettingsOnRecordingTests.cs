@@ -14,12 +14,12 @@ namespace MonCtrlLib.Tests
 	/// The monitor settings dialog's sample interval and temporary path, set through the dialog's own
 	/// controls, are used by the next recording started with the Start button.
 	/// </summary>
-	public class SettingsOnRecordingTests : TestLayoutFolder
+	public class SettingsOnRecordingTests : MonitorFormTestBase
 	{
 		[Fact]
 		public void SampleIntervalAndTemporaryPathOfTheDialog_AreUsedByTheNextRecording()
 		{
-			string folder = Path.Combine(Path.GetTempPath(), "k8-settings-" + Guid.NewGuid().ToString("N"));
+			string folder = Path.Combine(Path.GetTempPath(), "MonCtrlRecordingSettingsTest-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			using (var form = ShowForm(MessageBoxResult.No))
 			{
