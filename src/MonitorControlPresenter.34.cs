@@ -70,33 +70,33 @@ namespace MonCtrlLib
                         }
 
                         // ¶o·  ×l 
-                        Pen blackBarPen = null;
+                        Pen legendLinePen = null;
 
                         if (e.ItemIndex == this._model.SelectedSignal)
                         {
-                            blackBarPen = new Pen(this.MonCtrlStyle.CursorPen1.Color, this.MonCtrlStyle.CursorPen1.Width);
-                            blackBarPen.DashStyle = this.MonCtrlStyle.CursorPen1.DashStyle;
+                            legendLinePen = new Pen(this.MonCtrlStyle.CursorPen1.Color, this.MonCtrlStyle.CursorPen1.Width);
+                            legendLinePen.DashStyle = this.MonCtrlStyle.CursorPen1.DashStyle;
                         }
                         else if (e.ItemIndex < this._model.Signals.Count)
                         {
-                            blackBarPen = new Pen(this._model.Signals[e.ItemIndex].SignalPen.Color, this._model.Signals[e.ItemIndex].SignalPen.Width);
-                            blackBarPen.DashStyle = this._model.Signals[e.ItemIndex].SignalPen.DashStyle;
+                            legendLinePen = new Pen(this._model.Signals[e.ItemIndex].SignalPen.Color, this._model.Signals[e.ItemIndex].SignalPen.Width);
+                            legendLinePen.DashStyle = this._model.Signals[e.ItemIndex].SignalPen.DashStyle;
                         }
                         else if (e.ItemIndex < this._model.Signals.Count + this._model.ArithmeticSignals.Count)
                         {
-                            blackBarPen = new Pen(this._model.ArithmeticSignals[e.ItemIndex - this._model.Signals.Count].SignalPen.Color);
-                            blackBarPen.DashStyle = this._model.ArithmeticSignals[e.ItemIndex - this._model.Signals.Count].SignalPen.DashStyle;
+                            legendLinePen = new Pen(this._model.ArithmeticSignals[e.ItemIndex - this._model.Signals.Count].SignalPen.Color);
+                            legendLinePen.DashStyle = this._model.ArithmeticSignals[e.ItemIndex - this._model.Signals.Count].SignalPen.DashStyle;
                         }
 
-                        if (blackBarPen != null)
+                        if (legendLinePen != null)
                         {
                             // ¼»×L  ¢
-                            e.Graphics.DrawLine(blackBarPen, rect.X, rect.Top + rect.Height / 2, rect.X + rect.Width, rect.Top + rect.Height / 2);
+                            e.Graphics.DrawLine(legendLinePen, rect.X, rect.Top + rect.Height / 2, rect.X + rect.Width, rect.Top + rect.Height / 2);
                         }
 
-                        if (blackBarPen != null)
+                        if (legendLinePen != null)
                         {
-                            blackBarPen.Dispose();
+                            legendLinePen.Dispose();
                         }
                     }
                     else

@@ -49,8 +49,8 @@ namespace MonCtrlLib
         /// <summary>
         /// Searches the next peak/dip from the entered search level.
         /// </summary>
-        /// <param name="direction">The direction.</param>
-        private void SearchFromLevel(bool direction)
+        /// <param name="backwards">Whether to search backwards.</param>
+        private void SearchFromLevel(bool backwards)
         {
             if (monitorControl == null)
             {
@@ -60,10 +60,10 @@ namespace MonCtrlLib
             monitorControl.ToolboxButtonSearchForwards.Enabled = false;
             monitorControl.ToolboxButtonSearchBackwards.Enabled = false;
 
-            double searchMin = 0;
+            double searchLevel = 0;
             try
             {
-                searchMin = double.Parse(monitorControl.textBoxLevel.Text);
+                searchLevel = double.Parse(monitorControl.textBoxLevel.Text);
             }
             catch (Exception ex)
             {
@@ -90,7 +90,7 @@ namespace MonCtrlLib
 
             SetTimeScrollRange();
             SearchDataDialog.Show();
-            SearchData(direction, _model.ActiveSignal, searchMin, monitorControl.ComboBoxSearch.SelectedIndex);
+            SearchData(backwards, _model.ActiveSignal, searchLevel, monitorControl.ComboBoxSearch.SelectedIndex);
             SearchDataDialog.Hide();
             monitorControl.ChartCtrl.Invalidate();
             UpdateCursorLabels();
@@ -188,9 +188,9 @@ namespace MonCtrlLib
                 return;
             }
 
-            IDialogWait AWit = CreateWaitDialog(_messageWindowService);
-            AWit.InfoMessage = GetLangString("Wait_LoadingConfiguration");
-            AWit.Show();
+            IDialogWait waitDialog = CreateWaitDialog(_messageWindowService);
+            waitDialog.InfoMessage = GetLangString("Wait_LoadingConfiguration");
+            waitDialog.Show();
 
             try
             {
@@ -214,7 +214,7 @@ namespace MonCtrlLib
             }
             finally
             {
-                AWit.Close();
+                waitDialog.Close();
             }
 
             UpdateSignalLists();
@@ -246,9 +246,9 @@ namespace MonCtrlLib
                 return -1;
             }
 
-            IDialogWait AWit = CreateWaitDialog(_messageWindowService);
-            AWit.InfoMessage = GetLangString("Wait_LoadingConfiguration");
-            AWit.Show();
+            IDialogWait waitDialog = CreateWaitDialog(_messageWindowService);
+            waitDialog.InfoMessage = GetLangString("Wait_LoadingConfiguration");
+            waitDialog.Show();
 
             try
             {
@@ -272,7 +272,7 @@ namespace MonCtrlLib
             }
             finally
             {
-                AWit.Close();
+                waitDialog.Close();
                 UpdateSignalLists();
                 UpdateAxes();
                 monitorControl.listViewLegend.Focus();

@@ -27,8 +27,8 @@ namespace MonCtrlLib
                     if (_model.MonitorState != MonitorState.running && _model.MonitorState != MonitorState.paused)
                     {
                         var graphics = _view.ComboLineStyle.CreateGraphics();
-                        var oldWidthOfControl = graphics.MeasureString(_view.ComboLineStyle.Text, _view.ComboLineStyle.Font).ToSize();
-                        _view.ComboLineStyle.Size = new System.Drawing.Size(oldWidthOfControl.Width + 20, _view.ComboLineStyle.Size.Height);
+                        var textSize = graphics.MeasureString(_view.ComboLineStyle.Text, _view.ComboLineStyle.Font).ToSize();
+                        _view.ComboLineStyle.Size = new System.Drawing.Size(textSize.Width + 20, _view.ComboLineStyle.Size.Height);
                         graphics.Dispose();
 
                         UpdateSignalsPenColor();
@@ -51,8 +51,8 @@ namespace MonCtrlLib
                     if (_model.MonitorState != MonitorState.running && _model.MonitorState != MonitorState.paused)
                     {
                         var graphics = _view.ComboLineWidth.CreateGraphics();
-                        var oldWidthOfControl = graphics.MeasureString(_view.ComboLineWidth.Text, _view.ComboLineWidth.Font).ToSize();
-                        _view.ComboLineWidth.Size = new System.Drawing.Size(oldWidthOfControl.Width + 20, _view.ComboLineWidth.Size.Height);
+                        var textSize = graphics.MeasureString(_view.ComboLineWidth.Text, _view.ComboLineWidth.Font).ToSize();
+                        _view.ComboLineWidth.Size = new System.Drawing.Size(textSize.Width + 20, _view.ComboLineWidth.Size.Height);
                         graphics.Dispose();
 
                         UpdateSignalsPenColor();

@@ -48,7 +48,7 @@ namespace MonCtrlLib
 
         protected bool CheckAndDisplayExcessSignalsAddition()
         {
-            bool displayThemAnyway = false;
+            bool tooManySignals = false;
             if (_model.Signals.Count >= _model.MaxNumberOfSignals)
             {
                 _logger.Debug(Core.Lib.Properties.Resources.MonCtrl_AdditionOfMoreSignals);
@@ -56,9 +56,9 @@ namespace MonCtrlLib
                     new DialogConfiguration(Core.Lib.Properties.Resources.MonCtrl_DisplayHorizontalSignalsCaption,
                         Core.Lib.Properties.Resources.MonCtrl_DisplayHorizontalSignalsMessage,
                         new Guid("D363AE4B-73C7-46EC-A952-7DCF72653FD9"), MessageBoxButton.OK));
-                displayThemAnyway = true;
+                tooManySignals = true;
             }
-            return displayThemAnyway;
+            return tooManySignals;
         }
 
         public void textBoxScaleX_KeyDown(object sender, KeyEventArgs e)

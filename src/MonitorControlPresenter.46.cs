@@ -35,10 +35,10 @@ namespace MonCtrlLib
             if (monitorControl == null || IsDemoOrOffline || _model.IfApplicationIsShuttingDown)
                 return;
 
-            // convertZ is true only when the monitor is neither running nor paused, for example
+            // allowAllSamples is true only when the monitor is neither running nor paused, for example
             // when it is stopped; it is the only argument passed to the dialog factory.
-            bool convertZ = _model.MonitorState != MonitorState.running && _model.MonitorState != MonitorState.paused;
-            IDialogExportGraph dialogExportGraph = CreateDialogExportGraph.Invoke(convertZ);
+            bool allowAllSamples = _model.MonitorState != MonitorState.running && _model.MonitorState != MonitorState.paused;
+            IDialogExportGraph dialogExportGraph = CreateDialogExportGraph.Invoke(allowAllSamples);
 
             try
             {
@@ -69,36 +69,36 @@ namespace MonCtrlLib
 
                     // The first file on the monitor is the export source; with no files the path
                     // stays empty.
-                    string _sourceFile = string.Empty;
+                    string sourceFile = string.Empty;
 
                     if (_model.FilesOnMonitor.Count > 0)
-                        _sourceFile = _model.FilesOnMonitor[0];
+                        sourceFile = _model.FilesOnMonitor[0];
 
-                    bool _deleteSourceFile = false;
+                    bool deleteSourceFile = false;
 
                     // For a source export with no file on the monitor, a stopped or simulated
                     // monitor, or datalogger data, have the current data saved to a new temporary
                     // file, which is marked for deletion once the export ends.
-                    if (dialogExportGraph.RadioButtonAllSamples.Checked && string.IsNullOrEmpty(_sourceFile))
+                    if (dialogExportGraph.RadioButtonAllSamples.Checked && string.IsNullOrEmpty(sourceFile))
                     {
-                        if (_model.MonitorState == MonitorState.stopped || _model.MonitorMode == MonitorMode.LoggerData || IsDemoOrOffline && string.IsNullOrEmpty(_sourceFile))
+                        if (_model.MonitorState == MonitorState.stopped || _model.MonitorMode == MonitorMode.LoggerData || IsDemoOrOffline && string.IsNullOrEmpty(sourceFile))
                         {
-                            _sourceFile = _fileSystem.Path.GetTempFileName();
+                            sourceFile = _fileSystem.Path.GetTempFileName();
 
-                            _deleteSourceFile = true;
+                            deleteSourceFile = true;
 
                             // When SaveMonitorData reports failure, the temporary file is removed,
                             // a monitor paused above is resumed and the export ends before any
                             // save dialog opens.
-                            if (!SaveFile(_sourceFile, 0, 0, 0))
+                            if (!SaveFile(sourceFile, 0, 0, 0))
                             {
                                 try
                                 {
-                                    _fileSystem.File.Delete(_sourceFile);
+                                    _fileSystem.File.Delete(sourceFile);
                                 }
                                 catch (Exception ex)
                                 {
-                                    _logger.Log(ex.ToString() + " " + _sourceFile);
+                                    _logger.Log(ex.ToString() + " " + sourceFile);
                                 }
 
                                 if (restart)
@@ -133,8 +133,8 @@ namespace MonCtrlLib
                             // paused above.
                             if (saveFileDialog.FileName.EnglishCompare(string.Empty) == 0)
                             {
-                                if (_deleteSourceFile)
-                                    _fileSystem.File.Delete(_sourceFile);
+                                if (deleteSourceFile)
+                                    _fileSystem.File.Delete(sourceFile);
                                 if (restart)
                                 {
                                     _model.MonitorState = MonitorState.running;
@@ -164,8 +164,8 @@ namespace MonCtrlLib
                                             MessageBoxButton.OK
                                         )
                                     );
-                                    if (_deleteSourceFile)
-                                        _fileSystem.File.Delete(_sourceFile);
+                                    if (deleteSourceFile)
+                                        _fileSystem.File.Delete(sourceFile);
                                     if (restart)
                                     {
                                         _model.MonitorState = MonitorState.running;
@@ -182,7 +182,7 @@ namespace MonCtrlLib
                             bool exported;
                             if (dialogExportGraph.RadioButtonAllSamples.Checked)
                             {
-                                exported = ExportFile(_sourceFile, saveFileDialog.FileName, dialogExportGraph.TextBoxComment.Text.Trim());
+                                exported = ExportFile(sourceFile, saveFileDialog.FileName, dialogExportGraph.TextBoxComment.Text.Trim());
                             }
                             else
                             {
@@ -238,8 +238,8 @@ namespace MonCtrlLib
 
                     // The temporary source is deleted only when this method created it, and only
                     // after the save dialog has been disposed or on an early exit above.
-                    if (_deleteSourceFile)
-                        _fileSystem.File.Delete(_sourceFile);
+                    if (deleteSourceFile)
+                        _fileSystem.File.Delete(sourceFile);
 
                     // The normal end resumes a monitor that was running when the export began.
                     if (restart)
@@ -388,13 +388,13 @@ namespace MonCtrlLib
                         for (int n = 0; n < _model.Signals.Count; n++)
                         {
                             tempFile[n] = _fileSystem.Path.GetTempFileName();
-                            using (BinaryWriter avgFile = new BinaryWriter(new FileStream(tempFile[n], FileMode.Create)))
+                            using (BinaryWriter signalWriter = new BinaryWriter(new FileStream(tempFile[n], FileMode.Create)))
                             {
                                 for (int p = 0; p < count; p++)
                                 {
-                                    avgFile.Write(binReader.ReadDouble());
+                                    signalWriter.Write(binReader.ReadDouble());
                                 }
-                                avgFile.Flush();
+                                signalWriter.Flush();
                             }
                         }
                     }
