@@ -45,20 +45,20 @@ namespace MonCtrlLib
 		_model.Signals.Clear();
 		_model.ArithmeticSignals.Clear();
 		_model.MonitorSettings.SampleInterval = (int)_model.DataLoggerData.sampleInterval_us;
-		if (((DataloggerConfiguration)_model.DataLoggerData.conf).SignalDTOTable.Count == 0)
+		if (_model.DataLoggerData.conf.SignalDTOTable.Count == 0)
 		{
 			ProcessNoData();
 			return false;
 		}
 
-		foreach (ParameterDTO item in ((DataloggerConfiguration)_model.DataLoggerData.conf).SignalDTOTable)
+		foreach (ParameterDTO item in _model.DataLoggerData.conf.SignalDTOTable)
 		{
-			AddParameter(item, false, (IDriveParameterSource)((DataloggerConfiguration)_model.DataLoggerData.conf).ParameterSource);
+			AddParameter(item, false, (IDriveParameterSource)_model.DataLoggerData.conf.ParameterSource);
 		}
 
-		for (int num4 = 0; num4 < _model.Signals.Count; num4++)
+		for (int signalIndex = 0; signalIndex < _model.Signals.Count; signalIndex++)
 		{
-			_model.CheckBoxShowSignal[num4].Checked = true;
+			_model.CheckBoxShowSignal[signalIndex].Checked = true;
 		}
 
 		UpdateSignalLists();
@@ -67,27 +67,27 @@ namespace MonCtrlLib
 		InitializeSaveItemList();
 		if (_model.Signals.Count > 0)
 		{
-			double[] array = new double[_model.Signals.Count];
+			double[] sampleValues = new double[_model.Signals.Count];
 			if (_model.DataLoggerData.samplesets.SampleSet[0].Samples != null)
 			{
-				for (int num5 = 0; num5 < _model.DataLoggerData.samplesets.SampleSet[0].Samples.Length; num5++)
+				for (int sampleIndex = 0; sampleIndex < _model.DataLoggerData.samplesets.SampleSet[0].Samples.Length; sampleIndex++)
 				{
-					for (int num6 = 0; num6 < _model.Signals.Count && num6 < _model.DataLoggerData.samplesets.SampleSet.Length; num6++)
+					for (int signalIndex = 0; signalIndex < _model.Signals.Count && signalIndex < _model.DataLoggerData.samplesets.SampleSet.Length; signalIndex++)
 					{
-						array[num6] = _model.DataLoggerData.samplesets.SampleSet[num6].Samples[num5];
-						if (double.IsNaN(array[num6]))
+						sampleValues[signalIndex] = _model.DataLoggerData.samplesets.SampleSet[signalIndex].Samples[sampleIndex];
+						if (double.IsNaN(sampleValues[signalIndex]))
 						{
-							array[num6] = 9.87654321e+09;
+							sampleValues[signalIndex] = MonitorControlModel.NO_DATA;
 						}
 					}
 
-					savePeriodicalyMonitoredData(array, _model.Signals.Count, true);
+					savePeriodicalyMonitoredData(sampleValues, _model.Signals.Count, true);
 				}
 			}
 		}
 
-		double num = GetMeasurementTimeInSeconds();
-		if (num <= 0.0)
+		double measurementTime = GetMeasurementTimeInSeconds();
+		if (measurementTime <= 0.0)
 		{
 			if (_model.DataLoggerData.samplesets.SampleSet[0].Samples == null)
 			{
@@ -95,19 +95,19 @@ namespace MonCtrlLib
 				return false;
 			}
 
-			double num2 = _model.DataLoggerData.samplesets.SampleSet[0].Samples.Length * (long)_model.DataLoggerData.sampleInterval_us;
-			double num3 = ((DataloggerConfiguration)_model.DataLoggerData.conf).PreTriggerSamples * _model.DataLoggerData.sampleInterval_us;
-			_model.MonitorSettings.MeasurementDurationInSeconds = (int)((num2 - num3) / 1000000.0);
-			num = num2 / 1000000.0;
+			double recordedMicroseconds = _model.DataLoggerData.samplesets.SampleSet[0].Samples.Length * _model.DataLoggerData.sampleInterval_us;
+			double preTriggerMicroseconds = _model.DataLoggerData.conf.PreTriggerSamples * _model.DataLoggerData.sampleInterval_us;
+			_model.MonitorSettings.MeasurementDurationInSeconds = (int)((recordedMicroseconds - preTriggerMicroseconds) / 1000000.0);
+			measurementTime = recordedMicroseconds / 1000000.0;
 		}
 		else
 		{
-			_model.MonitorSettings.MeasurementDurationInSeconds = (int)(num - ((DataloggerConfiguration)_model.DataLoggerData.conf).PreTriggerSamples * _model.DataLoggerData.sampleInterval_us / 1000000.0);
+			_model.MonitorSettings.MeasurementDurationInSeconds = (int)(measurementTime - _model.DataLoggerData.conf.PreTriggerSamples * _model.DataLoggerData.sampleInterval_us / 1000000.0);
 		}
 
-		if (num < 100.0)
+		if (measurementTime < 100.0)
 		{
-			_model.TimeRange = (int)num + 1;
+			_model.TimeRange = (int)measurementTime + 1;
 			if (_model.TimeRange > 100)
 			{
 				_model.TimeRange = 100;
