@@ -271,7 +271,7 @@ namespace MonCtrlLib
             BinaryReader[] signalsFile = null;
             try
             {
-                using (StreamWriter file = (StreamWriter)_fileSystem.File.CreateText(destFile))
+                using (StreamWriter file = _fileSystem.File.CreateText(destFile))
                 {
                     file.WriteLine(comment);
                     file.WriteLine(Properties.Resources.Time + string.Concat(_model.Signals.Select(s => "," + s.Name)));
@@ -443,7 +443,7 @@ namespace MonCtrlLib
                             double doubleValue = signalsFile[n].ReadDouble();
                             // A value exactly equal to either of these two constants is written as
                             // an empty field, leaving only its comma.
-                            if (doubleValue == 9.87654321E+9 || doubleValue == 1.122334455667789E+17)
+                            if (doubleValue == MonitorControlModel.NO_DATA || doubleValue == MonitorControlModel.DATA_MISSING)
                                 timeStampValue = "";
                             else
                             {

@@ -26,7 +26,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
         try
         { 
-            using (StreamWriter file = (StreamWriter)File.CreateText(fileName))
+            using (StreamWriter file = File.CreateText(fileName))
             {
                 WriteHeader(file, header);
 
@@ -67,9 +67,9 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
                             double value = _model.DisplayBuffer[signalIndex, index];
                             string text;
-                            if (value == 9.87654321E+9)
+                            if (value == MonitorControlModel.NO_DATA)
                                 text = "";
-                            else if (value == 1.122334455667789E+17)
+                            else if (value == MonitorControlModel.DATA_MISSING)
                                 text = "";
                             else
                                 text = _model.Signals[signalIndex].GetValueAsString(value);
