@@ -81,7 +81,7 @@ namespace MonCtrlLib
 
             if (monitorControl.listViewLegend.Items.Count <= 0) return;
 
-            item = (ListViewItem)monitorControl.listViewLegend.GetItemAt(5, curPoint.Y);
+            item = monitorControl.listViewLegend.GetItemAt(5, curPoint.Y);
             if (item == null) return;
 
             for (int j = 0; j < monitorControl.listViewLegend.Items.Count; j++)

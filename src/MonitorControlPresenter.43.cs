@@ -97,9 +97,9 @@ namespace MonCtrlLib
             Graphics graphics = e.Graphics;
             Rectangle bounds = e.Bounds;
             string name = ((ComboBox)sender).Items[e.Index].ToString();
-            Brush brush = (Brush)new SolidBrush(Color.FromName(name));
+            Brush brush = new SolidBrush(Color.FromName(name));
             graphics.FillRectangle(brush, bounds.X, bounds.Y + 5, bounds.X + 20, bounds.Height - 10);
-            graphics.DrawString(name, this._model.ComboColor_DrawItem_Font, Brushes.Gray, (float)(bounds.X + 22), (float)bounds.Top);
+            graphics.DrawString(name, this._model.ComboColor_DrawItem_Font, Brushes.Gray, bounds.X + 22, bounds.Top);
             brush.Dispose();
         }
 
@@ -133,7 +133,7 @@ namespace MonCtrlLib
                 if (selectedIndex < this._model.Signals.Count)
                 {
                     Color c2 = this._model.Signals[selectedIndex].SignalPen.Color;
-                    if ((int)c1.R == (int)c2.R && (int)c1.G == (int)c2.G && (int)c1.B == (int)c2.B)
+                    if (c1.R == c2.R && c1.G == c2.G && c1.B == c2.B)
                     {
                         this.monitorControl.comboColor.SelectedIndex = index;
                         break;
@@ -142,7 +142,7 @@ namespace MonCtrlLib
                 else
                 {
                     Color c3 = this._model.ArithmeticSignals[selectedIndex - this._model.Signals.Count].SignalPen.Color;
-                    if ((int)c1.R == (int)c3.R && (int)c1.G == (int)c3.G && (int)c1.B == (int)c3.B)
+                    if (c1.R == c3.R && c1.G == c3.G && c1.B == c3.B)
                     {
                         this.monitorControl.comboColor.SelectedIndex = index;
                         break;

@@ -186,7 +186,7 @@ namespace MonCtrlLib
                 {
                     _model.DlgAlignSignals = (CreateDialogAlignSignals(monitorControl));
                 }
-                return (IDialogAlignSignals)_model.DlgAlignSignals;
+                return _model.DlgAlignSignals;
             }
         }
         private IDialogArithmeticSignals ArithmeticSignalsDialog
@@ -197,7 +197,7 @@ namespace MonCtrlLib
                 {
                     _model.DlgArithmeticSignals = (CreateDialogArithmeticSignals(monitorControl, _messageWindowService));
                 }
-                return (IDialogArithmeticSignals)_model.DlgArithmeticSignals;
+                return _model.DlgArithmeticSignals;
             }
         }
         private IDialogSearchData SearchDataDialog
@@ -208,7 +208,7 @@ namespace MonCtrlLib
                 {
                     _model.DlgSearchData = (CreateDialogSearchData(monitorControl));
                 }
-                return (IDialogSearchData)_model.DlgSearchData;
+                return _model.DlgSearchData;
             }
         }
         private IDialogWait WaitDialog
@@ -219,7 +219,7 @@ namespace MonCtrlLib
                 {
                     _model.WaitDialog = (CreateWaitDialog(_messageWindowService));
                 }
-                return (IDialogWait)_model.WaitDialog;
+                return _model.WaitDialog;
             }
         }
         private IDialogZoom ZoomDialog
@@ -230,7 +230,7 @@ namespace MonCtrlLib
                 {
                     _model.DialogZoom = (CreateDialogZoom(_messageWindowService));
                 }
-                return (IDialogZoom)_model.DialogZoom;
+                return _model.DialogZoom;
             }
         }
         /// <summary>
