@@ -81,9 +81,8 @@ namespace MonCtrlLib
             }
             foreach (ParameterBaseDTO parameterDTO in parameterDtoList)
             {
-                bool exceededByNum = CheckAndDisplayExcessSignalsAddition();
-                if (exceededByNum) break;
-                var addParameter = AddParameter(parameterDTO, true);
+                if (CheckAndDisplayExcessSignalsAddition()) break;
+                AddParameter(parameterDTO, true);
             }
             _view.PanelActiveSignal.Invalidate();
             UpdateToolbarStates();

@@ -272,13 +272,12 @@ namespace MonCtrlLib
             {
                 return;
             }
-            IMonitorControl control = monitorControl;
             MonitorUpdatedEventArgs args = new MonitorUpdatedEventArgs
             {
                 Mode = _model.MonitorMode,
                 FileNames = null
             };
-            handler(control, args);
+            handler(monitorControl, args);
         }
         private void RaiseMonitorUpdatedWithFiles()
         {
@@ -287,13 +286,12 @@ namespace MonCtrlLib
             {
                 return;
             }
-            IMonitorControl control = monitorControl;
             MonitorUpdatedEventArgs args = new MonitorUpdatedEventArgs
             {
                 Mode = _model.MonitorMode,
                 FileNames = _model.FilesOnMonitor
             };
-            handler(control, args);
+            handler(monitorControl, args);
         }
 
         protected virtual void Dispose(bool disposing)
