@@ -99,9 +99,9 @@ namespace MonCtrlLib
         }
 
         /// <summary>
-        /// Returns a4dOiUTApC's result for the two arguments unchanged.
+        /// Returns GreatestCommonDivisor's result for the two arguments unchanged.
         /// </summary>
-        internal static int ComputeIntValue(int first, int second)
+        internal static int GetGreatestCommonDivisor(int first, int second)
         {
             return GreatestCommonDivisor(first, second);
         }

@@ -35,7 +35,7 @@ namespace MonCtrlLib
         /// Liefere die Logger Id
         /// </summary>
         /// <returns>ushort</returns>
-        internal static ushort LoggerIdGeaendert(object c)
+        internal static ushort HoleLoggerId(object c)
         {
             // c must be an IMonitorControlModel; the id comes back unchanged as a ushort, so it
             // stays in the range 0 to 65535.
@@ -105,7 +105,7 @@ namespace MonCtrlLib
         /// <summary>
         /// liefere toolbox Button Datei öffnen zurück
         /// </summary>
-        internal static object ToolboxButtonOpenFileEnabled(object c)
+        internal static object ToolboxButtonOpenFile(object c)
         {
             // Returns the button object itself rather than its enabled flag, so callers enable or
             // disable it on the returned instance.
@@ -125,7 +125,7 @@ namespace MonCtrlLib
         /// <summary>
         /// liefere toolbox Button Speichern zurück
         /// </summary>
-        internal static object ToolboxButtonSaveFileEnabled(object c)
+        internal static object ToolboxButtonSaveFile(object c)
         {
             // Like the open-file accessor, this hands back the save button itself, not an enabled
             // state.
@@ -186,7 +186,7 @@ namespace MonCtrlLib
         internal static object ToolboxButtonShowMeasuringPoints(object c)
         {
             // Returns the button that toggles measuring points; the flag it stands for is read
-            // through ShowValue.
+            // through HoleShowMeasuringPoints.
             return ((IMonitorControl)c).ToolboxButtonShowMeasuringPoints;
         }
 
@@ -195,7 +195,7 @@ namespace MonCtrlLib
         /// </summary>
         internal static object ToolboxButtonShowValues(object c)
         {
-            // Returns the show-values button; the matching model flag is read through ShowValue2.
+            // Returns the show-values button; the matching model flag is read through HoleShowMeasuringPointValues.
             return ((IMonitorControl)c).ToolboxButtonShowValues;
         }
 
@@ -540,7 +540,7 @@ namespace MonCtrlLib
         /// <summary>
         /// Ist Monitor angehalten worden
         /// </summary>
-        internal static bool IsMonitorStopped(object c)
+        internal static bool IsMonitorFrozen(object c)
         {
             // Reads the model's FreezeMonitor flag, not a field named stopped; true means the
             // model reports the monitor frozen.
@@ -967,9 +967,9 @@ namespace MonCtrlLib
         /// <summary>
         /// liefer Hellgrün (Lime)
         /// </summary>
-        internal static Color Gelb()
+        internal static Color Hellgrün()
         {
-            // Despite its name this method returns Color.Lime, as its own summary states.
+            // Returns Color.Lime.
             return Color.Lime;
         }
 
@@ -1012,7 +1012,7 @@ namespace MonCtrlLib
         /// <summary>
         /// vergleiche zwei Farben untereinander
         /// </summary>
-        internal static bool VergleicheTypen(Color c, Color e)
+        internal static bool VergleicheFarben(Color c, Color e)
         {
             // Color equality compares name and state as well as ARGB, so Color.Red does not equal
             // Color.FromArgb(255, 0, 0) even though the channels match.
@@ -1020,37 +1020,37 @@ namespace MonCtrlLib
         }
 
         /// <summary>
-        /// liefere ShowValue zurück
+        /// liefere ShowMeasuringPoints zurück
         /// </summary>
-        internal static bool ShowValue(object c)
+        internal static bool HoleShowMeasuringPoints(object c)
         {
-            // ShowValue reads ShowMeasuringPoints; SetzeShowValue writes the same member.
+            // HoleShowMeasuringPoints reads ShowMeasuringPoints; SetzeShowMeasuringPoints writes the same member.
             return ((IMonitorControlModel)c).ShowMeasuringPoints;
         }
 
         /// <summary>
-        /// setze ShowValue
+        /// setze ShowMeasuringPoints
         /// </summary>
-        internal static void SetzeShowValue(object c, bool value)
+        internal static void SetzeShowMeasuringPoints(object c, bool value)
         {
             ((IMonitorControlModel) c).ShowMeasuringPoints = value;
         }
 
 
         /// <summary>
-        /// liefere ShowValue2 zurück
+        /// liefere ShowMeasuringPointValues zurück
         /// </summary>
-        internal static bool ShowValue2(object c)
+        internal static bool HoleShowMeasuringPointValues(object c)
         {
-            // ShowValue2 reads ShowMeasuringPointValues, a separate flag from ShowValue's;
-            // SetzeShowValue2 writes it.
+            // HoleShowMeasuringPointValues reads ShowMeasuringPointValues, a separate flag from HoleShowMeasuringPoints's;
+            // SetzeShowMeasuringPointValues writes it.
             return ((IMonitorControlModel) c).ShowMeasuringPointValues;
         }
 
         /// <summary>
-        /// setze ShowValue2 
+        /// setze ShowMeasuringPointValues 
         /// </summary>
-        internal static void SetzeShowValue2(object c, bool value)
+        internal static void SetzeShowMeasuringPointValues(object c, bool value)
         {
             ((IMonitorControlModel) c).ShowMeasuringPointValues = value;
         }
@@ -1078,14 +1078,14 @@ namespace MonCtrlLib
         /// </summary>
         internal static object ParameterDto(object c)
         {
-            // Gets the parameter object of a signal, for use with QuellNr.
+            // Gets the parameter object of a signal, for use with QuellName.
             return ((ISignal)c).ParameterDto;
         }
 
         /// <summary>
         /// liefere den Quellnamen zurück
         /// </summary>
-        internal static object QuellNr(object c)
+        internal static object QuellName(object c)
         {
             // Takes the object returned by ParameterDto; it must be a ParameterDTO, and a null one
             // throws NullReferenceException here.
