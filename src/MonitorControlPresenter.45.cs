@@ -96,11 +96,11 @@ namespace MonCtrlLib
             {
                 return;
             }
-            int fontSize = 0;
+            int timeScaleLength = 0;
             bool corrected = false;
             try
             {
-                fontSize = Convert.ToInt32(_view.TextBoxScaleX.Text);
+                timeScaleLength = Convert.ToInt32(_view.TextBoxScaleX.Text);
             }
             catch (Exception ex)
             {
@@ -110,23 +110,23 @@ namespace MonCtrlLib
                                         new Guid("832FCA5E-3555-46D0-8498-5C28FB6E46A9"), MessageBoxButton.OK));
                 return;
             }
-            if (fontSize < 1 || fontSize > 120)
+            if (timeScaleLength < 1 || timeScaleLength > 120)
             {
                 _logger.Debug(Core.Lib.Properties.Resources.MonCtrl_FontSizeOutOfRange);
                 this._messageWindowService.ShowDialog(DialogType.INFORMATION, new DialogConfiguration(Core.Lib.Properties.Resources.MonCtrl_FontSizeOutOfRange,
                                         Core.Lib.Properties.Resources.MonCtrl_DisplayHorizontalSignalsMessage,
                                         new Guid("E0F147B7-9BD8-424B-A15F-32D88B667557"), MessageBoxButton.OK));
-                if (fontSize < 1) fontSize = 1;
-                if (fontSize > 120) fontSize = 120;
+                if (timeScaleLength < 1) timeScaleLength = 1;
+                if (timeScaleLength > 120) timeScaleLength = 120;
                 corrected = true;
             }
-            if (MonCtrlStyle.TimeScaleLength == fontSize && !corrected)
+            if (MonCtrlStyle.TimeScaleLength == timeScaleLength && !corrected)
             {
                 return;
             }
 
             double centerValue = TimeAtPosition(_view.HorzScale.Width / 2);
-            MonCtrlStyle.TimeScaleLength = fontSize;
+            MonCtrlStyle.TimeScaleLength = timeScaleLength;
             _view.TextBoxScaleX.Text = MonCtrlStyle.TimeScaleLength.ToString();
             UpdateActualRanges();
             FetchDataIntoDisplayBuffer(-1);
