@@ -11,8 +11,8 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateMonitorControlView()
         {
-            const double NoValue = 9.87654321e+09;
-            const double InvalidValue = 1.122334455667789e+17;
+            const double NoValue = MonitorControlModel.NO_DATA;
+            const double InvalidValue = MonitorControlModel.DATA_MISSING;
 
             if (monitorControl == null)
                 return;

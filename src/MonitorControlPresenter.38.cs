@@ -12,7 +12,7 @@ namespace MonCtrlLib
     /// </summary>
     public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
     {
-        private const double NoDataValue = 9.87654321e+09;
+        private const double NoDataValue = MonitorControlModel.NO_DATA;
 
         #region Methods
 
