@@ -49,17 +49,16 @@ namespace MonCtrlLib
                 return;
             }
 
-            string[] fileList;
             bool updateSignals = false;
 
             try
             {
 
-                string[] arrFiles;
+                string[] droppedFiles;
 
                 if (e.Data.GetDataPresent(DataFormats.FileDrop, false))
                 {
-                    arrFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
+                    droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
 
                     if (this.AskToSaveMonitorData(true) == MessageBoxResult.Cancel)
                     {
@@ -93,11 +92,9 @@ namespace MonCtrlLib
 
                     this._model.FreezeMonitor = true;
 
-                    fileList = arrFiles;
-
-                    for (int i = 0; i < fileList.Length; i++)
+                    for (int i = 0; i < droppedFiles.Length; i++)
                     {
-                        string fileName = fileList[i];
+                        string fileName = droppedFiles[i];
                         bool loaded;
 
                         if (updateSignals)
