@@ -133,13 +133,13 @@ namespace MonCtrlLib
         #region ReadFilesStatic
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private int GetSampleCount(string c)
+        private int GetSampleCount(string fileName)
         {
             int size = 0;
 
             try
             {
-                System.IO.BinaryReader mon = new System.IO.BinaryReader(File.Open(c, FileMode.Open, FileAccess.Read));
+                System.IO.BinaryReader mon = new System.IO.BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read));
                 try
                 {
                     string what = mon.ReadString();
@@ -174,7 +174,7 @@ namespace MonCtrlLib
             }
             catch (Exception x)
             {
-                _logger.Info(string.Format(SanitizeResultFiles(23548), c, SanitizeResultFiles(10138), x.Message));
+                _logger.Info(string.Format(SanitizeResultFiles(23548), fileName, SanitizeResultFiles(10138), x.Message));
                 size = 0;
             }
 
