@@ -8,7 +8,7 @@ namespace MonCtrlLib
     public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void LeadingFileConvertingThread()
+        private void ConvertFileToLowerTimeLevel()
         {
             using (var r = new BinaryReader(_fileSystem.File.Open(_model.NameOfFileToConvert, FileMode.Open, FileAccess.Read)))
             {
@@ -159,7 +159,7 @@ namespace MonCtrlLib
 
             try
             {
-                LeadingFileConvertingThread();
+                ConvertFileToLowerTimeLevel();
             }
             catch (ThreadAbortException)
             {

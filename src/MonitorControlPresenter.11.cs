@@ -83,7 +83,7 @@ namespace MonCtrlLib
             return true;
         }
 
-        private int LoadedNumberofSignals
+        private int LeftCursorPosition
         {
             get
             {
@@ -115,7 +115,7 @@ namespace MonCtrlLib
             }
         }
 
-        private int DownsampledNumberofSignals
+        private int RightCursorPosition
         {
             get
             {
@@ -214,16 +214,16 @@ namespace MonCtrlLib
         {
             get
             {
-                _m.WaitOne();
+                _stopDataReadingMutex.WaitOne();
                 var signalsFromDevice = _model.StopDataReadingThread;
-                _m.ReleaseMutex();
+                _stopDataReadingMutex.ReleaseMutex();
                 return signalsFromDevice;
             }
             set
             {
-                _m.WaitOne();
+                _stopDataReadingMutex.WaitOne();
                 _model.StopDataReadingThread = value;
-                _m.ReleaseMutex();
+                _stopDataReadingMutex.ReleaseMutex();
             }
         }
 

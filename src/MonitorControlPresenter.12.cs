@@ -185,7 +185,7 @@ namespace MonCtrlLib
             fill_combo_color();
             fill_combo_search();
             InitLegend();
-            Start();
+            InitToolTips();
             PrivateRepaint(true);
 
             // ------------ 设置自定义监控和数据统计的监听事件

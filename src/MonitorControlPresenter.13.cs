@@ -7,7 +7,7 @@ namespace MonCtrlLib
   public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
   {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    private void Start()
+    private void InitToolTips()
     {
       if (monitorControl == null)
       {

@@ -43,7 +43,7 @@ namespace MonCtrlLib
             monitorControl.ChartCtrl.Refresh();
         }
 
-        private void ResolveVecortList()
+        private void StopMonitoringSignals()
         {
             if (_model.Signals.Count > 0)
             {
@@ -201,7 +201,7 @@ namespace MonCtrlLib
 
                     _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(message, "", new Guid("00000000-0000-0000-0000-000000000000"), MessageBoxButton.OK, null, null, ContentDisplayMethod.Text, null, null), null, null);
 
-                    ResolveVecortList();
+                    StopMonitoringSignals();
 
                     monitorControl.Cursor = Cursors.Default;
                     return;

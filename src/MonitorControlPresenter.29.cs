@@ -104,13 +104,13 @@ namespace MonCtrlLib
 
             if (!this._model.FreezeMonitor)
             {
-                _Open_File_now();
+                OpenFileWithDialog();
             }
         }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]// DO NOT REMOVE
-        private void _Open_File_now()
+        private void OpenFileWithDialog()
         {
             if (this.monitorControl == null) return;
             if (!this.monitorControl.ToolboxButtonOpenFile.Enabled) return;

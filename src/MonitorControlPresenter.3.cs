@@ -181,7 +181,7 @@ namespace MonCtrlLib {
                     }
 
                     if (saveDirectly) {
-                        createTemporaryFile();
+                        WriteTemporaryFiles();
                     } else {
                         _model.DataSavingEvent.Set();
                     }
@@ -213,7 +213,7 @@ namespace MonCtrlLib {
 
         /// <summary>保存データをテンポラリファイルへ書き出す。</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void createTemporaryFile() {
+        private void WriteTemporaryFiles() {
             string filePath;   // ファイル名
 
             for (int signalKind = 0; signalKind < _model.SaveItemList.Count; signalKind++) {

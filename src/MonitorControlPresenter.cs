@@ -47,7 +47,7 @@ namespace MonCtrlLib
 		private readonly IUsageAnalyticsCollector _usageAnalyticsCollector;
 		private readonly ICustomLogger _logger;
 
-		private static readonly Mutex _m = new Mutex();
+		private static readonly Mutex _stopDataReadingMutex = new Mutex();
 
 		public event EventHandler<MonitorUpdatedEventArgs> MonitorUpdated;
 
@@ -274,7 +274,7 @@ namespace MonCtrlLib
 				return;
 			}
 
-			_Open_File_now();
+			OpenFileWithDialog();
 		}
 
         public bool LockMonitor(Boolean lockState)
