@@ -215,9 +215,9 @@ namespace MonCtrlLib
             get
             {
                 _stopDataReadingMutex.WaitOne();
-                var signalsFromDevice = _model.StopDataReadingThread;
+                var stopRequested = _model.StopDataReadingThread;
                 _stopDataReadingMutex.ReleaseMutex();
-                return signalsFromDevice;
+                return stopRequested;
             }
             set
             {

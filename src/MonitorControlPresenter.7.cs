@@ -27,10 +27,10 @@ namespace MonCtrlLib
         /// <summary>
         /// Implementation of the addition / subtraction / multiplication of Signals.
         /// </summary>
-        /// <param name="dataBuffer">The belrorexXlab data.</param>
-        /// <param name="belrorexXlabDataLength">The belrorexXlab data length.</param>
+        /// <param name="dataBuffer">The signal data.</param>
+        /// <param name="dataLength">The signal data length.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SignalArithmeticCalculation(double[] dataBuffer, int belrorexXlabDataLength)
+        private void SignalArithmeticCalculation(double[] dataBuffer, int dataLength)
         {
             if (monitorControl == null)
             {
@@ -59,7 +59,7 @@ namespace MonCtrlLib
                 _model.DisplayBufferDataCounter = _model.DisplayBufferDataCounter + 1;
             }
 
-            for (int t = 0; t < belrorexXlabDataLength && t < _model.Signals.Count && t <= _model.DisplayBuffer.GetUpperBound(0); t++)
+            for (int t = 0; t < dataLength && t < _model.Signals.Count && t <= _model.DisplayBuffer.GetUpperBound(0); t++)
             {
                 if (_model.Signals[t].Mask == uint.MaxValue || dataBuffer[t] == InvalidValue || dataBuffer[t] == OverflowValue)
                 {
@@ -157,12 +157,12 @@ namespace MonCtrlLib
         /// Generates the path of a buffer file.
         /// </summary>
         /// <param name="inputPath">The input path.</param>
-        /// <param name="isFinished">The is finished.</param>
-        /// <param name="j">The j.</param>
+        /// <param name="fileIndex">The file index.</param>
+        /// <param name="signalIndex">The signal index.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string GenerateFilePath(string inputPath, int isFinished, int j)
+        private string GenerateFilePath(string inputPath, int fileIndex, int signalIndex)
         {
-            return inputPath + @"\" + FileNameDate + "_" + isFinished + "_" + j + ".bin";
+            return inputPath + @"\" + FileNameDate + "_" + fileIndex + "_" + signalIndex + ".bin";
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace MonCtrlLib
     public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private bool SaveFile(string fileName, int fileNumber, int fileSplitSize, int dataBufferLength)
+        private bool SaveFile(string fileName, int firstSignalToAlign, int lastSignalToAlign, int alignmentCount)
         {
             _model.FileSavingException = null;
             if (_fileSystem.DriveInfo.New(fileName).AvailableFreeSpace / (1024d * 1024d) - GetTotalSizeOfTemporaryFilesMB() < 100d)
@@ -27,9 +27,9 @@ namespace MonCtrlLib
                     null, null);
                 return false;
             }
-            _model.FirstSignalToAlign = fileNumber;
-            _model.LastSignalToAlign = fileSplitSize;
-            _model.AlignmentCount = dataBufferLength;
+            _model.FirstSignalToAlign = firstSignalToAlign;
+            _model.LastSignalToAlign = lastSignalToAlign;
+            _model.AlignmentCount = alignmentCount;
             _model.MonVersion = this.ComposerVersion;
             _model.NameOfFileToSave = fileName;
             GetFileWorker().IsEnabled = true;
