@@ -202,7 +202,7 @@ namespace MonCtrlLib
 
         public IMonitorSetting MonitorSettings
         {
-            get { return (IMonitorSetting)_model.MonitorSettings; }
+            get { return _model.MonitorSettings; }
             set
             {
                 _model.MonitorSettings = value;

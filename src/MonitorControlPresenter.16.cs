@@ -176,7 +176,7 @@ namespace MonCtrlLib
                             performanceMeasure.Reset();
                             Querycounter = 0;
                         }
-                        NativeMethods.WaitForSingleObject(hEvent, (uint)1);
+                        NativeMethods.WaitForSingleObject(hEvent, 1);
                     }
                     Querycounter++;
 

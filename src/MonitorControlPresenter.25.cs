@@ -250,15 +250,15 @@ namespace MonCtrlLib
 
                 // Время, установленное в конфигурации
                 config.Multiplier = (ushort)LowerTimeLevel;
-                config.Mode = (ushort)1;
+                config.Mode = 1;
 
                 if (properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel < LowFrequency)
                 {
-                    LowFrequency = (uint)(properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel);
+                    LowFrequency = properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel;
                 }
                 else if ((properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel) >= LowFrequency)
                 {
-                    LowFrequency = (uint)((properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel));
+                    LowFrequency = properties.TimeLevels[(int)LevelConfigIndex] * LowerTimeLevel;
                 }
 
                 dl.WriteDataLoggerCommand(_model.LoggerId, DataloggerCommand.End);

@@ -76,7 +76,7 @@ namespace MonCtrlLib
             }
             finally
             {
-                if (dlgChartSettings != null) ((IDisposable)dlgChartSettings).Dispose();
+                if (dlgChartSettings != null) dlgChartSettings.Dispose();
             }
         }
 

@@ -95,7 +95,7 @@ namespace MonCtrlLib
                 Cursor.Position = new System.Drawing.Point(_model.NumericSignals.Left + _model.NumericSignals.Width / 2, _model.NumericSignals.Top + _model.NumericSignals.Height / 2);
             }
 
-            System.Windows.Forms.ListView v = (System.Windows.Forms.ListView)_model.NumericSignals.ListViewSignals;
+            System.Windows.Forms.ListView v = _model.NumericSignals.ListViewSignals;
             _model.NumericSignals.Text = Translator.Translate("");
 
             v.Columns.Add(Translator.Translate("SigName"), 70, HorizontalAlignment.Left);

@@ -30,8 +30,8 @@ namespace MonCtrlLib
             if (fileCount == 0)
                 return false;
 
-            int maxFiles = Math.Min(fileCount, (int)_model.Files);
-            if (maxFiles != (int)_model.Files && !IsValidFileCount(maxFiles))
+            int maxFiles = Math.Min(fileCount, _model.Files);
+            if (maxFiles != _model.Files && !IsValidFileCount(maxFiles))
                 return false;
 
             if (fileCount > maxFiles)
@@ -43,7 +43,7 @@ namespace MonCtrlLib
             string fileToLoad = f;
             string tempFile = "";
             bool result = true;
-            if (fileCount > (int)_model.Files)
+            if (fileCount > _model.Files)
             {
                 try
                 {
@@ -231,7 +231,7 @@ namespace MonCtrlLib
                             WaitDialog.Progress = (int)(100.0 * index / signal_num);
                             for (int mfNum = 0; mfNum < fullFiles; ++mfNum)
                             {
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter(new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -248,7 +248,7 @@ namespace MonCtrlLib
                             if (fullFiles < _model.NumberOfFiles)
                             {
                                 int numDataToLastFile = num1 - fullFiles * DataBufferLength;
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, fullFiles, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter(new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, fullFiles, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -270,7 +270,7 @@ namespace MonCtrlLib
 
                                 for (int mfNum = fullFiles + 1; mfNum < _model.NumberOfFiles; ++mfNum)
                                 {
-                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter(new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                     try
                                     {
                                         for (int i = 0; i < DataBufferLength; ++i)
@@ -289,7 +289,7 @@ namespace MonCtrlLib
 
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
-                                    ((double[])_model.DataBuffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                    _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = 9.87654321e+09;
                                 }
                             }
                             else
@@ -301,9 +301,9 @@ namespace MonCtrlLib
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
                                     if (i < numDataToLastFile)
-                                        ((double[])_model.DataBuffer[_model.Signals.Count - signal_num + index])[i] = ReadDouble(binaryReader);
+                                        _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = ReadDouble(binaryReader);
                                     else
-                                        ((double[])_model.DataBuffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                        _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = 9.87654321e+09;
                                 }
                             }
                         }

@@ -106,9 +106,9 @@ namespace MonCtrlLib
                 int source2 = 0;
                 for (int i = 0; i < signalCount; i++)
                 {
-                    if ((object)_model.Signals[i] == _model.ArithmeticSignals[j].SignalA)
+                    if (_model.Signals[i] == _model.ArithmeticSignals[j].SignalA)
                         source1 = i;
-                    if ((object)_model.Signals[i] == _model.ArithmeticSignals[j].SignalB)
+                    if (_model.Signals[i] == _model.ArithmeticSignals[j].SignalB)
                         source2 = i;
                 }
 

@@ -275,7 +275,7 @@ namespace MonCtrlLib
                     }
                     else
                     {
-                        bwZip.Write((int)_model.Signals[j].BitNames.Count);
+                        bwZip.Write(_model.Signals[j].BitNames.Count);
                         for (int k = 0; k < _model.Signals[j].BitNames.Count; k++)
                         {
                             bwZip.Write(_model.Signals[j].BitNames[k]);
