@@ -114,7 +114,7 @@ namespace MonCtrlLib
 
                                 for (var k = 1; k < multiplier / _model.LevelToConvertInto; k++)
                                 {
-                                    w.Write(1.122334455667789e+17);
+                                    w.Write(MonitorControlModel.DATA_MISSING);
                                     written++;
                                 }
 
@@ -131,7 +131,7 @@ namespace MonCtrlLib
 
                             for (var k = 1; k < multiplier / _model.LevelToConvertInto; k++)
                             {
-                                w.Write(1.122334455667789e+17);
+                                w.Write(MonitorControlModel.DATA_MISSING);
                                 written++;
 
                                 GetFileWorker().ReportProgress((int)(100d * ((numOfSamples * multiplier / _model.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / _model.LevelToConvertInto) * numOfChannels)));
@@ -140,7 +140,7 @@ namespace MonCtrlLib
 
                         while (written < (numOfSamples * multiplier / _model.LevelToConvertInto))
                         {
-                            w.Write(1.122334455667789e+17);
+                            w.Write(MonitorControlModel.DATA_MISSING);
                             written++;
 
                             GetFileWorker().ReportProgress((int)(100d * ((numOfSamples * multiplier / _model.LevelToConvertInto) * channel + written) / ((numOfSamples * multiplier / _model.LevelToConvertInto) * numOfChannels)));

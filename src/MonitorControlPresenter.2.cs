@@ -207,7 +207,7 @@ namespace MonCtrlLib
                 for (i = 0; i <= _model.DisplayBuffer.GetUpperBound(1); i++)
                 {
                     /// Marking every value as not recorded
-                    _model.DisplayBuffer[t, i] = 9.87654321e+09;
+                    _model.DisplayBuffer[t, i] = MonitorControlModel.NO_DATA;
                 }
             }
         }
@@ -245,7 +245,7 @@ namespace MonCtrlLib
                     for (x = 0; x < DataBufferLength; x++)
                     {
                         /// Each value for per signal
-                        _model.DataBuffer[i][x] = 9.87654321e+09;
+                        _model.DataBuffer[i][x] = MonitorControlModel.NO_DATA;
                     }
                 }
                 else

@@ -161,7 +161,7 @@ namespace MonCtrlLib
                     }
                     itms[row].SubItems.Add("");
                     double value = _model.DisplayBuffer[sig, sample];
-                    if (value == 9.87654321e+09 || value == 1.122334455667789e+17)
+                    if (value == MonitorControlModel.NO_DATA || value == MonitorControlModel.DATA_MISSING)
                     {
                         itms[row].SubItems[sig + 1].Text = "";
                     }

@@ -50,7 +50,7 @@ namespace MonCtrlLib
                             }
                             else
                             {
-                                writer.Write(1.122334455667789e+17);
+                                writer.Write(MonitorControlModel.DATA_MISSING);
                             }
                         }
                         WaitDialog.Progress = (int)(100d * (fileIndex * _model.Signals.Count * DataBufferLength + signalIndex * DataBufferLength + sample / factor) / (_model.NumberOfFiles * _model.Signals.Count * DataBufferLength));
@@ -72,7 +72,7 @@ namespace MonCtrlLib
                 remainingBuffers[signalIndex] = new double[DataBufferLength];
                 for (int sample = 0; sample < DataBufferLength; sample++)
                 {
-                    remainingBuffers[signalIndex][sample] = 9.87654321e+09;
+                    remainingBuffers[signalIndex][sample] = MonitorControlModel.NO_DATA;
                 }
             }
 
@@ -104,7 +104,7 @@ namespace MonCtrlLib
                         }
                         else
                         {
-                            writer.Write(1.122334455667789e+17);
+                            writer.Write(MonitorControlModel.DATA_MISSING);
                         }
                     }
                     else
@@ -115,7 +115,7 @@ namespace MonCtrlLib
                         }
                         else
                         {
-                            remainingBuffers[signalIndex][sample % DataBufferLength] = 1.122334455667789e+17;
+                            remainingBuffers[signalIndex][sample % DataBufferLength] = MonitorControlModel.DATA_MISSING;
                         }
                     }
                 }
@@ -217,7 +217,7 @@ namespace MonCtrlLib
             dataBuffer = new double[DataBufferLength]; // only one circle
             for (int s = 0; s < DataBufferLength; s++)
             {
-                dataBuffer[s] = 9.87654321e+09;
+                dataBuffer[s] = MonitorControlModel.NO_DATA;
             }
             WaitDialog.Progress = 0;
             nfiles = _model.CounterOfEnlargedData - _model.NumberOfFiles;

@@ -259,7 +259,7 @@ namespace MonCtrlLib
                                         }
                                         else
                                         {
-                                            WriteDouble(binaryWriter, 1.122334455667789e+17);
+                                            WriteDouble(binaryWriter, MonitorControlModel.DATA_MISSING);
                                         }
                                     }
                                 }
@@ -275,7 +275,7 @@ namespace MonCtrlLib
                                     {
                                         for (int i = 0; i < DataBufferLength; ++i)
                                         {
-                                            WriteDouble(binaryWriter1, 1.122334455667789e+17);
+                                            WriteDouble(binaryWriter1, MonitorControlModel.DATA_MISSING);
                                         }
                                     }
                                     finally
@@ -289,7 +289,7 @@ namespace MonCtrlLib
 
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
-                                    _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = 9.87654321e+09;
+                                    _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = MonitorControlModel.NO_DATA;
                                 }
                             }
                             else
@@ -303,7 +303,7 @@ namespace MonCtrlLib
                                     if (i < numDataToLastFile)
                                         _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = ReadDouble(binaryReader);
                                     else
-                                        _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = 9.87654321e+09;
+                                        _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = MonitorControlModel.NO_DATA;
                                 }
                             }
                         }
