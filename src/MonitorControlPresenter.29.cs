@@ -156,8 +156,7 @@ namespace MonCtrlLib
                         }
                     }
 
-                    var MonitorStateMode = this._model.MonitorMode;
-                    switch (MonitorStateMode)
+                    switch (this._model.MonitorMode)
                     {
                         case MonitorMode.OnLineData:
                         case MonitorMode.LoggerData:

@@ -127,8 +127,7 @@ namespace MonCtrlLib
                         continue;
                     }
 
-                    ArithmeticOprator iArithmeticOprator = _model.ArithmeticSignals[j].ArithmeticOper;
-                    switch (iArithmeticOprator)
+                    switch (_model.ArithmeticSignals[j].ArithmeticOper)
                     {
                         case ArithmeticOprator.ADD:
                             buffer[target, m] = buffer[source1, m] + buffer[source2, m];
