@@ -48,14 +48,14 @@ namespace MonCtrlLib
                 return;
             }
 
-            var cNewBTDs = new List<ParameterBaseDTO>();
+            var parameterDtos = new List<ParameterBaseDTO>();
             for (var x = 0; x < _model.Signals.Count; x++)
             {
-                cNewBTDs.Add(_model.Signals[x].ParameterDto ?? (ParameterBaseDTO)_model.Signals[x].AppParameterDto);
+                parameterDtos.Add(_model.Signals[x].ParameterDto ?? (ParameterBaseDTO)_model.Signals[x].AppParameterDto);
             }
             //new form selection
 
-            cNewBTDs = LaunchDialog(cNewBTDs);
+            parameterDtos = LaunchDialog(parameterDtos);
 
             var previousSignals = new List<ISignal>();
             foreach (var signal in _model.Signals)
@@ -64,7 +64,7 @@ namespace MonCtrlLib
             }
             _model.Signals.Clear();
 
-            foreach (var parameter in cNewBTDs)
+            foreach (var parameter in parameterDtos)
             {
                 if (CheckAndDisplayExcessSignalsAddition())
                 {

@@ -142,11 +142,11 @@ namespace MonCtrlLib
             }
             else
             {
-                bool flag = _model.Signals.Count() > 0;
+                bool hasSignals = _model.Signals.Count() > 0;
 
                 monitorControl.ToolboxButtonPauseMonitor.Enabled = _model.MonitorState == MonitorState.running;
                 monitorControl.ToolboxButtonStartMonitor.Enabled = ComposerVersion != ComposerVersion.Entry
-                    && (flag && _model.MonitorMode == MonitorMode.OnLineData
+                    && (hasSignals && _model.MonitorMode == MonitorMode.OnLineData
                     && (_model.MonitorState == MonitorState.paused
                     || _model.MonitorState == MonitorState.idle || _model.MonitorState == MonitorState.stopped)
                     || _model.MonitorMode == MonitorMode.FileData);
