@@ -120,7 +120,7 @@ namespace MonCtrlLib
                             return;
                     }
 
-                    int num1 = binaryReader.ReadInt32();
+                    int sampleCount = binaryReader.ReadInt32();
                     binaryReader.ReadInt64();
                     int num2 = binaryReader.ReadInt32();
                     int num3 = binaryReader.ReadInt32();
@@ -225,7 +225,7 @@ namespace MonCtrlLib
                             _model.ArithmeticSignals.Add(signal1);
                         }
 
-                        int fullFiles = num1 / DataBufferLength;
+                        int fullFiles = sampleCount / DataBufferLength;
                         for (int index = 0; index < signal_num; ++index)
                         {
                             WaitDialog.Progress = (int)(100.0 * index / signal_num);
@@ -247,7 +247,7 @@ namespace MonCtrlLib
 
                             if (fullFiles < _model.NumberOfFiles)
                             {
-                                int numDataToLastFile = num1 - fullFiles * DataBufferLength;
+                                int numDataToLastFile = sampleCount - fullFiles * DataBufferLength;
                                 BinaryWriter binaryWriter = new System.IO.BinaryWriter(new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, fullFiles, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
@@ -297,7 +297,7 @@ namespace MonCtrlLib
                                 if (_model.DataBuffer[_model.Signals.Count - signal_num + index] == null)
                                     _model.DataBuffer[_model.Signals.Count - signal_num + index] = new double[DataBufferLength];
 
-                                int numDataToLastFile = num1 - fullFiles * DataBufferLength;
+                                int numDataToLastFile = sampleCount - fullFiles * DataBufferLength;
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
                                     if (i < numDataToLastFile)
@@ -312,7 +312,7 @@ namespace MonCtrlLib
                         {
                             // a first file: its buffer files and the rest in the data buffer
                             _model.NumberOfFiles = fullFiles;
-                            _model.DataBufferFillIndex = num1 - fullFiles * DataBufferLength;
+                            _model.DataBufferFillIndex = sampleCount - fullFiles * DataBufferLength;
                         }
 
                         // make sure it´s 100% at the end
