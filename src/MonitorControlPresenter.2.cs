@@ -137,18 +137,18 @@ namespace MonCtrlLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double GetTemporaryFileSizeMB()
         {
-            double TotalReccordedSize = 0;
+            double estimatedSize = 0;
             string sFile;
-            double FileSize = 0;
+            double fileSize = 0;
 
-            TotalReccordedSize = 0.782 * DataBufferLength / 100000;
+            estimatedSize = 0.782 * DataBufferLength / 100000;
             sFile = GenerateFilePath(_model.FileDirectory, 0, 0);
-            FileSize = GetFileSizeMB(sFile);
-            if (FileSize < 0.001)
+            fileSize = GetFileSizeMB(sFile);
+            if (fileSize < 0.001)
             {
-                return TotalReccordedSize;
+                return estimatedSize;
             }
-            return FileSize;
+            return fileSize;
         }
         /// <summary>
         ///  Get the File SinglePath and Returning its Size in MB
@@ -279,24 +279,24 @@ namespace MonCtrlLib
         private string CreateTemporaryFilePath()
         {
             DateTime d;
-            string SS;
+            string directoryPath;
 
             d = DateTime.Now;
             
             //Save file as dump directory + year + / + month + / + day + / + hour + / + minute + / + second 
-            SS = Path.Combine(new string[] { DumpDirectoryPath, d.Year.ToString(),
+            directoryPath = Path.Combine(new string[] { DumpDirectoryPath, d.Year.ToString(),
                                                                           d.Month.ToString(Strings.ValueFormatter),
                                                                           d.Day.ToString(Strings.ValueFormatter),
                                                                           d.Hour.ToString(Strings.ValueFormatter),
                                                                           d.Minute.ToString(Strings.ValueFormatter),
                                                                           d.Second.ToString(Strings.ValueFormatter)});
-            while (_fileSystem.Directory.Exists(SS))
+            while (_fileSystem.Directory.Exists(directoryPath))
             {
-                SS = string.Concat(SS, "_");
+                directoryPath = string.Concat(directoryPath, "_");
             }
             try
             {
-                _fileSystem.Directory.CreateDirectory(SS);
+                _fileSystem.Directory.CreateDirectory(directoryPath);
             }
             catch (Exception ex)
             {
@@ -306,7 +306,7 @@ namespace MonCtrlLib
                 /// Cannot create the file folder pop up message 
                 _messageWindowService.ShowDialog(DialogType.Error, new DialogConfiguration(string.Concat(Strings.LogCaption, ':', DumpDirectoryPath), Strings.InfoFileNotCreated, new Guid("00000000-0000-0000-0000-000000000001"), MessageBoxButton.OK));
             }
-            return SS;
+            return directoryPath;
         }
 
 

@@ -106,14 +106,14 @@ namespace MonCtrlLib
 
             monitorControl.toolboxButtonSignalList.Enabled = false;
 
-            System.Windows.Forms.ListViewItem[] itms = new System.Windows.Forms.ListViewItem[rows];
+            System.Windows.Forms.ListViewItem[] items = new System.Windows.Forms.ListViewItem[rows];
             int row = 0;
             int sample = _model.DisplayBufferFillIndex;
 
             while (rows > 0)
             {
-                itms[row] = new System.Windows.Forms.ListViewItem("");
-                itms[row].SubItems.Add("");
+                items[row] = new System.Windows.Forms.ListViewItem("");
+                items[row].SubItems.Add("");
 
                 long period = _model.MonitorSettings.SampleInterval;
                 string format;
@@ -145,11 +145,11 @@ namespace MonCtrlLib
                 {
                     format = "";
                 }
-                itms[row].SubItems[0].Text = time.ToString(format);
+                items[row].SubItems[0].Text = time.ToString(format);
 
-                if (itms[row].SubItems[0].Text[0] == '-')
+                if (items[row].SubItems[0].Text[0] == '-')
                 {
-                    Array.Resize(ref itms, row);
+                    Array.Resize(ref items, row);
                     break;
                 }
 
@@ -159,15 +159,15 @@ namespace MonCtrlLib
                     {
                         break;
                     }
-                    itms[row].SubItems.Add("");
+                    items[row].SubItems.Add("");
                     double value = _model.DisplayBuffer[sig, sample];
                     if (value == MonitorControlModel.NO_DATA || value == MonitorControlModel.DATA_MISSING)
                     {
-                        itms[row].SubItems[sig + 1].Text = "";
+                        items[row].SubItems[sig + 1].Text = "";
                     }
                     else
                     {
-                        itms[row].SubItems[sig + 1].Text = sig < _model.Signals.Count ? _model.Signals[sig].GetValueAsString(value) : _model.ArithmeticSignals[sig - _model.Signals.Count].GetValueAsString(value);
+                        items[row].SubItems[sig + 1].Text = sig < _model.Signals.Count ? _model.Signals[sig].GetValueAsString(value) : _model.ArithmeticSignals[sig - _model.Signals.Count].GetValueAsString(value);
                     }
                 }
 
@@ -181,7 +181,7 @@ namespace MonCtrlLib
                 rows--;
             }
 
-            v.Items.AddRange(itms);
+            v.Items.AddRange(items);
             _model.NumericSignals.Cursor = Cursors.Default;
             monitorControl.toolboxButtonSignalList.Enabled = true;
         }

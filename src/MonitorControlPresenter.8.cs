@@ -63,7 +63,7 @@ namespace MonCtrlLib
                     _model.FileReadingError = 1;
                     return;
                 }
-                int cnt = br.ReadInt32();
+                int sampleCount = br.ReadInt32();
                 br.ReadSingle();
                 int signalNumber = br.ReadInt32();
                 int arithmeticSignalNumber = br.ReadInt32();
@@ -130,7 +130,7 @@ namespace MonCtrlLib
                 ResetTraceBuffers();
                 for (int l = 0; l < _model.Signals.Count; l++)
                 {
-                    int remainingSample = cnt;
+                    int remainingSample = sampleCount;
                     int chunk = 0;
                     while (remainingSample > DataBufferLength)
                     {
@@ -139,7 +139,7 @@ namespace MonCtrlLib
                             for (int m = 0; m < DataBufferLength; m++)
                             {
                                 writer.Write(br.ReadDouble());
-                                GetFileWorker().ReportProgress((int)(100.0 * (l * cnt + chunk * DataBufferLength + m) / (_model.Signals.Count * cnt)));
+                                GetFileWorker().ReportProgress((int)(100.0 * (l * sampleCount + chunk * DataBufferLength + m) / (_model.Signals.Count * sampleCount)));
                             }
                         }
                         remainingSample -= DataBufferLength;
