@@ -221,16 +221,16 @@ namespace MonCtrlLib
         private void SaveFile()
         {
             OnConvertFileChanged(0);
-            BinaryWriter bwZip = new BinaryWriter(new FileStream(_model.NameOfFileToSave, FileMode.Create));
+            BinaryWriter writer = new BinaryWriter(new FileStream(_model.NameOfFileToSave, FileMode.Create));
             try
             {
                 if (_model.MonVersion == ComposerVersion.Entry)
                 {
-                    bwZip.Write("XYZ0");
+                    writer.Write("XYZ0");
                 }
                 else
                 {
-                    bwZip.Write("XYZ1");
+                    writer.Write("XYZ1");
                 }
 
                 int measurementLength = 0;
@@ -248,50 +248,50 @@ namespace MonCtrlLib
                     measurementLength = 0;
                 }
 
-                bwZip.Write(measurementLength);
-                bwZip.Write(_model.StartTime.ToBinary());
-                bwZip.Write(_model.Signals.Count);
-                bwZip.Write(_model.ArithmeticSignals.Count);
-                bwZip.Write((double)_model.MonitorSettings.SampleInterval);
+                writer.Write(measurementLength);
+                writer.Write(_model.StartTime.ToBinary());
+                writer.Write(_model.Signals.Count);
+                writer.Write(_model.ArithmeticSignals.Count);
+                writer.Write((double)_model.MonitorSettings.SampleInterval);
 
                 for (int j = 0; j < _model.Signals.Count; j++)
                 {
-                    bwZip.Write(_model.Signals[j].Name);
-                    bwZip.Write(_model.Signals[j].Mask);
-                    bwZip.Write(_model.Signals[j].Group);
-                    bwZip.Write(_model.Signals[j].SignalPen.Color.ToArgb().ToString());
-                    bwZip.Write((int)_model.Signals[j].SignalPen.DashStyle);
-                    bwZip.Write(_model.Signals[j].SignalPen.Width);
+                    writer.Write(_model.Signals[j].Name);
+                    writer.Write(_model.Signals[j].Mask);
+                    writer.Write(_model.Signals[j].Group);
+                    writer.Write(_model.Signals[j].SignalPen.Color.ToArgb().ToString());
+                    writer.Write((int)_model.Signals[j].SignalPen.DashStyle);
+                    writer.Write(_model.Signals[j].SignalPen.Width);
 
-                    bwZip.Write(_model.CheckBoxShowSignal[j].Checked);
-                    bwZip.Write(_model.CheckBoxScaleValue[j].Checked);
-                    bwZip.Write(_model.Signals[j].MaxValue);
-                    bwZip.Write(_model.Signals[j].MinValue);
-                    bwZip.Write(_model.AutoScale);
-                    bwZip.Write(_model.Signals[j].Unit);
+                    writer.Write(_model.CheckBoxShowSignal[j].Checked);
+                    writer.Write(_model.CheckBoxScaleValue[j].Checked);
+                    writer.Write(_model.Signals[j].MaxValue);
+                    writer.Write(_model.Signals[j].MinValue);
+                    writer.Write(_model.AutoScale);
+                    writer.Write(_model.Signals[j].Unit);
                     if (_model.Signals[j].BitNames == null)
                     {
-                        bwZip.Write(0);
+                        writer.Write(0);
                     }
                     else
                     {
-                        bwZip.Write(_model.Signals[j].BitNames.Count);
+                        writer.Write(_model.Signals[j].BitNames.Count);
                         for (int k = 0; k < _model.Signals[j].BitNames.Count; k++)
                         {
-                            bwZip.Write(_model.Signals[j].BitNames[k]);
+                            writer.Write(_model.Signals[j].BitNames[k]);
                         }
                     }
                 }
 
                 for (int i = 0; i < _model.ArithmeticSignals.Count; i++)
                 {
-                    bwZip.Write(_model.ArithmeticSignals[i].Name);
+                    writer.Write(_model.ArithmeticSignals[i].Name);
 
                     for (int j = 0; j < _model.Signals.Count; j++)
                     {
                         if (_model.ArithmeticSignals[i].SignalA == _model.Signals[j])
                         {
-                            bwZip.Write(j);
+                            writer.Write(j);
                             break;
                         }
                     }
@@ -300,17 +300,17 @@ namespace MonCtrlLib
                     {
                         if (_model.ArithmeticSignals[i].SignalB == _model.Signals[j])
                         {
-                            bwZip.Write(j);
+                            writer.Write(j);
                             break;
                         }
                     }
 
-                    bwZip.Write(_model.ArithmeticSignals[i].ArithmeticOper.ToString());
-                    bwZip.Write(_model.ArithmeticSignals[i].SignalPen.Color.ToArgb().ToString());
-                    bwZip.Write((int)_model.ArithmeticSignals[i].SignalPen.DashStyle);
-                    bwZip.Write(_model.ArithmeticSignals[i].SignalPen.Width);
-                    bwZip.Write(_model.CheckBoxShowSignal[_model.Signals.Count + i].Checked);
-                    bwZip.Write(_model.CheckBoxScaleValue[_model.Signals.Count + i].Checked);
+                    writer.Write(_model.ArithmeticSignals[i].ArithmeticOper.ToString());
+                    writer.Write(_model.ArithmeticSignals[i].SignalPen.Color.ToArgb().ToString());
+                    writer.Write((int)_model.ArithmeticSignals[i].SignalPen.DashStyle);
+                    writer.Write(_model.ArithmeticSignals[i].SignalPen.Width);
+                    writer.Write(_model.CheckBoxShowSignal[_model.Signals.Count + i].Checked);
+                    writer.Write(_model.CheckBoxScaleValue[_model.Signals.Count + i].Checked);
                 }
 
                 for (int j = 0; j < _model.Signals.Count; j++)
@@ -325,7 +325,7 @@ namespace MonCtrlLib
 
                         for (int i = 0; i < _model.AlignmentCount; i++)
                         {
-                            bwZip.Write(InvalidValue);
+                            writer.Write(InvalidValue);
                             measurementIndex++;
                         }
                     }
@@ -342,7 +342,7 @@ namespace MonCtrlLib
                                 }
                                 else
                                 {
-                                    bwZip.Write(br.ReadDouble());
+                                    writer.Write(br.ReadDouble());
                                 }
 
                                 measurementIndex++;
@@ -356,7 +356,7 @@ namespace MonCtrlLib
                     {
                         if (measurementIndex >= 0)
                         {
-                            bwZip.Write(_model.DataBuffer[j][i]);
+                            writer.Write(_model.DataBuffer[j][i]);
                         }
                     }
 
@@ -364,18 +364,18 @@ namespace MonCtrlLib
 
                     for (; measurementIndex < measurementLength; measurementIndex++)
                     {
-                        bwZip.Write(InvalidValue);
+                        writer.Write(InvalidValue);
                     }
 
                     OnConvertFileChanged(100 * (j + 1) / _model.Signals.Count);
                 }
 
-                bwZip.Write(_model.TriggerTimeInSeconds);
-                bwZip.Flush();
+                writer.Write(_model.TriggerTimeInSeconds);
+                writer.Flush();
             }
             finally
             {
-                bwZip?.Dispose();
+                writer?.Dispose();
             }
         }
 
