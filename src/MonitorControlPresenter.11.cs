@@ -83,7 +83,7 @@ namespace MonCtrlLib
             return true;
         }
 
-        private int LoadedNumberofSignals
+        private int LeftCursorPosition
         {
             get
             {
@@ -115,7 +115,7 @@ namespace MonCtrlLib
             }
         }
 
-        private int DownsampledNumberofSignals
+        private int RightCursorPosition
         {
             get
             {
@@ -202,7 +202,7 @@ namespace MonCtrlLib
 
         public IMonitorSetting MonitorSettings
         {
-            get { return (IMonitorSetting)_model.MonitorSettings; }
+            get { return _model.MonitorSettings; }
             set
             {
                 _model.MonitorSettings = value;
@@ -214,16 +214,16 @@ namespace MonCtrlLib
         {
             get
             {
-                _m.WaitOne();
-                var signalsFromDevice = _model.StopDataReadingThread;
-                _m.ReleaseMutex();
-                return signalsFromDevice;
+                _stopDataReadingMutex.WaitOne();
+                var stopRequested = _model.StopDataReadingThread;
+                _stopDataReadingMutex.ReleaseMutex();
+                return stopRequested;
             }
             set
             {
-                _m.WaitOne();
+                _stopDataReadingMutex.WaitOne();
                 _model.StopDataReadingThread = value;
-                _m.ReleaseMutex();
+                _stopDataReadingMutex.ReleaseMutex();
             }
         }
 

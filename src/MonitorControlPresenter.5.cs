@@ -30,8 +30,8 @@ namespace MonCtrlLib
             if (fileCount == 0)
                 return false;
 
-            int maxFiles = Math.Min(fileCount, (int)_model.Files);
-            if (maxFiles != (int)_model.Files && !IsValidFileCount(maxFiles))
+            int maxFiles = Math.Min(fileCount, _model.Files);
+            if (maxFiles != _model.Files && !IsValidFileCount(maxFiles))
                 return false;
 
             if (fileCount > maxFiles)
@@ -43,7 +43,7 @@ namespace MonCtrlLib
             string fileToLoad = f;
             string tempFile = "";
             bool result = true;
-            if (fileCount > (int)_model.Files)
+            if (fileCount > _model.Files)
             {
                 try
                 {
@@ -120,7 +120,7 @@ namespace MonCtrlLib
                             return;
                     }
 
-                    int num1 = binaryReader.ReadInt32();
+                    int sampleCount = binaryReader.ReadInt32();
                     binaryReader.ReadInt64();
                     int num2 = binaryReader.ReadInt32();
                     int num3 = binaryReader.ReadInt32();
@@ -225,13 +225,13 @@ namespace MonCtrlLib
                             _model.ArithmeticSignals.Add(signal1);
                         }
 
-                        int fullFiles = num1 / DataBufferLength;
+                        int fullFiles = sampleCount / DataBufferLength;
                         for (int index = 0; index < signal_num; ++index)
                         {
                             WaitDialog.Progress = (int)(100.0 * index / signal_num);
                             for (int mfNum = 0; mfNum < fullFiles; ++mfNum)
                             {
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter(new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -247,8 +247,8 @@ namespace MonCtrlLib
 
                             if (fullFiles < _model.NumberOfFiles)
                             {
-                                int numDataToLastFile = num1 - fullFiles * DataBufferLength;
-                                BinaryWriter binaryWriter = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, fullFiles, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                int numDataToLastFile = sampleCount - fullFiles * DataBufferLength;
+                                BinaryWriter binaryWriter = new System.IO.BinaryWriter(new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, fullFiles, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                 try
                                 {
                                     for (int i = 0; i < DataBufferLength; ++i)
@@ -259,7 +259,7 @@ namespace MonCtrlLib
                                         }
                                         else
                                         {
-                                            WriteDouble(binaryWriter, 1.122334455667789e+17);
+                                            WriteDouble(binaryWriter, MonitorControlModel.DATA_MISSING);
                                         }
                                     }
                                 }
@@ -270,12 +270,12 @@ namespace MonCtrlLib
 
                                 for (int mfNum = fullFiles + 1; mfNum < _model.NumberOfFiles; ++mfNum)
                                 {
-                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter((Stream)new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
+                                    BinaryWriter binaryWriter1 = new System.IO.BinaryWriter(new System.IO.FileStream(GenerateFilePath(_model.FileDirectory, mfNum, _model.Signals.Count - signal_num + index), System.IO.FileMode.Create));
                                     try
                                     {
                                         for (int i = 0; i < DataBufferLength; ++i)
                                         {
-                                            WriteDouble(binaryWriter1, 1.122334455667789e+17);
+                                            WriteDouble(binaryWriter1, MonitorControlModel.DATA_MISSING);
                                         }
                                     }
                                     finally
@@ -289,7 +289,7 @@ namespace MonCtrlLib
 
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
-                                    ((double[])_model.DataBuffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                    _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = MonitorControlModel.NO_DATA;
                                 }
                             }
                             else
@@ -297,13 +297,13 @@ namespace MonCtrlLib
                                 if (_model.DataBuffer[_model.Signals.Count - signal_num + index] == null)
                                     _model.DataBuffer[_model.Signals.Count - signal_num + index] = new double[DataBufferLength];
 
-                                int numDataToLastFile = num1 - fullFiles * DataBufferLength;
+                                int numDataToLastFile = sampleCount - fullFiles * DataBufferLength;
                                 for (int i = 0; i < DataBufferLength; ++i)
                                 {
                                     if (i < numDataToLastFile)
-                                        ((double[])_model.DataBuffer[_model.Signals.Count - signal_num + index])[i] = ReadDouble(binaryReader);
+                                        _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = ReadDouble(binaryReader);
                                     else
-                                        ((double[])_model.DataBuffer[_model.Signals.Count - signal_num + index])[i] = 9.87654321e+09;
+                                        _model.DataBuffer[_model.Signals.Count - signal_num + index][i] = MonitorControlModel.NO_DATA;
                                 }
                             }
                         }
@@ -312,7 +312,7 @@ namespace MonCtrlLib
                         {
                             // a first file: its buffer files and the rest in the data buffer
                             _model.NumberOfFiles = fullFiles;
-                            _model.DataBufferFillIndex = num1 - fullFiles * DataBufferLength;
+                            _model.DataBufferFillIndex = sampleCount - fullFiles * DataBufferLength;
                         }
 
                         // make sure it´s 100% at the end

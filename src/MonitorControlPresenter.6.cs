@@ -106,9 +106,9 @@ namespace MonCtrlLib
                 int source2 = 0;
                 for (int i = 0; i < signalCount; i++)
                 {
-                    if ((object)_model.Signals[i] == _model.ArithmeticSignals[j].SignalA)
+                    if (_model.Signals[i] == _model.ArithmeticSignals[j].SignalA)
                         source1 = i;
-                    if ((object)_model.Signals[i] == _model.ArithmeticSignals[j].SignalB)
+                    if (_model.Signals[i] == _model.ArithmeticSignals[j].SignalB)
                         source2 = i;
                 }
 
@@ -127,8 +127,7 @@ namespace MonCtrlLib
                         continue;
                     }
 
-                    ArithmeticOprator iArithmeticOprator = _model.ArithmeticSignals[j].ArithmeticOper;
-                    switch (iArithmeticOprator)
+                    switch (_model.ArithmeticSignals[j].ArithmeticOper)
                     {
                         case ArithmeticOprator.ADD:
                             buffer[target, m] = buffer[source1, m] + buffer[source2, m];

@@ -15,7 +15,7 @@ namespace MonCtrlLib
     public partial class MonitorControlPresenter : IMonitorControlPresenter, IDisposable
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private bool SaveFile(string fileName, int fileNumber, int fileSplitSize, int dataBufferLength)
+        private bool SaveFile(string fileName, int firstSignalToAlign, int lastSignalToAlign, int alignmentCount)
         {
             _model.FileSavingException = null;
             if (_fileSystem.DriveInfo.New(fileName).AvailableFreeSpace / (1024d * 1024d) - GetTotalSizeOfTemporaryFilesMB() < 100d)
@@ -27,9 +27,9 @@ namespace MonCtrlLib
                     null, null);
                 return false;
             }
-            _model.FirstSignalToAlign = fileNumber;
-            _model.LastSignalToAlign = fileSplitSize;
-            _model.AlignmentCount = dataBufferLength;
+            _model.FirstSignalToAlign = firstSignalToAlign;
+            _model.LastSignalToAlign = lastSignalToAlign;
+            _model.AlignmentCount = alignmentCount;
             _model.MonVersion = this.ComposerVersion;
             _model.NameOfFileToSave = fileName;
             GetFileWorker().IsEnabled = true;
@@ -63,7 +63,7 @@ namespace MonCtrlLib
                     _model.FileReadingError = 1;
                     return;
                 }
-                int cnt = br.ReadInt32();
+                int sampleCount = br.ReadInt32();
                 br.ReadSingle();
                 int signalNumber = br.ReadInt32();
                 int arithmeticSignalNumber = br.ReadInt32();
@@ -130,7 +130,7 @@ namespace MonCtrlLib
                 ResetTraceBuffers();
                 for (int l = 0; l < _model.Signals.Count; l++)
                 {
-                    int remainingSample = cnt;
+                    int remainingSample = sampleCount;
                     int chunk = 0;
                     while (remainingSample > DataBufferLength)
                     {
@@ -139,7 +139,7 @@ namespace MonCtrlLib
                             for (int m = 0; m < DataBufferLength; m++)
                             {
                                 writer.Write(br.ReadDouble());
-                                GetFileWorker().ReportProgress((int)(100.0 * (l * cnt + chunk * DataBufferLength + m) / (_model.Signals.Count * cnt)));
+                                GetFileWorker().ReportProgress((int)(100.0 * (l * sampleCount + chunk * DataBufferLength + m) / (_model.Signals.Count * sampleCount)));
                             }
                         }
                         remainingSample -= DataBufferLength;
