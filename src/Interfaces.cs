@@ -133,7 +133,7 @@ namespace MonCtrlLib
 		int OldCursorRight { get; set; }
 		IDialogArithmeticSignals DlgArithmeticSignals { get; set; }
 		NumericSignalList NumericSignals { get; set; }
-		int IMenuSignal { get; set; }
+		int MenuSignalIndex { get; set; }
 		Rectangle ListViewRect { get; set; }
 		int ListViewHeight { get; set; }
 		int ListViewWidth { get; set; }

@@ -214,7 +214,7 @@ namespace MonCtrlLib
 		public int OldCursorRight { get; set; }
 		public IDialogArithmeticSignals DlgArithmeticSignals { get; set; }
 		public NumericSignalList NumericSignals { get; set; }
-		public int IMenuSignal { get; set; }
+		public int MenuSignalIndex { get; set; }
 		public Rectangle ListViewRect { get; set; }
 		public int ListViewHeight { get; set; }
 		public int ListViewWidth { get; set; }

@@ -259,7 +259,7 @@ namespace MonCtrlLib
         private void PrepareTemporaryFolder()
         {
             /// Deleting all monitor temporary file if exist 
-            tryLogging(false, true);
+            RemoveTemporaryFiles(false, true);
             DeleteTemporaryFolder();
             try
             {

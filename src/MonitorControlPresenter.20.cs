@@ -48,17 +48,17 @@ namespace MonCtrlLib
 
         double tv = TimeAtPosition(start.X);
         string tvStr;
-        if (_model.HorzDivSize % 1000000 == 0)
+        if (_model.MonitorSettings.SampleInterval % 1000000 == 0)
           tvStr = tv.ToString("F0", CultureInfo.InvariantCulture);
-        else if (_model.HorzDivSize % 100000 == 0)
+        else if (_model.MonitorSettings.SampleInterval % 100000 == 0)
           tvStr = tv.ToString("F1", CultureInfo.InvariantCulture);
-        else if (_model.HorzDivSize % 10000 == 0)
+        else if (_model.MonitorSettings.SampleInterval % 10000 == 0)
           tvStr = tv.ToString("F2", CultureInfo.InvariantCulture);
-        else if (_model.HorzDivSize % 1000 == 0)
+        else if (_model.MonitorSettings.SampleInterval % 1000 == 0)
           tvStr = tv.ToString("F3", CultureInfo.InvariantCulture);
-        else if (_model.HorzDivSize % 100 == 0)
+        else if (_model.MonitorSettings.SampleInterval % 100 == 0)
           tvStr = tv.ToString("F4", CultureInfo.InvariantCulture);
-        else if (_model.HorzDivSize % 10 == 0)
+        else if (_model.MonitorSettings.SampleInterval % 10 == 0)
           tvStr = tv.ToString("F5", CultureInfo.InvariantCulture);
         else
           tvStr = tv.ToString("F6", CultureInfo.InvariantCulture);

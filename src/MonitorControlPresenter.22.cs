@@ -18,7 +18,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (_model.IsInvertedColours())
+            if (_model.IsLocked)
             {
                 return;
             }
@@ -38,7 +38,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (_model.IsInvertedColours())
+            if (_model.IsLocked)
             {
                 return;
             }
@@ -48,8 +48,8 @@ namespace MonCtrlLib
                 return;
             }
 
-            monitorControl.CursorCtrl.Width = monitorControl.ChartCtrl.Width + _model.GetLeftMargin() + _model.GetRightMargin();
-            monitorControl.CursorCtrl.Left = monitorControl.ChartCtrl.Left - _model.GetLeftMargin();
+            monitorControl.CursorCtrl.Width = monitorControl.ChartCtrl.Width + _model.CurWidthOnLeft + _model.CurWidthOnRight;
+            monitorControl.CursorCtrl.Left = monitorControl.ChartCtrl.Left - _model.CurWidthOnLeft;
 
             if (monitorControl.CursorCtrl.Height != 3 + monitorControl.labelLeftCursor.Height + monitorControl.labelLeftCursor2.Height)
             {
@@ -67,11 +67,11 @@ namespace MonCtrlLib
             Pen pen = new Pen(Color.Black);
 
             // Draw the cursor itself
-            arrow[0] = new Point(_model.GetLeftMargin() + GetLeftCursorPosition(), monitorControl.CursorCtrl.Height);
-            arrow[1] = new Point(_model.GetLeftMargin() + GetLeftCursorPosition() - 5, monitorControl.CursorCtrl.Height - 12);
-            arrow[2] = new Point(_model.GetLeftMargin() + GetLeftCursorPosition() + 5, monitorControl.CursorCtrl.Height - 12);
+            arrow[0] = new Point(_model.CurWidthOnLeft + GetLeftCursorPosition(), monitorControl.CursorCtrl.Height);
+            arrow[1] = new Point(_model.CurWidthOnLeft + GetLeftCursorPosition() - 5, monitorControl.CursorCtrl.Height - 12);
+            arrow[2] = new Point(_model.CurWidthOnLeft + GetLeftCursorPosition() + 5, monitorControl.CursorCtrl.Height - 12);
             e.Graphics.DrawPolygon(pen, arrow);
-            if (_model.GetMouseOnCursorCtrl() == 1)
+            if (_model.CursorSelected == 1)
             {
                 Brush highlightBrush = new SolidBrush(this.MonCtrlStyle.CursorActiveHandleColor);
                 e.Graphics.FillPolygon(highlightBrush, arrow);
@@ -84,12 +84,12 @@ namespace MonCtrlLib
                 brush.Dispose();
             }
 
-            arrow[0] = new Point(_model.GetLeftMargin() + GetRightCursorPosition(), monitorControl.CursorCtrl.Height);
-            arrow[1] = new Point(_model.GetLeftMargin() + GetRightCursorPosition() - 5, monitorControl.CursorCtrl.Height - 12);
-            arrow[2] = new Point(_model.GetLeftMargin() + GetRightCursorPosition() + 5, monitorControl.CursorCtrl.Height - 12);
+            arrow[0] = new Point(_model.CurWidthOnLeft + GetRightCursorPosition(), monitorControl.CursorCtrl.Height);
+            arrow[1] = new Point(_model.CurWidthOnLeft + GetRightCursorPosition() - 5, monitorControl.CursorCtrl.Height - 12);
+            arrow[2] = new Point(_model.CurWidthOnLeft + GetRightCursorPosition() + 5, monitorControl.CursorCtrl.Height - 12);
             e.Graphics.DrawPolygon(pen, arrow);
             pen.Dispose();
-            if (_model.GetMouseOnCursorCtrl() == 2)
+            if (_model.CursorSelected == 2)
             {
                 Brush highlightBrush = new SolidBrush(this.MonCtrlStyle.CursorActiveHandleColor);
                 e.Graphics.FillPolygon(highlightBrush, arrow);
@@ -114,12 +114,12 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (_model.IsInvertedColours())
+            if (_model.IsLocked)
             {
                 return;
             }
 
-            if (_model.GetMouseOnCursorCtrl() > 0)
+            if (_model.CursorSelected > 0)
             {
                 monitorControl.CursorCtrl.Capture = true;
             }
@@ -139,12 +139,12 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (_model.IsInvertedColours())
+            if (_model.IsLocked)
             {
                 return;
             }
 
-            _model.SetMouseOnCursorCtrl(0);
+            _model.CursorSelected = 0;
             monitorControl.CursorCtrl.Invalidate();
         }
 
@@ -160,7 +160,7 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (_model.IsInvertedColours())
+            if (_model.IsLocked)
             {
                 return;
             }
@@ -176,24 +176,24 @@ namespace MonCtrlLib
             {
                 if (Math.Abs(mousePosition.X - GetRightCursorPosition()) < 6)
                 {
-                    _model.SetMouseOnCursorCtrl(2);
+                    _model.CursorSelected = 2;
                     monitorControl.CursorCtrl.Cursor = Cursors.SizeWE;
                 }
                 else if (Math.Abs(mousePosition.X - GetLeftCursorPosition()) < 6)
                 {
-                    _model.SetMouseOnCursorCtrl(1);
+                    _model.CursorSelected = 1;
                     monitorControl.CursorCtrl.Cursor = Cursors.SizeWE;
                 }
                 else
                 {
-                    _model.SetMouseOnCursorCtrl(0);
+                    _model.CursorSelected = 0;
                     monitorControl.CursorCtrl.Cursor = Cursors.Arrow;
                 }
             }
 
-            if (e.Button == MouseButtons.Left && _model.GetMouseOnCursorCtrl() != 0)
+            if (e.Button == MouseButtons.Left && _model.CursorSelected != 0)
             {
-                if (_model.GetMouseOnCursorCtrl() == 1)
+                if (_model.CursorSelected == 1)
                 {
                     SetLeftCursorPosition(mousePosition.X);
                     if (GetLeftCursorPosition() < 0 || GetLeftCursorPosition() >= monitorControl.ChartCtrl.Width)
@@ -207,7 +207,7 @@ namespace MonCtrlLib
                     }
                 }
 
-                if (_model.GetMouseOnCursorCtrl() == 2)
+                if (_model.CursorSelected == 2)
                 {
                     SetRightCursorPosition(mousePosition.X);
                     if (GetRightCursorPosition() < 0 || GetRightCursorPosition() >= monitorControl.ChartCtrl.Width)
@@ -224,7 +224,7 @@ namespace MonCtrlLib
                 UpdateCursorLabels();
             }
 
-            if (_model.GetMouseOnCursorCtrl() == 0)
+            if (_model.CursorSelected == 0)
             {
                 monitorControl.CursorCtrl.Cursor = Cursors.Default;
             }
@@ -245,14 +245,14 @@ namespace MonCtrlLib
                 return;
             }
 
-            if (_model.IsInvertedColours())
+            if (_model.IsLocked)
             {
                 return;
             }
 
             monitorControl.CursorCtrl.Cursor = Cursors.Default;
             monitorControl.CursorCtrl.Capture = false;
-            _model.SetMouseOnCursorCtrl(0);
+            _model.CursorSelected = 0;
             monitorControl.CursorCtrl.Invalidate();
         }
     }

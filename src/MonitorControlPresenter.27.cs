@@ -80,7 +80,7 @@ namespace MonCtrlLib
             }
         }
 
-        private bool IsMonitorChartSignalsAvailabliInOPCServer(ISignal signal)
+        private bool IsSignalAvailableInOPCServer(ISignal signal)
         {
             var authOpcServer = OPCServer as IAuthenticatedServer;
             

@@ -100,7 +100,7 @@ namespace MonCtrlLib {
         /// <param name="showWaitDialog">true = 待機ダイアログを表示してスレッドで削除する / false = その場で削除する</param>
         /// <param name="isOperationFromUI">true = UIから操作 / false = UIから操作ではない</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void tryLogging(bool showWaitDialog, bool isOperationFromUI) {
+        private void RemoveTemporaryFiles(bool showWaitDialog, bool isOperationFromUI) {
             IDialogWait dialogWait;
             _model.RemoveDirectoryInUse = isOperationFromUI;
             switch (showWaitDialog) {

@@ -116,7 +116,7 @@ namespace MonCtrlLib
 
                 if (sIndex < _model.Signals.Count)
                 {
-                    _model.IMenuSignal = sIndex;
+                    _model.MenuSignalIndex = sIndex;
 
                     contextMenu = new ContextMenu();
 
@@ -158,7 +158,7 @@ namespace MonCtrlLib
 
             if (_model.IsLocked) return;
 
-            _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.binary_format;
+            _model.Signals[_model.MenuSignalIndex].UserDisplayFormat = UserDisplayFormat.binary_format;
 
             SetSignalColor();
         }
@@ -169,7 +169,7 @@ namespace MonCtrlLib
 
             if (_model.IsLocked) return;
 
-            _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.float_format;
+            _model.Signals[_model.MenuSignalIndex].UserDisplayFormat = UserDisplayFormat.float_format;
 
             SetSignalColor();
         }
@@ -180,7 +180,7 @@ namespace MonCtrlLib
 
             if (_model.IsLocked) return;
 
-            _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.default_format;
+            _model.Signals[_model.MenuSignalIndex].UserDisplayFormat = UserDisplayFormat.default_format;
 
             SetSignalColor();
         }
@@ -191,7 +191,7 @@ namespace MonCtrlLib
 
             if (_model.IsLocked) return;
 
-            _model.Signals[_model.IMenuSignal].UserDisplayFormat = UserDisplayFormat.hexa_format;
+            _model.Signals[_model.MenuSignalIndex].UserDisplayFormat = UserDisplayFormat.hexa_format;
 
             SetSignalColor();
         }

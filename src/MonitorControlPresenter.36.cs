@@ -30,7 +30,7 @@ namespace MonCtrlLib
         {
             if (this.monitorControl != null)
             {
-                if (!this.isChangingChart && !this._model.IsRunning && e != null)
+                if (!this.isChangingChart && this._model.MonitorState != MonitorState.running && e != null)
                 {
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
                     {
@@ -56,7 +56,7 @@ namespace MonCtrlLib
         {
             if (!this.isChangingChart)
             {
-                if (this.monitorControl != null && !this._model.IsRunning)
+                if (this.monitorControl != null && this._model.MonitorState != MonitorState.running)
                 {
                     double minLimit = 0;
                     this.monitorControl.TextBoxAlarmLow.Visible = false;
@@ -126,7 +126,7 @@ namespace MonCtrlLib
         {
             if (this.monitorControl != null)
             {
-                if (!this.isChangingChart && !this._model.IsRunning && e != null)
+                if (!this.isChangingChart && this._model.MonitorState != MonitorState.running && e != null)
                 {
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
                     {
@@ -152,7 +152,7 @@ namespace MonCtrlLib
         {
             if (!this.isChangingChart)
             {
-                if (this.monitorControl != null && !this._model.IsRunning)
+                if (this.monitorControl != null && this._model.MonitorState != MonitorState.running)
                 {
                     double maxLimit = 0;
 
@@ -222,7 +222,7 @@ namespace MonCtrlLib
         {
             if (this.monitorControl != null)
             {
-                if (!this.isChangingChart && !this._model.IsRunning && e != null)
+                if (!this.isChangingChart && this._model.MonitorState != MonitorState.running && e != null)
                 {
                     if (e.KeyChar == (char)System.Windows.Forms.Keys.Enter)
                     {
@@ -246,7 +246,7 @@ namespace MonCtrlLib
         /// <param name="e">The e<see cref="EventArgs"/></param>
         public void textBoxMaxValue_Leave(object sender, EventArgs e)
         {
-            if (this.monitorControl != null && !this.isChangingChart && !this._model.IsRunning)
+            if (this.monitorControl != null && !this.isChangingChart && this._model.MonitorState != MonitorState.running)
             {
                 double maxValue = default;
 

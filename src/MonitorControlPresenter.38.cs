@@ -195,7 +195,7 @@ namespace MonCtrlLib
                 if (_disposed)
                     return;
 
-                if (_model.IsRecording)
+                if (_model.MonitorState == MonitorState.running)
                     return;
             }
         }
@@ -244,7 +244,7 @@ namespace MonCtrlLib
             if (_disposed)
                 return;
 
-            if (_model.IsRecording)
+            if (_model.MonitorState == MonitorState.running)
                 return;
 
             if (monitorControl.ToolboxButtonSearchBackwards.Enabled)
@@ -266,7 +266,7 @@ namespace MonCtrlLib
             if (_disposed)
                 return;
 
-            if (_model.IsRecording)
+            if (_model.MonitorState == MonitorState.running)
                 return;
 
             if (monitorControl.ToolboxButtonSearchForwards.Enabled)

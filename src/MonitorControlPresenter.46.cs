@@ -414,23 +414,23 @@ namespace MonCtrlLib
                     {
                         // Time is the sample index times the interval, converted from microseconds
                         // to seconds.
-                        double time = (double)_model.IntervalInMicroSeconds * (double)i / 1000000.0;
+                        double time = (double)_model.MonitorSettings.SampleInterval * (double)i / 1000000.0;
                         // The number of decimal places follows the finest non-zero digit of the
                         // interval in seconds. With 250000 microseconds, 250000 % 100000 is 50000
                         // but 250000 % 10000 is 0, so F2 is used and sample 3 prints 0.75. An
                         // interval of 1000000 uses F0, and an interval such as 1234 falls through
                         // to F6.
-                        if ((double)_model.IntervalInMicroSeconds % (double)1000000 == 0)
+                        if ((double)_model.MonitorSettings.SampleInterval % (double)1000000 == 0)
                             timeStampValue = time.ToString("F0", this.GetCultureInfo());
-                        else if ((double)_model.IntervalInMicroSeconds % (double)100000 == 0)
+                        else if ((double)_model.MonitorSettings.SampleInterval % (double)100000 == 0)
                             timeStampValue = time.ToString("F1", this.GetCultureInfo());
-                        else if ((double)_model.IntervalInMicroSeconds % (double)10000 == 0)
+                        else if ((double)_model.MonitorSettings.SampleInterval % (double)10000 == 0)
                             timeStampValue = time.ToString("F2", this.GetCultureInfo());
-                        else if ((double)_model.IntervalInMicroSeconds % (double)1000 == 0)
+                        else if ((double)_model.MonitorSettings.SampleInterval % (double)1000 == 0)
                             timeStampValue = time.ToString("F3", this.GetCultureInfo());
-                        else if ((double)_model.IntervalInMicroSeconds % (double)100 == 0)
+                        else if ((double)_model.MonitorSettings.SampleInterval % (double)100 == 0)
                             timeStampValue = time.ToString("F4", this.GetCultureInfo());
-                        else if ((double)_model.IntervalInMicroSeconds % (double)10 == 0)
+                        else if ((double)_model.MonitorSettings.SampleInterval % (double)10 == 0)
                             timeStampValue = time.ToString("F5", this.GetCultureInfo());
                         else
                             timeStampValue = time.ToString("F6", this.GetCultureInfo());

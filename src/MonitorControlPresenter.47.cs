@@ -126,26 +126,26 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
         _model.AlignmentRunning = true;
         _model.AlignmentPosition1 = 0.0;
         _model.AlignmentPosition2 = 0.0;
-        GetAlignmentWindow().Position1 = _model.AlignmentPosition1;
-        GetAlignmentWindow().Position2 = _model.AlignmentPosition2;
-        GetAlignmentWindow().Show();
+        AlignSignalsDialog.Position1 = _model.AlignmentPosition1;
+        AlignSignalsDialog.Position2 = _model.AlignmentPosition2;
+        AlignSignalsDialog.Show();
     }
 
     public void AlignCancelled()
     {
         _model.AlignmentRunning = false;
-        GetAlignmentWindow().Hide();
+        AlignSignalsDialog.Hide();
     }
 
     public void SelectAlignmentPosition1()
     {
         _model.AlignmentPosition1 = TimeAtPosition(GetLeftCursorPosition());
-        GetAlignmentWindow().Position1 = _model.AlignmentPosition1;
+        AlignSignalsDialog.Position1 = _model.AlignmentPosition1;
     }
 
     public void SelectAlignmentPosition2()
     {
         _model.AlignmentPosition2 = TimeAtPosition(GetLeftCursorPosition());
-        GetAlignmentWindow().Position2 = _model.AlignmentPosition2;
+        AlignSignalsDialog.Position2 = _model.AlignmentPosition2;
     }
 }

@@ -107,14 +107,14 @@ namespace MonCtrlLib
 
 		if (measurementTime < 100.0)
 		{
-			_model.TimeRange = (int)measurementTime + 1;
-			if (_model.TimeRange > 100)
+			_model.MonCtrlStyle.TimeScaleLength = (int)measurementTime + 1;
+			if (_model.MonCtrlStyle.TimeScaleLength > 100)
 			{
-				_model.TimeRange = 100;
+				_model.MonCtrlStyle.TimeScaleLength = 100;
 			}
 		}
 
-		monitorControl.TextBoxScaleX.Text = _model.TimeRange.ToString();
+		monitorControl.TextBoxScaleX.Text = _model.MonCtrlStyle.TimeScaleLength.ToString();
 		_model.MonitorMode = MonitorMode.LoggerData;
 		_model.LoggerDataSaved = false;
 		OnMonitorModeChanged();

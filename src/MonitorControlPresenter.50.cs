@@ -313,7 +313,7 @@ namespace MonCtrlLib
         }
         private bool CheckSignal(ISignal signal)
         {
-            return IsMonitorChartSignalsAvailabliInOPCServer(signal);
+            return IsSignalAvailableInOPCServer(signal);
         }
 
         #endregion

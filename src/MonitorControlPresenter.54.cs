@@ -660,7 +660,7 @@ namespace MonCtrlLib
        /// <summary>
        /// setze Monitoring-Condition
        /// </summary>
-       internal static void SetzeMonitoringCondition(object c,StartStopCondition value)
+       internal static void SetzeMonitorStart(object c,StartStopCondition value)
         {
             ((IMonitorSetting) c).StartCondition = value;
         }
@@ -677,7 +677,7 @@ namespace MonCtrlLib
         /// <summary>
         /// Setze Monitor-Konfiguration Stopbedingung
         /// </summary>
-        internal static void SetzeMonitorCondition(object c, StartStopCondition value)
+        internal static void SetzeMonitorKonfigStop(object c, StartStopCondition value)
         {
             ((IMonitorSetting) c).StopCondition = value;
         }
@@ -967,7 +967,7 @@ namespace MonCtrlLib
         /// <summary>
         /// liefer Hellgrün (Lime)
         /// </summary>
-        internal static Color Hellgrün()
+        internal static Color Hellgruen()
         {
             // Returns Color.Lime.
             return Color.Lime;

@@ -59,7 +59,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
 
     internal static object GetTextBoxAlarmHigh(object c) => ((IMonitorControl)c).TextBoxAlarmHigh;
 
-    internal static void SetMenuSignal(object c, int value) => ((IMonitorControlModel)c).IMenuSignal = value;
+    internal static void SetMenuSignal(object c, int value) => ((IMonitorControlModel)c).MenuSignalIndex = value;
 
     internal static object GetMenuItems(object c) => ((Menu)c).MenuItems;
 
@@ -80,7 +80,7 @@ public partial class MonitorControlPresenter : IMonitorControlPresenter, IDispos
     /// </summary>
     internal static void ShowContextMenu(object c, object e, Point o) => ((ContextMenu)c).Show((Control)e, o);
 
-    internal static int GetMenuSignal(object c) => ((IMonitorControlModel)c).IMenuSignal;
+    internal static int GetMenuSignal(object c) => ((IMonitorControlModel)c).MenuSignalIndex;
 
     internal static void SetUserDisplayFormat(object c, UserDisplayFormat value) => ((ISignal)c).UserDisplayFormat = value;
 

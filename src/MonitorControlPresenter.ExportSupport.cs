@@ -67,13 +67,13 @@ namespace MonCtrlLib
             object settings = _model.MonitorSettings;
             if (MonitorStart(settings) == StartStopCondition.byTime && zeitVergleichen(DateTime.Now, MonitorStartTime(settings)))
             {
-                SetzeMonitoringCondition(settings, StartStopCondition.byHand);
+                SetzeMonitorStart(settings, StartStopCondition.byHand);
                 toolboxButtonStartMonitor_Click(this, EventArgs.Empty);
             }
             if (_model.MonitorState == MonitorState.running && MonitorKonfigStop(settings) == StartStopCondition.byTime
                 && zeitVergleichen(DateTime.Now, _model.StartTime.AddSeconds(MonitorKonfigMessdauerInSekunden(settings))))
             {
-                SetzeMonitorCondition(settings, StartStopCondition.byHand);
+                SetzeMonitorKonfigStop(settings, StartStopCondition.byHand);
                 toolboxButtonStopMonitor_Click(this, EventArgs.Empty);
             }
 
@@ -112,9 +112,6 @@ namespace MonCtrlLib
 
         /// <summary>Culture of the numbers written by the export.</summary>
         private CultureInfo GetCultureInfo() => CultureInfo.CurrentCulture;
-
-        // Other names of existing methods.
-        private IDialogAlignSignals GetAlignmentWindow() => AlignSignalsDialog;
 
         /// <summary>
         /// Index of the sample under the left cursor: its time over the sample interval.

@@ -85,7 +85,7 @@ namespace MonCtrlLib
 		private void CloseMonitor(bool showWaitDialog, bool isOperationFromUI)
 		{
 			StopDataReading();
-			tryLogging(showWaitDialog, isOperationFromUI);
+			RemoveTemporaryFiles(showWaitDialog, isOperationFromUI);
 		}
 
 		private string GetTemporaryRootDirectory() => DumpDirectoryPath;
