@@ -1,5 +1,5 @@
 // Stand-in for the in-house library's string resources (Core.Lib.Properties.Resources);
-// only the entries this project reads (MonitorControlPresenter.45.cs). Texts written here.
+// only the entries this project reads (MonitorControlPresenter.SetSignalsAndTimeScale.cs). Texts written here.
 namespace Core.Lib.Properties
 {
 	public static class Resources
